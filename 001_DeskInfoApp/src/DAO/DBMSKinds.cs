@@ -1,0 +1,11 @@
+namespace DeskInfo.App.DAO
+{
+    /// <summary>
+    /// Database engines the data access layer can target.
+    /// </summary>
+    public enum DBMSKinds
+    {
+        SYBASE = 1,
+        POSTGRE = 2
+    }
+}

@@ -1,0 +1,38 @@
+using Dapper;
+using QuavaLia.Dao.Entity;
+using QuavaLia.Database;
+using QuavaLia.Util;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace QuavaLia.Dao
+{
+    public class TrEtcoDao
+    {
+        private readonly string _tableName = "TRETCO";
+
+        public IEnumerable<TrEtc> GetTrEtcList(int year, int receiptNo)
+        {
+            var query =
+string.Format(@"
+SELECT
+    *
+FROM
+    {0}{1}
+WHERE
+    WNO = {2}
+ORDER BY ONO ASC
+;", _tableName, year, receiptNo);
+
+            var data =
+                QueryFactory
+                .Get<TrEtc>(query)
+                .Select((x) =>
+                {
+                    x.Year = year;
+                    return x;
+                });
+            return data;
+        }
+    }
+}

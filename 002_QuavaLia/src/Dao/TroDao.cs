@@ -1,0 +1,38 @@
+using Dapper;
+using QuavaLia.Dao.Entity;
+using QuavaLia.Database;
+using QuavaLia.Util;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace QuavaLia.Dao
+{
+    public class TroDao
+    {
+        public readonly string _tableName = "TRO";
+
+        public IEnumerable<Tr> GetTrList(int year, int receiptNo)
+        {
+            var query =
+string.Format(@"
+SELECT
+    *
+FROM
+    {0}{1}
+WHERE
+    WNO = {2}
+ORDER BY ONO ASC
+;", _tableName, year, receiptNo);
+
+            var data =
+                QueryFactory
+                .Get<Tr>(query)
+                .Select((x) =>
+                {
+                    x.Year = year;
+                    return x;
+                });
+            return data;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using System.ComponentModel;
+
+namespace QuavaLia.Operator.Request
+{
+    /// <summary>
+    /// Request to open the admin page for the given user.
+    /// </summary>
+    public class RaldanorOpenAdminPageRequest
+    {
+        [JsonProperty(DefaultValueHandling = DefaultValueHandling.Populate), DefaultValue(null)]
+        public string HospitalNo { get; set; }
+        [JsonProperty(DefaultValueHandling = DefaultValueHandling.Populate), DefaultValue(null)]
+        public string UserId { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using QuavaLia.Database;
+
+namespace QuavaLia.Service
+{
+    public class DBService
+    {
+        public bool CheckDBConnectable()
+        {
+            return QueryFactory.CheckDbAlive();
+        }
+    }
+}

@@ -1,0 +1,2 @@
+namespace NorlaDor.YSR.YSRPrint {
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Data;
+using NorlaDor.YSR.YSRComClass;
+
+namespace NorlaDor.YSR.YSRPrint
+{
+    /// <summary>
+    /// Report wrapper for the per-patient VAT detail list, with one row per record in P_Ds.
+    /// </summary>
+    public class R_ICVATSub : YSRGenReport
+    {
+        public R_ICVATSub(object _ds, string _position)
+        {
+            use_ar = SetData(_ds);
+            usePosition = _position;
+        }
+
+        private DataDynamics.ActiveReports.ActiveReport SetData(object ads)
+        {
+            rep_FStatReps_ICVATSub rpt = new rep_FStatReps_ICVATSub();
+
+            // The caller must pass a clsICVATSub. Any other type throws at this cast.
+            clsICVATSub clsDs = (clsICVATSub)ads;
+
+            rpt.DataSource = clsDs.P_Ds;
+
+            DataTable dt = new DataTable();
+            dt = YSRQueryCom.GetColumnAuth(clsDs.m_Condi);
+            // This throws if P_Ds is null, so an empty table must be passed rather than null.
+            if (clsDs.P_Ds.Columns.Count > 0)
+            {
+                for (int j = 0; j < clsDs.P_Ds.Columns.Count; j++)
+                {
+                    DataColumn dc = clsDs.P_Ds.Columns[j];
+                    for (int k = 0; k < dt.Rows.Count; k++)
+                    {
+                        DataRow dr = dt.Rows[k];
+                        if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
+                        {
+                            // PageHeader is indexed with the Detail count, so it must hold at
+                            // least as many controls. Header names are the lowercase column names.
+                            for (int i = 0; i < rpt.Detail.Controls.Count; i++)
+                            {
+                                if (rpt.Detail.Controls[i].Name == dc.ColumnName)
+                                {
+                                    rpt.Detail.Controls[i].Visible = false;
+                                }
+                                if (rpt.PageHeader.Controls[i].Name == dc.ColumnName.ToLower())
+                                {
+                                    rpt.PageHeader.Controls[i].Visible = false;
+                                }
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+
+            // Every field bound below must be a column of P_Ds, including REGINUM. Access to a
+            // column is limited only by the auth rows above.
+            rpt.CNO.DataField = "CNO";
+            rpt.PATIENT.DataField = "PATIENT";
+            rpt.RECVMONEY.DataField = "RECVMONEY";
+            rpt.UDEPT.DataField = "UDEPT";
+            rpt.OUTIN.DataField = "OUTIN";
+            rpt.BILL.DataField = "BILL";
+            rpt.CARD.DataField = "CARD";
+            rpt.CASH.DataField = "CASH";
+            rpt.BANK.DataField = "BANK";
+            rpt.JSDATE.DataField = "JSDATE";
+            rpt.IWDATE.DataField = "IWDATE";
+            rpt.TWDATE.DataField = "TWDATE";
+            rpt.JINRYOBI.DataField = "JINRYOBI";
+            rpt.REGINUM.DataField = "REGINUM"; 
+
+            // Only StartDate is shown, as raw text, the same as on the VAT summary.
+            rpt.lblSearchDate.Text = "[조 회 일] " + clsDs.m_Condi.StartDate;
+
+            if (clsDs.m_Condi.OutIn == enOutIn.Total)
+            {
+                rpt.lblSearchCondi.Text = "[외/입 구분]  전체 ";
+            }
+            else if (clsDs.m_Condi.OutIn == enOutIn.Out)
+            {
+                rpt.lblSearchCondi.Text = "[외/입 구분]  외래 ";
+            }
+            else if (clsDs.m_Condi.OutIn == enOutIn.IPD)
+            {
+                rpt.lblSearchCondi.Text = "[외/입 구분]  입원 ";
+            }
+            else
+            {
+                // Any OutIn value other than Total, Out or IPD leaves the condition label blank.
+                rpt.lblSearchCondi.Text = "";
+            }
+            return rpt;
+        }
+    }
+
+    /// <summary>
+    /// Holds the inputs for R_ICVATSub. m_SubCap is kept but not used by that report.
+    /// </summary>
+    public class clsICVATSub
+    {
+        DataTable useDs;
+        YSRStatSearchCondi aCondi;
+        String aSubCap = String.Empty;
+
+        public DataTable P_Ds
+        {
+            set
+            {
+                useDs = value;
+            }
+            get
+            {
+                return useDs;
+            }
+        }
+
+        public YSRStatSearchCondi m_Condi
+        {
+            set
+            {
+                aCondi = value;
+            }
+            get
+            {
+                return aCondi;
+            }
+        }
+
+        public String m_SubCap
+        {
+            set
+            {
+                aSubCap = value;
+            }
+            get
+            {
+                return aSubCap;
+            }
+        }
+
+        public clsICVATSub(DataTable _ds, YSRStatSearchCondi _Condi, String _SubCap)
+        {
+            useDs = _ds;
+            aCondi = _Condi;
+            aSubCap = _SubCap;
+        }
+    }
+}

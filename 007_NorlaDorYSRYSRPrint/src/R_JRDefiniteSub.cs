@@ -1,0 +1,106 @@
+using System;
+
+using System.Data;
+
+using C1.Win.C1FlexGrid;
+using C1.Win.C1FlexGrid.Util;
+using DataDynamics.ActiveReports;
+
+
+using NorlaDor.YSR.YSRComClass;
+namespace NorlaDor.YSR.YSRPrint
+{
+    public class R_JRDefiniteSub : YSRGenReport
+    {
+
+        public R_JRDefiniteSub(object _ds, string _position)
+        {
+            use_ar = SetData(_ds);
+            usePosition = _position;
+
+
+        }
+
+        #region << SetData >>
+        private DataDynamics.ActiveReports.ActiveReport SetData(object ads)
+        {
+            clsJRDefiniteSub useDs = (clsJRDefiniteSub)ads;
+            rep_FStatReps_JRDefiniteSub rpt = new rep_FStatReps_JRDefiniteSub();
+
+            rpt.DataSource = useDs.P_Ds;
+            System.Data.DataTable auth;
+            auth = YSRQueryCom.GetColumnAuth(useDs.m_Condi);
+
+            if (useDs.P_Ds.Columns.Count > 0)
+            {
+                for (int i = 0; i < useDs.P_Ds.Columns.Count; i++)
+                {
+
+                    System.Data.DataColumn field = useDs.P_Ds.Columns[i];
+
+                    for (int j = 0; j < auth.Rows.Count; j++)
+                    {
+                        System.Data.DataRow ro = auth.Rows[j];
+                        // Hiding needs detail controls named exactly like the columns; these
+                        // LB-named fields do not match that way.
+                        if (ro["AUTH"].ToString() == "0" && ro["COL"].ToString() == field.ColumnName)
+                        {
+                            for (int k = 0; k < rpt.Detail.Controls.Count; k++)
+                            {
+                                if (rpt.Detail.Controls[k].Name == field.ColumnName) rpt.Detail.Controls[k].Visible = false;
+                                if (rpt.PageHeader.Controls[k].Name == field.ColumnName.ToLower()) rpt.PageHeader.Controls[k].Visible = false;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            //Control 지정하기
+            //bind
+            rpt.LBCNO.DataField = "CNO";
+            rpt.LBFATHER.DataField = "FATHER";
+            rpt.LBKNAME.DataField = "KNAME";
+            rpt.LBPATIENT.DataField = "PATIENT";
+            rpt.LBPREGI.DataField = "PREGI";
+            rpt.LBJSDATE.DataField = "JSDATE";
+            rpt.LBTEL.DataField = "TEL";
+            rpt.LBUDEPT.DataField = "UDEPT";
+            rpt.LBLASTVISIT.DataField = "LASTVISIT";
+
+            rpt.lblSearchDate.Text = "[조 회 일] " + useDs.m_Condi.StartDate + "~" + useDs.m_Condi.EndDate;
+
+            return rpt;
+        }
+        #endregion
+    }
+
+
+    public class clsJRDefiniteSub
+    {
+        System.Data.DataTable useDs = null;
+        YSRStatSearchCondi aCondi = null;
+        string aSubCap = string.Empty;
+
+        public System.Data.DataTable P_Ds
+        {
+            get { return useDs; }
+            set { useDs = value; }
+        }
+        public YSRStatSearchCondi m_Condi
+        {
+            get { return aCondi; }
+            set { aCondi = value; }
+        }
+        public string m_SubCap
+        {
+            get { return aSubCap; }
+            set { aSubCap = value; }
+        }
+        public clsJRDefiniteSub(System.Data.DataTable _ds, YSRStatSearchCondi _Condi, string _SubCap)
+        {
+            useDs = _ds;
+            aCondi = _Condi;
+            aSubCap = _SubCap;
+        }
+    }
+}

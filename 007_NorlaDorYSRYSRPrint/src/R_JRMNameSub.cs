@@ -1,0 +1,128 @@
+using System;
+using System.Data;
+using NorlaDor.YSR.YSRComClass;
+using DataDynamics.ActiveReports;
+using DataDynamics.ActiveReports.Document;
+
+namespace NorlaDor.YSR.YSRPrint
+{
+	/// <summary>
+	/// R_JRMNameSUB에 대한 요약 설명입니다.
+	/// </summary>
+	public class R_JRMNameSub : YSRGenReport
+	{
+		/// <summary>
+		/// The layout is built at once, so _ds must be a clsJRMNameSub. Any other type fails the
+		/// cast here, in the constructor.
+		/// </summary>
+		public R_JRMNameSub(object _ds, string _position)
+		{
+			this.use_ar=SetData(_ds);//사용리포트를 정의하고 넘어온 Data를 Set한다.
+			this.usePosition = _position;
+		}//end Constructor
+
+		private ActiveReport SetData(object ads)
+		{
+			rep_FStatReps_JRMNameSub rep = new rep_FStatReps_JRMNameSub();
+
+			//약품코드보이기 / 숨기기 설정확인
+            bool _FACE = YSRTrTable.IsExistFACECodeInBASECODE();
+
+			clsJRMNameSub ds_obj = (clsJRMNameSub)ads;
+
+			//실행쿼리가 1개이므로 Source DataSet이 1개만 내려옴.
+            rep.DataSource = (System.Data.DataTable)(ds_obj.P_Ds);
+			//기본항목중 Active하지 않는 컬럼은 사용하지 않는다.
+			//실행쿼리가 1개이므로 Source DataSet이 1개만 내려옴.
+            System.Data.DataTable dt_obj = new System.Data.DataTable();
+            dt_obj = YSRQueryCom.GetColumnAuth(ds_obj.m_Condi);
+
+			if(ds_obj.P_Ds.Columns.Count>0)
+			{
+				for(int sCount=0; sCount < ds_obj.P_Ds.Columns.Count; sCount++)
+				{
+                    System.Data.DataColumn _dc = (System.Data.DataColumn)ds_obj.P_Ds.Columns[sCount];
+					for(int kCount=0; kCount < dt_obj.Rows.Count; kCount++)
+					{
+                        System.Data.DataRow _dr = (System.Data.DataRow)dt_obj.Rows[kCount];
+						// This test runs before the permission test. So once any permission row
+						// for TRCODE is reached, TRCODE and its "lbtrcode" title are hidden
+						// whatever AUTH says. The break then skips the AUTH check for that column.
+						if(_FACE==true && _dr["COL"].ToString()=="TRCODE")
+						{
+							for(int cCount = 0; cCount<rep.Detail.Controls.Count;cCount++)
+							{
+								if (rep.Detail.Controls[cCount].Name=="TRCODE")
+								{
+									rep.Detail.Controls[cCount].Visible = false;
+								}
+								//Title부분도 작업을 해준다.
+								if (rep.PageHeader.Controls[cCount].Name=="lbtrcode")
+								{
+									rep.PageHeader.Controls[cCount].Visible = false;
+								}
+							}
+							break;
+						}
+						// Detail controls match the exact column name. Header labels match the
+						// lowercased name.
+						if(_dr["AUTH"].ToString() =="0" &&_dr["COL"].ToString() == _dc.ColumnName)
+						{
+							for(int cCount = 0; cCount<rep.Detail.Controls.Count;cCount++)
+							{
+								if (rep.Detail.Controls[cCount].Name==_dc.ColumnName)
+								{
+									rep.Detail.Controls[cCount].Visible = false;
+								}
+								//Title부분도 작업을 해준다.
+								if (rep.PageHeader.Controls[cCount].Name==_dc.ColumnName.ToLower())
+								{
+									rep.PageHeader.Controls[cCount].Visible = false;
+								}
+							}
+							// For each column, only the first matching permission row counts.
+							break;
+						}//End_if(title에서 넘어온 권한설정여부 체크
+					}//End_for
+					
+				}//End For
+			}//End if(sDs.Tables[0].Columns.Count>0)
+			
+			rep.FACECODE.DataField="FACECODE";
+			rep.TRCODE.DataField="TRCODE";
+			rep.CGCODE.DataField="CGCODE";
+			rep.KNAME.DataField="KNAME";
+			rep.SEPSYMBOL.DataField="SEPSYMBOL";
+			rep.ORDERCNT1.DataField="ORDERCNT1";
+			rep.DANGA.DataField="DANGA";
+			rep.USECNT.DataField="USECNT";
+			rep.USEAMT.DataField="USEAMT";
+
+			rep.lblSearchDate.Text = "[조 회 일] " + ds_obj.m_Condi.StartDate + "~" + ds_obj.m_Condi.EndDate;
+			// The sub caption holds the manufacturer name and prints after the label.
+			rep.lblSubCap.Text = "제약사 : " + ds_obj.m_SubCap;	
+			
+			// OutIn values 0, 1 and 2 print all, outpatient and inpatient. Any other value leaves
+			// the filter line blank.
+			if ( ds_obj.m_Condi.OutIn == (enOutIn)(0))
+			{
+				rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
+			}
+			else if ( ds_obj.m_Condi.OutIn == (enOutIn)(1))
+			{
+				rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
+			}
+			else if ( ds_obj.m_Condi.OutIn == (enOutIn)(2))
+			{
+				rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
+			}
+			else
+			{
+				rep.lblSearchCondi.Text = "";
+			}
+
+			return rep;
+		}//End SetData
+
+	}//end Class
+}//end namespace

@@ -1,0 +1,120 @@
+using System;
+using System.Data;
+
+using DataDynamics.ActiveReports;
+using DataDynamics.ActiveReports.Document;
+
+using NorlaDor.YSR.YSRComClass;
+using NorlaDor.YSR.YSRPrint.rptEXE;
+
+namespace NorlaDor.YSR.YSRPrint
+{
+    /// <summary>
+    /// 산전 상세
+    /// </summary>
+    public class R_JRSanjungSub : YSRGenReport
+    {
+        public R_JRSanjungSub(object _ds, string _position)
+        {
+            use_ar = this.SetData(_ds);
+            this.usePosition = _position;
+        }
+
+        private ActiveReport SetData(object ads)
+        {
+            rptEXE.rep_FStatReps_JRSanjungSub rep = new rptEXE.rep_FStatReps_JRSanjungSub();
+
+            clsJRSanjungSub cls = (clsJRSanjungSub)ads;
+
+            rep.DataSource = cls.P_Ds;
+
+            //----------------------------------------------------------
+            // 필드 유무 처리 
+            //----------------------------------------------------------
+            System.Data.DataTable dt = new System.Data.DataTable();
+            dt = YSRQueryCom.GetColumnAuth(cls.m_Condi);
+
+            if (cls.P_Ds.Columns.Count > 0) // 필드가 1개 이상이면.
+            {
+                for (int i = 0; i < cls.P_Ds.Columns.Count; i++)
+                {
+                    DataColumn col = cls.P_Ds.Columns[i];
+
+                    for (int j = 0; j < dt.Rows.Count; j++)
+                    {
+                        DataRow row = dt.Rows[j];
+
+                        // AUTH "0" hides the column; the header label match uses the lower-cased
+                        // name with no "lb" prefix, e.g. lastvisit.
+                        if ((row["AUTH"].ToString().Equals("0")) && (row["COL"].ToString().Equals(col.ColumnName)))
+                        {
+                            for (int colcnt = 0; colcnt < rep.Detail.Controls.Count; colcnt++) // 보고서의 컨트롤을 쫙 돌면서
+                            {
+                                if (rep.Detail.Controls[colcnt].Name == col.ColumnName)
+                                {
+                                    rep.Detail.Controls[colcnt].Visible = false;
+                                }
+                                // PageHeader is indexed by the Detail count, so a shorter header
+                                // throws.
+                                if (rep.PageHeader.Controls[colcnt].Name == col.ColumnName.ToLower())
+                                {
+                                    rep.PageHeader.Controls[colcnt].Visible = false;
+                                }
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+
+            //----------------------------------------------------------
+
+            rep.CNO.DataField = "CNO";
+            rep.FATHER.DataField = "FATHER";
+            rep.KNAME.DataField = "KNAME";
+            rep.PATIENT.DataField = "PATIENT";
+            rep.PREGI.DataField = "PREGI";
+            rep.TEL.DataField = "TEL";
+            rep.UDEPT.DataField = "UDEPT";
+            rep.LASTVISIT.DataField = "LASTVISIT";
+            //-----------------------------------------
+            // 화면 조건 표시 
+
+            rep.lblSearchDate.Text = "[조 회 일] " + cls.m_Condi.StartDate + "~" + cls.m_Condi.EndDate;
+
+            return rep;
+        }
+    }
+
+    public class clsJRSanjungSub
+    {
+        private DataTable useDs;
+        private YSRStatSearchCondi aCondi;
+        private string aSubCap = string.Empty;
+
+        public DataTable P_Ds
+        {
+            get { return useDs; }
+            set { useDs = value; }
+        }
+
+        public YSRStatSearchCondi m_Condi
+        {
+            get { return aCondi; }
+            set { aCondi = value; }
+        }
+
+        public string m_SubCap
+        {
+            get { return aSubCap; }
+            set { aSubCap = value; }
+        }
+
+        public clsJRSanjungSub(DataTable _ds, YSRStatSearchCondi _Condi, string _SubCap)
+        {
+            useDs = _ds;
+            aCondi = _Condi;
+            aSubCap = _SubCap;
+        }
+    }
+}

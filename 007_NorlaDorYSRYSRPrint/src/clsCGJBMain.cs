@@ -1,0 +1,37 @@
+using System.Data;
+
+namespace NorlaDor.YSR.YSRPrint
+{
+    /// <summary>
+    /// Carries the table, search condition and sub caption into R_CGJBMain.
+    /// </summary>
+    public class clsCGJBMain
+    {
+        private DataTable useDs;
+        public DataTable P_Ds
+        {
+            get { return useDs; }
+            set { useDs = value; }
+        }
+
+        private YSRComClass.YSRStatSearchCondi aCondi;
+        public YSRComClass.YSRStatSearchCondi m_Condi
+        {
+            get { return aCondi; }
+            set { aCondi = value; }
+        }
+
+        private string aSubCap = string.Empty;
+        public string m_SubCap
+        {
+            get { return aSubCap; }
+            set { aSubCap = value; }
+        }
+        public clsCGJBMain(DataTable _ds, YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
+        {
+            useDs = _ds;
+            aCondi = _Condi;
+            aSubCap = _SubCap;
+        }
+    }
+}
