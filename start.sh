@@ -1,0 +1,24 @@
+#!/usr/bin/env bash
+# Starts one program the way the clinic runs it, on Linux: the database and the stand-ins it needs,
+# then the program under Mono from ysr2000/ (the YSR2000 folder), under Xvfb when there is no display.
+#   bash start.sh deskinfo|quavalia|telnonix|fform|fstat [program arguments]
+set -euo pipefail
+root=$(cd "$(dirname "$0")" && pwd)
+prog=${1:?usage: bash start.sh deskinfo|quavalia|telnonix|fform|fstat [args]}; shift
+export MONO_IOMAP=all
+bash "$root/db/setup.sh" >/dev/null
+[ -f "$root/stubs/StandInServer/bin/Debug/net48/StandInServer.exe" ] || dotnet build "$root/ClinicSuite.sln" -nologo -v q
+if ! pgrep -f StandInServer.exe >/dev/null; then
+  mono "$root/stubs/StandInServer/bin/Debug/net48/StandInServer.exe" >/tmp/standin.log 2>&1 &
+  sleep 1
+fi
+case $prog in
+  deskinfo) exe=001_DeskInfoApp/bin/Debug/net48/DeskInfo.App.exe ;;
+  quavalia) exe=002_QuavaLia/bin/Debug/net48/QuavaLia.exe ;;
+  telnonix) exe=stubs/TelnoNixExample/bin/Debug/net48/TelnoNixExample.exe ;;
+  fform)    exe=004_FForm/bin/Debug/net48/FForm.exe ;;
+  fstat)    exe=005_NorlaDor/bin/Debug/net48/FStat.exe ;;
+  *) echo "unknown program $prog" >&2; exit 2 ;;
+esac
+cd "$root/ysr2000"
+if [ -n "${DISPLAY:-}" ]; then exec mono "$root/$exe" "$@"; else exec xvfb-run -a mono "$root/$exe" "$@"; fi
