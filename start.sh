@@ -15,7 +15,7 @@ fi
 case $prog in
   deskinfo) exe=001_DeskInfoApp/bin/Debug/net48/DeskInfo.App.exe ;;
   quavalia) exe=002_QuavaLia/bin/Debug/net48/QuavaLia.exe ;;
-  telnonix) exe=stubs/TelnoNixExample/bin/Debug/net48/TelnoNixExample.exe ;;
+  telnonix) exe=003_TelnoNix/example/bin/Debug/net48/TelnoNixExample.exe ;;
   fform)    exe=004_FForm/bin/Debug/net48/FForm.exe ;;
   fstat)    exe=005_NorlaDor/bin/Debug/net48/FStat.exe ;;
   *) echo "unknown program $prog" >&2; exit 2 ;;

@@ -28,7 +28,8 @@ namespace StandInServer
             {
                 var listener = new HttpListener();
                 listener.Prefixes.Add(service.Prefix);
-                listener.Start();
+                try { listener.Start(); }
+                catch (Exception ex) { Console.Error.WriteLine($"{service.GetType().Name} on {service.Prefix}: {ex.Message}"); continue; }
                 Console.WriteLine($"{service.GetType().Name} on {service.Prefix}");
                 new Thread(() => Serve(listener, service)) { IsBackground = true }.Start();
             }

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QuavaLia.Enums;
+using static QuavaLia.Const.Enums;
 using System.Configuration;
 using System.Linq;
 
@@ -15,6 +15,8 @@ namespace QuavaLia.Const
         {
             get
             {
+                // A RaldanorApiUrl setting, where given, names the API host instead.
+                if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["RaldanorApiUrl"])) return ConfigurationManager.AppSettings["RaldanorApiUrl"];
                 var serverTypeValue = ConfigurationManager.AppSettings["ServerType"];
                 // A missing or empty setting falls back to Production.
                 if (string.IsNullOrEmpty(serverTypeValue))
@@ -45,6 +47,7 @@ namespace QuavaLia.Const
         {
             get
             {
+                if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["RaldanorClinicAdminApiUrl"])) return ConfigurationManager.AppSettings["RaldanorClinicAdminApiUrl"];
                 var serverTypeValue = ConfigurationManager.AppSettings["ServerType"];
                 if (string.IsNullOrEmpty(serverTypeValue))
                 {

@@ -9,7 +9,7 @@ namespace QuavaLia.Const
         /// Bare file names with no folder part; a folder is joined on separately.
         /// </summary>
         public static readonly string GalahadFilename = "Galahad.dll";
-        public static readonly string DBServerIniFilename = "DBserver.ini";
+        public static readonly string DBServerIniFilename = "DBServer.ini";
         public static readonly string YSRCromeFilename = "YSRChrome.exe";
         public static readonly string TPatientVerificationFilename = "TPatientVerification.exe";
     }

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QuavaLia.Enums;
+using static QuavaLia.Const.Enums;
 using System.Configuration;
 using System.Linq;
 
@@ -204,6 +204,8 @@ namespace QuavaLia.Const
         {
             get
             {
+                // The tables below hold no ClaimViewer address; a setting gives it.
+                if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["RaldanorClaimViewerPageUrl"])) return ConfigurationManager.AppSettings["RaldanorClaimViewerPageUrl"];
                 var serverTypeValue = ConfigurationManager.AppSettings["ServerType"];
                 if (string.IsNullOrEmpty(serverTypeValue))
                 {

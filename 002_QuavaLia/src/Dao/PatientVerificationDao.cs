@@ -16,13 +16,14 @@ namespace QuavaLia.Dao
                 QueryFactory.Get<PatientVerification>(
 @"
 SELECT
-    TOP 1
+    " + (ConnectionStringFactory.UsingPostgreSql ? "" : "TOP 1") + @"
     *
 FROm
     " + _tableName + @"
 WHERE
     chart_no = " + FormatUtil.QuotedString(chartNo) + @"
 ORDER BY id DESC
+" + (ConnectionStringFactory.UsingPostgreSql ? "LIMIT 1" : "") + @"
 ;"
 );
             return result.SingleOrDefault();

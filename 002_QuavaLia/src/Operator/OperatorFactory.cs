@@ -81,6 +81,18 @@ namespace QuavaLia.Operator
                     case "RaldanorCheckHospitalStatus":
                         baseOperator = new RaldanorCheckHospitalStatusOperator();
                         break;
+                    case "RaldanorRegisterPatient":
+                        baseOperator = new RaldanorRegisterPatientOperator();
+                        break;
+                    case "RaldanorUpdatePatient":
+                        baseOperator = new RaldanorUpdatePatientOperator();
+                        break;
+                    case "RaldanorRegisterVisitInformation":
+                        baseOperator = new RaldanorRegisterVisitInformationOperator();
+                        break;
+                    case "RaldanorSendLaboratoryTestResult":
+                        baseOperator = new RaldanorSendLaboratoryTestResultOperator();
+                        break;
                     default:
                         baseOperator = null;
                         break;

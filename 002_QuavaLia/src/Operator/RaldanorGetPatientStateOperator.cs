@@ -1,4 +1,4 @@
-using QuavaLia.Const.Enums;
+using static QuavaLia.Const.Enums;
 using QuavaLia.Dao.Entity;
 using QuavaLia.Operator.Request;
 using QuavaLia.Operator.Response;

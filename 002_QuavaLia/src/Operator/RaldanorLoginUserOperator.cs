@@ -146,7 +146,7 @@ namespace QuavaLia.Operator
                     // Create raldanor user (AccessToken 없이 로그인 처리 안되어 생성)
                     raldanorUser = _raldanorUserService.CreateRaldanorUser();
                     raldanorUser.HospitalId = raldanorHospital.HospitalId;
-                    raldanorUser.AlromexUserId = userInfo.UserId;
+                    raldanorUser.YsrUserId = userInfo.UserId;
                     raldanorUser.UserId = userInfo.UserId;
                     if (!_raldanorUserService.UpdateUserToken(raldanorUser))
                     {

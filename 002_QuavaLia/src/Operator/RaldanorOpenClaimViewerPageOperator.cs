@@ -111,6 +111,7 @@ namespace QuavaLia.Operator
                     {
                         StartInfo = psi
                     };
+                    if (Environment.OSVersion.Platform == PlatformID.Unix) Util.ExternalUtil.ExecuteDefaultWebBrowser(url); else
                     proc.Start();
                     
                     _response.Result = true;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using QuavaLia.Const.Enums;
+using static QuavaLia.Const.Enums;
 using QuavaLia.Operator.Request;
 using QuavaLia.Operator.Response;
 using QuavaLia.Service;
@@ -89,7 +89,7 @@ namespace QuavaLia.Operator
                         case (int)RaldanorServiceType.Hira:
                             url = UrlConsts.RaldanorPatientPage;
                             break;
-                        case (int)RaldanorServiceType.General:
+                        case (int)RaldanorServiceType.Raldanor:
                             url = UrlConsts.RaldanorGeneralPatientPage;
                             break;
                         default:
@@ -128,7 +128,7 @@ namespace QuavaLia.Operator
                             case (int)RaldanorServiceType.Hira:
                                 url = UrlConsts.RaldanorPatientPage;
                                 break;
-                            case (int)RaldanorServiceType.General:
+                            case (int)RaldanorServiceType.Raldanor:
                                 url = UrlConsts.RaldanorGeneralPatientPage;
                                 break;
                             default:

@@ -1,13 +1,13 @@
 using QuavaLia.Const;
-using QuavaLia.Const.Enums;
+using static QuavaLia.Const.Enums;
 using QuavaLia.Dao.Entity;
 using QuavaLia.Model;
 using QuavaLia.Operator.Request;
 using QuavaLia.Operator.Response;
 using QuavaLia.Service;
-using QuavaLia.Service.Request.RaldanorPatientApiRequest;
+using static QuavaLia.Service.Request.RaldanorPatientApiRequest;
 using QuavaLia.Service.Response;
-using QuavaLia.Service.Response.RaldanorPatientApiResponse;
+using static QuavaLia.Service.Response.RaldanorPatientApiResponse;
 using QuavaLia.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -81,7 +81,7 @@ namespace QuavaLia.Operator
                     _raldanorUserService.UpdateUserToken(targetUser);
 
                     string url = UrlConsts.RaldanorWholePatientPage;
-                    if(_request.ServiceType == (int)RaldanorServiceType.General)
+                    if(_request.ServiceType == (int)RaldanorServiceType.Raldanor)
                     {
                         url = UrlConsts.RaldanorWholeGeneralPatientPage;
                     }

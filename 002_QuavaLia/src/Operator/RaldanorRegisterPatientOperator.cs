@@ -1,14 +1,14 @@
 using System;
 using System.Text;
 using System.Threading.Tasks;
-using QuavaLia.Const.Enums;
+using static QuavaLia.Const.Enums;
 using QuavaLia.Dao.Entity;
 using QuavaLia.Operator.Request;
 using QuavaLia.Operator.Response;
 using QuavaLia.Service;
-using QuavaLia.Service.Request.RaldanorPatientApiRequest;
+using static QuavaLia.Service.Request.RaldanorPatientApiRequest;
 using QuavaLia.Service.Response;
-using QuavaLia.Service.Response.RaldanorPatientApiResponse;
+using static QuavaLia.Service.Response.RaldanorPatientApiResponse;
 using QuavaLia.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -68,7 +68,7 @@ namespace QuavaLia.Operator
 
         /// <summary>
         /// The lookups before the try sit outside its catch, so a failing lookup is not logged
-        /// here, although the finally still closes the connection.
+        /// here; each early return closes the connection itself.
         /// </summary>
         public void RunWork()
         {
@@ -79,6 +79,7 @@ namespace QuavaLia.Operator
             {
                 _response.Result = false;
                 LogService.Instance.WriteLog("RaldanorHospital not exists : " + _request.HospitalNo);
+                Disconnect();
                 return;
             }
 
@@ -87,6 +88,7 @@ namespace QuavaLia.Operator
             {
                 _response.Result = false;
                 LogService.Instance.WriteLog("RaldanorUser not exists : " + _request.UserId);
+                Disconnect();
                 return;
             }
 
@@ -98,6 +100,7 @@ namespace QuavaLia.Operator
             {
                 _response.Result = false;
                 LogService.Instance.WriteLog("RaldanorPatient not exists : " + _request.ChartNo);
+                Disconnect();
                 return;
             }
 

@@ -7,7 +7,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Text;
 using System.Threading.Tasks;
-using QuavaLia.Service.Request.RaldanorPatientApiRequest;
+using static QuavaLia.Service.Request.RaldanorPatientApiRequest;
 using QuavaLia.Service.Response;
 
 namespace QuavaLia.Operator

@@ -45,6 +45,17 @@ namespace QuavaLia.Service
         }
 
         /// <summary>
+        /// The region's KMS, or the endpoint the KmsServiceUrl setting names.
+        /// </summary>
+        private static AmazonKeyManagementServiceConfig CreateConfig(RaldanorKmsCredential credential)
+        {
+            var serviceUrl = System.Configuration.ConfigurationManager.AppSettings["KmsServiceUrl"];
+            return string.IsNullOrEmpty(serviceUrl)
+                ? new AmazonKeyManagementServiceConfig { RegionEndpoint = RegionEndpoint.GetBySystemName(credential.Region) }
+                : new AmazonKeyManagementServiceConfig { ServiceURL = serviceUrl, AuthenticationRegion = credential.Region };
+        }
+
+        /// <summary>
         /// 암호화 정보 복호화
         /// </summary>
         /// <param name="credential"></param>
@@ -60,7 +71,7 @@ namespace QuavaLia.Service
             // A new client is built on every call from the fetched key, secret and region.
             var client = new AmazonKeyManagementServiceClient(
                 new BasicAWSCredentials(credential.Key, credential.Secret),
-                RegionEndpoint.GetBySystemName(credential.Region));
+                CreateConfig(credential));
             var encrypted = Convert.FromBase64String(encryptedText);
             var decryptRequest = new DecryptRequest()
             {
@@ -87,7 +98,7 @@ namespace QuavaLia.Service
             }
             var client = new AmazonKeyManagementServiceClient(
                 new BasicAWSCredentials(credential.Key, credential.Secret),
-                RegionEndpoint.GetBySystemName(credential.Region));
+                CreateConfig(credential));
             var plain = Encoding.UTF8.GetBytes(plainText);
             var encryptRequest = new EncryptRequest()
             {

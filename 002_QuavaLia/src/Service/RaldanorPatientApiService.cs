@@ -1,5 +1,5 @@
 using QuavaLia.Const;
-using QuavaLia.Const.Enums;
+using static QuavaLia.Const.Enums;
 using QuavaLia.Service.Request;
 using QuavaLia.Util;
 using Newtonsoft.Json;

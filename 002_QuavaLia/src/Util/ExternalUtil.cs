@@ -48,9 +48,12 @@ namespace QuavaLia.Util
                 // Get the process handle
                 IntPtr id = process.MainWindowHandle;
 
-                SetForegroundWindow(id);
+                if (Environment.OSVersion.Platform != PlatformID.Unix)
+                {
+                    SetForegroundWindow(id);
 
-                SwitchToThisWindow(id, true);
+                    SwitchToThisWindow(id, true);
+                }
                 // When waitForExit is true the caller's thread is blocked until the launched
                 // process ends.
                 if (waitForExit)
@@ -74,6 +77,12 @@ namespace QuavaLia.Util
             processStartInfo.UseShellExecute = true;
             processStartInfo.CreateNoWindow = true;
             processStartInfo.FileName = url;
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // No shell opens a URL there: the BrowserCommand setting (else xdg-open) is given it.
+                processStartInfo.FileName = System.Configuration.ConfigurationManager.AppSettings["BrowserCommand"] ?? "xdg-open";
+                processStartInfo.Arguments = "\"" + url + "\"";
+            }
             // The "at" query parameter is stripped before logging, so the token is kept out of the
             // log while the full url is still launched.
             var noTokenUrl = ExternalUtil.RemoveQueryStringParameter(url, "at");

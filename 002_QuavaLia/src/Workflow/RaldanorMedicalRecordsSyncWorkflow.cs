@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuavaLia.Const.Enums;
+using static QuavaLia.Const.Enums;
 using QuavaLia.Dao.Entity;
 using QuavaLia.Dto;
 using QuavaLia.Model;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QuavaLia.Const;
-using QuavaLia.Const.Enums;
+using static QuavaLia.Const.Enums;
 using QuavaLia.Service;
 using QuavaLia.Service.Request;
 using Newtonsoft.Json;

@@ -2,15 +2,13 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using QuavaLia.Const;
-using QuavaLia.Const.Enums;
+using static QuavaLia.Const.Enums;
 using QuavaLia.Dao.Entity;
-using QuavaLia.Exceptions;
 using QuavaLia.Service;
 using QuavaLia.Service.Request;
-using QuavaLia.Service.Request.RaldanorPatientApiRequest;
+using static QuavaLia.Service.Request.RaldanorPatientApiRequest;
 using QuavaLia.Service.Response;
-using QuavaLia.Service.Response.RaldanorPatientApiResponse;
-using QuavaLia.Service.Response.HospitalApiResponse;
+using static QuavaLia.Service.Response.RaldanorPatientApiResponse;
 using QuavaLia.Util;
 using System;
 using System.Collections.Generic;
