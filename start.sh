@@ -13,7 +13,10 @@ if ! pgrep -f StandInServer.exe >/dev/null; then
   sleep 1
 fi
 case $prog in
-  deskinfo) exe=001_DeskInfoApp/bin/Debug/net48/DeskInfo.App.exe ;;
+  deskinfo) exe=001_DeskInfoApp/bin/Debug/net48/DeskInfo.App.exe
+    # a try's clinic (test data) and the reception program's stand-in, which the popups wait for
+    psql -h 127.0.0.1 -U postgres -d ysr2000 -qf "$root/tests/DeskInfo.Tests/DeskInfoClinic.sql"
+    pgrep -f FCountO-runtime/FCountO >/dev/null || (sleep infinity | mono "$root/stubs/FCountO/bin/Debug/net48/FCountO.exe" >/tmp/fcounto.log 2>&1 &) ;;
   quavalia) exe=002_QuavaLia/bin/Debug/net48/QuavaLia.exe ;;
   telnonix) exe=003_TelnoNix/example/bin/Debug/net48/TelnoNixExample.exe ;;
   fform)    exe=004_FForm/bin/Debug/net48/FForm.exe ;;

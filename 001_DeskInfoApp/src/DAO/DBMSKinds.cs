@@ -6,6 +6,7 @@ namespace DeskInfo.App.DAO
     public enum DBMSKinds
     {
         SYBASE = 1,
-        POSTGRE = 2
+        POSTGRE = 2,
+        PGSQL = POSTGRE
     }
 }

@@ -251,7 +251,7 @@ namespace DeskInfo.App.DAO
             query = $@"
                 DELETE FROM dba.LC_SERVICE
                 WHERE ServiceType = {(int)ServiceType.DESK}
-                AND Type = {(int)DeskInfoType.Data_Instrument_Store}
+                AND Type = {(int)DeskInfoType.Home_DailyPopupActivated}
                 AND CreateDate < '{serviceDate}'
                 AND Data = '{EscapeSql(Globals.Instance.PCID)}'
             ";
@@ -264,7 +264,7 @@ namespace DeskInfo.App.DAO
             query = $@"
                 DELETE FROM dba.LC_SERVICE
                 WHERE ServiceType = {(int)ServiceType.DESK}
-                AND Type = {(int)DeskInfoType.Operation_WaitingList_Get}
+                AND Type = {(int)DeskInfoType.Home_DailyPopupPause}
                 AND CreateDate < '{serviceDate}'
                 AND Data = '{EscapeSql(Globals.Instance.PCID)}'
             ";

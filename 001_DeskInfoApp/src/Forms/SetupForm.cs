@@ -254,7 +254,7 @@ namespace DeskInfo.App.Forms
                                         // turns the daily popup back on.
                                         deskInfoSvc.RemDeskInfoPcOption(DeskInfoType.Home_DailyPopupStop);
                                         Globals.Instance.IsDailyPopupStop = false;
-                                        deskInfoSvc.SaveStatistics(DeskInfoStatisticsType.Statistics_Stop_DailyPopupStop, 0, isUsed: false);
+                                        deskInfoSvc.SaveStatistics(DeskInfoStatisticsType.Setup_Save_일일팝업_Stop, 0, statValue: false);
                                     }
                                 }
                                 else
@@ -263,7 +263,7 @@ namespace DeskInfo.App.Forms
                                     {
                                         deskInfoSvc.SetDeskInfoPcOption(DeskInfoType.Home_DailyPopupStop);
                                         Globals.Instance.IsDailyPopupStop = true;
-                                        deskInfoSvc.SaveStatistics(DeskInfoStatisticsType.Statistics_Stop_DailyPopupStop, 0, isUsed: true);
+                                        deskInfoSvc.SaveStatistics(DeskInfoStatisticsType.Setup_Save_일일팝업_Stop, 0, statValue: true);
                                     }
                                 }
 
@@ -273,7 +273,7 @@ namespace DeskInfo.App.Forms
                                     {
                                         deskInfoSvc.RemDeskInfoPcOption(DeskInfoType.Notice_AlertPopupStop);
                                         Globals.Instance.IsAlertPopupStop = false;
-                                        deskInfoSvc.SaveStatistics(DeskInfoStatisticsType.Statistics_Stop_AlertPopupStop, 0, isUsed: false);
+                                        deskInfoSvc.SaveStatistics(DeskInfoStatisticsType.Setup_Save_하단팝업_Stop, 0, statValue: false);
                                     }
                                 }
                                 else
@@ -282,7 +282,7 @@ namespace DeskInfo.App.Forms
                                     {
                                         deskInfoSvc.SetDeskInfoPcOption(DeskInfoType.Notice_AlertPopupStop);
                                         Globals.Instance.IsAlertPopupStop = true;
-                                        deskInfoSvc.SaveStatistics(DeskInfoStatisticsType.Statistics_Stop_AlertPopupStop, 0, isUsed: true);
+                                        deskInfoSvc.SaveStatistics(DeskInfoStatisticsType.Setup_Save_하단팝업_Stop, 0, statValue: true);
                                     }
                                 }
 

@@ -9,6 +9,7 @@ namespace DeskInfo.App.Models
 		Local = 1,
 		Debug = 2,
 		Staging = 3,
-		Release = 4
+		Release = 4,
+		STG = Staging
 	}
 }

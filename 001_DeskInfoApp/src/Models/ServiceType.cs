@@ -14,6 +14,7 @@ namespace DeskInfo.App.Models
         /// <summary>
         /// DeskInfo is 11; this value is sent as bnLogType with error reports.
         /// </summary>
-        DeskInfo = 11
+        DeskInfo = 11,
+        DESK = DeskInfo
     }
 }

@@ -73,7 +73,7 @@ namespace DeskInfo.App.Commons.Helpers
             {
                 // One file per local calendar day, for example "2024-03-05.txt", so a day's
                 // entries all append to the same file.
-                var logPath = $@"{path}\{DateTime.Now.ToString("yyyy-MM-dd")}.txt";
+                var logPath = Path.Combine(path, $"{DateTime.Now.ToString("yyyy-MM-dd")}.txt");
                 if (!Directory.Exists(path))
                 {
                     Directory.CreateDirectory(path);
