@@ -4,6 +4,7 @@
 # (search_path dba, public) and the login roles the programs use, and loads db/*.sql in order.
 # Idempotent: the files are loaded again (schema dba made anew) only when their content changed.
 set -euo pipefail
+exec 9>/tmp/ysr2000-setup.lock; flock 9
 here=$(cd "$(dirname "$0")" && pwd)
 if ! command -v pg_ctlcluster >/dev/null 2>&1 || ! ls /usr/lib/postgresql/*/bin/postgres >/dev/null 2>&1; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq postgresql >/dev/null
