@@ -20,7 +20,7 @@ case $prog in
   quavalia) exe=002_QuavaLia/bin/Debug/net48/QuavaLia.exe ;;
   telnonix) exe=003_TelnoNix/example/bin/Debug/net48/TelnoNixExample.exe ;;
   fform)    exe=004_FForm/bin/Debug/net48/FForm.exe ;;
-  fstat)    exe=005_NorlaDor/bin/Debug/net48/FStat.exe ;;
+  fstat)    exe=005_NorlaDor/bin/Debug/net48/FStat.exe; export LANG=ko_KR.UTF-8 ;;
   *) echo "unknown program $prog" >&2; exit 2 ;;
 esac
 cd "$root/ysr2000"
