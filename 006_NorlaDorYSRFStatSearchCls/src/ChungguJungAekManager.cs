@@ -227,7 +227,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         m_Query += aDuration;
                         m_Query += "AND (JJGUBUN BETWEEN 3 AND 4)) ";
                     }
-                    else if (m_Condi.OutIn == enOutIn.외래)
+                    else if (m_Condi.OutIn == enOutIn.입원)
                     {
                         m_Query += "SELECT ADMOPD, UDEPT, JJGUBUN, 'il' as JR FROM " + m_CGTable + " ";
                         m_Query += aDuration;
@@ -239,7 +239,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         m_Query += aDuration;
                         m_Query += "AND (JJGUBUN BETWEEN 3 AND 4)) ";
                     }
-                    else if (m_Condi.OutIn == enOutIn.입원)
+                    else if (m_Condi.OutIn == enOutIn.외래)
                     {
                         m_Query += "SELECT ADMOPD, UDEPT, JJGUBUN, 'il' as JR FROM " + m_CGTable + " ";
                         m_Query += aDuration;

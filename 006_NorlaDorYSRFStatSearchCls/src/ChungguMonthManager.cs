@@ -549,7 +549,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
 
                     if (m_Condi.OutIn == enOutIn.ALLON)
                     {
-                        // ALLON reads both admission states. OUT keeps ADMOPD = 0, and every other
+                        // ALLON reads both admission states. 입원 keeps ADMOPD = 0, and every other
                         // value keeps ADMOPD = 1. All branches must return the same eight columns
                         // in the same order for the unions.
                         aQuery = "SELECT UDEPT, ADMOPD, OPDCNT, ONO, (JINRYOBI+TOTUNDER100) AS JINRYOBI, (BONIN + BONINUNDER100) AS BONIN, JANGAE, (CHUNGGU + CHUNGGUUNDER100) AS CHUNGGU ";
@@ -571,7 +571,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                         }
 
                     }
-                    else if (m_Condi.OutIn == enOutIn.OUT)
+                    else if (m_Condi.OutIn == enOutIn.입원)
                     {
                         aQuery = "SELECT UDEPT, ADMOPD, OPDCNT, ONO, (JINRYOBI+TOTUNDER100) AS JINRYOBI, (BONIN + BONINUNDER100) AS BONIN, JANGAE, (CHUNGGU + CHUNGGUUNDER100) AS CHUNGGU ";
                         aQuery += "FROM " + aCgNormalTable + " ";
@@ -810,7 +810,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
             CalcDataRow();
             UBDataRowInfo aRowInfo = ChungguMonthInfoList.GetItem(7);
 
-            if (m_Condi.OutIn == enOutIn.IN)
+            if (m_Condi.OutIn == enOutIn.외래)
             {
                 for (int j = 0; j < 5; j++)
                 {

@@ -258,8 +258,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             // These columns are looked up by name after the if block, so they must exist in the
             // grid even when LoadData returns false.
-            this.m_Grid.Cols[EvaluationHypInfoList.INDEXNAME.ColumnName].Style.BackColor = System.Drawing.Color.LemonChiffon;
-            this.m_Grid.Cols[EvaluationHypInfoList.INDEX.ColumnName].TextAlign = TextAlignEnum.RightCenter;
+            m_Grid.Cols[EvaluationHypInfoList.INDEXNAME.ColumnName].Style.BackColor = System.Drawing.Color.LemonChiffon;
+            m_Grid.Cols[EvaluationHypInfoList.INDEX.ColumnName].TextAlign = TextAlignEnum.RightCenter;
 
             return dataTable;
         }
@@ -291,8 +291,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                         if (dataColumn.ColumnName == EvaluationHypInfoList.TOTDAY.ColumnName)
                         {
-                            this.m_Grid.Cols[i].TextAlign = TextAlignEnum.RightCenter;
-                            this.m_Grid.Cols[i].Format = "#,##0";
+                            m_Grid.Cols[i].TextAlign = TextAlignEnum.RightCenter;
+                            m_Grid.Cols[i].Format = "#,##0";
                         }                    
                         // Persistence details show patient-level columns, while the other
                         // indicators show prescription and drug-line columns.
@@ -347,7 +347,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 }              
             }
 
-            this.m_Grid.Cols[EvaluationHypInfoList.PERCENT.ColumnName].TextAlign = TextAlignEnum.RightCenter;
+            m_Grid.Cols[EvaluationHypInfoList.PERCENT.ColumnName].TextAlign = TextAlignEnum.RightCenter;
 
             return dataTable;
         }

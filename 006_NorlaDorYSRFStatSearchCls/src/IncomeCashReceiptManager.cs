@@ -448,7 +448,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         }
                     }
 
-                    else if (m_Condi.OutIn == enOutIn.Out)
+                    else if (m_Condi.OutIn == enOutIn.입원)
                     {
                         if (m_SubQuery != string.Empty)
                         {

@@ -64,7 +64,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aUDept = string.Empty;
 			}
 
-			if(m_Condi.Cli == NorlaDor.YSR.YSRComClass.enCli.ALL)
+			if(m_Condi.Cli == NorlaDor.YSR.YSRComClass.enCli.진료과별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
@@ -192,12 +192,12 @@ namespace NorlaDor.YSR.FStatSearchCls
 			while(aReader.Read())
 			{
 				int nVal = System.Convert.ToInt32(aReader.GetString(1).Substring(3));
-				this.m_Grid.Cols[nWidth].Width = nVal ;
+				m_Grid.Cols[nWidth].Width = nVal ;
 				nWidth++;
 			}
 			
-			this.m_Grid.Cols[IncomeDoctorSumInfoList.ITEM.ColumnName].Style.BackColor = System.Drawing.Color.LemonChiffon;
-			this.m_Grid.Cols[IncomeDoctorSumInfoList.ITEM.ColumnName].TextAlign = C1.Win.C1FlexGrid.TextAlignEnum.CenterCenter;
+			m_Grid.Cols[IncomeDoctorSumInfoList.ITEM.ColumnName].Style.BackColor = System.Drawing.Color.LemonChiffon;
+			m_Grid.Cols[IncomeDoctorSumInfoList.ITEM.ColumnName].TextAlign = C1.Win.C1FlexGrid.TextAlignEnum.CenterCenter;
 			return sourTable;
 		}
 		#endregion
@@ -211,7 +211,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				for(int i=aStartYear;i<= aEndYear;i++)
 				{
-					if(m_Condi.OutIn == NorlaDor.YSR.YSRComClass.enOutIn.In)
+					if(m_Condi.OutIn == NorlaDor.YSR.YSRComClass.enOutIn.외래)
 					{
 						sQuery += "SELECT JS.DOCTORUID, U.UNAME AS ITEM, JS.UDEPT, (T.BONGY+T.CHUNGGU) AS TOTJINRYOBI, T.BONNGY ";
 						sQuery += "FROM JSO" + i.ToString() + " JS, TSUNABO" + i.ToString() + " T, USERINFO U ";
@@ -234,7 +234,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						sQuery += aUDept.Replace("JS", "A");
 						sQuery += m_Filter;
 					}
-					else if(m_Condi.OutIn == NorlaDor.YSR.YSRComClass.enOutIn.Out)
+					else if(m_Condi.OutIn == NorlaDor.YSR.YSRComClass.enOutIn.입원)
 					{
 						sQuery += "SELECT A.DOCTORUID, U.UNAME AS ITEM, A.UDEPT, (T.BONGY+T.CHUNGGU) AS TOTJINRYOBI, T.BONNGY ";
 						sQuery += "FROM ADM A, TSUNABI" + i.ToString() + " T, USERINFO U ";

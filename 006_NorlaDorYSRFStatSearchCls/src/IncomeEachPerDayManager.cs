@@ -108,7 +108,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 				aDt = this.m_IncomeEachPerDayInfoList.DataTable;
 
-                dt = YSRQueryCom.GetColumnAuth(this.m_Condi);
+                dt = YSRQueryCom.GetColumnAuth(m_Condi);
 
 				if (aDt.Columns.Count > 0)
 				{
@@ -168,17 +168,17 @@ namespace NorlaDor.YSR.FStatSearchCls
                             }
 						}
 
-                        if (this.m_Condi.SubCkb == true)
+                        if (m_Condi.SubCkb == true)
                         {
-                            this.m_Grid.Cols[IncomeEachPerDayInfoList.TAXBILL.ColumnName].Visible = true;
-                            this.m_Grid.Cols[IncomeEachPerDayInfoList.TAXCARD.ColumnName].Visible = true;
-                            this.m_Grid.Cols[IncomeEachPerDayInfoList.TOTTAXJINRYOBI.ColumnName].Visible = true;
+                            m_Grid.Cols[IncomeEachPerDayInfoList.TAXBILL.ColumnName].Visible = true;
+                            m_Grid.Cols[IncomeEachPerDayInfoList.TAXCARD.ColumnName].Visible = true;
+                            m_Grid.Cols[IncomeEachPerDayInfoList.TOTTAXJINRYOBI.ColumnName].Visible = true;
                         }
                         else
                         {
-                            this.m_Grid.Cols[IncomeEachPerDayInfoList.TAXBILL.ColumnName].Visible = false;
-                            this.m_Grid.Cols[IncomeEachPerDayInfoList.TAXCARD.ColumnName].Visible = false;
-                            this.m_Grid.Cols[IncomeEachPerDayInfoList.TOTTAXJINRYOBI.ColumnName].Visible = false;
+                            m_Grid.Cols[IncomeEachPerDayInfoList.TAXBILL.ColumnName].Visible = false;
+                            m_Grid.Cols[IncomeEachPerDayInfoList.TAXCARD.ColumnName].Visible = false;
+                            m_Grid.Cols[IncomeEachPerDayInfoList.TOTTAXJINRYOBI.ColumnName].Visible = false;
                         }
 					}
 				}
@@ -188,7 +188,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			string aStr = string.Empty;
 			int aWidth = 0;
 			StringBuilder aWidthValue = new System.Text.StringBuilder(512);
-			CiniMgr.GetPrivateProfileString("OneGrid", this.m_Condi.StatId.ToString() + "_WIDTH", "NoData", aWidthValue, 512, this.m_IniFile);
+			CiniMgr.GetPrivateProfileString("OneGrid", m_Condi.StatId.ToString() + "_WIDTH", "NoData", aWidthValue, 512, this.m_IniFile);
 			aStr = aWidthValue.ToString();
 
 			if (aStr != "NoData" && aStr.Trim() != "")
@@ -209,7 +209,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aWidth = Convert.ToInt32(aStr);
 						}
 
-						this.m_Grid.Cols[i].Width = aWidth;
+						m_Grid.Cols[i].Width = aWidth;
 					}
 					catch 
 					{}

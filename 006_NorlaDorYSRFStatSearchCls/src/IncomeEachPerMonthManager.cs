@@ -434,7 +434,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += m_Filter;
                         aQuery += "GROUP BY YEAR, MONTH, A.CHOJAE, A.ADMNO ";
                     }
-                    else if (m_Condi.OutIn == enOutIn.OUT)
+                    else if (m_Condi.OutIn == enOutIn.입원)
                     {
                         aQuery += "SELECT ";
                         aQuery += "YEAR(T.PAYDATE) AS YEAR, ";

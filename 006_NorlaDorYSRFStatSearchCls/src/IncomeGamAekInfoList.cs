@@ -1,5 +1,4 @@
 using NorlaDor.YSR.YSRComClass;
-using NorlaDor.YSR.ViewMgr;
 using System.Data;
 using System;
 

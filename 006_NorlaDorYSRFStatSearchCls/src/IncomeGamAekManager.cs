@@ -213,7 +213,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				for(int i = aStartYear; i <= aEndYear; i++)
 				{
-					if(m_Condi.OutIn == enOutIn.InPatient)
+					if(m_Condi.OutIn == enOutIn.전체)
 					{
 						sQueryYoyang	+= "SELECT ";
 						sQueryYoyang	+= "J.JSDATE, ";
@@ -322,7 +322,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						sQueryYoyang	+= m_Filter;
 						sQueryYoyang	+= "GROUP BY T.PAYDATE, P.CNO, P.PATIENT, P.UDEPT, P1.ITEMP ";
 					}
-					else if(m_Condi.OutIn == enOutIn.OutPatient)
+					else if(m_Condi.OutIn == enOutIn.입원)
 					{
 						sQueryYoyang	+= "SELECT ";
 						sQueryYoyang	+= "T.PAYDATE AS JSDATE, ";

@@ -71,7 +71,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration  = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate)   + " ";
 
-			if (m_Condi.Cli == enCli.Doctor)
+			if (m_Condi.Cli == enCli.진료과별)
 			{
 				aSubCondi  = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";

@@ -496,7 +496,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     strQuery += ") ";
                     strQuery += "GROUP BY A.PAYDATE, C.UDEPT ";
                 }
-                else if (m_Condi.OutIn == enOutIn.OutPatient)
+                else if (m_Condi.OutIn == enOutIn.입원)
                 {
                     strQuery += "SELECT ";
                     strQuery += "DAY(A.PAYDATE) AS DAY, ";

@@ -73,7 +73,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept = string.Empty;
             }
 
-            if (m_Condi.Cli == enCli.PCID)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";

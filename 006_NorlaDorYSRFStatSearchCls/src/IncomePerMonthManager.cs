@@ -265,7 +265,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 for (int a = aStartYear; a < aEndYear + 1; a++)
                 {
                     #region 입원 쿼리...
-                    if (m_Condi.OutIn == enOutIn.I)
+                    if (m_Condi.OutIn == enOutIn.전체)
                     {
                         if (m_Condi.SubCkb == true)
                         {
@@ -503,7 +503,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                     #region 외래 쿼리...
 
-                    else if (m_Condi.OutIn == enOutIn.O)
+                    else if (m_Condi.OutIn == enOutIn.입원)
                     {
                         if (m_Condi.SubCkb == true)
                         {

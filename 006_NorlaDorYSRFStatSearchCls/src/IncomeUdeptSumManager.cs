@@ -70,14 +70,14 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aUDept = string.Empty;
 			}
 
-			if(m_Condi.Cli == enCli.Doctor)
+			if(m_Condi.Cli == enCli.진료과별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if(m_Condi.Cli == enCli.PC)
+			else if(m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}

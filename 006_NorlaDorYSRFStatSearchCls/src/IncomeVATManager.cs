@@ -86,7 +86,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept = string.Empty;
             }
 
-            if (m_Condi.Cli == enCli.Dept)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
@@ -493,7 +493,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             }
                             if (YSRConnect.UsingPostgreSql)
                             {
-                                SQLStatement += " GROUP BY JS.CNO, JS.WNO, P.UDEPT, JS.JSDATE, P.PATIENT, P.PREGI, P.PREGI_SEARCH ";
+                                SQLStatement += " GROUP BY JS.CNO, JS.WNO, JS.UDEPT, JS.JSDATE, P.PATIENT, P.PREGI, P.PREGI_SEARCH ";
                             }
                             else
                             {
@@ -1148,7 +1148,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             }
                             if (YSRConnect.UsingPostgreSql)
                             {
-                                SQLStatement += " GROUP BY JS.CNO, JS.WNO, P.UDEPT, JS.JSDATE, P.PATIENT, P.PREGI, P.PREGI_SEARCH ";
+                                SQLStatement += " GROUP BY JS.CNO, JS.WNO, JS.UDEPT, JS.JSDATE, P.PATIENT, P.PREGI, P.PREGI_SEARCH ";
                             }
                             else
                             {

@@ -374,12 +374,12 @@ DELETE FROM DISITEMP;";
 		{
 			string  aQuery		= null;
 			if(m_DataSet != null) {
-				if(m_Condi.OutIn == enOutIn.Out && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
+				if(m_Condi.OutIn == enOutIn.전체 && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
 					aQuery = "SELECT SCODE, KNAME, SUM(PCNT) AS PCNT, SUM(cast(TOTJINRYOBI as BIGINT)) AS TOTJINRYOBI, SUM(cast(CHUNGGU as BIGINT)) AS CHUNGGU, SUM(cast(BONGY as BIGINT)) AS BONGY ";
 					aQuery += "FROM ( ";
 				}
 				for(int i = aStartYear; i <= aEndYear; i++) {
-					if(m_Condi.OutIn == enOutIn.Out) {
+					if(m_Condi.OutIn == enOutIn.전체) {
 						if(i == aEndYear) {
 							QueryIn(ref aQuery);
 							aQuery += "UNION ALL ";
@@ -392,12 +392,12 @@ DELETE FROM DISITEMP;";
 					}
 					if(i < aEndYear && m_Condi.OutIn != enOutIn.In) aQuery += "UNION ALL ";
 				}
-				if(m_Condi.OutIn == enOutIn.Out && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
+				if(m_Condi.OutIn == enOutIn.전체 && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
 					aQuery += ") B ";
 					aQuery += "GROUP BY SCODE, KNAME ";
 					aQuery += "ORDER BY SCODE ";
 				}
-				else if(m_Condi.OutIn != enOutIn.Out && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
+				else if(m_Condi.OutIn != enOutIn.전체 && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
 					aQuery += "ORDER BY SCODE ";
 				}
 				m_DataSet.Clear();

@@ -95,7 +95,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
 
-            else if (m_Condi.Cli == enCli.YOYANG)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
             }

@@ -178,7 +178,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			string aPos = string.Empty;
 
 			StringBuilder SB = new StringBuilder(512);
-			CiniMgr.GetPrivateProfileString("OneGrid", this.m_Condi.StatId.ToString() + "_WIDTH", "NoData", SB, 512, this.m_IniFile);
+			CiniMgr.GetPrivateProfileString("OneGrid", m_Condi.StatId.ToString() + "_WIDTH", "NoData", SB, 512, this.m_IniFile);
 			aPos = SB.ToString();
 
 			if(aPos != "NoData" && aPos.Trim() != "")
@@ -224,7 +224,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				// ALL unions outpatient detail rows with inpatient sums grouped by UDEPT; the
 				// inpatient part returns WNO 0, which CombineQuery uses to tell the two apart.
-				if(this.m_Condi.OutIn == enOutIn.ALL)
+				if(m_Condi.OutIn == enOutIn.ALL)
 				{
 					aQuery = "SELECT ";
 					aQuery += "JS.WNO, ";
@@ -260,7 +260,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					aQuery += aDuration.Replace("JS.JSDATE", "T.PAYDATE");
 					aQuery += "GROUP BY A.UDEPT ";													
 				}				
-				else if(this.m_Condi.OutIn == enOutIn.In)
+				else if(m_Condi.OutIn == enOutIn.In)
 				{
 					aQuery = "SELECT ";
 					aQuery += "0 AS WNO, ";
@@ -377,16 +377,16 @@ namespace NorlaDor.YSR.FStatSearchCls
 			}
 
 			// Case counts come from separate queries, not from the amount rows above.
-			if(this.m_Condi.OutIn == enOutIn.ALL)
+			if(m_Condi.OutIn == enOutIn.ALL)
 			{
 				GunsuIn(); //건수	
 				GunsuOut(); //건수							
 			}
-			else if(this.m_Condi.OutIn == enOutIn.In)
+			else if(m_Condi.OutIn == enOutIn.In)
 			{
 				GunsuIn(); //건수					
 			}
-			else if(this.m_Condi.OutIn == enOutIn.Out)
+			else if(m_Condi.OutIn == enOutIn.Out)
 			{
 				GunsuOut(); //건수							
 			}

@@ -125,7 +125,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             else
                 aUDept = string.Empty;
 
-            if (m_Condi.Cli == enCli.Dept)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";

@@ -66,7 +66,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration = " AND V.VDATE >= " + UBString.QuotedStr(m_Condi.StartDate);
 			aDuration = aDuration + " AND V.VDATE <= " + UBString.QuotedStr(m_Condi.EndDate);
 
-			if (m_Condi.Cli == enCli.Doctor )
+			if (m_Condi.Cli == enCli.진료과별 )
 			{
 				aSubCondi = "AND  JINRYOSIL ";
 

@@ -139,7 +139,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             // Every branch begins with AND so it can be appended directly after either WHERE
             // clause; with no department, room or doctor chosen it adds nothing.
-            if (m_Condi.Cli == enCli.Subject)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 // Department filter: rooms whose YOYANGNUM matches the user's record for that
                 // subject.

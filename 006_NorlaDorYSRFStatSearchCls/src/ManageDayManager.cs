@@ -344,7 +344,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
                 aQuery += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
                 aQuery += aDuration; 
-                aQuery += "AND J.CHOJAE = " + (aSect + 1).ToString() + " ";
+                aQuery += "AND J.CHOJAE = " + (YSRConnect.UsingPostgreSql ? UBString.QuotedStr((aSect + 1).ToString()) : (aSect + 1).ToString()) + " ";
                 aRow = GetDataRow(aQuery);
 
                 if (aSect == 0)

@@ -340,7 +340,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aQuery += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aQuery += ") ";
 				aQuery += ") ";
-				aQuery += "AND J.CHOJAE = " + (i + 1) + " ";
+				aQuery += "AND J.CHOJAE = " + (YSRConnect.UsingPostgreSql ? UBString.QuotedStr((i + 1).ToString()) : (i + 1).ToString()) + " ";
 				aQuery += aDuration;
 				aDataRow = GetDataRow(aQuery);
 				if(i == 0)

@@ -353,7 +353,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					query += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
 					query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 					query += "AND J.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate);
-					query += " AND J.CHOJAE = " + (i + 1) + " ";
+					query += " AND J.CHOJAE = " + (YSRConnect.UsingPostgreSql ? UBString.QuotedStr((i + 1).ToString()) : (i + 1).ToString()) + " ";
 					query += "UNION ";
 					query += (YSRConnect.UsingPostgreSql ? "SELECT COUNT(*) AS JSCNT, COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)),0) AS MONEY, " : "SELECT COUNT(*) AS JSCNT, ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)),0) AS MONEY, ")
 						+ (YSRConnect.UsingPostgreSql ? "COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT)),0) AS TOTJINRYOBI, COALESCE(SUM(CAST(T.BONNGY as BIGINT)),0) AS BONNGY " : "ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU)),0) AS TOTJINRYOBI, ISNULL(SUM(CONVERT(BIGINT, T.BONNGY)),0) AS BONNGY ");
@@ -362,7 +362,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					query += "AND J.DOCTORUID IN(SELECT USERID FROM USERINFO ";
 					query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 					query += "AND J.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate);
-					query += " AND J.CHOJAE = " + (i + 1) + " ";
+					query += " AND J.CHOJAE = " + (YSRConnect.UsingPostgreSql ? UBString.QuotedStr((i + 1).ToString()) : (i + 1).ToString()) + " ";
 				}
 				else
 				{
@@ -373,7 +373,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					query += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
 					query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 					query += aDuration;
-					query += "AND J.CHOJAE = " + (i + 1) + " ";
+					query += "AND J.CHOJAE = " + (YSRConnect.UsingPostgreSql ? UBString.QuotedStr((i + 1).ToString()) : (i + 1).ToString()) + " ";
 				}
 				dt = YSRConnect.YSRExecuteFill(query, "PATIENT");
 				// A loop is used because the cross-year query can return two rows, one per year.

@@ -172,7 +172,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 Int32 width = 0;
 
                 StringBuilder str = new StringBuilder(512);
-                CiniMgr.GetPrivateProfileString("OneGrid", this.m_Condi.StatId.ToString() + "_WIDTH", "NoData",
+                CiniMgr.GetPrivateProfileString("OneGrid", m_Condi.StatId.ToString() + "_WIDTH", "NoData",
                     str, 512, this.m_IniFile);
                 temp = str.ToString();
 

@@ -127,7 +127,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             switch (m_Condi.Cli)
             {
                 case enCli.JSRoom: aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue); break;
-                case enCli.Doctor: aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue); break;
+                case enCli.진료실별: aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue); break;
                 default: aSubCondi = string.Empty; break;
             }            
         }
@@ -195,7 +195,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             StringBuilder aWidthSB = new StringBuilder(0x200);
             YSRComClass.CiniMgr.GetPrivateProfileString("OneGrid"
-                                                       , this.m_Condi.StatId.ToString() + "_WIDTH"
+                                                       , m_Condi.StatId.ToString() + "_WIDTH"
                                                        , "NoData"
                                                        , aWidthSB, 0x200, this.m_IniFile);
 

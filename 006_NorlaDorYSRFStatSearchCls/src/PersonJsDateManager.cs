@@ -107,7 +107,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             // Doctor limits rooms to PCs of the user's institution for the chosen subject; Cli
             // uses one room; JinryoDoc uses one treating doctor.
-            if (m_Condi.Cli == enCli.Doctor)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";

@@ -6,7 +6,6 @@ using System.Drawing;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using NorlaDor.YSR.YSRComClass;
-using NorlaDor.YSR.YSRPrintCls;
 
 namespace NorlaDor.YSR.FStatSearchCls
 {

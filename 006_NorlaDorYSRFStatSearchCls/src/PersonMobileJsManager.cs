@@ -8,7 +8,6 @@ using ChartFX.WinForms.DataEngine;
 using ChartFX.WinForms.Statistics;
 using ChartFX.WinForms.Adapters;
 using NorlaDor.YSR.YSRComClass;
-using YSRPrintFactory;
 using C1.Win.C1FlexGrid;
 
 namespace NorlaDor.YSR.FStatSearchCls
@@ -127,7 +126,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration += "AND JSDATE <= " + m_Condi.EndDate.QuotedStr() + " ";
 
             //진료실 및 서브조회조건
-            if (m_Condi.Cli == enCli.Cli)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JINRYOSIL = " + m_Condi.SubValue.QuotedStr() + "";
             }

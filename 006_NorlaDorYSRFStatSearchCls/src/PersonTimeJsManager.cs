@@ -128,7 +128,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aUDept = string.Empty;
 			}
 
-			if (m_Condi.Cli == enCli.All) 
+			if (m_Condi.Cli == enCli.진료과별) 
 			{
 				aSubCondi = "AND JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";

@@ -6,7 +6,6 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
 using NorlaDor.YSR.YSRComClass;
-using NorlaDor.YSR.YSRDSumLib;
 namespace NorlaDor.YSR.YSRPrint
 {
     /// <summary>

@@ -5,7 +5,6 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
 using NorlaDor.YSR.YSRComClass;
-using NorlaDor.YSR.YSRPrint.rptEXE;
 
 namespace NorlaDor.YSR.YSRPrint
 {
@@ -25,7 +24,7 @@ namespace NorlaDor.YSR.YSRPrint
 
         private ActiveReport SetData(object ads)
         {
-            rptEXE.rep_FStatReps_JRNGYMain rep = new rptEXE.rep_FStatReps_JRNGYMain();
+            rep_FStatReps_JRNGYMain rep = new rep_FStatReps_JRNGYMain();
 
             // Checked once, before the loops, so the YCODE hiding rule below does not query per
             // row.

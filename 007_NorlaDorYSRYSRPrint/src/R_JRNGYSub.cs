@@ -4,7 +4,6 @@ using System.Data;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
-using NorlaDor.YSR.YSRPrint.rptEXE;
 using NorlaDor.YSR.YSRComClass;
 
 namespace NorlaDor.YSR.YSRPrint
@@ -22,7 +21,7 @@ namespace NorlaDor.YSR.YSRPrint
 
         private ActiveReport SetData(object ads)
         {
-            rptEXE.rep_FStatReps_JRNGYSub rep = new rptEXE.rep_FStatReps_JRNGYSub();
+            rep_FStatReps_JRNGYSub rep = new rep_FStatReps_JRNGYSub();
 
             clsJRNGYSub cls = (clsJRNGYSub)ads;
 

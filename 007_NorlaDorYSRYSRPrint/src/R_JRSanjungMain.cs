@@ -5,7 +5,6 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
 using NorlaDor.YSR.YSRComClass;
-using NorlaDor.YSR.YSRPrint.rptEXE;
 
 namespace NorlaDor.YSR.YSRPrint
 {
@@ -22,7 +21,7 @@ namespace NorlaDor.YSR.YSRPrint
 
         private ActiveReport SetData(object ads)
         {
-            rptEXE.rep_FStatReps_JRSanjungMain rep = new rptEXE.rep_FStatReps_JRSanjungMain();
+            rep_FStatReps_JRSanjungMain rep = new rep_FStatReps_JRSanjungMain();
 
             clsJRSanjungMain cls = (clsJRSanjungMain)ads;
 

@@ -4,7 +4,6 @@ using System.Data;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
-using NorlaDor.YSR.YSRPrint.rptEXE;
 using NorlaDor.YSR.YSRComClass;
 
 namespace NorlaDor.YSR.YSRPrint
@@ -23,7 +22,7 @@ namespace NorlaDor.YSR.YSRPrint
 
         private ActiveReport SetData(object ads)
         {
-            rptEXE.rep_FStatReps_JRSinjangMain rep = new rptEXE.rep_FStatReps_JRSinjangMain();
+            rep_FStatReps_JRSinjangMain rep = new rep_FStatReps_JRSinjangMain();
 
             clsJRSinjangMain cls = (clsJRSinjangMain)ads;
 

@@ -15,7 +15,7 @@ namespace NorlaDor.YSR.YSRPrint
 
         public R_JRVacNoteMain(object _ds, string _position)
         {
-            // Unlike the other reports, the position is set before SetData runs.
+            // The position is set before SetData runs, which reads it.
             usePosition = _position;
             use_ar = SetData(_ds);
         }

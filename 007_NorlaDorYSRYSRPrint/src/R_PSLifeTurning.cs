@@ -15,8 +15,8 @@ namespace NorlaDor.YSR.YSRPrint
         /// </summary>
         public R_PSLifeTurning(object _ds, string _position)
         {
-            use_ar = SetData(_ds);
             usePosition = _position;
+            use_ar = SetData(_ds);
         }
         private ActiveReport SetData(object ads)
         {

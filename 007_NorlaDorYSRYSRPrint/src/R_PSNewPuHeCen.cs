@@ -59,9 +59,9 @@ namespace NorlaDor.YSR.YSRPrint
             ar.OUTCNT.DataField = "OUTWCNT";
             ar.IWCNT.DataField = "IWCNT";
             ar.IWDURING.DataField = "IWDURING";
-            // Duration is compared by its string form. "duWeek" prints only the year, and every
+            // Duration duWeek prints only the year, and every
             // other value prints year and month.
-            if (System.Convert.ToString(ds.m_Condi.Duration) == "duWeek")
+            if (ds.m_Condi.Duration == enDuration.duWeek)
             {
                 // StartDate must parse as a date, or Convert throws.
                 ar.lblSearchDate.Text = "조회년도 : " + System.Convert.ToDateTime(ds.m_Condi.StartDate).ToString("yyyy");

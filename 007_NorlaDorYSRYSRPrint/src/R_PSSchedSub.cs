@@ -17,8 +17,8 @@ namespace NorlaDor.YSR.YSRPrint
 	{
 		public R_PSSchedSub(object _ds, string _position)
 		{
-			use_ar = SetData(_ds);
 			usePosition = _position;
+			use_ar = SetData(_ds);
 		}
 
 		/// <summary>

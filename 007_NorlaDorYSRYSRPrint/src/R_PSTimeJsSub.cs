@@ -16,8 +16,8 @@ namespace NorlaDor.YSR.YSRPrint
 	{
 		public R_PSTimeJsSub(object _ds, string _position)
 		{
-			use_ar = SetData(_ds);
 			usePosition = _position;
+			use_ar = SetData(_ds);
 		}
 
 		/// <summary>

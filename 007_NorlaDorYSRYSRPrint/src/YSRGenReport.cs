@@ -134,7 +134,7 @@ namespace NorlaDor.YSR.YSRPrint
             System.Data.DataTable dt = new System.Data.DataTable();
             dt = (System.Data.DataTable)rep.DataSource;
             string Position = usePosition;
-            // Position comes from usePosition, which is only ever empty in the code shown.
+            // Position comes from usePosition, which each report constructor sets before SetData.
             switch (Position)
             {
                 case "통계-예방접종관리대장":

@@ -540,16 +540,16 @@ namespace NorlaDor.YSR.YSRPrint
             if (e.KeyChar == (char)13)
             {
                 
-                int spnum = Convert.ToInt32(((TextBox)sender).Text);
+                int spnum = Convert.ToInt32(((System.Windows.Forms.TextBox)sender).Text);
                 // Numbers past the last page are clamped to the last page.
                 if (spnum <= R_view.Document.Pages.Count)
                 {
-                    ((TextBox)sender).Text = PageNum(spnum);
+                    ((System.Windows.Forms.TextBox)sender).Text = PageNum(spnum);
                     R_view.ReportViewer.CurrentPage = spnum;
                 }
                 else
                 {
-                    ((TextBox)sender).Text = PageNum(R_view.Document.Pages.Count);
+                    ((System.Windows.Forms.TextBox)sender).Text = PageNum(R_view.Document.Pages.Count);
                     R_view.ReportViewer.CurrentPage = R_view.Document.Pages.Count;
                 }
             }
@@ -558,7 +558,7 @@ namespace NorlaDor.YSR.YSRPrint
                 // Any keystroke that is not a digit clears the whole box, not just that character.
                 Regex rex = new Regex("^[0-9]");
                 if (!rex.Match(Convert.ToString(e.KeyChar)).Success)
-                    ((TextBox)sender).Text = "";
+                    ((System.Windows.Forms.TextBox)sender).Text = "";
             }
 		}
 
@@ -785,7 +785,7 @@ namespace NorlaDor.YSR.YSRPrint
 
 			// Saves the maximized state that initForm reads back on the next open.
 			bool http = (this.WindowState.Equals(FormWindowState.Maximized));
-            CiniMgr.WritePrivateProfileString("PrintWindowState", "IsMax", http.ToString(), @"C:\Windows\FStat_C.INI");
+            CiniMgr.WritePrivateProfileString("PrintWindowState", "IsMax", http.ToString().ToUpper(), @"C:\Windows\FStat_C.INI");
 			// Negative coordinates are clamped to 0 before saving, e.g. a window at -8 is stored
 			// as 0 so it reopens on screen.
 			int left = this.Location.X < 0 ? 0 : this.Location.X;

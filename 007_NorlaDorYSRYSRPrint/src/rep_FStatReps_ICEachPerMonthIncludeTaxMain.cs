@@ -1,4 +1,3 @@
-using YSRComClass2;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 

@@ -1,10 +1,3 @@
-using NorlaDor.AddIn.DrugsSub_Class.Function;
-using NorlaDor.AddIn.DrugsSub_Class.ReportsForPrint;
-using NorlaDor.AddIn.DrugsSub_Class.ReportsForPrint_Table;
-using NorlaDor.AddIn.DrugsSub_Class.ReportsForPrint_ForNewPrint;
-using NorlaDor.AddIn.DrugsSub_Class.RePrint_TwinColumn;
-using NorlaDor.AddIn.DrugsSub_Class.Setting;
-using NorlaDor.AddIn.DrugsSub_Class.Setting.DST;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 namespace NorlaDor.YSR.YSRPrint

@@ -24,8 +24,8 @@ namespace NorlaDor.YSR.YSRPrint
         /// </summary>
         public const String FILENAME_MARKANY = "WImage.bmp";
 
-        private const String URL_Get_PubNum = "https://pubauth.example/pubmanager.asmx/GetPubAuthKey";
-        private const String URL_Submit_PubAuth_History = "https://pubauth.example/pubmanager.asmx/SavePubAuthHistory";
+        private static readonly String URL_Get_PubNum = PublicationServiceUrl.Of("https://pubauth.example/pubmanager.asmx/GetPubAuthKey");
+        private static readonly String URL_Submit_PubAuth_History = PublicationServiceUrl.Of("https://pubauth.example/pubmanager.asmx/SavePubAuthHistory");
         /// <summary>
         /// Milliseconds, used as HttpWebRequest.Timeout, so the connection and the response wait
         /// are each capped at about three seconds before the request fails and printing goes on

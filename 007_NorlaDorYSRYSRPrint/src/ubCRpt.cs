@@ -7,7 +7,6 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Editor;
-using NorlaDor.YSR.YSRUtil;
 using C1.Win.C1FlexGrid.Util;
 
 

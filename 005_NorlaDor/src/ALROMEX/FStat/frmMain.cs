@@ -10,7 +10,13 @@ using System.Data.Odbc;
 using System.Threading;
 using System.IO;
 
-using NorlaDor.ALROMEX.ALROMEXComClass;
+using System.Linq;
+using NorlaDor.YSR.YSRComClass;
+using ALROMEXConnect = NorlaDor.YSR.YSRComClass.YSRConnect;
+using ALROMEXQueryCom = NorlaDor.YSR.YSRComClass.YSRQueryCom;
+using ALROMEXMsgStr = NorlaDor.YSR.YSRComClass.YSRMsgStr;
+using ALROMEXStatSearchCondi = NorlaDor.YSR.YSRComClass.YSRStatSearchCondi;
+using ALROMEXTrTable = NorlaDor.YSR.YSRComClass.YSRTrTable;
 
 namespace NorlaDor.ALROMEX.FStat
 {
@@ -545,7 +551,7 @@ namespace NorlaDor.ALROMEX.FStat
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(16 * 9, 16)); // the image stream is missing: 9 blank images
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "");
             this.imageList1.Images.SetKeyName(1, "");
@@ -767,7 +773,7 @@ namespace NorlaDor.ALROMEX.FStat
             // 
             // imageList2
             // 
-            this.imageList2.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList2.ImageStream")));
+            this.imageList2.Images.AddStrip(new System.Drawing.Bitmap(16 * 5, 16)); // the image stream is missing: 5 blank images
             this.imageList2.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList2.Images.SetKeyName(0, "");
             this.imageList2.Images.SetKeyName(1, "");
@@ -1981,7 +1987,7 @@ namespace NorlaDor.ALROMEX.FStat
         private void frmMain_Load(object sender, System.EventArgs e)
         {
             m_IniFile = "C:\\Windows\\FStat.INI";
-            if (m_UserId.Length == 0) Close();
+            if (m_UserId.Length == 0) BeginInvoke(new MethodInvoker(Close)); // closed after Load: Mono cannot close a form inside its Load
             else
             {
                 InitControl();
@@ -2026,6 +2032,7 @@ namespace NorlaDor.ALROMEX.FStat
                 }
 
                 Stream sr = Assembly.GetExecutingAssembly().GetManifestResourceStream("FStat." + arrStrFileName[i]);
+                if (sr == null) continue;
                 FileStream fs;
 
                 try
@@ -2052,6 +2059,7 @@ namespace NorlaDor.ALROMEX.FStat
                 if (!File.Exists(strDes + @"exe\" + arrStrFileName2[i]))
                 {
                     Stream sr = Assembly.GetExecutingAssembly().GetManifestResourceStream("FStat." + arrStrFileName2[i]);
+                    if (sr == null) continue;
                     FileStream fs;
 
                     try
@@ -2141,7 +2149,7 @@ namespace NorlaDor.ALROMEX.FStat
 			{
 				m_Condi = new ALROMEXStatSearchCondi();
 				m_Condi.UserId = m_UserId;
-				DataTable dt = ALROMEXConnect.ALROMEXExecuteFill("SELECT UNAME FROM USERINFO WHERE USERID =" + UBString.QuotedStr(m_UserId), "USERNAME");
+				DataTable dt = ALROMEXConnect.YSRExecuteFill("SELECT UNAME FROM USERINFO WHERE USERID =" + UBString.QuotedStr(m_UserId), "USERNAME");
 				if (dt.Rows.Count > 0) m_Condi.UserName = dt.Rows[0]["UNAME"].ToString();
 				else m_Condi.UserName = "";
 			}
@@ -2162,7 +2170,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxDura.Items.Clear();
 
-			foreach (enDuration element in Enum.GetValues(typeof(enDuration)))
+			foreach (enDuration element in Enum.GetValues(typeof(enDuration)).Cast<enDuration>().Distinct())
 			{
 				cbxDura.Items.Add(UBString.GetEnumDesc(element));
 			}
@@ -2174,7 +2182,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxOI.Items.Clear();
 
-			foreach (enOutIn element in Enum.GetValues(typeof(enOutIn)))
+			foreach (enOutIn element in Enum.GetValues(typeof(enOutIn)).Cast<enOutIn>().Distinct())
 			{
 				cbxOI.Items.Add(UBString.GetEnumDesc(element));
 			}
@@ -2186,7 +2194,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxUdept.Items.Clear();
 
-			foreach (enUDept element in Enum.GetValues(typeof(enUDept)))
+			foreach (enUDept element in Enum.GetValues(typeof(enUDept)).Cast<enUDept>().Distinct())
 			{
 				cbxUdept.Items.Add(UBString.GetEnumDesc(element));
 			}
@@ -2198,7 +2206,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxCli.Items.Clear();
 
-			foreach (enCli element in Enum.GetValues(typeof(enCli)))
+			foreach (enCli element in Enum.GetValues(typeof(enCli)).Cast<enCli>().Distinct())
 			{
 				cbxCli.Items.Add(UBString.GetEnumDesc(element));
 			}
@@ -2293,7 +2301,7 @@ namespace NorlaDor.ALROMEX.FStat
 				strQuery += "WHERE U.USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				strQuery += "AND U.ISUSE = 1 AND S.STATID = 44 ";
 				strQuery += "ORDER BY TITLEID ";
-				ds = ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATITEM");
+				ds = ALROMEXConnect.YSRExecuteFill(strQuery, "STATITEM");
 				foreach (DataRow aRow in ds.Rows)
 				{
 					try
@@ -2307,7 +2315,7 @@ namespace NorlaDor.ALROMEX.FStat
 						strQuery += "AND A.AUTH = 1 AND A.GROUPID = (SELECT GROUPID FROM GROUPUSER ";
 						strQuery += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " AND ISUSE = 1) ";
 						strQuery += "ORDER BY C.COLID ";
-						if (ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATCOLS").Rows.Count > 0)
+						if (ALROMEXConnect.YSRExecuteFill(strQuery, "STATCOLS").Rows.Count > 0)
 						{
 							saNode.Nodes.Add(bNode);
 						}
@@ -2329,7 +2337,7 @@ namespace NorlaDor.ALROMEX.FStat
 				strQuery += "WHERE MAINNAME = " + UBString.QuotedStr(ItemName) + " ";
 				strQuery += "ORDER BY S.STATID ";
 
-				ds = ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATITEM");
+				ds = ALROMEXConnect.YSRExecuteFill(strQuery, "STATITEM");
 				string tmpUserId = "1";
 				foreach(DataRow aRow in ds.Rows)
 				{
@@ -2367,7 +2375,7 @@ namespace NorlaDor.ALROMEX.FStat
 						strQuery += "AND A.AUTH = 1 AND A.GROUPID = (SELECT GROUPID FROM GROUPUSER ";
 						strQuery += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " AND ISUSE = 1) ";
 						strQuery += "ORDER BY C.COLID ";
-						if (ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATCOLS").Rows.Count > 0)
+						if (ALROMEXConnect.YSRExecuteFill(strQuery, "STATCOLS").Rows.Count > 0)
 						{
 
                             if (ItemName == UBString.GetEnumDesc(enMainKind.평가))
@@ -2422,7 +2430,7 @@ namespace NorlaDor.ALROMEX.FStat
 			strQuery += "AND F.STATID = I.STATID ";
             strQuery += "ORDER BY ORDERNAME ";
 			
-			df = ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATFAVORITE");
+			df = ALROMEXConnect.YSRExecuteFill(strQuery, "STATFAVORITE");
 
 			trViewfav.Nodes.Clear();
 			TreeNode saNode = new TreeNode(frmMain.m_Appname);
@@ -2448,7 +2456,7 @@ namespace NorlaDor.ALROMEX.FStat
 					strQuery += "AND A.AUTH = 1 AND A.GROUPID = (SELECT GROUPID FROM GROUPUSER ";
 					strQuery += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " AND ISUSE = 1) ";
 					strQuery += "ORDER BY C.COLID ";
-					if (ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATCOLS").Rows.Count > 0)
+					if (ALROMEXConnect.YSRExecuteFill(strQuery, "STATCOLS").Rows.Count > 0)
 					{   
 						saNode.Nodes.Add(bNode);
 					}
@@ -2521,7 +2529,7 @@ namespace NorlaDor.ALROMEX.FStat
 
                     sid = cond.StatId;
 
-                    this.rBoxMemo.Text = FStatSearchCls.StatDescription.GetStatDescription(cond.StatId);
+                    this.rBoxMemo.Text = NorlaDor.YSR.FStatSearchCls.StatDescription.GetStatDescription(cond.StatId);
 
 					SetCondi(cond);
 				}
@@ -2745,7 +2753,7 @@ namespace NorlaDor.ALROMEX.FStat
 							strQuery += "WHERE STATID = " + UBString.QuotedStr(aStatId);
 							strQuery += "AND USERID = " + UBString.QuotedStr(m_Condi.UserId);
 
-							if (ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATFAVORITE").Rows.Count > 0)
+							if (ALROMEXConnect.YSRExecuteFill(strQuery, "STATFAVORITE").Rows.Count > 0)
 							{
 								MessageBox.Show(ALROMEXMsgStr.Already_Reg_Fav, ALROMEXMsgStr.Favorite, MessageBoxButtons.OK, MessageBoxIcon.Information);
 								return;
@@ -2774,7 +2782,7 @@ namespace NorlaDor.ALROMEX.FStat
 							strQuery = "DELETE FROM STATFAVORITE ";
 							strQuery += "WHERE STATID = " + UBString.QuotedStr(aStatId);
 							strQuery += "AND USERID = " + UBString.QuotedStr(m_Condi.UserId);
-							if (ALROMEXConnect.ALROMEXExecuteNonQuery(strQuery))
+							if (ALROMEXConnect.YSRExecuteNonQuery(strQuery))
 							{
 								MessageBox.Show(ALROMEXMsgStr.Result_Del_Fav, ALROMEXMsgStr.Favorite, MessageBoxButtons.OK, MessageBoxIcon.Information);
 								ShowFavorite();
@@ -2893,7 +2901,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxClisub.Enabled = true;
 
-            DataTable dt = ALROMEXConnect.ALROMEXExecuteFill(aQuery, "CLINIC");
+            DataTable dt = ALROMEXConnect.YSRExecuteFill(aQuery, "CLINIC");
 
 			cbxClisub.DataSource = dt;
 			cbxClisub.DisplayMember = dt.Columns["display"].ColumnName;
@@ -3093,16 +3101,16 @@ namespace NorlaDor.ALROMEX.FStat
 
                     if (m_Condi.StatId == enSubject.의사랑검진결과)
                     {
-                        m_Condi.CheckupSearchOption = new NorlaDor.ALROMEX.ALROMEXComClass.CheckupSearchOption()
+                        m_Condi.CheckupSearchOption = new CheckupSearchOption()
                         {
-                            WorkplaceAreaCodeId = NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXCheckupManager.GetWorkplaceAreaCodeId(this.cmbCheckupWorkplaceArea.SelectedIndex),
-                            StatusCodeId = NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXCheckupManager.GetStatusCodeId(this.cmbCheckupStatus.SelectedIndex),
+                            WorkplaceAreaCodeId = YSRCheckupManager.GetWorkplaceAreaCodeId(this.cmbCheckupWorkplaceArea.SelectedIndex),
+                            StatusCodeId = YSRCheckupManager.GetStatusCodeId(this.cmbCheckupStatus.SelectedIndex),
                             DoctorId = this.cmbCheckupDoctor.SelectedValue.ToString()
                         };
                     }
                     else if (m_Condi.StatId == enSubject.검진결과분포도)
                     {
-                        m_Condi.CheckupSearchOption = new NorlaDor.ALROMEX.ALROMEXComClass.CheckupSearchOption()
+                        m_Condi.CheckupSearchOption = new CheckupSearchOption()
                         {
                             DoctorId = this.cmbCheckupDoctor.SelectedValue.ToString()
                         };
@@ -3140,9 +3148,7 @@ namespace NorlaDor.ALROMEX.FStat
 		private void Process()
 		{
 			if(thread != null) thread.Abort();
-			thread = new Thread(new ThreadStart(RunProcessBar));
-			thread.Start();
-			System.Threading.Thread.Sleep(100);
+			RunProcessBar();
 			RunSearch();
 		}
 
@@ -3155,7 +3161,8 @@ namespace NorlaDor.ALROMEX.FStat
 				frmMain uBStatMain = this;
 				fmSearch.Left = uBStatMain.Left + (uBStatMain.Width - fmSearch.Width) / 2;
 				fmSearch.Top = uBStatMain.Top + (uBStatMain.Height - fmSearch.Height) / 2;
-				fmSearch.ShowDialog();
+				fmSearch.Show(this);
+				fmSearch.Refresh();
 			}
 			catch
 			{
@@ -3234,7 +3241,7 @@ namespace NorlaDor.ALROMEX.FStat
 					strQuery += "SET ISUSE = 0 ";
 					strQuery += "WHERE TITLEID = " + UBString.QuotedStr(getTag[1]);
 
-					if (ALROMEXConnect.ALROMEXExecuteNonQuery(strQuery))
+					if (ALROMEXConnect.YSRExecuteNonQuery(strQuery))
 					{
 						ShowCode(UBString.GetEnumDesc(enMainKind.사용자));
 					}
@@ -3283,8 +3290,8 @@ namespace NorlaDor.ALROMEX.FStat
 
                 int dayCnt = DateTime.DaysInMonth(dateTimePicker2.Value.Year, dateTimePicker2.Value.Month);
 
-                dateTimePicker1.Text = dateTimePicker1.Value.ToString("yyyy-MM-01");
-                dateTimePicker2.Text = dateTimePicker2.Value.ToString("yyyy-MM-" + dayCnt.ToString());
+                dateTimePicker1.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-MM-01"));
+                dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker2.Value.ToString("yyyy-MM-" + dayCnt.ToString()));
  				dateTimePicker1.CustomFormat = "yyyy년 MM월";
 				dateTimePicker2.CustomFormat = "yyyy년 MM월";
 			}
@@ -3329,8 +3336,8 @@ namespace NorlaDor.ALROMEX.FStat
 
                 int dayCnt = DateTime.DaysInMonth(dateTimePicker2.Value.Year, dateTimePicker2.Value.Month);
 
-                dateTimePicker1.Text = dateTimePicker1.Value.ToString("yyyy-MM-01");
-                dateTimePicker2.Text = dateTimePicker2.Value.ToString("yyyy-MM-" + dayCnt.ToString());
+                dateTimePicker1.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-MM-01"));
+                dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker2.Value.ToString("yyyy-MM-" + dayCnt.ToString()));
 				dateTimePicker1.CustomFormat = "yyyy년 MM월";
 				dateTimePicker2.CustomFormat = "yyyy년 MM월";
 			}
@@ -3373,7 +3380,7 @@ namespace NorlaDor.ALROMEX.FStat
 				strQuery += "AND C.COLNAME LIKE " + UBString.QuotedStr(this.tbSer.Text + "%") + " ";
 				strQuery += "GROUP BY S.STATID, S.MAINNAME, S.ITEMNAME, S.GRIDCNT, F.STATID ";
 			}
-			dc = ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATITEM");
+			dc = ALROMEXConnect.YSRExecuteFill(strQuery, "STATITEM");
 
 			trViewSer.Nodes.Clear();
 
@@ -3402,7 +3409,7 @@ namespace NorlaDor.ALROMEX.FStat
 					saQuery += "AND A.AUTH = 1 AND A.GROUPID = (SELECT GROUPID FROM GROUPUSER ";
 					saQuery += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " AND ISUSE = 1) ";
 					saQuery += "ORDER BY C.COLID ";
-					if (ALROMEXConnect.ALROMEXExecuteFill(saQuery, "STATCOLS").Rows.Count > 0)
+					if (ALROMEXConnect.YSRExecuteFill(saQuery, "STATCOLS").Rows.Count > 0)
 					{   
 						saNode.Nodes.Add(bNode);
 					}
@@ -3436,7 +3443,7 @@ namespace NorlaDor.ALROMEX.FStat
 			strQuery += "WHERE I.STATID = F.STATID ";
 			strQuery += "AND F.USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 			strQuery += "ORDER BY I.STATID ";
-			DataTable saTable = ALROMEXConnect.ALROMEXExecuteFill(strQuery, "STATITEM");
+			DataTable saTable = ALROMEXConnect.YSRExecuteFill(strQuery, "STATITEM");
 
 			for (int i=0; i<saTable.Rows.Count; i++)
 			{
@@ -3447,7 +3454,7 @@ namespace NorlaDor.ALROMEX.FStat
 				strQuery += "FAVSUBNAME = " + UBString.QuotedStr(saRow["ITEMNAME"].ToString()) + " ";
 				strQuery += "WHERE STATID = " + UBString.QuotedStr(saRow["STATID"].ToString()) + " ";
 
-				bSuccess = ALROMEXConnect.ALROMEXExecuteNonQuery(strQuery);
+				bSuccess = ALROMEXConnect.YSRExecuteNonQuery(strQuery);
 			}
 			return bSuccess;
 		}
@@ -3462,7 +3469,7 @@ namespace NorlaDor.ALROMEX.FStat
             string aDtText = string.Empty;
             if (cbxDura.Text == UBString.GetEnumDesc(enDuration.일) || cbxDura.Text == UBString.GetEnumDesc(enDuration.잔여폭))
             {
-                dateTimePicker2.Text = dateTimePicker1.Text = aDtText = DateTime.Now.ToShortDateString();
+                dateTimePicker2.Value = dateTimePicker1.Value = Convert.ToDateTime(aDtText = DateTime.Now.ToShortDateString());
                 dateTimePicker1.Format = DateTimePickerFormat.Short;
                 dateTimePicker2.Format = DateTimePickerFormat.Short;
                 return;
@@ -3473,9 +3480,9 @@ namespace NorlaDor.ALROMEX.FStat
 
             if (cbxDura.Text == UBString.GetEnumDesc(enDuration.주))
             {
-                dateTimePicker2.Text = dateTimePicker1.Text = aDtText = DateTime.Now.ToShortDateString();
+                dateTimePicker2.Value = dateTimePicker1.Value = Convert.ToDateTime(aDtText = DateTime.Now.ToShortDateString());
 
-                if (Environment.OSVersion.ToString().Substring(0, 20) != "Microsoft Windows 98")
+                if (Environment.OSVersion.ToString().PadRight(20).Substring(0, 20) != "Microsoft Windows 98")
                 {
                     dateTimePicker1.CustomFormat = "MM-dd dddd";
                     dateTimePicker2.CustomFormat = "MM-dd dddd";
@@ -3499,12 +3506,12 @@ namespace NorlaDor.ALROMEX.FStat
                 dateTimePicker1.CustomFormat = "yyyy-MM-dd";
                 dateTimePicker2.CustomFormat = "yyyy-MM-dd";
 
-                dateTimePicker2.Text = dateTimePicker1.Text = aDtText = DateTime.Now.ToShortDateString();
+                dateTimePicker2.Value = dateTimePicker1.Value = Convert.ToDateTime(aDtText = DateTime.Now.ToShortDateString());
 
                 int dayCnt = DateTime.DaysInMonth(dateTimePicker2.Value.Year, dateTimePicker2.Value.Month);
 
-                dateTimePicker1.Text = dateTimePicker1.Value.ToString("yyyy-MM-01");
-                dateTimePicker2.Text = dateTimePicker2.Value.ToString("yyyy-MM-" + dayCnt.ToString());
+                dateTimePicker1.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-MM-01"));
+                dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker2.Value.ToString("yyyy-MM-" + dayCnt.ToString()));
                 dateTimePicker1.CustomFormat = "yyyy년 MM월";
                 dateTimePicker2.CustomFormat = "yyyy년 MM월";
 
@@ -3518,23 +3525,23 @@ namespace NorlaDor.ALROMEX.FStat
 			{
 				if (dateTimePicker1.Value.Month == 1 | dateTimePicker1.Value.Month == 2 | dateTimePicker1.Value.Month == 3)
 				{
-					dateTimePicker1.Text = dateTimePicker1.Value.ToString("yyyy-01-01");
-					dateTimePicker2.Text = dateTimePicker2.Value.ToString("yyyy-03-31");
+					dateTimePicker1.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-01-01"));
+					dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker2.Value.ToString("yyyy-03-31"));
 				}
 				else if (dateTimePicker1.Value.Month == 4 | dateTimePicker1.Value.Month == 5 | dateTimePicker1.Value.Month == 6)
 				{
-					dateTimePicker1.Text = dateTimePicker1.Value.ToString("yyyy-04-01");
-					dateTimePicker2.Text = dateTimePicker2.Value.ToString("yyyy-06-30");
+					dateTimePicker1.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-04-01"));
+					dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker2.Value.ToString("yyyy-06-30"));
 				}
 				else if (dateTimePicker1.Value.Month == 7 | dateTimePicker1.Value.Month == 8 | dateTimePicker1.Value.Month == 9)
 				{
-					dateTimePicker1.Text = dateTimePicker1.Value.ToString("yyyy-07-01");
-					dateTimePicker2.Text = dateTimePicker2.Value.ToString("yyyy-09-30");
+					dateTimePicker1.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-07-01"));
+					dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker2.Value.ToString("yyyy-09-30"));
 				}
 				else if (dateTimePicker1.Value.Month == 10 | dateTimePicker1.Value.Month == 11 | dateTimePicker1.Value.Month == 12)
 				{
-					dateTimePicker1.Text = dateTimePicker1.Value.ToString("yyyy-10-01");
-					dateTimePicker2.Text = dateTimePicker2.Value.ToString("yyyy-12-31");
+					dateTimePicker1.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-10-01"));
+					dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker2.Value.ToString("yyyy-12-31"));
 				}
 
 				dateTimePicker1.CustomFormat = "yyyy년 MM월";
@@ -3542,8 +3549,8 @@ namespace NorlaDor.ALROMEX.FStat
 			}
             else if (cbxDura.Text == UBString.GetEnumDesc(enDuration.년))
             {
-                dateTimePicker1.Text = dateTimePicker1.Value.ToString("yyyy-01-01");
-                dateTimePicker2.Text = dateTimePicker1.Value.ToString("yyyy-12-31");
+                dateTimePicker1.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-01-01"));
+                dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker1.Value.ToString("yyyy-12-31"));
                 dateTimePicker1.CustomFormat = "yyyy년";
                 dateTimePicker2.CustomFormat = "yyyy년";
 
@@ -3558,7 +3565,7 @@ namespace NorlaDor.ALROMEX.FStat
 			saQuery += "WHERE USERID = " + UBString.QuotedStr(m_UserId) + ") ";
 			try
 			{
-				hosname = ALROMEXConnect.ALROMEXExecuteScalar(saQuery);
+				hosname = ALROMEXConnect.YSRExecuteScalar(saQuery);
 			}
 			catch
 			{
@@ -3571,7 +3578,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			string wardcnt = string.Empty;
 			string saQuery = "SELECT COUNT(*) FROM WARDINFO ";
-			wardcnt = ALROMEXConnect.ALROMEXExecuteScalar(saQuery);
+			wardcnt = ALROMEXConnect.YSRExecuteScalar(saQuery);
 			return wardcnt;
 		}
 
@@ -3657,7 +3664,7 @@ namespace NorlaDor.ALROMEX.FStat
 			{
                 cbxDura.Items.Clear();
 
-                foreach (enDuration element in Enum.GetValues(typeof(enDuration)))
+                foreach (enDuration element in Enum.GetValues(typeof(enDuration)).Cast<enDuration>().Distinct())
                 {
                     if (element == enDuration.달 || element == enDuration.년)
                     {
@@ -3698,7 +3705,7 @@ namespace NorlaDor.ALROMEX.FStat
 			if(aStatId == enSubject.창업수 || aStatId == enSubject.전일비율 )
 			{
 				cbxUdept.Items.Clear();
-				foreach (enUDept element in Enum.GetValues(typeof(enUDept)))
+				foreach (enUDept element in Enum.GetValues(typeof(enUDept)).Cast<enUDept>().Distinct())
 				{
 					if(element == enUDept.자보조합 || element == enUDept.기타)
 					{
@@ -3712,7 +3719,7 @@ namespace NorlaDor.ALROMEX.FStat
 			else
 			{
 				cbxUdept.Items.Clear();
-				foreach (enUDept element in Enum.GetValues(typeof(enUDept)))
+				foreach (enUDept element in Enum.GetValues(typeof(enUDept)).Cast<enUDept>().Distinct())
 				{
 					cbxUdept.Items.Add(UBString.GetEnumDesc(element));
 				}			
@@ -3725,7 +3732,7 @@ namespace NorlaDor.ALROMEX.FStat
 				case enSubject.다빈도상병통계:
 					cbxAdd1.Items.Clear();
 
-					foreach (enAgeDetail element in Enum.GetValues(typeof(enAgeDetail)))
+					foreach (enAgeDetail element in Enum.GetValues(typeof(enAgeDetail)).Cast<enAgeDetail>().Distinct())
 					{
 						cbxAdd1.Items.Add(UBString.GetEnumDesc(element));
 					}
@@ -3754,7 +3761,7 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxOI.SelectedIndex = 1;
 					cbxAdd1.Items.Clear();
 
-					foreach (enBunup element in Enum.GetValues(typeof(enBunup)))
+					foreach (enBunup element in Enum.GetValues(typeof(enBunup)).Cast<enBunup>().Distinct())
 					{
 						cbxAdd1.Items.Add(UBString.GetEnumDesc(element));
 					}
@@ -3766,19 +3773,19 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd2.Items.Clear();
 					cbxAdd3.Items.Clear();
 
-					foreach (enItem element in Enum.GetValues(typeof(enItem)))
+					foreach (enItem element in Enum.GetValues(typeof(enItem)).Cast<enItem>().Distinct())
 					{
 						cbxAdd1.Items.Add(UBString.GetEnumDesc(element));
 					}
 					cbxAdd1.SelectedIndex = 0;
 
-					foreach (enMukk element in Enum.GetValues(typeof(enMukk)))
+					foreach (enMukk element in Enum.GetValues(typeof(enMukk)).Cast<enMukk>().Distinct())
 					{
 						cbxAdd2.Items.Add(UBString.GetEnumDesc(element));
 					}
 					cbxAdd2.SelectedIndex = 0;
 
-					foreach (enBunup element in Enum.GetValues(typeof(enBunup)))
+					foreach (enBunup element in Enum.GetValues(typeof(enBunup)).Cast<enBunup>().Distinct())
 					{
 						cbxAdd3.Items.Add(UBString.GetEnumDesc(element));
 					}
@@ -3789,7 +3796,7 @@ namespace NorlaDor.ALROMEX.FStat
 				case enSubject.산재통계:
 					cbxAdd1.Items.Clear();
 
-					foreach (enBunup element in Enum.GetValues(typeof(enBunup)))
+					foreach (enBunup element in Enum.GetValues(typeof(enBunup)).Cast<enBunup>().Distinct())
 					{
 						cbxAdd1.Items.Add(UBString.GetEnumDesc(element));
 					}	
@@ -3822,12 +3829,12 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd1.Items.Clear();
 					cbxAdd1.Items.Add("전체");
 
-					OdbcDataReader reader = ALROMEXConnect.ALROMEXExecuteReader("SELECT WARD FROM WARDINFO GROUP BY WARD ORDER BY WARD");
+					OdbcDataReader reader = ALROMEXConnect.YSRExecuteReader("SELECT WARD FROM WARDINFO GROUP BY WARD ORDER BY WARD");
 					while(reader.Read())
 					{
 						cbxAdd1.Items.Add(reader["WARD"].ToString());
 					}
-					ALROMEXConnect.CloseALROMEXExecuteReader();
+					ALROMEXConnect.CloseYSRExecuteReader();
 
 					cbxAdd1.SelectedIndex = 0;
 					break;
@@ -3982,12 +3989,12 @@ namespace NorlaDor.ALROMEX.FStat
 				case enSubject.환자그룹분류 :
 					cbxAdd1.Items.Clear();
 
-                    OdbcDataReader rd = ALROMEXConnect.ALROMEXExecuteReader("SELECT CATEGORYCODE FROM PATIENTGROUPCATEGORY ORDER BY CATEGORYNO ");
+                    OdbcDataReader rd = ALROMEXConnect.YSRExecuteReader("SELECT CATEGORYCODE FROM PATIENTGROUPCATEGORY ORDER BY CATEGORYNO ");
 					while(rd.Read())
 					{
 						cbxAdd1.Items.Add(rd["CATEGORYCODE"].ToString());
 					}
-					ALROMEXConnect.CloseALROMEXExecuteReader();
+					ALROMEXConnect.CloseYSRExecuteReader();
 
 					cbxAdd1.SelectedIndex = 0;
 
@@ -4029,7 +4036,7 @@ namespace NorlaDor.ALROMEX.FStat
                 }
 
                 DataTable objData = new DataTable();
-                objData = ALROMEXConnect.ALROMEXExecuteFill(
+                objData = ALROMEXConnect.YSRExecuteFill(
                         "select userid as value, uname as display from userinfo " +
                         "where doctor = 1 and yoyangnum = (select yoyangnum from userinfo " +
                         "where userid = " + UBString.QuotedStr(m_Condi.UserId) + ") " +
@@ -4125,12 +4132,12 @@ namespace NorlaDor.ALROMEX.FStat
 			string saQuery = string.Empty;
 			saQuery = ALROMEXConnect.UsingPostgreSql ? "select tonggae from accesslevel " : "SELECT TONGGAE FROM DBA.\"ACCESSLEVEL\" ";
 
-			OdbcDataReader reader = ALROMEXConnect.ALROMEXExecuteReader(saQuery + "WHERE USERID = " + UBString.QuotedStr(UserId));
+			OdbcDataReader reader = ALROMEXConnect.YSRExecuteReader(saQuery + "WHERE USERID = " + UBString.QuotedStr(UserId));
 			while(reader.Read())
 			{
 				SaPassWdCheck = reader["TONGGAE"].ToString();
 			}
-			ALROMEXConnect.CloseALROMEXExecuteReader();
+			ALROMEXConnect.CloseYSRExecuteReader();
 
 			if (SaPassWdCheck == "1") return true; else return false;
 		}
@@ -4156,7 +4163,7 @@ namespace NorlaDor.ALROMEX.FStat
         {
             if (cbxDura.Text == UBString.GetEnumDesc(enDuration.달) || cbxDura.Text == UBString.GetEnumDesc(enDuration.분기))
             {
-                string DayCnt = Convert.ToString(DateTime.DaysInMonth(Convert.ToDateTime(dateTimePicker2.Text).Year, Convert.ToDateTime(dateTimePicker2.Text).Month));
+                string DayCnt = Convert.ToString(DateTime.DaysInMonth(dateTimePicker2.Value.Year, dateTimePicker2.Value.Month));
                 dateTimePicker2.Value = Convert.ToDateTime(dateTimePicker2.Value.ToString("yyyy-MM-01").Remove(7, 3) + "-" + DayCnt);
             }
             else if (cbxDura.Text == UBString.GetEnumDesc(enDuration.년))
@@ -4241,7 +4248,7 @@ namespace NorlaDor.ALROMEX.FStat
             string strQuery = string.Empty +
                 "DROP TABLE IF EXISTS DISITEMP ";
 
-            ALROMEXConnect.ALROMEXExecuteNonQuery(strQuery);
+            ALROMEXConnect.YSRExecuteNonQuery(strQuery);
 
             
             CiniMgr.WritePrivateProfileString("WindowSize", "Height", this.Size.Height.ToString(), m_IniFile);

@@ -1,5 +1,5 @@
 using NUnit.Framework;
-using NorlaDor.YSR.FStat;
+using NorlaDor.ALROMEX.FStat;
 namespace NorlaDor.YSR.FStat
 {
     [TestFixture]

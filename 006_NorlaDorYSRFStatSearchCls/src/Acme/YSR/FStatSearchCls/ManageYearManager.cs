@@ -1,9 +1,9 @@
 using System;
 using System.Data;
 
-using Acme.YSR.YSRComClass;
+using NorlaDor.YSR.YSRComClass;
 
-namespace Acme.YSR.FStatSearchCls
+namespace NorlaDor.YSR.FStatSearchCls
 {
 	/// <summary>
 	/// 운영관리: 연간실적
@@ -314,7 +314,7 @@ namespace Acme.YSR.FStatSearchCls
 				// CHOJAE values 1 to 6 are queried one at a time. Value 1 goes to the first-visit
 				// slots 5 to 8, value 2 to the repeat-visit slots 9 to 12, and values 3 to 6 are
 				// added together into slots 41 to 44.
-				strQuery += "AND J.CHOJAE = " + (i+1).ToString() + " ";
+				strQuery += "AND J.CHOJAE = " + (YSRConnect.UsingPostgreSql ? UBString.QuotedStr((i+1).ToString()) : (i+1).ToString()) + " ";
 				drTbInfo = GetDataRow(strQuery);
 
 				if (i == 0)

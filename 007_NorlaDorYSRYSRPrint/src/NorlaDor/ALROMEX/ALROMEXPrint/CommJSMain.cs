@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 
- namespace NorlaDor.ALROMEX.ALROMEXPrint
+ namespace NorlaDor.YSR.YSRPrint
 {
     #region >> 계약타입
 
@@ -14,7 +14,7 @@ using System.Data;
     public class clsARCommJSMain
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -30,7 +30,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -61,7 +61,7 @@ using System.Data;
         /// The fields are stored as references, without copies. The report reads them only once,
         /// while it is being built.
         /// </summary>
-        public clsARCommJSMain(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsARCommJSMain(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -69,12 +69,13 @@ using System.Data;
         }
     }
     #endregion >> ARCommJSMain 계약타입
+#if ALROMEX_DETAIL // out of the build: R_Detail needs rep_FStatReps_Detail, which no file has (nobody calls it); R_ICYearTaxBMain is built from R_ICYearTaxBMain.cs, whose fields its layout has
 
     /// <summary>
     /// Detail report. It binds the table directly and shows the period, receipt type and
     /// calculation method. Unlike the other reports here, it hides no columns by authorization.
     /// </summary>
-    public class R_Detail : ALROMEXGenReport
+    public class R_Detail : YSRGenReport
     {
         #region >> Function  
         public R_Detail(object _ds, string _position)
@@ -122,7 +123,7 @@ using System.Data;
     public class clsDetail
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -138,7 +139,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -165,7 +166,7 @@ using System.Data;
 
         #endregion
 
-        public clsDetail(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsDetail(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -178,7 +179,7 @@ using System.Data;
     /// Monthly receipt totals, with counts and amounts for each insurance type, including the ILBAN
     /// columns.
     /// </summary>
-    public class R_ICYearTaxBMain : ALROMEXGenReport
+    public class R_ICYearTaxBMain : YSRGenReport
     {
         #region >> Function  
         public R_ICYearTaxBMain(object _ds, string _position)
@@ -203,7 +204,7 @@ using System.Data;
             System.Data.DataTable authTable = new System.Data.DataTable();
             // The new DataTable made above is replaced by the authorization table at once. The
             // authorization table is read using the same condition object that produced the data.
-            authTable = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(aclsdt.m_Condi);
+            authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
 
             // If P_Ds is null, this throws. A table with no columns skips the hiding step
             // entirely.
@@ -271,11 +272,11 @@ using System.Data;
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_OutPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.Out)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_InPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.In)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }
@@ -289,11 +290,12 @@ using System.Data;
         #endregion
     }
 
+#endif
     //월별 수납집계 - 명세서용
     public class clsICYearTaxBMain
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -309,7 +311,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -336,7 +338,7 @@ using System.Data;
 
         #endregion
 
-        public clsICYearTaxBMain(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsICYearTaxBMain(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -353,7 +355,7 @@ using System.Data;
     public class clsICCommJSMain
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -369,7 +371,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -396,7 +398,7 @@ using System.Data;
 
         #endregion
 
-        public clsICCommJSMain(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsICCommJSMain(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -409,7 +411,7 @@ using System.Data;
     /// Same layout and binding as R_ICYearTaxBMain, but built on its own report designer class and
     /// its own holder type.
     /// </summary>
-    public class R_ICYearTaxJsBMain : ALROMEXGenReport
+    public class R_ICYearTaxJsBMain : YSRGenReport
     {
         #region >> Function  
         public R_ICYearTaxJsBMain(object _ds, string _position)
@@ -431,7 +433,7 @@ using System.Data;
             _rep.DataSource = aclsdt.P_Ds;
 
             System.Data.DataTable authTable = new System.Data.DataTable();
-            authTable = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(aclsdt.m_Condi);
+            authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
 
             if (aclsdt.P_Ds.Columns.Count > 0)
             {
@@ -488,11 +490,11 @@ using System.Data;
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_OutPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.Out)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_InPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.In)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }
@@ -510,7 +512,7 @@ using System.Data;
     public class clsICYearTaxJsBMain
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -526,7 +528,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -553,7 +555,7 @@ using System.Data;
 
         #endregion
 
-        public clsICYearTaxJsBMain(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsICYearTaxJsBMain(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -566,7 +568,7 @@ using System.Data;
     /// Receipt totals variant that has no ILBAN count or amount fields. All other insurance-type
     /// columns are bound.
     /// </summary>
-    public class R_ICYearTaxJsMain : ALROMEXGenReport
+    public class R_ICYearTaxJsMain : YSRGenReport
     {
         #region >> Function  
         public R_ICYearTaxJsMain(object _ds, string _position)
@@ -587,7 +589,7 @@ using System.Data;
             _rep.DataSource = aclsdt.P_Ds;
 
             System.Data.DataTable authTable = new System.Data.DataTable();
-            authTable = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(aclsdt.m_Condi);
+            authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
 
             if (aclsdt.P_Ds.Columns.Count > 0)
             {
@@ -642,11 +644,11 @@ using System.Data;
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_OutPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.Out)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_InPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.In)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }
@@ -664,7 +666,7 @@ using System.Data;
     public class clsICYearTaxJsMain
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -680,7 +682,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -707,7 +709,7 @@ using System.Data;
 
         #endregion
 
-        public clsICYearTaxJsMain(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsICYearTaxJsMain(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -718,7 +720,7 @@ using System.Data;
     /// <summary>
     /// Receipt totals with only the BOHUM and BOHO columns and their sums.
     /// </summary>
-    public class R_ICYearTaxMain : ALROMEXGenReport
+    public class R_ICYearTaxMain : YSRGenReport
     {
         #region >> Function  
         public R_ICYearTaxMain(object _ds, string _position)
@@ -739,7 +741,7 @@ using System.Data;
             _rep.DataSource = aclsdt.P_Ds;
 
             System.Data.DataTable authTable = new System.Data.DataTable();
-            authTable = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(aclsdt.m_Condi);
+            authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
 
             if (aclsdt.P_Ds.Columns.Count > 0)
             {
@@ -788,11 +790,11 @@ using System.Data;
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_OutPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.Out)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_InPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.In)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }
@@ -810,7 +812,7 @@ using System.Data;
     public class clsICYearTaxMain
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -826,7 +828,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -853,7 +855,7 @@ using System.Data;
 
         #endregion
 
-        public clsICYearTaxMain(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsICYearTaxMain(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -866,7 +868,7 @@ using System.Data;
     /// Totals by category across the insurance-type columns, from ILBAN through KONGSANG, plus a
     /// SUM column.
     /// </summary>
-    public class R_JRMonthGunMain : ALROMEXGenReport
+    public class R_JRMonthGunMain : YSRGenReport
     {
         #region >> Function  
         public R_JRMonthGunMain(object _ds, string _position)
@@ -888,7 +890,7 @@ using System.Data;
             _rep.DataSource = aclsdt.P_Ds;
 
             System.Data.DataTable authTable = new System.Data.DataTable();
-            authTable = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(aclsdt.m_Condi);
+            authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
 
             if (aclsdt.P_Ds.Columns.Count > 0)
             {
@@ -939,11 +941,11 @@ using System.Data;
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_OutPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.Out)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (aclsdt.m_Condi.OutIn == ALROMEXComClass.enOutIn.eK_InPt)
+            else if (aclsdt.m_Condi.OutIn == YSRComClass.enOutIn.In)
             {
                 _rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }
@@ -961,7 +963,7 @@ using System.Data;
     public class clsJRMonthGunMain
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -977,7 +979,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -1004,7 +1006,7 @@ using System.Data;
 
         #endregion
 
-        public clsJRMonthGunMain(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsJRMonthGunMain(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -1017,7 +1019,7 @@ using System.Data;
     /// Counts by age band, split by first visit and revisit and by sex, with total charges and the
     /// patient-paid amount.
     /// </summary>
-    public class R_AgeJsMain : ALROMEXGenReport
+    public class R_AgeJsMain : YSRGenReport
     {
         #region >> Function  
         public R_AgeJsMain(object _ds, string _position)
@@ -1039,7 +1041,7 @@ using System.Data;
             _rep.DataSource = aclsdt.P_Ds;
 
             System.Data.DataTable authTable = new System.Data.DataTable();
-            authTable = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(aclsdt.m_Condi);
+            authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
 
             if (aclsdt.P_Ds.Columns.Count > 0)
             {
@@ -1094,7 +1096,7 @@ using System.Data;
     public class clsAgeJsMain
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -1110,7 +1112,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -1137,7 +1139,7 @@ using System.Data;
 
         #endregion
 
-        public clsAgeJsMain(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsAgeJsMain(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -1149,13 +1151,13 @@ using System.Data;
     /// Patient list for one age band. Long addresses can switch the whole detail row to a taller,
     /// wrapping layout.
     /// </summary>
-    public class R_AgeJsSub : ALROMEXGenReport
+    public class R_AgeJsSub : YSRGenReport
     {
         #region >> Function  
         public R_AgeJsSub(object _ds, string _position)
         {
-            use_ar = SetData(_ds);
             usePosition = _position;
+            use_ar = SetData(_ds);
         }
 
         /// <summary>
@@ -1173,7 +1175,7 @@ using System.Data;
             bool useRowChanage = IsRowChangeNecessary("ADDRESS", _rep.ADDRESS.Font.Size, 2, _rep);
 
             System.Data.DataTable authTable = new System.Data.DataTable();
-            authTable = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(aclsdt.m_Condi);
+            authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
 
             if (aclsdt.P_Ds.Columns.Count > 0)
             {
@@ -1248,7 +1250,7 @@ using System.Data;
     public class clsAgeJsSub
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -1264,7 +1266,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -1291,7 +1293,7 @@ using System.Data;
 
         #endregion
 
-        public clsAgeJsSub(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsAgeJsSub(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;
@@ -1302,7 +1304,7 @@ using System.Data;
     /// <summary>
     /// Ward patient details: chart number, name, sex, age, department, ward and room.
     /// </summary>
-    public class R_PSADMGradeDetail : ALROMEXGenReport
+    public class R_PSADMGradeDetail : YSRGenReport
     {
         #region >> Function  
         public R_PSADMGradeDetail(object _ds, string _position)
@@ -1324,7 +1326,7 @@ using System.Data;
             _rep.DataSource = aclsdt.P_Ds;
 
             System.Data.DataTable authTable = new System.Data.DataTable();
-            authTable = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(aclsdt.m_Condi);
+            authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
 
             if (aclsdt.P_Ds.Columns.Count > 0)
             {
@@ -1392,7 +1394,7 @@ using System.Data;
     public class clsPSADMGradeDetail
     {
         private System.Data.DataTable useDs;
-        private NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi;
 
         #region >> property define
 
@@ -1408,7 +1410,7 @@ using System.Data;
             }
         }
 
-        public NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi
         {
             get
             {
@@ -1435,7 +1437,7 @@ using System.Data;
 
         #endregion
 
-        public clsPSADMGradeDetail(System.Data.DataTable _ds, NorlaDor.ALROMEX.ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsPSADMGradeDetail(System.Data.DataTable _ds, NorlaDor.YSR.YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;

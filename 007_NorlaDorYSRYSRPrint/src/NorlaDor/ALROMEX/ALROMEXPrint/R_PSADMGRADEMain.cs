@@ -2,12 +2,12 @@ using System;
 
 using System.Data;
 
-namespace NorlaDor.ALROMEX.ALROMEXPrint
+namespace NorlaDor.YSR.YSRPrint
 {
     /// <summary>
     /// R_PSADMGradeMain에 대한 요약 설명입니다.
     /// </summary>
-    public class R_PSADMGradeMain : ALROMEXGenReport
+    public class R_PSADMGradeMain : YSRGenReport
     {
         /// <summary>
         /// The argument must be a clsPSADMGradeMain; SetData casts it and throws
@@ -21,7 +21,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
 
         private DataDynamics.ActiveReports.ActiveReport SetData(object ads)
         {
-            NorlaDor.ALROMEX.ALROMEXPrint.rep_FStatReps_PSADMGradeMain r = new NorlaDor.ALROMEX.ALROMEXPrint.rep_FStatReps_PSADMGradeMain();
+            NorlaDor.YSR.YSRPrint.rep_FStatReps_PSADMGradeMain r = new NorlaDor.YSR.YSRPrint.rep_FStatReps_PSADMGradeMain();
 
             clsPSADMGradeMain mds = (clsPSADMGradeMain)ads;
 
@@ -30,7 +30,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
             // GetColumnAuth lists column permissions for the search condition; a row with AUTH "0"
             // hides the column whose name equals COL.
             DataTable dt_colauth = new DataTable();
-            dt_colauth = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(mds.m_Condi);
+            dt_colauth = YSRComClass.YSRQueryCom.GetColumnAuth(mds.m_Condi);
             // An empty table skips the whole pass, so every control stays visible.
             if (mds.P_Ds.Columns.Count > 0)
             {
@@ -87,13 +87,13 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
     public class clsPSADMGradeMain
     {
         private DataTable useDs;
-        private ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private YSRComClass.YSRStatSearchCondi aCondi;
         public DataTable P_Ds
         {
             get { return useDs; }
             set { useDs = value; }
         }
-        public ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public YSRComClass.YSRStatSearchCondi m_Condi
         {
             get { return aCondi; }
             set { aCondi = value; }
@@ -108,7 +108,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
         /// <summary>
         /// _SubCap is kept but never read by this report.
         /// </summary>
-        public clsPSADMGradeMain(DataTable _ds, ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsPSADMGradeMain(DataTable _ds, YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;

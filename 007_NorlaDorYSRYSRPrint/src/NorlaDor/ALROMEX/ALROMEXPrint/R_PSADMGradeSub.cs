@@ -2,12 +2,12 @@ using System;
 
 using System.Data;
 
-namespace NorlaDor.ALROMEX.ALROMEXPrint
+namespace NorlaDor.YSR.YSRPrint
 {
     /// <summary>
     /// R_PSADMGradeSub에 대한 요약 설명입니다.
     /// </summary>
-    public class R_PSADMGradeSub : ALROMEXGenReport
+    public class R_PSADMGradeSub : YSRGenReport
     {
         /// <summary>
         /// The argument must be a clsPSADMGradeSub or the cast in SetData throws.
@@ -20,7 +20,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
 
         private DataDynamics.ActiveReports.ActiveReport SetData(object ads)
         {
-            NorlaDor.ALROMEX.ALROMEXPrint.rep_FStatReps_PSADMGradeSub r = new NorlaDor.ALROMEX.ALROMEXPrint.rep_FStatReps_PSADMGradeSub();
+            NorlaDor.YSR.YSRPrint.rep_FStatReps_PSADMGradeSub r = new NorlaDor.YSR.YSRPrint.rep_FStatReps_PSADMGradeSub();
 
             clsPSADMGradeSub mds = (clsPSADMGradeSub)ads;
 
@@ -29,7 +29,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
             // Any column whose permission row has AUTH "0" is hidden in both the detail and page
             // header sections.
             DataTable dt_colauth = new DataTable();
-            dt_colauth = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(mds.m_Condi);
+            dt_colauth = YSRComClass.YSRQueryCom.GetColumnAuth(mds.m_Condi);
             if (mds.P_Ds.Columns.Count > 0)
             {
                 for (int i = 0; i < mds.P_Ds.Columns.Count; i++)
@@ -81,13 +81,13 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
     public class clsPSADMGradeSub
     {
         private DataTable useDs;
-        private ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private YSRComClass.YSRStatSearchCondi aCondi;
         public DataTable P_Ds
         {
             get { return useDs; }
             set { useDs = value; }
         }
-        public ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public YSRComClass.YSRStatSearchCondi m_Condi
         {
             get { return aCondi; }
             set { aCondi = value; }
@@ -99,7 +99,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
         }
         private string aSubCap = String.Empty;
 
-        public clsPSADMGradeSub(DataTable _ds, ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsPSADMGradeSub(DataTable _ds, YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;

@@ -3,20 +3,20 @@ using System;
 using System.Data;
 using System.Drawing;
 
-namespace NorlaDor.ALROMEX.ALROMEXPrint
+namespace NorlaDor.YSR.YSRPrint
 {
     /// <summary>
     /// R_PSDayJsSub에 대한 요약 설명입니다.
     /// </summary>
-    public class R_PSDayJsSub : ALROMEXGenReport
+    public class R_PSDayJsSub : YSRGenReport
     {
         /// <summary>
         /// The argument must be a clsPSDayJsSub or the cast in SetData throws.
         /// </summary>
         public R_PSDayJsSub(object _ds, string _position)
         {
-            use_ar = SetData(_ds);
             usePosition = _position;
+            use_ar = SetData(_ds);
         }
 
         private DataDynamics.ActiveReports.ActiveReport SetData(object ads)
@@ -32,7 +32,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
             bool flag1 = IsRowChangeNecessary("ADDRESS",r.ADDRESS.Font.Size, 2, r);
 
             DataTable dt_colauth = new DataTable();
-            dt_colauth = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(mds.m_Condi);
+            dt_colauth = YSRComClass.YSRQueryCom.GetColumnAuth(mds.m_Condi);
             if (mds.P_Ds.Columns.Count > 0)
             {
                 for (int i = 0; i < mds.P_Ds.Columns.Count; i++)
@@ -107,13 +107,13 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
     public class clsPSDayJsSub
     {
         private DataTable useDs;
-        private ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private YSRComClass.YSRStatSearchCondi aCondi;
         public DataTable P_Ds
         {
             get { return useDs; }
             set { useDs = value; }
         }
-        public ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public YSRComClass.YSRStatSearchCondi m_Condi
         {
             get { return aCondi; }
             set { aCondi = value; }
@@ -126,7 +126,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
         }
         private string aSubCap = String.Empty;
 
-        public clsPSDayJsSub(DataTable _ds, ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsPSDayJsSub(DataTable _ds, YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;

@@ -2,12 +2,12 @@ using System;
 
 using System.Data;
 
-namespace NorlaDor.ALROMEX.ALROMEXPrint
+namespace NorlaDor.YSR.YSRPrint
 {
     /// <summary>
     /// R_PSIwDate에 대한 요약 설명입니다.
     /// </summary>
-    public class R_PSIwDate : ALROMEXGenReport
+    public class R_PSIwDate : YSRGenReport
     {
         /// <summary>
         /// The argument must be a clsPSIwDate or the cast in SetData throws.
@@ -28,7 +28,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
 
             DataTable dt_colauth = new DataTable();
             // Columns whose permission row has AUTH "0" are hidden in detail and header.
-            dt_colauth = ALROMEXComClass.ALROMEXQueryCom.GetColumnAuth(mds.m_Condi);
+            dt_colauth = YSRComClass.YSRQueryCom.GetColumnAuth(mds.m_Condi);
             if (mds.P_Ds.Columns.Count > 0)
             {
                 for (int i = 0; i < mds.P_Ds.Columns.Count; i++)
@@ -84,13 +84,13 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
     public class clsPSIwDate
     {
         private DataTable useDs;
-        private ALROMEXComClass.ALROMEXStatSearchCondi aCondi;
+        private YSRComClass.YSRStatSearchCondi aCondi;
         public DataTable P_Ds
         {
             get { return useDs; }
             set { useDs = value; }
         }
-        public ALROMEXComClass.ALROMEXStatSearchCondi m_Condi
+        public YSRComClass.YSRStatSearchCondi m_Condi
         {
             get { return aCondi; }
             set { aCondi = value; }
@@ -102,7 +102,7 @@ namespace NorlaDor.ALROMEX.ALROMEXPrint
         }
         private string aSubCap = String.Empty;
 
-        public clsPSIwDate(DataTable _ds, ALROMEXComClass.ALROMEXStatSearchCondi _Condi, string _SubCap)
+        public clsPSIwDate(DataTable _ds, YSRComClass.YSRStatSearchCondi _Condi, string _SubCap)
         {
             useDs = _ds;
             aCondi = _Condi;

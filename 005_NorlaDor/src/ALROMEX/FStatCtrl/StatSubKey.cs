@@ -1,0 +1,58 @@
+using System;
+using System.Data;
+using NorlaDor.YSR.YSRComClass;
+
+namespace NorlaDor.ALROMEX.FStatCtrl
+{
+    /// <summary>
+    /// 위 그리드에서 고른 줄 → 아래 그리드 조회의 열쇠 글 (조회 클래스가 aSubQuery/aDetailQuery 로 받아 풀어 쓴다).
+    /// 날짜 열은 yyyy-MM-dd 로 적는다. 따로 적지 않은 통계는 첫 열의 값이다.
+    /// </summary>
+    public static class StatSubKey
+    {
+        public static string Make(YSRStatSearchCondi aCondi, int aLevel, DataRow aRow)
+        {
+            switch (aCondi.StatId)
+            {
+                case enSubject.disage:
+                    if (aLevel == 1) return Join(aRow, ",", "SCODE", "KNAME");
+                    break;
+                case enSubject.chetic_order:
+                    return Join(aRow, ",", "UCODE", "CGC", "CGNAME");
+                case enSubject.chetic_disease:
+                case enSubject.dischetic:
+                    return Join(aRow, "|", "SCODE", "KNAME");
+                case enSubject.hyangjung:
+                    return Join(aRow, "|", "UCODE") + "|" + aCondi.StartDate + "/" + aCondi.EndDate;
+                case enSubject.dayjs:
+                    return Join(aRow, "|", "JSDATE");
+                case enSubject.VMT:
+                    return aLevel == 1 ? Join(aRow, "|", "YCODE", "BEGINDATE") : Join(aRow, "|", "JSDATE");
+                case enSubject.jsorder:
+                    return aLevel == 1 ? Join(aRow, "¿", "YCODE", "CGCODE", "BEGINDATE") : Join(aRow, "|", "JSDATE");
+                case enSubject.month_old:
+                    return aLevel == 1 ? Join(aRow, "|", "YCODE", "CGCODE") : Join(aRow, "|", "JSDATE");
+            }
+            return Value(aRow, 0);
+        }
+
+        private static string Join(DataRow aRow, string aSeparator, params string[] aColumns)
+        {
+            string[] parts = new string[aColumns.Length];
+            for (int i = 0; i < aColumns.Length; i++)
+                parts[i] = aRow.Table.Columns.Contains(aColumns[i]) ? Text(aRow[aColumns[i]]) : string.Empty;
+            return string.Join(aSeparator, parts);
+        }
+
+        private static string Value(DataRow aRow, int aColumn)
+        {
+            return aRow.Table.Columns.Count > aColumn ? Text(aRow[aColumn]) : string.Empty;
+        }
+
+        private static string Text(object aValue)
+        {
+            if (aValue is DateTime) return ((DateTime)aValue).ToString("yyyy-MM-dd");
+            return Convert.ToString(aValue).Trim();
+        }
+    }
+}

@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Text;
+
+using C1.Win.C1FlexGrid;
+
+using NorlaDor.YSR.YSRComClass;
+
+namespace NorlaDor.YSR.FStatSearchCls
+{
+	/// <summary>
+	/// 청구 > DRG 통계: 선택한 기간 동안 DRG로 청구한 입원 명세서를 DRG번호별로 집계(Main)하고,
+	/// 한 DRG번호(또는 "합계")를 고르면 그 환자 명세서(Sub)를 보여준다.
+	/// The claim statements are the insured/protected inpatient tables of YSRBohumTable (kinds 2, 3),
+	/// read month by month through JRMM for every year of the period.
+	/// </summary>
+	public class ChungguDRGManager
+	{
+		private ChungguDRGInfoList m_ChungguDRGInfoList = null;
+		private DataSet m_DataSet = null;
+		private string m_IniFile = string.Empty;
+
+		private static C1FlexGrid m_Grid = null;
+		private static YSRStatSearchCondi m_Condi = null;
+		private static string m_SubQuery = string.Empty;
+		private static string m_Filter = string.Empty;
+		private static string m_DataSetName = "CgDRGInfoSet";
+		private static int aStartYear;
+		private static int aEndYear;
+
+		public ChungguDRGManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
+		{
+			m_Condi = aCondi;
+			m_Grid = aGrid;
+			m_SubQuery = string.Empty;
+			m_Filter = string.Empty;
+			InitDataValue();
+		}
+
+		public ChungguDRGManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aSubQuery, string aFilter)
+		{
+			m_Condi = aCondi;
+			m_Grid = aGrid;
+			m_SubQuery = aSubQuery;
+			m_Filter = string.Empty;
+			InitDataValue();
+		}
+
+		public ChungguDRGInfoList ChungguDRGInfoList
+		{
+			get { return m_ChungguDRGInfoList; }
+		}
+
+		public DataSet DataSet
+		{
+			get { return m_DataSet; }
+		}
+
+		private void InitDataValue()
+		{
+			int intIndex = System.Windows.Forms.Application.StartupPath.LastIndexOf(@"\", System.Windows.Forms.Application.StartupPath.Length);
+			m_IniFile = System.Windows.Forms.Application.StartupPath.Remove(intIndex + 1, System.Windows.Forms.Application.StartupPath.Length - intIndex - 1);
+			m_IniFile += @"windows\FStat_C.ini";
+
+			m_DataSet = new DataSet(m_DataSetName);
+			m_ChungguDRGInfoList = new ChungguDRGInfoList(m_DataSet, m_Condi, m_IniFile);
+
+			aStartYear = Convert.ToDateTime(m_Condi.StartDate).Year;
+			aEndYear = Convert.ToDateTime(m_Condi.EndDate).Year;
+		}
+
+		public DataTable ExecuteLoad()
+		{
+			if (LoadData(false))
+				SetGrid(ChungguDRGInfoList.MainCols);
+			return m_ChungguDRGInfoList.DataTable;
+		}
+
+		public DataTable ExecuteLoadSub()
+		{
+			if (LoadData(true))
+				SetGrid(ChungguDRGInfoList.SubCols);
+			return m_ChungguDRGInfoList.DataTable;
+		}
+
+		/// <summary>
+		/// One SELECT per year and claim table, joined with UNION ALL. The first year runs from the start
+		/// month, the last year to the end month, the years between over all twelve months.
+		/// </summary>
+		private bool LoadData(bool aSub)
+		{
+			if (m_DataSet == null) return false;
+
+			StringBuilder aUnion = new StringBuilder();
+			List<object> aValues = new List<object>();
+			for (int i = aStartYear; i <= aEndYear; i++)
+			{
+				List<string> aTables = new List<string>();
+				foreach (int aKind in new int[] { 2, 3 })	// 보험입원, 보호입원
+				{
+					string aTable = YSRBohumTable.CGNormalTable(i.ToString(), aKind, m_Condi.UserId);
+					if (!aTables.Contains(aTable)) aTables.Add(aTable);
+				}
+				foreach (string aTable in aTables)
+				{
+					if (aUnion.Length > 0) aUnion.Append("UNION ALL ");
+					if (aSub)
+						aUnion.Append("SELECT CNO, ONO, CARDNUM, PATIENT, ADMSDATE, ADMEDATE, JINRYOBI, BONIN, CHUNGGU ");
+					else
+						aUnion.Append("SELECT DRGNO, JINRYOBI, BONIN, CHUNGGU ");
+					aUnion.Append("FROM " + aTable + " ");
+					aUnion.Append("WHERE ADMOPD = 0 AND DRGNO IS NOT NULL AND DRGNO <> '' ");
+					aUnion.Append("AND JRMM >= ? AND JRMM <= ? ");
+					aValues.Add(i == aStartYear ? Convert.ToDateTime(m_Condi.StartDate).Month : 1);
+					aValues.Add(i == aEndYear ? Convert.ToDateTime(m_Condi.EndDate).Month : 12);
+					if (aSub && m_SubQuery != "합계")
+					{
+						aUnion.Append("AND DRGNO = ? ");
+						aValues.Add(m_SubQuery);
+					}
+				}
+			}
+
+			string aQuery;
+			if (aSub)
+			{
+				aQuery = aUnion.ToString() + "ORDER BY 1 ";
+			}
+			else
+			{
+				aQuery = "SELECT A.DRGNO, (SELECT MAX(S.KNAME) FROM SUGACODE S WHERE S.CGCODE = A.DRGNO) AS DRGNAME, ";
+				aQuery += "COUNT(*) AS DRGCNT, SUM(A.JINRYOBI) AS TOTPRICE, SUM(A.BONIN) AS TOTBONIN, SUM(A.CHUNGGU) AS TOTCHUNGGU ";
+				aQuery += "FROM (" + aUnion.ToString() + ") A ";
+				aQuery += "GROUP BY A.DRGNO ORDER BY 1 ";
+			}
+
+			m_DataSet.Clear();
+			m_ChungguDRGInfoList.DataTable.Clear();
+			DataTable aDt = YSRConnect.YSRExecuteFill(aQuery, "DRG", aValues.ToArray());
+
+			int aCnt = 0;
+			double aPrice = 0, aBonin = 0, aChunggu = 0;
+			foreach (DataRow aRow in aDt.Rows)
+			{
+				DataRow aNew = m_ChungguDRGInfoList.DataTable.NewRow();
+				if (aSub)
+				{
+					aNew[ChungguDRGInfoList.CNO.ColumnName] = aRow["CNO"].ToString();
+					aNew[ChungguDRGInfoList.ONO.ColumnName] = aRow["ONO"].ToString();
+					aNew[ChungguDRGInfoList.CARDNUM.ColumnName] = aRow["CARDNUM"].ToString();
+					aNew[ChungguDRGInfoList.PATIENT.ColumnName] = aRow["PATIENT"].ToString();
+					aNew[ChungguDRGInfoList.IWDATE.ColumnName] = aRow["ADMSDATE"] == DBNull.Value ? "" : Convert.ToDateTime(aRow["ADMSDATE"]).ToString("yyyy-MM-dd");
+					aNew[ChungguDRGInfoList.TWDATE.ColumnName] = aRow["ADMEDATE"] == DBNull.Value ? "" : Convert.ToDateTime(aRow["ADMEDATE"]).ToString("yyyy-MM-dd");
+					aNew[ChungguDRGInfoList.PRICE.ColumnName] = Convert.ToDouble(aRow["JINRYOBI"]);
+					aNew[ChungguDRGInfoList.BONIN.ColumnName] = Convert.ToDouble(aRow["BONIN"]);
+					aNew[ChungguDRGInfoList.CHUNGGU.ColumnName] = Convert.ToDouble(aRow["CHUNGGU"]);
+				}
+				else
+				{
+					aNew[ChungguDRGInfoList.DRGNO.ColumnName] = aRow["DRGNO"].ToString();
+					aNew[ChungguDRGInfoList.DRGNAME.ColumnName] = aRow["DRGNAME"].ToString();
+					aNew[ChungguDRGInfoList.DRGCNT.ColumnName] = Convert.ToInt32(aRow["DRGCNT"]);
+					aNew[ChungguDRGInfoList.TOTPRICE.ColumnName] = Convert.ToDouble(aRow["TOTPRICE"]);
+					aNew[ChungguDRGInfoList.TOTBONIN.ColumnName] = Convert.ToDouble(aRow["TOTBONIN"]);
+					aNew[ChungguDRGInfoList.TOTCHUNGGU.ColumnName] = Convert.ToDouble(aRow["TOTCHUNGGU"]);
+					aCnt += Convert.ToInt32(aRow["DRGCNT"]);
+					aPrice += Convert.ToDouble(aRow["TOTPRICE"]);
+					aBonin += Convert.ToDouble(aRow["TOTBONIN"]);
+					aChunggu += Convert.ToDouble(aRow["TOTCHUNGGU"]);
+				}
+				m_ChungguDRGInfoList.DataTable.Rows.Add(aNew);
+			}
+
+			// 합계 행은 Main의 마지막 행; 이 행을 고르면 Sub는 모든 DRG 명세서를 보여준다.
+			if (!aSub)
+			{
+				DataRow aSum = m_ChungguDRGInfoList.DataTable.NewRow();
+				aSum[ChungguDRGInfoList.DRGNO.ColumnName] = "합계";
+				aSum[ChungguDRGInfoList.DRGCNT.ColumnName] = aCnt;
+				aSum[ChungguDRGInfoList.TOTPRICE.ColumnName] = aPrice;
+				aSum[ChungguDRGInfoList.TOTBONIN.ColumnName] = aBonin;
+				aSum[ChungguDRGInfoList.TOTCHUNGGU.ColumnName] = aChunggu;
+				m_ChungguDRGInfoList.DataTable.Rows.Add(aSum);
+			}
+
+			m_ChungguDRGInfoList.SetColsCaption();
+			return true;
+		}
+
+		/// <summary>
+		/// Binds the table; shows the columns of this level the user's group may see (STATAUTH), money
+		/// right-aligned, widths from "&lt;StatId&gt;_WIDTH" under [TwoGrid].
+		/// </summary>
+		private void SetGrid(UBColumnInfo[] aLevelCols)
+		{
+			m_Grid.DataSource = DataSet;
+			m_Grid.DataMember = m_ChungguDRGInfoList.DataTable.TableName;
+			DataTable aTable = m_ChungguDRGInfoList.DataTable;
+			DataTable aAuth = YSRQueryCom.GetColumnAuth(m_Condi);
+
+			for (int i = 0; i < aTable.Columns.Count; i++)
+			{
+				DataColumn aCol = aTable.Columns[i];
+				m_Grid.Cols[i].AllowEditing = false;
+				m_Grid.Cols[i].Caption = aCol.Caption;
+				m_Grid.Cols[i].Visible = false;
+
+				if (aCol.DataType == typeof(double) || aCol.DataType == typeof(int))
+				{
+					m_Grid.Cols[i].TextAlign = TextAlignEnum.RightCenter;
+					m_Grid.Cols[i].Format = "#,##0";
+				}
+
+				foreach (UBColumnInfo aInfo in aLevelCols)
+				{
+					if (aInfo.ColumnName != aCol.ColumnName) continue;
+					foreach (DataRow aRow in aAuth.Rows)
+					{
+						if (aRow["AUTH"].ToString() == "1" && aRow["COL"].ToString() == aCol.ColumnName)
+						{
+							m_Grid.Cols[i].Visible = true;
+							break;
+						}
+					}
+				}
+			}
+
+			StringBuilder sbWidth = new StringBuilder(512);
+			CiniMgr.GetPrivateProfileString("TwoGrid", m_Condi.StatId.ToString() + "_WIDTH", "NoData", sbWidth, 512, m_IniFile);
+			string[] aWidths = sbWidth.ToString().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (sbWidth.ToString() != "NoData")
+			{
+				for (int i = 0; i < aTable.Columns.Count && i < aWidths.Length; i++)
+				{
+					int aWidth;
+					if (int.TryParse(aWidths[i], out aWidth)) m_Grid.Cols[i].Width = aWidth;
+				}
+			}
+
+			m_Grid.Cols[aLevelCols[0].ColumnName].Style.BackColor = System.Drawing.Color.LemonChiffon;
+		}
+	}
+}

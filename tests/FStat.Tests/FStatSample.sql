@@ -1,0 +1,23 @@
+-- FStat test data: one hospital (테스트병원), its user doctor (statistics allowed, group 1), a user without the right,
+-- two clinic rooms, 8 wards. Loaded by the tests and before a try of `start.sh fstat doctor`.
+DELETE FROM HOSINFO WHERE YOYANGNUM = '11100001';
+INSERT INTO HOSINFO (YOYANGNUM, HNAME, STEP) VALUES ('11100001', '테스트병원', 0);
+DELETE FROM USERINFO WHERE USERID IN ('doctor', 'nurse');
+INSERT INTO USERINFO (USERID, UNAME, PASSWORD, DOCTOR, YOYANGNUM) VALUES
+  ('doctor', '김의사', 'doctor', 1, '11100001'), ('nurse', '이간호', 'nurse', 0, '11100001');
+DELETE FROM ACCESSLEVEL WHERE USERID IN ('doctor', 'nurse');
+INSERT INTO ACCESSLEVEL (USERID, TONGGAE) VALUES ('doctor', '1'), ('nurse', '0');
+DELETE FROM GROUPUSER WHERE USERID IN ('doctor', 'nurse');
+INSERT INTO GROUPUSER (USERID, GROUPID, ISUSE) VALUES ('doctor', 1, 1), ('nurse', 1, 1);
+DELETE FROM PCINFO WHERE YOYANGNUM = '11100001';
+INSERT INTO PCINFO (PCID, SUBJECT, JINRYO, YOYANGNUM) VALUES ('1', 1, 1, '11100001'), ('2', 2, 1, '11100001');
+DELETE FROM WARDINFO;
+INSERT INTO WARDINFO (WARD) VALUES ('101'), ('102'), ('103'), ('104'), ('201'), ('202'), ('203'), ('204');
+DELETE FROM STATFAVORITE WHERE USERID = 'doctor';
+-- shipped state of what the tests change: group 1 sees every column, options off
+UPDATE STATAUTH SET AUTH = 1 WHERE GROUPID = 1;
+DELETE FROM FOPTION WHERE SETUPSECT IN ('Use Checkup Payment', 'USE FSTAT REGI MASKING', 'POLY');
+DELETE FROM USTCODE WHERE TITLEID IN (SELECT TITLEID FROM USTNAME WHERE USERID = 'doctor');
+DELETE FROM USTNAME WHERE USERID = 'doctor';
+DELETE FROM PATIENTGROUPCATEGORY;
+INSERT INTO PATIENTGROUPCATEGORY (CATEGORYNO, CATEGORYCODE) VALUES (1, '만성질환'), (2, '소아');
