@@ -20,7 +20,8 @@ case $prog in
   quavalia) exe=002_QuavaLia/bin/Debug/net48/QuavaLia.exe ;;
   telnonix) exe=003_TelnoNix/example/bin/Debug/net48/TelnoNixExample.exe ;;
   fform)    exe=004_FForm/bin/Debug/net48/FForm.exe ;;
-  fstat)    exe=005_NorlaDor/bin/Debug/net48/FStat.exe; export LANG=ko_KR.UTF-8 ;;
+  fstat)    exe=005_NorlaDor/bin/Debug/net48/FStat.exe; export LANG=ko_KR.UTF-8
+    psql -h 127.0.0.1 -U postgres -d ysr2000 -q -c 'SET search_path=dba,public' -f "$root/tests/FStat.Tests/FStatSample.sql" ;;
   *) echo "unknown program $prog" >&2; exit 2 ;;
 esac
 cd "$root/ysr2000"
