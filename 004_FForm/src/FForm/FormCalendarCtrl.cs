@@ -3,8 +3,6 @@ using System;
 using System.Drawing;
 
 using NorlaDor.Control;
-using NorlaDor.Font;
-using NorlaDor.Util;
 using NorlaDor.Ysr.Model;
 
 namespace FForm

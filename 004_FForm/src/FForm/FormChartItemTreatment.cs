@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using NorlaDor.Ysr.Model;
-using NorlaDor.Ysr.Condition;
 using NorlaDor.Control;
-using NorlaDor.Ysr.Mapping;
 
 namespace FForm
 {

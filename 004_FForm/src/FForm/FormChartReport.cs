@@ -2,15 +2,12 @@ namespace FForm
 {
     using System;
     using NorlaDor.Control;
-    using NorlaDor.Control.Forms;
     using NorlaDor.Ysr.Model;
     using System.Collections.Concurrent;
-    using NorlaDor.Control.Utils;
     using NorlaDor.Ysr;
     using System.Data.Odbc;
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
-    using NorlaDor.EN;
 
 
     /// <summary>

@@ -4,7 +4,7 @@ using System.Drawing;
 
 using NorlaDor.Control;
 using NorlaDor.Ysr.Model;
-using NorlaDor.Ysr.UBYsrDataConnection;
+using static NorlaDor.Ysr.UBYsrDataConnection;
 
 namespace FForm
 {

@@ -28,6 +28,7 @@ namespace FForm
 
     public DocumentCategoryCodes Category { get; set; }
     public int CategoryType { get; set; }
+    public const int CATEGORY_NEW = 1, CATEGORY_UPDATE = 2;
 
     public string GetCategoryCode()
     {

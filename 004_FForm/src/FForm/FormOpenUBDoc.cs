@@ -137,6 +137,7 @@ namespace FForm
                     data.DocumentSavedPath = string.Format("{0}/{1}/{2}", DateTime.Now.Year, DateTime.Now.Month, fileName);
                 }
                 string dir = Path.GetFileNameWithoutExtension(tempPath);
+                if (Directory.Exists(Path.GetDirectoryName(tempPath) + "\\" + dir + ".files"))
                 Directory.Delete(Path.GetDirectoryName(tempPath) + "\\" + dir + ".files", true);
                 return 99;
             }
@@ -162,6 +163,7 @@ namespace FForm
             else
             {
                 string dir = Path.GetFileNameWithoutExtension(tempPath);
+                if (Directory.Exists(Path.GetDirectoryName(tempPath) + "\\" + dir + ".files"))
                 Directory.Delete(Path.GetDirectoryName(tempPath) + "\\" + dir + ".files", true);
             }
 

@@ -6,9 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 
 using NorlaDor.Control;
-using NorlaDor.Font;
-using NorlaDor.Power;
-using NorlaDor.Print;
 using NorlaDor.Ysr;
 using NorlaDor.Ysr.Model;
 using System.IO;

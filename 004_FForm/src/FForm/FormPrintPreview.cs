@@ -39,7 +39,7 @@ namespace FForm
             // Without a model there is nothing to render, so previewImage keeps its earlier value.
             if (Model == null) return;
             FormTheme.ApplyActiveColorSet(btnPrint, Cursor);
-            float width = DocumentWidth * previewScale;
+            float width = (float)DocumentWidth * previewScale;
             // 썸네일을 얻는다
             string path = NorlaDor.Ysr.UBYsrFolder.GetFolder() + "\\temp\\tempPreviewImage.png";
             // The page is rendered at the on-screen width (document width × scale) into a fixed
@@ -65,11 +65,11 @@ namespace FForm
             // rc.Width 800 with a 600-wide page at scale 1 gives left = rc.X + 100.
             if (hScrollBar.Visible == false)
             {
-                leftPage = rc.X + rc.Width / 2 - DocumentWidth * previewScale / 2;
+                leftPage = rc.X + rc.Width / 2 - (float)DocumentWidth * previewScale / 2;
             }
             if (vScrollBar.Visible == false)
             {
-                topPage = rc.Y + rc.Height / 2 - DocumentHeight * previewScale / 2;
+                topPage = rc.Y + rc.Height / 2 - (float)DocumentHeight * previewScale / 2;
             }
             // The image is drawn at its own pixel size, which was already scaled when the
             // thumbnail was made. The positions are truncated to whole pixels.

@@ -2,7 +2,6 @@ using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
 using NorlaDor.Control;
-using NorlaDor.Standard;
 using NorlaDor.Ysr.Model;
 
 namespace FForm

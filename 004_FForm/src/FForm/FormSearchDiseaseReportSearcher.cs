@@ -1,14 +1,8 @@
 using System;
-using NorlaDor.Edr;
-using NorlaDor.Edr.Model;
 using System.Drawing;
 using System.Windows.Forms;
-using NorlaDor.Edr.View;
-using QS.Fix.Standard.Data;
-using NorlaDor.Standard;
 using NorlaDor.Ysr.Model;
 using NorlaDor.Control;
-using NorlaDor.Drg.Model;
 using System.Data.Common;
 using System.Drawing.Drawing2D;
 using FForm;

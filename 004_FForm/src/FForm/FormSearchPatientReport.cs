@@ -1,9 +1,9 @@
 using System;
 using System.Drawing;
 using NorlaDor.Control;
+using NorlaDor.Ysr;
 using NorlaDor.Ysr.Model;
 using System.Data.Common;
-using NorlaDor.Standard;
 
 namespace FForm
 {
@@ -130,7 +130,7 @@ namespace FForm
 
             // The query is built with the current sort column and direction (1 descending, 0
             // ascending). Rows are read 200 per batch.
-            DBReader = model.QueryAllPatient(selectField, _searchText, sortHeader.sortIndex, sortHeader.SortingMethod == SortMethod.descending ? 1 : 0);
+            DBReader = model.QueryAllPatient(selectField, _searchText, sortHeader.sortIndex, sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.descending ? 1 : 0);
             
             ReadCount = 200;
             Read();
@@ -260,7 +260,7 @@ namespace FForm
                 // 차트번호
                 items.Sort(delegate(UBCtrlReportItem a, UBCtrlReportItem b)
                 {
-                    if (sortHeader.SortingMethod == SortMethod.ascending)
+                    if (sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.ascending)
                     {
                         // Uses the padded chart number so shorter numbers sort first. Example:
                         // "99" comes before "100".
@@ -277,7 +277,7 @@ namespace FForm
                 // 주민번호
                 items.Sort(delegate(UBCtrlReportItem a, UBCtrlReportItem b)
                 {
-                    if (sortHeader.SortingMethod == SortMethod.ascending)
+                    if (sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.ascending)
                     {
                         return ((FormSearchPatientReportItem)a).Regi.CompareTo(((FormSearchPatientReportItem)b).Regi);
                     }

@@ -437,13 +437,13 @@ namespace FForm
 									}
 									else
 									{ 
-										FormLibItem doc = (FormLibItem)grdSelectForm.SelectedItem;
+										FormLibItem libDoc = (FormLibItem)grdSelectForm.SelectedItem;
 										preview.DocumentModel = Model.Doc;
-										preview.LibDocument = doc.Document;
+										preview.LibDocument = libDoc.Document;
 										Cursor.NeedInvalidate = true;
 										btnSelectForm.Visible = true;
 										btnModifyForm.Visible = false;
-										if (!doc.Document.IsDown)
+										if (!libDoc.Document.IsDown)
 										{
 											btnDownload.Visible = true;
 											Cursor.ButtonMainControl = btnDownload;

@@ -4,8 +4,6 @@ using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
-using NorlaDor.Utils;
-using NorlaDor.Model;
 using NorlaDor.Control;
 using NorlaDor.Ysr.Model;
 using NorlaDor.Ysr.Properties;

@@ -5,8 +5,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using NorlaDor.Utils;
-using NorlaDor.Model;
 using NorlaDor.Control;
 using NorlaDor.Ysr.Model;
 using NorlaDor.Ysr.Properties;

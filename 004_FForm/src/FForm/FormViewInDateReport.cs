@@ -5,9 +5,6 @@ using System.Threading.Tasks;
 
 using NorlaDor;
 using NorlaDor.Control;
-using NorlaDor.Font;
-using NorlaDor.Print;
-using NorlaDor.Util;
 using NorlaDor.Ysr;
 using NorlaDor.Ysr.Model;
 
@@ -301,7 +298,7 @@ namespace FForm
         {
             items.Sort(delegate (UBCtrlReportItem a, UBCtrlReportItem b)
             {
-                if (this.sortHeader.SortingMethod == UBReportColumnSortType.Descending)
+                if (this.sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.descending)
                 {
                    return ((FormViewInDateReportItem)b).Data.indate.CompareTo(((FormViewInDateReportItem)a).Data.indate);
                 }

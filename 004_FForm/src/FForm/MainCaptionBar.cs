@@ -7,7 +7,6 @@ using System.ComponentModel;
 using NorlaDor.Ysr;
 using NorlaDor.Ysr.Model;
 using NorlaDor.Control;
-using NorlaDor.Util;
 using NorlaDor;
 
 namespace FForm

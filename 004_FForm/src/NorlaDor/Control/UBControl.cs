@@ -483,6 +483,7 @@ namespace NorlaDor.Control
         public const int ID_CMD_CLICK = 0;
         public const int ID_CMD_DBLCLK = 1;
         public const int ID_CMD_NO_ITEM = -1;
+        public const int CMD0 = ID_CMD_CLICK, CMD1 = ID_CMD_DBLCLK, CMD_PREV = ID_CMD_NO_ITEM;
 
         public static GraphicsPath GetRoundRect(RectangleF rc, float r)
         {

@@ -154,11 +154,11 @@ namespace NorlaDor.Control
                 GraphicsPath path;
                 RectangleF _rcs = rcs;
                 _rcs.Inflate(1, 1);
-                path = UBControl.GetRoundRect(_rcs, rdis: 3);
+                path = UBControl.GetRoundRect(_rcs, 3);
                 g.DrawPath(BorderShadowColor, path);
                 path.Dispose();
                 _rcs.Inflate(1, 1);
-                path = UBControl.GetRoundRect(_rcs, rdis: 3);
+                path = UBControl.GetRoundRect(_rcs, 3);
                 g.DrawPath(BorderShadowColor, path);
                 path.Dispose();
 

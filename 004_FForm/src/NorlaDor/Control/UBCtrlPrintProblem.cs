@@ -482,7 +482,8 @@ namespace NorlaDor.Control
 
             printQueue.Refresh();
 
-            if (printQueue.NumberOfJobs > 0)
+            // The Spooler service is Windows'; CUPS on Linux has no service to restart from here.
+            if (printQueue.NumberOfJobs > 0 && Environment.OSVersion.Platform != PlatformID.Unix)
             {
                 ServiceController service = new ServiceController("Spooler");
 

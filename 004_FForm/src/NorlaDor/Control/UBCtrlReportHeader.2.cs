@@ -500,7 +500,7 @@ namespace NorlaDor.Control
                 m.ID = columns[ii].id;
                 m.name = columns[ii].caption;
                 m.width = columns[ii].width;
-                m.sortable = columns[ii].sortType == SortType.NoSortable ? false : true;
+                m.sortable = columns[ii].sortType == UBReportColumnSortType.None ? false : true;
 
                 // With a searcher, a column that has no matching sort item keeps the entry's
                 // default method; without a searcher, sortable columns get 1 and the rest 0.

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using NorlaDor.Editor.ControlEx;
-using NorlaDor.Editor.Control;
 
 namespace NorlaDor.Control
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
 
-using NorlaDor.Editor.Control;
 
 namespace NorlaDor.Control
 {

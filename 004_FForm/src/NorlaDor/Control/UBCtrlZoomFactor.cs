@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
 
-using NorlaDor.Editor.Control;
 using Win32 = NorlaDor.Editor.ControlEx.Win32;
 
 namespace NorlaDor.Control

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using NorlaDor.Editor.Control;
 using Win32 = NorlaDor.Editor.ControlEx.Win32;
 using System.Linq;
 

@@ -55,23 +55,18 @@ namespace NorlaDor.Ysr
         /// Ansi strings and stdcall. StringBuilder arguments give the library buffers it can write
         /// into.
         /// </summary>
-        [DllImport("UBInterface.dll", EntryPoint = "COpenUBInterface",
-                CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-        private static extern int COpenUBInterfaceFunc(StringBuilder serviceNumber, StringBuilder companyCode,
-            StringBuilder softwareCode, StringBuilder dbConnectionInfo, StringBuilder keyValue);
+        // The native login module is replaced by its managed stand-in (stubs/UBInterface).
+        private static int COpenUBInterfaceFunc(StringBuilder serviceNumber, StringBuilder companyCode,
+            StringBuilder softwareCode, StringBuilder dbConnectionInfo, StringBuilder keyValue)
+            => UBInterface.UBInterfaceApi.COpenUBInterface(serviceNumber, companyCode, softwareCode, dbConnectionInfo, keyValue);
 
-        [DllImport("UBInterface.dll", EntryPoint = "CCloseUBInterface",
-                CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-        private static extern int CCloseUBInterface(StringBuilder keyValue);
+        private static int CCloseUBInterface(StringBuilder keyValue) => UBInterface.UBInterfaceApi.CCloseUBInterface(keyValue);
 
-        [DllImport("UBInterface.dll", EntryPoint = "CUBInterfaceRequest",
-                CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-        private static extern int CUBInterfaceRequestFunc(StringBuilder ubInterfaceProcessKind,
-            StringBuilder keyValue, StringBuilder inputData, StringBuilder outputData);
+        private static int CUBInterfaceRequestFunc(StringBuilder ubInterfaceProcessKind,
+            StringBuilder keyValue, StringBuilder inputData, StringBuilder outputData)
+            => UBInterface.UBInterfaceApi.CUBInterfaceRequest(ubInterfaceProcessKind, keyValue, inputData, outputData);
 
-        [DllImport("UBInterface.dll", EntryPoint = "CUBSetFPLoginCallBack",
-                CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-        private static extern void CUBSetFPLoginCallBackFUNC();
+        private static void CUBSetFPLoginCallBackFUNC() => UBInterface.UBInterfaceApi.CUBSetFPLoginCallBack();
 
         /// <summary>
         /// UBInterface.dll 파일 존재 여부

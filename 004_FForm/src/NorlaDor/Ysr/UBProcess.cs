@@ -13,6 +13,8 @@ namespace NorlaDor.Ysr
         /// <param name="param"></param>
         public static void RunControlPanel(string param)
         {
+            // Linux has no control panel: the printers page of CUPS is opened instead.
+            if (System.Environment.OSVersion.Platform == System.PlatformID.Unix) { try { Process.Start("xdg-open", "http://localhost:631/printers"); } catch (System.ComponentModel.Win32Exception) { } return; }
             //추가된 내용 : 컨트롤 패널을 DLL 상관없이 실행할수 있게된 프로세스
             Process process = new Process();
 

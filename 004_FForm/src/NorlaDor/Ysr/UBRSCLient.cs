@@ -176,7 +176,7 @@ namespace NorlaDor.Ysr
             sw.Reset();
             sw.Start();
             // Empty id, user and password strings and option 0 are always passed.
-            int retValue = UBRSClient.UBRSGetFile(this.ServerIP, this.ServerPort, this.ServiceCode, serverFile, localFile, "", 0, "", "");
+            int retValue = UBRSClientStandIn.UBRSGetFile(this.ServerIP, this.ServerPort, this.ServiceCode, serverFile, localFile, "", 0, "", "");
             sw.Stop();
 
             // Milliseconds to seconds, for example 1250 ms gives 1.25.
@@ -208,7 +208,7 @@ namespace NorlaDor.Ysr
 
             sw.Reset();
             sw.Start();
-            int retValue = UBRSClient.UBRSPutFile(this.ServerIP, this.ServerPort, this.ServiceCode, folder, localFile, update ? 1 : 0, sb, "", 0, "", "");
+            int retValue = UBRSClientStandIn.UBRSPutFile(this.ServerIP, this.ServerPort, this.ServiceCode, folder, localFile, update ? 1 : 0, sb, "", 0, "", "");
             sw.Stop();
 
             this.elapse = ((float)sw.ElapsedMilliseconds) / 1000;
@@ -234,11 +234,11 @@ namespace NorlaDor.Ysr
             sw.Reset();
             sw.Start();
             //file exist check
-            int retValue = UBRSClient.UBRSCheckFile(this.ServerIP, this.ServerPort, this.ServiceCode, file, "", 0, "", "");
+            int retValue = UBRSClientStandIn.UBRSCheckFile(this.ServerIP, this.ServerPort, this.ServiceCode, file, "", 0, "", "");
             sw.Stop();
             if (retValue == 0)
             {
-                retValue = UBRSClient.UBRSDeleteFile(this.ServerIP, this.ServerPort, this.ServiceCode, file, "", "", "");
+                retValue = UBRSClientStandIn.UBRSDeleteFile(this.ServerIP, this.ServerPort, this.ServiceCode, file, "", "", "");
             }
 
             this.elapse = ((float)sw.ElapsedMilliseconds) / 1000;
@@ -260,7 +260,7 @@ namespace NorlaDor.Ysr
             sw.Reset();
             sw.Start();
             //file exist check
-            int retValue = UBRSClient.UBRSCheckFile(this.ServerIP, this.ServerPort, this.ServiceCode, file, "", 0, "", "");
+            int retValue = UBRSClientStandIn.UBRSCheckFile(this.ServerIP, this.ServerPort, this.ServiceCode, file, "", 0, "", "");
             sw.Stop();
             this.elapse = ((float)sw.ElapsedMilliseconds) / 1000;
             // A check result of 0 means the file exists. Every other code gives false.

@@ -6,10 +6,6 @@ using System.Data.Common;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using Dapper;
-using NorlaDor.Controler;
-using NorlaDor.ImageHandler;
-using NorlaDor.Editor;
-using NorlaDor.Editor.Control;
 
 namespace NorlaDor.Ysr.Model
 {

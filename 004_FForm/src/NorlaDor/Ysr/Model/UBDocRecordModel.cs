@@ -442,7 +442,7 @@ namespace NorlaDor.Ysr.Model
                                 " FROM " + DocumentModel.Documents.DIDOSTable[s].TableName + " A WHERE BRKDATE >= '" + SqlText(startDate) + "' AND BRKDATE <= '" + SqlText(endDate) + " 23:59:59' " + searchCondition;
                         try
                         {
-                            newDR1.source = 3;
+                            newDR1.source = 2;
                             newDR1.DBReader = Connection.ExecuteReader(query);
                             
                         }

@@ -8,8 +8,6 @@ using System.Xml;
 using System.IO;
 using System.Xml.Serialization;
 using System.Drawing;
-using NorlaDor.Utils;
-using NorlaDor.Utils.UBSetting;
 using System.Windows.Forms;
 
 namespace NorlaDor.Ysr.Model

@@ -200,6 +200,7 @@ namespace NorlaDor.Ysr.Model
   /// </summary>
   public class UBDocumentCategoryData
   {
+    public const int CATEGORY_TYPE_ROOT = -1, CATEGORY_TYPE_TREE_ROOT = -2, CATEGORY_TYPE_FAVORITE = 2;
     public string CategoryID;
     public string Name;
     public string Description;

@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using Dapper;
 using System.Xml;
-using UBF;
 
 namespace NorlaDor.Ysr.Model
 {

@@ -127,6 +127,8 @@ namespace NorlaDor.Ysr.Model
             for (int year = DateTime.Today.Year; year >= startYear; year--)
             {
                 string quert = String.Format("SELECT JSDATE,WNO,A.DOCTORUID,B.DOCTORUID AS MASTERDOCTOR,A.ADMNO,PHENOM,IWDATE,TWDATE,WARD,ROOMNO,BEDNO,IBWONSIL,TWTRDAY,JUYAKONG,SHUT FROM JSI{0} A,ADM B WHERE A.CNO = '{1}' AND A.ADMNO = B.ADMNO ORDER BY JSDATE DESC", year, QuoteSql(patient.cno));
+                if (UBYsrDataConnection.DB.DatabaseType == UBYsrDataConnection.DBType.DBTypePostgre)
+                    quert = String.Format("SELECT A.JSDATE,A.WNO,A.DOCTORUID,B.DOCTORUID AS MASTERDOCTOR,A.ADMNO,A.PHENOM,A.IWDATE,A.TWDATE,A.WARD,A.ROOMNO,A.BEDNO,A.IBWONSIL,A.TWTRDAY,A.JUYAKONG,A.SHUT FROM JSI{0} A,ADM B WHERE A.CNO = '{1}' AND A.ADMNO = B.ADMNO ORDER BY A.JSDATE DESC", year, QuoteSql(patient.cno));
                 List<UBPatientInData> list = new List<UBPatientInData>();
                 list = Connection.Query<UBPatientInData>(quert).AsList();
                 for (int i = 0; i < list.Count; i++)

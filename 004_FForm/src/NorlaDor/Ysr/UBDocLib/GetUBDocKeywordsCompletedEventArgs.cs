@@ -1,0 +1,27 @@
+namespace NorlaDor.Ysr.UBDocLib
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Web.Services;
+
+    [GeneratedCode("System.Web.Services", "4.8.3752.0")]
+    public delegate void GetUBDocKeywordsCompletedEventHandler(object sender, GetUBDocKeywordsCompletedEventArgs e);
+
+    [GeneratedCode("System.Web.Services", "4.8.3752.0"), DebuggerStepThrough, DesignerCategory("code")]
+    public class GetUBDocKeywordsCompletedEventArgs : AsyncCompletedEventArgs {
+        private object[] results;
+
+        internal GetUBDocKeywordsCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
+
+        public string Result {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return (string) this.results[0];
+            }
+        }
+    }
+}
