@@ -63,6 +63,38 @@ INSERT INTO SYMPTOMCODE (UCODE, SYMPTOM, USERID) VALUES ('S01', '복통', ''), (
     }
 
     [Test]
+    public void SelectPatient_TabsListTodaysOutpatientsAndInpatients()
+    {
+        TestDatabase.Sql($@"
+DELETE FROM ROUTEO{Year} WHERE CNO IN ('100','101'); DELETE FROM ADM WHERE ADMNO = 9101;
+INSERT INTO ROUTEO{Year} (CNO, PATIENT, PREGI, GENDER, JSDATE, JSTIME, DESTSTAT, PROGID) VALUES
+ ('101','성춘향','920315-2234567','F',current_date,'09:10',1,'2'), ('100','홍길동','800501-1234567','M',current_date,'09:00',3,'2');
+INSERT INTO ADM (ADMNO, CNO, IWDATE, WARD, ROOMNO, BEDNO, STATE, NEXTJS) VALUES (9101,'100',current_date - 3,'W1','301','1','0',0);");
+        Main main = OpenDiagnosis(null);
+        string[][] lists = new string[4][];
+        OnDialog<FormPanelDlg>(dlg =>
+        {
+            FormSearchPatient panel = Field<FormSearchPatient>(dlg, "panel");
+            FormSearchPatientReport list = Field<FormSearchPatientReport>(panel, "lstPatient");
+            for (int i = 1; i < 4; i++)
+            {
+                Field<UBCtrlTab>(panel, "tab").SelectedIndex = i;
+                panel.Command(100, 0, dlg.PanelCursor);
+                lists[i] = list.Records.Cast<FormSearchPatientReportItem>().Select(r => r.Patient.ChartNo).Where(c => c == "100" || c == "101").ToArray();
+            }
+            list.SelectedItem = list.Records.Cast<FormSearchPatientReportItem>().First(r => r.Patient.ChartNo == "100");
+            panel.Command(20, 0, dlg.PanelCursor);
+        });
+
+        main.Command((int)FClient.ToolBar.patient);
+
+        Assert.That(lists[1], Is.EqualTo(new[] { "101" }), "waiting");
+        Assert.That(lists[2], Is.EqualTo(new[] { "100" }), "finished");
+        Assert.That(lists[3], Is.EqualTo(new[] { "100" }), "inpatients");
+        Assert.That(FieldValue(main, 201001), Is.EqualTo("홍길동"));
+    }
+
+    [Test]
     public void SelectPatient_WithTodaysVisit_WritesTodaysDiagnosesIntoTheDiseaseFields()
     {
         Main main = OpenDiagnosis();
@@ -298,6 +330,28 @@ INSERT INTO UBE_IssuedDocumentCustomer (IssuedDocumentsID, DocumentID, IssuedDoc
         Assert.That(again.LoginUser.PrintCopy, Is.EqualTo(2));
         Assert.That(again.LoginUser.PrintMarginX, Is.EqualTo(37), "1.0 cm at 96 dpi, read back as the print margin");
         again.Users.SaveSetupDetail(new FormUserInfo { userid = Doctor });   // back to the defaults
+    }
+
+    [Test]
+    public void Settings_ToolbarMenuLeftOutIsGoneFromTheMainToolbar()
+    {
+        Main main = OpenDiagnosis();
+        OnDialog<FormPanelDlg>(dlg =>
+        {
+            UBControl setup = Field<UBControl>(dlg, "panel");
+            UBControl toolBar = Field<UBControl>(setup, "toolBar");
+            Field<FormSetupCtrlToolList>(toolBar, "Menu").Menues.First(m => m.id == 1009).Selected = true;
+            toolBar.Command(200, 0, dlg.PanelCursor);   // 제외 ▶
+            OnDialog<UBMsgBox>(box => box.DialogResult = DialogResult.OK);
+            setup.Command(20, 0, dlg.PanelCursor);
+        });
+
+        main.Command((int)FClient.ToolBar.setup);
+
+        UBControl bar = Field<UBControl>(Field<FormWorkView>(main, "workView"), "toolBar");
+        Assert.That(main.Model.Config.ToolBars, Is.Not.Empty.And.No.EqualTo(1009));
+        Assert.That(bar.Childs.Select(c => c.ID), Has.Member(1003).And.No.Member(1009));
+        main.Model.Config.ToolBars.Clear();   // back to the default toolbar
     }
 
     [Test]

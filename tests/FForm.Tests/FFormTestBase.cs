@@ -2,6 +2,7 @@
 // program started as Program.Main starts it, and a driver that answers the modal dialogs a job opens.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -17,21 +18,24 @@ public abstract class FFormTestBase
     public void LoadClinic()
     {
         Program.Prepare();
-        TestDatabase.Sql(@"
-DELETE FROM USERINFO WHERE USERID IN ('doc1','nurse1','old1','new1','gone1');
-INSERT INTO USERINFO (USERID, PASSWORD, UNAME, YOYANGNUM, DOCTOR, ACCESSDENY, PWDINVALID, PWDSETDATE, LICENSE) VALUES
- ('doc1','1234','김의사','12345678',1,0,false,to_char(now(),'YYYYMMDD'),'11111'),
- ('nurse1','abcd','이간호','12345678',0,0,false,to_char(now() - interval '6 months' + interval '10 days','YYYYMMDD'),''),
- ('old1','abcd','박만료','12345678',0,0,false,to_char(now() - interval '7 months','YYYYMMDD'),''),
- ('new1','abcd','최신규','12345678',0,0,true,to_char(now(),'YYYYMMDD'),''),
- ('gone1','abcd','정퇴사','12345678',0,1,false,to_char(now(),'YYYYMMDD'),'');
-DELETE FROM HOSINFO WHERE YOYANGNUM = '12345678';
-INSERT INTO HOSINFO (YOYANGNUM, HNAME, ADDRESS, TELNO) VALUES ('12345678','노를라의원','서울시 중구 세종대로 1','02-123-4567');
-DELETE FROM PATIENT WHERE CNO IN ('100','101'); DELETE FROM PATIENT1 WHERE CNO IN ('100','101');
-INSERT INTO PATIENT (CNO, PATIENT, GENDER, BIRTHDAY, PREGI, ADDRESS, TEL, INTCNO, LASTVISIT) VALUES
- ('100','홍길동','M','1980-05-01','800501-1234567','서울시 종로구','010-1111-2222',100,current_date),
- ('101','성춘향','F','1992-03-15','920315-2234567','전북 남원시','010-3333-4444',101,current_date);
-INSERT INTO PATIENT1 (CNO, TEL2) VALUES ('100','010-1111-2222'), ('101','010-3333-4444');");
+        TestDatabase.Sql(File.ReadAllText(Path.Combine(TestDatabase.RepoRoot, "tests", "FForm.Tests", "FFormClinic.sql")));
+        foreach (string name in RunTimeFiles)
+        {
+            string path = Path.Combine(NorlaDor.Ysr.UBYsrFolder.GetFolder(), "exe", name);
+            savedFiles[path] = File.Exists(path) ? File.ReadAllBytes(path) : null;
+        }
+    }
+
+    // The run-time files the program writes in ysr2000/exe: the tests leave them as they found them.
+    static readonly string[] RunTimeFiles = { "FForm.Config", "FFormUser.Config", "RecentFForm.xml", "listFavorite.xml", "FFormSignature.Lib", "FFormSignature.Dat" };
+    readonly Dictionary<string, byte[]> savedFiles = new Dictionary<string, byte[]>();
+
+    [OneTimeTearDown]
+    public void RestoreRunTimeFiles()
+    {
+        foreach (KeyValuePair<string, byte[]> f in savedFiles)
+            if (f.Value != null) File.WriteAllBytes(f.Key, f.Value);
+            else if (File.Exists(f.Key)) File.Delete(f.Key);
     }
 
     static Exception dialogError;

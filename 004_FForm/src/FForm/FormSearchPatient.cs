@@ -86,6 +86,9 @@ namespace FForm
         #endregion
 
         protected FormSearchPatientReport lstPatient = new FormSearchPatientReport();
+
+        // Tab strip (id 100, Command runs OnSelectTab): all patients, today's outpatients, inpatients.
+        protected UBCtrlTab tab = new UBCtrlTab { ID = 100 };
         #endregion
 
         #region FormSearchPatient
@@ -129,6 +132,7 @@ namespace FForm
             AddControl(btnSelect);
             AddControl(btnClose);
             AddControl(lstPatient);
+            AddControl(tab);
         }
         #endregion
 
@@ -263,6 +267,7 @@ namespace FForm
             cmbSearch.SetBounds((int)x + 12, (int)y + 8, 95, 30);
             txtSearch.SetBounds((int)x + 115, (int)y + 8, 150, 30);
             btnSearch.SetBounds(273, 8, 60, 30);
+            tab.SetBounds(345, 8, 360, 30);
             // The list leaves 46 px at the top for the search row and 60 px at the bottom for the
             // Select/Close buttons.
             lstPatient.SetBounds(12, 46, width - 24, height - 106);
@@ -305,6 +310,12 @@ namespace FForm
             cmbSearch.SelectedIndex = 1;
             txtSearch.Text = "";
             txtSearch.ImeMode = ImeMode.Hangul;
+
+            tab.Clear();
+            tab.AddTab("전체환자", 90);
+            tab.AddTab("외래대기", 90);
+            tab.AddTab("외래완료", 90);
+            tab.AddTab("입원환자", 90);
 
             cursor.Wnd.Controls.Add(txtSearch);
             cursor.Wnd.Controls.Add(cmbSearch);
@@ -353,6 +364,7 @@ namespace FForm
             // The combo index is passed as the search field: 0 chart number, 1 name, 2 contact, 3
             // resident number. The list skips the query when the text and date are unchanged and
             // results are already loaded.
+            lstPatient.ListKind = tab.SelectedIndex;
             lstPatient.Load(cmbSearch.SelectedIndex, txtSearch.Text, "", bSearching);
             SelectedReport = lstPatient;
 

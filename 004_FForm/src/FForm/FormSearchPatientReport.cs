@@ -124,16 +124,37 @@ namespace FForm
         }
 
         private int selectField = -1;
+
+        private int listKind;
+        /// <summary>
+        /// The list the panel's tab chose: 0 all patients, 1 today's waiting outpatients, 2 today's
+        /// finished outpatients, 3 inpatients. A change makes the next Load query again.
+        /// </summary>
+        public int ListKind { get { return listKind; } set { if (listKind != value) bLoaded = false; listKind = value; } }
         protected virtual void _Load(bool bSort = false)
         {
             bSorting = false;
 
             // The query is built with the current sort column and direction (1 descending, 0
             // ascending). Rows are read 200 per batch.
-            DBReader = model.QueryAllPatient(selectField, _searchText, sortHeader.sortIndex, sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.descending ? 1 : 0);
+            if (ListKind == 0)
+            {
+                DBReader = model.QueryAllPatient(selectField, _searchText, sortHeader.sortIndex, sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.descending ? 1 : 0);
             
-            ReadCount = 200;
-            Read();
+                ReadCount = 200;
+                Read();
+            }
+            else
+            {
+                // The day lists and the inpatient list are read whole, by chart number or name.
+                DBReader = null;
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                int sortIndex = sortHeader.sortIndex == 1 ? 1 : 0, sortMethod = sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.descending ? 1 : 0;
+                if (ListKind == 1) model.LoadOutPatientStay(today, _searchText, sortIndex, sortMethod);
+                else if (ListKind == 2) model.LoadOutPatientComplete(today, _searchText, sortIndex, sortMethod);
+                else model.LoadInPatient(_searchText, sortIndex, sortMethod);
+                foreach (UBPatientData data in model.Result) AddRecord(new FormSearchPatientReportItem { Patient = data });
+            }
             RefreshLayout();
             
             // A sorted load also gives the list key control and selects the first row, so Enter or
