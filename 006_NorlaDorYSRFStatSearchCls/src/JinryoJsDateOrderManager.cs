@@ -583,7 +583,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) LAJUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -624,7 +624,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) AS LAJUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -662,7 +662,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) AS LAJUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -699,7 +699,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) AS LAJUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -740,7 +740,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) AS LAJUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -779,7 +779,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) AS LAJUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -823,7 +823,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) AS JUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -863,7 +863,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) AS LAJUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -906,7 +906,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							aQuery += "ELSE CGJUMSU END) ";
 							aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 							aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-							aQuery += "ELSE CGSUGA END)";
+							aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 							aQuery += "END) AS JUMSU) AS LAJUMSU ";
 							aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 							aQuery += aDuration;
@@ -945,7 +945,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						aQuery += "ELSE CGJUMSU END) ";
 						aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 						aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-						aQuery += "ELSE CGSUGA END)";
+						aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 						aQuery += "END) AS JUMSU) AS LAJUMSU ";
 						aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 						aQuery += aDuration;
@@ -983,7 +983,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						aQuery += "ELSE CGJUMSU END) ";
 						aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 						aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-						aQuery += "ELSE CGSUGA END)";
+						aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 						aQuery += "END) AS JUMSU) AS LAJUMSU ";
 						aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 						aQuery += aDuration;
@@ -1024,7 +1024,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						aQuery += "ELSE CGJUMSU END) ";
 						aQuery += "ELSE  (CASE WHEN SMETHOD = 2 THEN ILSUGA ";
 						aQuery += "WHEN (SMETHOD = 3) AND (JBSUGA > 0) THEN JBSUGA ";
-						aQuery += "ELSE CGSUGA END)";
+						aQuery += YSRConnect.UsingPostgreSql ? "ELSE CAST(NULLIF(CGSUGA, '') AS NUMERIC) END)" : "ELSE CGSUGA END)";
 						aQuery += "END) AS JUMSU) AS LAJUMSU ";
 						aQuery += "WHERE TR.USERID IN(SELECT USERID FROM USERINFO WHERE YOYANGNUM IN (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 						aQuery += aDuration;

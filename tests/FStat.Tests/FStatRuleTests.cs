@@ -116,5 +116,16 @@ namespace NorlaDor.YSR.FStat
             Assert.AreEqual(0, YSRQueryCom.GetColumnAuth(condi).Rows.Count);   // no group in use: no column
             FStatFixture.LoadSample();
         }
+    
+
+        // 적정성평가: the sub grid is chosen by the row's 지표명 (INDEXNAME); another key makes no query.
+        [TestCase(enSubject.evalhyp, "처방일수율"), TestCase(enSubject.evaldia, "처방지속성")]
+        public void DrillDownKey_OfAnEvaluationRow_IsItsIndexName(enSubject aId, string aIndex)
+        {
+            YSRStatSearchCondi c = new YSRStatSearchCondi { StatId = aId, UserId = "doctor", StartDate = "2019-01-01", EndDate = "2019-12-31" };
+            DataTable t = NorlaDor.YSR.FStatSearchCls.StatQueryCom.MakeQuery(c, new C1.Win.C1FlexGrid.C1FlexGrid(), "");
+            DataRow row = t.Rows.Cast<DataRow>().First(r => Convert.ToString(r["INDEXNAME"]) == aIndex);
+            Assert.AreEqual(aIndex, NorlaDor.ALROMEX.FStatCtrl.StatSubKey.Make(c, 1, row));
+        }
     }
 }

@@ -24,6 +24,9 @@ namespace NorlaDor.ALROMEX.FStatCtrl
                     return Join(aRow, "|", "SCODE", "KNAME");
                 case enSubject.hyangjung:
                     return Join(aRow, "|", "UCODE") + "|" + aCondi.StartDate + "/" + aCondi.EndDate;
+                case enSubject.evalhyp:
+                case enSubject.evaldia:
+                    return Join(aRow, "|", "INDEXNAME");
                 case enSubject.dayjs:
                     return Join(aRow, "|", "JSDATE");
                 case enSubject.VMT:
