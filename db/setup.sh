@@ -29,8 +29,8 @@ sum=$(cat "$here"/*.sql | sha1sum | cut -d' ' -f1)
 have=$(psql_ -d ysr2000 -tAc "SELECT to_regclass('public.ysr_schema_version') IS NOT NULL" )
 [ "$have" = t ] && have=$(psql_ -d ysr2000 -tAc "SELECT sum FROM public.ysr_schema_version") || have=
 if [ "$have" != "$sum" ] || [ "${1:-}" = --reset ]; then
-  psql_ -d ysr2000 -c "DROP SCHEMA IF EXISTS dba CASCADE; CREATE SCHEMA dba;"
-  for f in "$here"/*.sql; do psql_ -d ysr2000 -f "$f"; done
+  PGOPTIONS="-c client_min_messages=warning" psql_ -d ysr2000 -c "DROP SCHEMA IF EXISTS dba CASCADE; CREATE SCHEMA dba;"
+  for f in "$here"/*.sql; do PGOPTIONS="-c client_min_messages=warning" psql_ -d ysr2000 -o /dev/null -f "$f"; done
   psql_ -d ysr2000 -c "CREATE TABLE IF NOT EXISTS public.ysr_schema_version(sum text); DELETE FROM public.ysr_schema_version; INSERT INTO public.ysr_schema_version VALUES ('$sum')"
 fi
 echo "ysr2000 ready on 127.0.0.1:5432"
