@@ -17,7 +17,8 @@ if ! grep -q '^# ysr2000 trust' "$hba"; then
   mv "$hba.new" "$hba"; chown postgres:postgres "$hba"
   pg_ctlcluster "$ver" main status >/dev/null 2>&1 && pg_ctlcluster "$ver" main reload
 fi
-pg_ctlcluster "$ver" main status >/dev/null 2>&1 || pg_ctlcluster "$ver" main start
+# the server must not inherit the lock (fd 9), or every later run waits for it
+pg_ctlcluster "$ver" main status >/dev/null 2>&1 || pg_ctlcluster "$ver" main start 9>&-
 for i in $(seq 1 30); do pg_isready -q -h 127.0.0.1 -p 5432 && break; sleep 1; done
 psql_() { psql -h 127.0.0.1 -p 5432 -U postgres -v ON_ERROR_STOP=1 -q "$@"; }
 for role in liveinfo dba ysr; do
