@@ -64,7 +64,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
 ");
     }
 
-    private static YSRStatSearchCondi Condi(enSubject id, string start, string end)
+    internal static YSRStatSearchCondi Condi(enSubject id, string start, string end)
     {
         YSRStatSearchCondi c = new YSRStatSearchCondi();
         c.StatId = id;
@@ -78,7 +78,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         return c;
     }
 
-    private static DataRow Row(DataTable t, string col, string key)
+    internal static DataRow Row(DataTable t, string col, string key)
     {
         return t.Rows.Cast<DataRow>().Single(r => Convert.ToString(r[col]) == key);
     }
