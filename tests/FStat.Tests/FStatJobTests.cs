@@ -212,7 +212,7 @@ namespace NorlaDor.YSR.FStat
         }
 
         [Test]
-        public void Search_RunsTheStatisticIntoItsForm_AndARowOpensItsDetail()
+        public void Search_RunsTheStatisticIntoItsForm_ARowOpensItsDetail_AndClosingKeepsTheColumnLayout()
         {
             TestDatabase.Sql(@"ALTER TABLE SCHED ADD COLUMN IF NOT EXISTS SCHECK integer;
                 DELETE FROM SCHED WHERE CNO IN ('T0001', 'T0002') OR SDATE BETWEEN '2019-03-01' AND '2019-03-31';
@@ -237,6 +237,71 @@ namespace NorlaDor.YSR.FStat
             grid1.Row = grid1.Rows.Fixed;
             child.GetType().BaseType.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { 0 });
             Assert.AreEqual(2, tables[1].Rows.Count);
+
+            // the user moves 성공률 next to the date and widens it; closing keeps the layout for the next search
+            Application.DoEvents();
+            DataGridViewColumn moved = grid1.View.Columns.Cast<DataGridViewColumn>().Single(c => grid1.Cols[(int)c.Tag].Name == "SUCRATE");
+            moved.DisplayIndex = 1;
+            moved.Width = 123;
+            string[] shown = grid1.View.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => grid1.Cols[(int)c.Tag].Name).ToArray();
+            Assert.AreNotEqual("SUCRATE", shown[4]);
+            child.Close();
+            try
+            {
+                Choose(tree, Node(tree.Nodes, "예약환자통계"));
+                Call("OnSearch", null, EventArgs.Empty);
+                child = fm.MdiChildren.Single(c => !c.IsDisposed);
+                grid1 = FStatFixture.Find<C1.Win.C1FlexGrid.C1FlexGrid>(child, "grid1");
+                Assert.AreEqual(shown, Enumerable.Range(0, grid1.Cols.Count).Select(i => grid1.Cols[i].Name).ToArray());
+                Assert.AreEqual(123, grid1.Cols["SUCRATE"].Width);
+            }
+            finally
+            {
+                child.Close();
+                CiniMgr.WritePrivateProfileString("TwoGrid", Condi.StatId + "_POSITION", "", "windows\\FStat_C.ini");
+                CiniMgr.WritePrivateProfileString("TwoGrid", Condi.StatId + "_WIDTH", "", "windows\\FStat_C.ini");
+            }
+        }
+
+        // 월별청구서: the double-clicked column picks the claims (BOHO 보호, the others 보험) of the chosen 외래/입원;
+        // a code row of the sub grid opens its statements
+        [Test]
+        public void MonthlyClaims_TheClickedColumnChoosesTheClaimKind()
+        {
+            TestDatabase.Sql(@"DELETE FROM BMNOR2019 WHERE CNO LIKE 'T9%'; DELETE FROM BHNOR2019 WHERE CNO LIKE 'T9%';
+                INSERT INTO BMNOR2019 (CNO, PATIENT, JRMM, UDEPT, ADMOPD, ONO, UCODE, UNAME, SERIAL, JINRYOBI, BONIN, CHUNGGU, JANGAE, OPDCNT, TOTUNDER100, BONINUNDER100, CHUNGGUUNDER100) VALUES
+                  ('T9001', '홍길동', 3, 1, 1, 1, 'J00', '감기', '1', 10000, 3000, 7000, 0, 1, 0, 0, 0),
+                  ('T9002', '김영희', 3, 2, 0, 2, 'K35', '충수염', '2', 90000, 18000, 72000, 0, 0, 0, 0, 0);
+                INSERT INTO BHNOR2019 (CNO, PATIENT, JRMM, UDEPT, ADMOPD, ONO, UCODE, UNAME, SERIAL, JINRYOBI, BONIN, CHUNGGU, JANGAE, OPDCNT, TOTUNDER100, BONINUNDER100, CHUNGGUUNDER100) VALUES
+                  ('T9003', '박노인', 3, 3, 1, 3, 'I10', '고혈압', '3', 20000, 0, 20000, 0, 1, 0, 0, 0);");
+            Start("doctor");
+            Call("ShowCode", "청구통계");
+            TreeView tree = Get<TreeView>("trView");
+            Choose(tree, Node(tree.Nodes, "월별청구서"));
+            Get<DateTimePicker>("dateTimePicker1").Value = new DateTime(2019, 3, 1);
+            Get<DateTimePicker>("dateTimePicker2").Value = new DateTime(2019, 3, 31);
+            Get<ComboBox>("cbxOI").SelectedIndex = (int)enOutIn.Out;
+            Call("OnSearch", null, EventArgs.Empty);
+
+            Form child = fm.MdiChildren.Single(c => !c.IsDisposed);
+            Type form = child.GetType().BaseType;
+            DataTable[] tables = (DataTable[])form.GetField("m_Tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(child);
+            string[] keys = (string[])form.GetField("m_Keys", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(child);
+            C1.Win.C1FlexGrid.C1FlexGrid grid1 = FStatFixture.Find<C1.Win.C1FlexGrid.C1FlexGrid>(child, "grid1");
+            C1.Win.C1FlexGrid.C1FlexGrid grid2 = FStatFixture.Find<C1.Win.C1FlexGrid.C1FlexGrid>(child, "grid2");
+            grid1.Row = grid1.Rows.Fixed;
+            grid1.Col = grid1.Cols["BOHO"].Index;
+            form.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { 0 });
+            Assert.AreEqual("2", keys[0], "외래 보호");
+            Assert.AreEqual(new[] { "I10" }, tables[1].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["UCODE"]).Trim()).ToArray());
+
+            grid1.Col = grid1.Cols["AP"].Index;
+            form.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { 0 });
+            Assert.AreEqual("0", keys[0], "외래 보험: the inpatient claim is not listed");
+            Assert.AreEqual(new[] { "J00" }, tables[1].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["UCODE"]).Trim()).ToArray());
+            grid2.Row = grid2.Rows.Fixed;
+            form.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { 1 });
+            Assert.AreEqual(new[] { "T9001" }, tables[2].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["CNO"])).ToArray());
         }
 
         static System.Collections.Generic.IEnumerable<TreeNode> All(TreeNodeCollection nodes)

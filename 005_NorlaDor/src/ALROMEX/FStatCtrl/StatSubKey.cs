@@ -7,13 +7,20 @@ namespace NorlaDor.ALROMEX.FStatCtrl
     /// <summary>
     /// 위 그리드에서 고른 줄 → 아래 그리드 조회의 열쇠 글 (조회 클래스가 aSubQuery/aDetailQuery 로 받아 풀어 쓴다).
     /// 날짜 열은 yyyy-MM-dd 로 적는다. 따로 적지 않은 통계는 첫 열의 값이다.
+    /// aColumn: 두 번 누른 칸의 열 이름 (열에 따라 열쇠가 다른 통계).
     /// </summary>
     public static class StatSubKey
     {
-        public static string Make(YSRStatSearchCondi aCondi, int aLevel, DataRow aRow)
+        public static string Make(YSRStatSearchCondi aCondi, int aLevel, DataRow aRow, string aColumn = null)
         {
             switch (aCondi.StatId)
             {
+                case enSubject.chetic:
+                    // 월별청구서: 열(보호 BOHO, 그 밖은 보험)과 외래/입원 조건 → 0 외래보험, 1 입원보험, 2 외래보호, 3 입원보호;
+                    // 세부는 청구코드 (빈 코드는 ' ', 조회 클래스가 UCODE = '' 로 되돌린다)
+                    if (aLevel == 1) return ((aColumn == "BOHO" ? 2 : 0) + (aCondi.OutIn == enOutIn.In ? 1 : 0)).ToString();
+                    string code = Join(aRow, "", "UCODE");
+                    return code.Length == 0 ? " " : code;
                 case enSubject.disage:
                     if (aLevel == 1) return Join(aRow, ",", "SCODE", "KNAME");
                     break;

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
@@ -90,7 +92,8 @@ namespace NorlaDor.ALROMEX.FStatCtrl
             if (m_Condi == null || aLevel + 1 >= m_Grids.Length) return;
             DataRowView row = m_Grids[aLevel].Row < 0 ? null : m_Grids[aLevel].Rows[m_Grids[aLevel].Row].DataSource as DataRowView;
             if (row == null) return;
-            string key = StatSubKey.Make(m_Condi, aLevel + 1, row.Row);
+            C1FlexGrid grid = m_Grids[aLevel];
+            string key = StatSubKey.Make(m_Condi, aLevel + 1, row.Row, grid.Col < 0 ? null : grid.Cols[grid.Col].Name);
             Cursor = Cursors.WaitCursor;
             try
             {
@@ -113,6 +116,28 @@ namespace NorlaDor.ALROMEX.FStatCtrl
             }
             m_ActiveGrid = aLevel + 1;
             ShowCount(aLevel + 1);
+        }
+
+        /// <summary>
+        /// 닫을 때 주 그리드의 열 순서(보이는 차례)와 너비를 FStat_C.ini [OneGrid]/[TwoGrid]/[ThreeGrid]
+        /// &lt;StatId&gt;_POSITION / _WIDTH 에 적는다. 조회 클래스가 다음 조회 때 그 차례로 표를 만들고 너비를 준다.
+        /// (m_Condi 는 frmMain 의 것이라 다른 통계를 고른 뒤 닫힐 수 있다: 이 화면의 통계 m_StatId 로 적는다)
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            C1FlexGrid grid = m_Grids[0];
+            if (e.Cancel || m_Condi == null || m_Tables[0] == null || grid.Cols.Count == 0 || grid.View.Columns.Count != grid.Cols.Count) return;
+            List<string> names = new List<string>(), widths = new List<string>();
+            foreach (DataGridViewColumn vc in grid.View.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex))
+            {
+                Column col = grid.Cols[(int)vc.Tag];
+                names.Add(col.Name);
+                widths.Add(col.WidthDisplay.ToString());
+            }
+            string ini = Application.StartupPath.Remove(Application.StartupPath.LastIndexOf("\\") + 1) + "windows\\FStat_C.ini";
+            CiniMgr.WritePrivateProfileString(Name.Substring(3), m_StatId + "_POSITION", string.Join(" ", names.ToArray()), ini);
+            CiniMgr.WritePrivateProfileString(Name.Substring(3), m_StatId + "_WIDTH", string.Join(" ", widths.ToArray()), ini);
         }
 
         private void ShowCount(int aLevel)
