@@ -363,9 +363,9 @@ namespace NorlaDor.YSR.FStatSearchCls
                 // the requested dates.
                 for (int aYear = aStartYear; aYear <= aEndYear; aYear++)
                 {
-                    // Out combines outpatient and inpatient visits. Ipwon returns only inpatient
-                    // visits. Any other value returns only outpatient visits.
-                    if (m_Condi.OutIn == enOutIn.Out)
+                    // All combines outpatient and inpatient visits. Ipwon returns only inpatient
+                    // visits. Any other value (Out) returns only outpatient visits.
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         aQuery += "SELECT '외래' AS GUBUN, JS.JSDATE, P.CNO, P.PATIENT, GetUDeptToHan(JS.UDEPT) AS UDEPT, ";
                         aQuery += "JS.JINRYOSIL, ";

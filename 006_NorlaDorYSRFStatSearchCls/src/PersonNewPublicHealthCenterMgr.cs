@@ -417,9 +417,9 @@ namespace NorlaDor.YSR.FStatSearchCls
 				sQuery	+= "UNION ALL ";
 				sQuery	+= "SELECT  A.UDEPT, A.CNO, '진료실' AS JINRYOSIL, 0 AS WCNT , COUNT(*) AS IWCNT, '1950-01-01' AS IWDATEs, '1900-01-01' AS TWDATEs ";
 				sQuery	+= "FROM ADM A ";
-				// The ::text cast keeps both sides of the comparison as text on PostgreSQL. A null
-				// TWDATE is compared as '1900-01-01'.
-				sQuery	+= "WHERE NEXTJS = 0 AND IWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + " <> coalesce(TWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + ",'1900-01-01') ";
+				// On PostgreSQL both sides are compared as date text (IWDATE is a timestamp), so a
+				// same-day stay is left out. A null TWDATE is compared as '1900-01-01'.
+				sQuery	+= "WHERE NEXTJS = 0 AND IWDATE" + (YSRConnect.UsingPostgreSql ? "::date::text" : string.Empty) + " <> coalesce(TWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + ",'1900-01-01') ";
 				sQuery	+= "AND A.DOCTORUID IN(SELECT USERID FROM USERINFO ";
 				sQuery	+= "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 				sQuery	+= iDuration;
@@ -427,7 +427,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				sQuery	+= "UNION ALL ";
 				sQuery	+= "SELECT  A.UDEPT, A.CNO, '진료실' AS JINRYOSIL, 0 AS WCNT , COUNT(*) AS IWCNT, '1950-01-01' AS IWDATEs, '1900-01-01' AS TWDATEs ";
 				sQuery	+= "FROM ADM A ";
-				sQuery	+= "WHERE NEXTJS = 0 AND IWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + " <> coalesce(TWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + ",'1900-01-01') ";
+				sQuery	+= "WHERE NEXTJS = 0 AND IWDATE" + (YSRConnect.UsingPostgreSql ? "::date::text" : string.Empty) + " <> coalesce(TWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + ",'1900-01-01') ";
 				sQuery	+= "AND A.DOCTORUID IN(SELECT USERID FROM USERINFO ";
 				sQuery	+= "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 				sQuery	+= tDuration;
@@ -437,7 +437,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				// to the report end.
 				sQuery	+= "SELECT  A.UDEPT, A.CNO, '진료실' AS JINRYOSIL, 0 AS WCNT , 0 AS IWCNT, IWDATE, coalesce(TWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + ",'" + ymd + "') ";
 				sQuery	+= "FROM ADM A ";
-				sQuery	+= "WHERE NEXTJS = 0 AND IWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + " <> coalesce(TWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + ",'1900-01-01') ";
+				sQuery	+= "WHERE NEXTJS = 0 AND IWDATE" + (YSRConnect.UsingPostgreSql ? "::date::text" : string.Empty) + " <> coalesce(TWDATE" + (YSRConnect.UsingPostgreSql ? "::text" : string.Empty) + ",'1900-01-01') ";
 				sQuery	+= "AND A.DOCTORUID IN(SELECT USERID FROM USERINFO ";
 				sQuery	+= "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 				sQuery	+= itDuration;
