@@ -257,8 +257,8 @@ namespace NorlaDor.YSR.FStatSearchCls
             {
                 if (m_DataSet != null)
                 {
-                    // Adds one identical SELECT per year from start to end, joined by UNION ALL.
-                    // For 2019 through 2021 this gives three copies of the same rows.
+                    // Adds one identical SELECT per year from start to end, joined by UNION, so a
+                    // period across years still lists each follow-up once.
                     for (int i = aStartYear; i <= aEndYear; i++)
                     {
                         #region ★★★ UNION 할 SQL 문장을 구성하자! ★★★
@@ -280,7 +280,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                         if (i != aEndYear)
                         {
-							SelectString += "UNION ALL ";
+							SelectString += "UNION ";
 						}
 						
 						#endregion

@@ -295,22 +295,36 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
         Assert.AreEqual(new object[] { "박의사", "혈압 재검" }, new object[] { StatSearchTests.Row(m, "CNO", "PA1")["WRITERUID"], StatSearchTests.Row(m, "CNO", "PA1")["MEMO"] });
     }
 
+    // Rule: the follow-up list has no year tables; a period across a year end lists each follow-up once.
+    [Test]
+    public void Rule_FollowUpPeriodAcrossYearsListsEachOnce()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.fu, "2019-12-01", "2021-03-31");
+
+        DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
+
+        CollectionAssert.AreEqual(new[] { "PA1", "PA2" }, Col(m, "CNO").Where(x => x.StartsWith("PA")).ToArray());
+    }
+
     // M: 분만일정현황 — pregnant patients by the latest record's EDC: weeks on the standard date (StandDate), the last
     // visit's room and doctor; with rbStandEdc the EDC must lie in StartDate~EndDate.
-    [TestCase(false, new[] { "PA2", "PA3" })]
-    [TestCase(true, new[] { "PA2" })]
-    public void DeliverySchedule_WeeksOnTheStandardDate(bool byEdc, string[] expected)
+    // Without rbStandEdc, cbxPgWeek picks one week (0 = every week, 41 = 41 weeks and over).
+    [TestCase(false, 0, new[] { "PA2", "PA3" })]
+    [TestCase(true, 0, new[] { "PA2" })]
+    [TestCase(false, 27, new[] { "PA2" })]
+    public void DeliverySchedule_WeeksOnTheStandardDate(bool byEdc, int week, string[] expected)
     {
         YSRStatSearchCondi c = Condi(enSubject.gbm, "2021-06-01", "2021-06-30");
         c.StandDate = "2021-03-15";
         c.rbStandEdc = byEdc;
+        c.cbxPgWeek = week;
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
 
         CollectionAssert.AreEqual(expected, Col(m, "CNO").Where(x => x.StartsWith("PA")).ToArray());
         DataRow pa2 = StatSearchTests.Row(m, "CNO", "PA2");
         Assert.AreEqual(new object[] { 27, "2021-06-10", "R2", "최의사" }, new object[] { Convert.ToInt32(pa2["PGWEEK"]), Convert.ToDateTime(pa2["EDC"]).ToString("yyyy-MM-dd"), pa2["JINRYOSIL"], pa2["UNAME"] });
-        if (!byEdc)
+        if (expected.Contains("PA3"))
             Assert.AreEqual(new object[] { 15, "R1", "박의사" }, new object[] { Convert.ToInt32(StatSearchTests.Row(m, "CNO", "PA3")["PGWEEK"]), StatSearchTests.Row(m, "CNO", "PA3")["JINRYOSIL"], StatSearchTests.Row(m, "CNO", "PA3")["UNAME"] });
     }
 }
