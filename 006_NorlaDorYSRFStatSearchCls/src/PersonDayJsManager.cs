@@ -111,9 +111,9 @@ namespace NorlaDor.YSR.FStatSearchCls
 				}
 				
 				string tempStr = Convert.ToDateTime(m_SubQuery).DayOfWeek.ToString();
-				DateTime start = Convert.ToDateTime(m_Condi.StartDate);
+				DateTime start = Convert.ToDateTime(m_Condi.StartDate).AddDays(-1);
 				DateTime tempStart = start;
-				int endDay = Convert.ToDateTime(m_Condi.EndDate).Day;
+				int endDay = (Convert.ToDateTime(m_Condi.EndDate) - start).Days + 1;
 				m_SubQuery = @"AND (JS.JSDATE = " + UBString.QuotedStr(m_SubQuery.Substring(0, 10));
 
 				for(; tempStart <= Convert.ToDateTime(m_Condi.EndDate); tempStart = tempStart.AddMonths(1))

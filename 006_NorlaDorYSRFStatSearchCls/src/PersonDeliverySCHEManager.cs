@@ -126,7 +126,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             switch (m_Condi.Cli)
             {
-                case enCli.JSRoom: aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue); break;
+                case enCli.JSRoom: aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue); break;
                 case enCli.진료실별: aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue); break;
                 default: aSubCondi = string.Empty; break;
             }            

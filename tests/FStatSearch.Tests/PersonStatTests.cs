@@ -25,19 +25,25 @@ DELETE FROM PATIENT WHERE CNO LIKE 'PA%'; DELETE FROM PATIENT1 WHERE CNO LIKE 'P
 INSERT INTO PATIENT (CNO, PATIENT, GENDER, BIRTHDAY, PREGI, TEL, ADDRESS, UDEPT, LASTVISIT) VALUES
   ('PA1', '가환자', 'M', '1971-05-01', '7105011234567', '010-1000-0001', '서울', 1, '2021-03-16'),
   ('PA2', '나환자', 'F', '1982-02-01', '8202012234567', '010-1000-0002', '부산', 3, '2021-03-15'),
-  ('PA3', '다환자', 'F', '1990-07-07', '9007072234567', '010-1000-0003', '대구', 1, '2021-03-02');
+  ('PA3', '다환자', 'F', '1990-07-07', '9007072234567', '010-1000-0003', '대구', 1, '2021-03-02'),
+  ('PA4', '라환자', 'M', '2000-01-01', '0001013234567', '010-1000-0004', '광주', 1, '2021-04-29');
 -- 신환: PA1 on 3/2, PA3 on 3/10
-INSERT INTO PATIENT1 (CNO, TEL2, STARTDATE) VALUES ('PA1', '01020000001', '2021-03-02'), ('PA2', '01020000002', '2020-01-01'), ('PA3', '01020000003', '2021-03-10');
+INSERT INTO PATIENT1 (CNO, TEL2, STARTDATE) VALUES ('PA1', '01020000001', '2021-03-02'), ('PA2', '01020000002', '2020-01-01'), ('PA3', '01020000003', '2021-03-10'), ('PA4', '01020000004', '2021-04-01');
 DELETE FROM JSO2021; DELETE FROM TSUNABO2021; DELETE FROM JSI2021; DELETE FROM DISI2021;
--- 외래: 3/2 (Tue) PA1 초진 09:10, PA2 09:40; 3/9 (Tue) PA1 14:20, PA2 14:50 (생애검진, no prescription); 3/10 (Wed) PA3 초진 10:05
+-- 외래: 3/2 (Tue) PA1 초진 09:10, PA2 09:40; 3/9 (Tue) PA1 14:20, PA2 14:50 (생애검진, no prescription); 3/10 (Wed) PA3 초진 10:05;
+-- PA4 on the Thursdays 4/1, 4/15, 4/29
 INSERT INTO JSO2021 (WNO, CNO, JSDATE, JSTIME, CHOJAE, DOCTORUID, JINRYOSIL, UDEPT, GYOBUDATE, GYOBUNUM, KTFLAG, GUMJIN) VALUES
   (1, 'PA1', '2021-03-02', '09:10', '1', 'padoc1', 'R1', 1, '2021-03-02', '00001', 0, 0),
   (2, 'PA2', '2021-03-02', '09:40', '2', 'padoc2', 'R2', 3, '2021-03-02', '00002', 0, 0),
   (3, 'PA1', '2021-03-09', '14:20', '2', 'padoc1', 'R1', 1, '2021-03-09', '00003', 0, 0),
   (4, 'PA3', '2021-03-10', '10:05', '1', 'padoc2', 'R2', 1, '2021-03-10', '00004', 0, 0),
-  (5, 'PA2', '2021-03-09', '14:50', '2', 'padoc2', 'R2', 3, '', '', 0, 3);
+  (5, 'PA2', '2021-03-09', '14:50', '2', 'padoc2', 'R2', 3, '', '', 0, 3),
+  (6, 'PA4', '2021-04-01', '11:00', '1', 'padoc1', 'R1', 1, '', '', 0, 0),
+  (7, 'PA4', '2021-04-15', '11:00', '2', 'padoc1', 'R1', 1, '', '', 0, 0),
+  (8, 'PA4', '2021-04-29', '11:00', '2', 'padoc1', 'R1', 1, '', '', 0, 0);
 INSERT INTO TSUNABO2021 (WNO, BONGY, CHUNGGU, BONNGY, TOTJINRYOBI) VALUES
-  (1, 3000, 7000, 500, 10000), (2, 1000, 4000, 0, 5000), (3, 2000, 5000, 1000, 7000), (4, 1500, 3500, 0, 5000), (5, 500, 1500, 0, 2000);
+  (1, 3000, 7000, 500, 10000), (2, 1000, 4000, 0, 5000), (3, 2000, 5000, 1000, 7000), (4, 1500, 3500, 0, 5000), (5, 500, 1500, 0, 2000),
+  (6, 1000, 2000, 0, 3000), (7, 1000, 2000, 0, 3000), (8, 1000, 2000, 0, 3000);
 -- 입원: PA1 3/12~3/16 (W1), PA2 낮병동 3/16 (W2), PA3 3/20~ (재원)
 DELETE FROM YHPATMONTH WHERE ADMNO IN (SELECT ADMNO FROM ADM WHERE CNO LIKE 'PA%');
 DELETE FROM ADM WHERE CNO LIKE 'PA%';
@@ -63,6 +69,14 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
   ('PA2', '2021-06-01', '2020-08-25', '2021-03-02', '09:40'), ('PA2', '2021-06-10', '2020-09-03', '2021-03-09', '14:50'),
   ('PA3', '2021-09-01', '2020-11-25', '2021-03-10', '10:05');
 ");
+    }
+
+    // PA3's admission is still open (TWDATE NULL); statistics of other years that read every open admission
+    // must not find it after this fixture.
+    [OneTimeTearDown]
+    public void CloseOpenAdmission()
+    {
+        TestDatabase.Sql("DELETE FROM ADM WHERE CNO LIKE 'PA%' AND TWDATE IS NULL");
     }
 
     private static YSRStatSearchCondi Condi(enSubject id, string start, string end)
@@ -148,6 +162,20 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
         CollectionAssert.AreEquivalent(new[] { "PA1", "PA1", "PA2", "PA2" }, Col(s, "CNO"));
     }
 
+    // Rule: a weekday drills to that weekday's visits over the whole period, the first day and later months included.
+    [Test]
+    public void Rule_DayJs_WeekdayDrillCoversThePeriod()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.dayjs, "2021-04-01", "2021-05-03");
+
+        DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
+        DataRow thursday = StatSearchTests.Row(m, "DAY", "목");
+        DataTable s = StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), Convert.ToDateTime(thursday["JSDATE"]).ToString("yyyy-MM-dd"), "");
+
+        Assert.AreEqual(3, Convert.ToInt32(thursday["SUM"]));
+        CollectionAssert.AreEquivalent(new[] { "2021-04-01", "2021-04-15", "2021-04-29" }, s.Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["JSDATE"]).ToString("yyyy-MM-dd")).ToArray());
+    }
+
     // M: 입원환자현황 — admissions of the period with 재원일수, main diagnosis and doctor.
     [Test]
     public void AdmIn_AdmissionsOfThePeriod()
@@ -196,9 +224,9 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
 
-        Assert.AreEqual(new object[] { 3m, 3m, 290m }, Values(StatSearchTests.Row(m, "UDEPT", "건강보험"), "OUTWCNT", "IWCNT", "IWDURING"), "PA1 4 days, PA3 3/20 to the year end 286 days");
+        Assert.AreEqual(new object[] { 6m, 3m, 290m }, Values(StatSearchTests.Row(m, "UDEPT", "건강보험"), "OUTWCNT", "IWCNT", "IWDURING"), "PA1 4 days, PA3 3/20 to the year end 286 days");
         Assert.AreEqual(new object[] { 2m, 0m, 0m }, Values(StatSearchTests.Row(m, "UDEPT", "의료급여"), "OUTWCNT", "IWCNT", "IWDURING"));
-        Assert.AreEqual(new object[] { 5m, 3m, 290m }, Values(StatSearchTests.Row(m, "UDEPT", "합계"), "OUTWCNT", "IWCNT", "IWDURING"));
+        Assert.AreEqual(new object[] { 8m, 3m, 290m }, Values(StatSearchTests.Row(m, "UDEPT", "합계"), "OUTWCNT", "IWCNT", "IWDURING"));
     }
 
     // M: 보건소통계2 — sp_GetStatPublicHealthCenter(year) into the grid's 7 rows.
@@ -211,9 +239,9 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
         DataTable m = StatQueryCom.MakeQuery(c, grid, "");
 
         DataRow r = m.Rows[0];
-        Assert.AreEqual(new object[] { 3m, 2m, 3m, 5m }, Values(r, "NowIwCnt", "NowTwCnt", "NowOutCnt", "NowOutYearCnt"));
+        Assert.AreEqual(new object[] { 3m, 2m, 4m, 8m }, Values(r, "NowIwCnt", "NowTwCnt", "NowOutCnt", "NowOutYearCnt"));
         Assert.AreEqual("연도중 신입원 환자 실인원", grid[2, 0]);
-        Assert.AreEqual("5", grid[7, 1]);
+        Assert.AreEqual("8", grid[7, 1]);
     }
 
     // M + S: 원외처방전발행통계 — prescriptions issued per day with 진료비; a day drills to its prescriptions.
@@ -326,5 +354,20 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
         Assert.AreEqual(new object[] { 27, "2021-06-10", "R2", "최의사" }, new object[] { Convert.ToInt32(pa2["PGWEEK"]), Convert.ToDateTime(pa2["EDC"]).ToString("yyyy-MM-dd"), pa2["JINRYOSIL"], pa2["UNAME"] });
         if (expected.Contains("PA3"))
             Assert.AreEqual(new object[] { 15, "R1", "박의사" }, new object[] { Convert.ToInt32(StatSearchTests.Row(m, "CNO", "PA3")["PGWEEK"]), StatSearchTests.Row(m, "CNO", "PA3")["JINRYOSIL"], StatSearchTests.Row(m, "CNO", "PA3")["UNAME"] });
+    }
+
+    // Rule: 분만일정's clinic combo is [전체, 진료실별, 담당의별] cast by index, so its value 1 (JSRoom) filters the last
+    // visit's room and value 2 its doctor.
+    [TestCase(enCli.JSRoom, "R1", "PA3")]
+    [TestCase(enCli.진료실별, "padoc2", "PA2")]
+    public void Rule_DeliverySchedule_RoomAndDoctorOfTheLastVisit(enCli cli, string value, string expected)
+    {
+        YSRStatSearchCondi c = Condi(enSubject.gbm, "2021-06-01", "2021-06-30");
+        c.StandDate = "2021-03-15";
+        c.Cli = cli; c.SubValue = value;
+
+        DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
+
+        CollectionAssert.AreEqual(new[] { expected }, Col(m, "CNO").Where(x => x.StartsWith("PA")).ToArray());
     }
 }
