@@ -112,6 +112,28 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
         CollectionAssert.AreEquivalent(new[] { "PA1", "PA2" }, Col(s, "CNO"));
     }
 
+    // Graph: 시간대별 (초진/재진/남/여 per hour), 내원일별 (patients per day), 퇴원 (discharges per date).
+    [Test]
+    public void Graph_HoursDaysAndDischarges()
+    {
+        YSRStatSearchCondi time = Condi(enSubject.jstime, "2021-03-01", "2021-03-31");
+        time.AddVal1 = "09 시"; time.AddVal2 = "14 시";
+        SoftwareFX.ChartFX.Chart byHour = Chart(time);
+        SoftwareFX.ChartFX.Chart byDay = Chart(Condi(enSubject.jsday, "2021-03-01", "2021-03-10"));
+        SoftwareFX.ChartFX.Chart byDischarge = Chart(Condi(enSubject.retire, "2021-03-01", "2021-03-31"));
+
+        Assert.AreEqual(new object[] { "14:00", 0.0, 2.0, 2.0 }, new object[] { byHour.AxisX.Label[5], byHour.Value[0, 5], byHour.Value[1, 5], byHour.Value[4, 5] });
+        Assert.AreEqual(new object[] { "2021-03-02", 2.0, "2021-03-10", 1.0 }, new object[] { byDay.AxisX.Label[0], byDay.Value[0, 0], byDay.AxisX.Label[2], byDay.Value[0, 2] });
+        Assert.AreEqual(new object[] { "퇴원일자", 2.0 }, new object[] { byDischarge.Series[0].Legend, byDischarge.Value[0, 0] }, "PA1 and PA2 both left on 3/16");
+    }
+
+    private static SoftwareFX.ChartFX.Chart Chart(YSRStatSearchCondi c)
+    {
+        SoftwareFX.ChartFX.Chart chart = new SoftwareFX.ChartFX.Chart();
+        StatGraphCom.MakeGraph(c, StatQueryCom.MakeQuery(c, new C1FlexGrid(), ""), chart, enViewLarge.sel_Table);
+        return chart;
+    }
+
     // M + S: 내원일별환자현황 — patients per day (신환 = PATIENT1.STARTDATE that day); 전체 counts 외래 and 입원.
     [TestCase(enOutIn.All, 13, 2)]
     [TestCase(enOutIn.Out, 5, 2)]
