@@ -14,7 +14,8 @@ fi
 bash db/setup.sh || exit 1
 dotnet build ClinicSuite.sln -nologo -v q || exit 1
 log=$(mktemp)
-xvfb-run -a dotnet test ClinicSuite.sln --no-build -nologo -maxcpucount:1 2>&1 | tee "$log"
+# a modal message box left open under Xvfb would wait for ever: the run is cut off after 30 minutes
+timeout 1800 xvfb-run -a dotnet test ClinicSuite.sln --no-build -nologo -maxcpucount:1 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 passed=$(grep -oE 'Passed: +[0-9]+' "$log" | awk '{s+=$2} END{print s+0}')
 failed=$(grep -oE 'Failed: +[0-9]+' "$log" | awk '{s+=$2} END{print s+0}')
