@@ -505,7 +505,7 @@ DELETE FROM DISITEMP;";
 				aQuery += aUDept.Replace("J", "A");
 				aQuery += aMainDis;
 				aQuery += m_SubQuery;
-				aQuery += m_DetailQuery;
+				aQuery += m_DetailQuery.Replace("J.", "A.");
 				aQuery += m_Filter;
 			} else if(m_SubQuery != string.Empty && m_DetailQuery == string.Empty) {
 				aQuery += "SELECT P.CNO AS CNO, D.WNO AS WNO, substring(A.AGE, 1, 3) AS AGE, A.CHOJAE, GetSexStr(P.GENDER) AS GENDER, "; 
