@@ -107,6 +107,9 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
         Assert.AreEqual(new[] { 3.0, 8.0, 2.0 }, new[] { "USECNT", "USEDAY", "ORDERCNT" }.Select(x => N(StatSearchTests.Row(s, "JSDATE", "합계"), x)).ToArray());
         CollectionAssert.AreEqual(new[] { "2022-03-02", "2022-03-09" }, Col(s, "JSDATE"));
         Assert.AreEqual(5.0, N(StatSearchTests.Row(d, "CNO", "JA001"), "DUSEAMT"));
+        SoftwareFX.ChartFX.Chart chart = new SoftwareFX.ChartFX.Chart();
+        StatGraphCom.MakeGraph(c, s, chart, enViewLarge.sel_Radio);
+        Assert.AreEqual(new object[] { "2022-03-02", 2.0, "2022-03-09", 1.0 }, new object[] { chart.AxisX.Label[0], chart.Value[0, 0], chart.AxisX.Label[1], chart.Value[0, 1] }, "doses per day");
     }
 
     // 제약사별통계: per maker the codes, orders, doses × days and price → the maker's codes.
@@ -285,6 +288,21 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
         Assert.AreEqual(new[] { 1.0, 3000.0 }, new[] { N(jan, "TOTCNT"), N(jan, "TOTAMT") });
         Assert.AreEqual(3000.0, N(StatSearchTests.Row(s, "JSDATE", "2022-03-02"), "USETOTAMT"));
         Assert.AreEqual(3000.0, N(StatSearchTests.Row(d, "CNO", "JA002"), "DUSETOTAMT"));
+    }
+
+    // Graph (table view): 제약사별 → total doses per maker, 연령별상병 → 총진료비 per diagnosis.
+    [TestCase(enSubject.doctmeno, "MNAME", "가제약", 11.0)]
+    [TestCase(enSubject.disage, "SCODE", "JA10", 50000.0)]
+    public void Graph_OnePointPerRow(enSubject id, string labelColumn, string key, double value)
+    {
+        YSRStatSearchCondi c = Condi(id);
+        DataTable t = M(c);
+        SoftwareFX.ChartFX.Chart chart = new SoftwareFX.ChartFX.Chart();
+
+        StatGraphCom.MakeGraph(c, t, chart, enViewLarge.sel_Table);
+
+        int point = t.Rows.IndexOf(StatSearchTests.Row(t, labelColumn, key));
+        Assert.AreEqual(new object[] { key, value }, new object[] { chart.AxisX.Label[point], chart.Value[0, point] });
     }
 
     // Rule: 원내/원외 (SUTAKCODEO.BUNUPGUBUN 1 = 원외) keeps only the orders of that kind.

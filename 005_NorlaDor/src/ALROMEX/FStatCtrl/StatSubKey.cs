@@ -33,6 +33,10 @@ namespace NorlaDor.ALROMEX.FStatCtrl
                     return aLevel == 1 ? Join(aRow, "|", "YCODE", "BEGINDATE") : Join(aRow, "|", "JSDATE");
                 case enSubject.jsorder:
                     return aLevel == 1 ? Join(aRow, "¿", "YCODE", "CGCODE", "BEGINDATE") : Join(aRow, "|", "JSDATE");
+                case enSubject.NGY:
+                    return Join(aRow, "|", "JDSNAME");
+                case enSubject.jlmed:
+                    return Join(aRow, "|", "JSDATE");
                 case enSubject.month_old:
                     return aLevel == 1 ? Join(aRow, "|", "YCODE", "CGCODE") : Join(aRow, "|", "JSDATE");
             }
