@@ -372,7 +372,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						sqlStatement += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " +
 						                UBString.QuotedStr(m_Condi.UserId) + ")) ";
 						sqlStatement += aDuration;
-						sqlStatement += aSubCondi.Replace("J", "A");
+						sqlStatement += aSubCondi.Replace("J.", "A.");
 						sqlStatement += aUDept.Replace("J", "A");
 						sqlStatement += m_SubQuery;
 						sqlStatement += m_Filter;
@@ -410,7 +410,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						sqlStatement += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " +
 						                UBString.QuotedStr(m_Condi.UserId) + ")) ";
 						sqlStatement += aDuration;
-						sqlStatement += aSubCondi.Replace("J", "A");
+						sqlStatement += aSubCondi.Replace("J.", "A.");
 						sqlStatement += aUDept.Replace("J", "A");
 						sqlStatement += m_SubQuery;
 						sqlStatement += m_Filter;

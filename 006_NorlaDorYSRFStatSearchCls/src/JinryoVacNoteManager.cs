@@ -68,7 +68,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			if (m_Condi.Cli == enCli.진료과별 )
 			{
-				aSubCondi = "AND  JINRYOSIL ";
+				aSubCondi = "AND  " + (YSRConnect.UsingPostgreSql ? "GetSubjectToHan(coalesce(JO.SUBJECT, ADM.SUBJECT)) " : "JINRYOSIL ");
 
 				if (m_Condi.SubValue != "")
 				{
@@ -92,7 +92,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			}
 			else if (m_Condi.Cli == enCli.Both)
 			{
-				aSubCondi = "AND DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
+				aSubCondi = "AND " + (YSRConnect.UsingPostgreSql ? "coalesce(JO.DOCTORUID, ADM.DOCTORUID)" : "DOCTORUID") + " = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
 			else
 			{

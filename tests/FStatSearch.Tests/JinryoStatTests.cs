@@ -6,6 +6,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using NUnit.Framework;
 using NorlaDor.YSR.FStatSearchCls;
@@ -15,6 +16,8 @@ using NorlaDor.YSR.YSRComClass;
 public class JinryoStatTests
 {
     CultureInfo m_Culture;
+    System.Windows.Forms.Timer m_Closer;
+    int m_Dialogs;
 
     [OneTimeSetUp]
     public void Seed()
@@ -29,6 +32,8 @@ INSERT INTO JDSJA1 VALUES (1, '2022-03-02', 'JA001', '홍진료', '김진료'), 
 ANALYZE JDSJA1;
 DELETE FROM USERINFO WHERE USERID = 'jadoc1';
 INSERT INTO USERINFO (USERID, UNAME, DOCTOR, YOYANGNUM) VALUES ('jadoc1', '김진료', 1, 'JA0001');
+DELETE FROM PCINFO WHERE PCID LIKE 'JA%';
+INSERT INTO PCINFO (PCID, SUBJECT, JINRYO, YOYANGNUM) VALUES ('JAR1', 1, 1, 'JA0001');
 DELETE FROM GROUPUSER WHERE USERID = 'jadoc1';
 INSERT INTO GROUPUSER (USERID, GROUPID, ISUSE) VALUES ('jadoc1', 1, 1);
 DELETE FROM PATIENT WHERE CNO LIKE 'JA%'; DELETE FROM PATIENT1 WHERE CNO LIKE 'JA%';
@@ -40,10 +45,10 @@ INSERT INTO PATIENT1 (CNO, TEL2) VALUES ('JA001', '01010000001'), ('JA002', '010
 DELETE FROM JSO2022; DELETE FROM TRO2022; DELETE FROM TSUNABO2022; DELETE FROM DISO2022; DELETE FROM SUTAKCODEO2022; DELETE FROM TSTIMEO2022;
 -- visits: JA001 3/2 (초진, 산정특례, 확진검사) and 3/9, JA002 3/2, JA003 3/9 (예방접종)
 INSERT INTO JSO2022 (WNO, CNO, JSDATE, CHOJAE, DOCTORUID, JINRYOSIL, UDEPT, GRATE, SUBJECT, TBJINRYO, GUMJIN, JSTIME, JINTIME, AGE) VALUES
-  (1, 'JA001', '2022-03-02', '1', 'jadoc1', 'JR1', 1, 1, '01', 1, 5, '09:00', '09:10', '031세10개월'),
-  (2, 'JA002', '2022-03-02', '2', 'jadoc1', 'JR1', 2, 1, '01', 0, 0, '09:00', '09:30', '062세01개월'),
-  (3, 'JA001', '2022-03-09', '2', 'jadoc1', 'JR1', 1, 1, '01', 0, 0, '10:00', '10:20', '031세10개월'),
-  (4, 'JA003', '2022-03-09', '1', 'jadoc1', 'JR1', 1, 1, '01', 0, 0, '11:00', '11:05', '000세06개월');
+  (1, 'JA001', '2022-03-02', '1', 'jadoc1', 'JAR1', 1, 1, '01', 1, 5, '09:00', '09:10', '031세10개월'),
+  (2, 'JA002', '2022-03-02', '2', 'jadoc1', 'JAR1', 2, 1, '01', 0, 0, '09:00', '09:30', '062세01개월'),
+  (3, 'JA001', '2022-03-09', '2', 'jadoc1', 'JAR1', 1, 1, '01', 0, 0, '10:00', '10:20', '031세10개월'),
+  (4, 'JA003', '2022-03-09', '1', 'jadoc1', 'JAR1', 1, 1, '01', 0, 0, '11:00', '11:05', '000세06개월');
 INSERT INTO TSUNABO2022 (WNO, TOTJINRYOBI, CHUNGGU, BONGY, BONNGY, RECVMONEY, ALRDRCPT) VALUES
   (1, 10000, 7000, 3000, 500, 3500, 0), (2, 20000, 14000, 6000, 0, 6000, 0), (3, 8000, 5600, 2400, 1000, 3400, 0), (4, 5000, 3500, 1500, 0, 1500, 0);
 INSERT INTO TRO2022 (WNO, ONO, TRCODE, CGCODE, KNAME, ITEM, CGSUGA, ILSUGA, JBSUGA, TRDOSE, TRDAY, SMETHOD, CDGUBUN, USERID, EFFECT) VALUES
@@ -65,17 +70,31 @@ INSERT INTO VACCINE (CNO, VCODE, VNAME, CHASU, VDATE, EXPFLAG, SITE) VALUES
   ('JA002', 'JAV', 'JA백신', 1, '2022-03-02', 0, 0), ('JA001', 'JAV', 'JA백신', 2, '2022-03-02', 0, 1), ('JA003', 'JAV', 'JA백신', 1, '2022-03-09', 0, 4);
 INSERT INTO JUSADOSE (CNO, VCODE, CHASU, LOTNO, YNAME) VALUES ('JA003', 'JAV', 1, 'L1', 'JA백신');
 DELETE FROM ADM WHERE CNO LIKE 'JA%'; DELETE FROM DISI2022; DELETE FROM TSUNABI2022;
-INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, DOCTORUID, JINRYOSIL, AGE, CHOJAE, UDEPT) VALUES (22001, 'JA002', '2022-03-05', NULL, 'jadoc1', 'JR1', '062세01개월', '1', 2);
+INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, DOCTORUID, JINRYOSIL, AGE, CHOJAE, UDEPT) VALUES (22001, 'JA002', '2022-03-05', NULL, 'jadoc1', 'JAR1', '062세01개월', '1', 2);
 INSERT INTO DISI2022 (WNO, ONO, SCODE, KNAME) VALUES (22001, 0, 'JA10', '진료병1');
 INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000, 16000);");
     }
 
     // FStat is a Korean program: the managers hand dates to the SQL in the Korean short format (yyyy-MM-dd).
+    // A failing statistic shows its error in message boxes: they are closed and fail the test instead of waiting.
     [SetUp]
-    public void Korean() { m_Culture = Thread.CurrentThread.CurrentCulture; Thread.CurrentThread.CurrentCulture = new CultureInfo("ko-KR"); }
+    public void Korean()
+    {
+        m_Culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("ko-KR");
+        m_Dialogs = 0;
+        m_Closer = new System.Windows.Forms.Timer { Interval = 100 };
+        m_Closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { m_Dialogs++; f.DialogResult = DialogResult.OK; } };
+        m_Closer.Start();
+    }
 
     [TearDown]
-    public void Restore() { Thread.CurrentThread.CurrentCulture = m_Culture; }
+    public void Restore()
+    {
+        Thread.CurrentThread.CurrentCulture = m_Culture;
+        m_Closer.Dispose();
+        Assert.AreEqual(0, m_Dialogs, "error message boxes shown");
+    }
 
     static YSRStatSearchCondi Condi(enSubject id)
     {
@@ -303,6 +322,20 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
 
         int point = t.Rows.IndexOf(StatSearchTests.Row(t, labelColumn, key));
         Assert.AreEqual(new object[] { key, value }, new object[] { chart.AxisX.Label[point], chart.Value[0, point] });
+    }
+
+    // Rule: the clinic filter names the visit's or the stay's column (예방접종관리대장: the doctor/subject of that
+    // day's order or stay; 신장투석: the room in the outpatient and the inpatient part).
+    [TestCase(enSubject.vaccinate_note, enCli.담당의별, "jadoc1", "PATIENT", "박아기")]
+    [TestCase(enSubject.vaccinate_note, enCli.진료과별, "01", "PATIENT", "박아기")]
+    [TestCase(enSubject.sinjang, enCli.진료실별, "JAR1", "JSDATE", "2022-03-09")]
+    public void Rule_ClinicFilter(enSubject id, enCli cli, string value, string column, string expected)
+    {
+        YSRStatSearchCondi c = Condi(id);
+        c.OutIn = enOutIn.Out;
+        c.Cli = cli; c.SubValue = value;
+
+        CollectionAssert.AreEqual(new[] { expected }, Col(M(c), column));
     }
 
     // Rule: 원내/원외 (SUTAKCODEO.BUNUPGUBUN 1 = 원외) keeps only the orders of that kind.
