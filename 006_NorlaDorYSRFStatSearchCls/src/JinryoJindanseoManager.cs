@@ -359,7 +359,8 @@ ON
                         {
                             _query += "NULL AS DOCTOR ";
                         }
-                        _query += "FROM " + _row.ItemArray[0].ToString() + " ";
+                        // PostgreSQL: the table as pg_class names it (an upper-case name is found only when quoted).
+                        _query += "FROM " + (YSRConnect.UsingPostgreSql ? "\"" + _row.ItemArray[0].ToString() + "\"" : _row.ItemArray[0].ToString()) + " ";
                         _query += aDuration;
 
                         // New-editor documents that came from this legacy template are added next
@@ -447,7 +448,7 @@ ON
                         // documents in the period.
                         _query += "SELECT T.CODE AS JDSCODE, T.NAME AS JDSNAME, COUNT(T.CODE) AS TOTCNT ";
                         _query += "FROM TEMPLATE T ";
-                        _query += "INNER JOIN " + _temp + " J ";
+                        _query += "INNER JOIN " + (YSRConnect.UsingPostgreSql ? "\"" + _row.ItemArray[0].ToString() + "\"" : _temp) + " J ";
                         _query += "ON T.FILENAME = " + UBString.QuotedStr(_temp.Remove(0, 3)) + " ";
                         _query += aDuration;
                         _query += "GROUP BY JDSCODE, JDSNAME ";

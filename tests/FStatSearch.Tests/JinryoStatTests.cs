@@ -24,12 +24,13 @@ public class JinryoStatTests
     {
         TestDatabase.Sql(@"
 SELECT dba.fstat_make_year(2022);
-CREATE TABLE IF NOT EXISTS JDSJA1 (JDSID integer, BRKDATE date, CHARTNO1 varchar(20), PATIENT1 varchar(50), DOCTOR1 varchar(50));
-DELETE FROM JDSJA1;
+-- a certificate template and its documents' table, named in capitals as the forms program names it
+DROP TABLE IF EXISTS JDSJA1, ""JDSJA1"";
+CREATE TABLE ""JDSJA1"" (JDSID integer, BRKDATE date, CHARTNO1 varchar(20), PATIENT1 varchar(50), DOCTOR1 varchar(50));
 DELETE FROM TEMPLATE WHERE FILENAME = 'JA1';
 INSERT INTO TEMPLATE (NAME, FILENAME, CODE) VALUES ('JA진단서', 'JA1', 901);
-INSERT INTO JDSJA1 VALUES (1, '2022-03-02', 'JA001', '홍진료', '김진료'), (2, '2022-03-09', 'JA002', '김진료', '김진료'), (3, '2022-04-01', 'JA001', '홍진료', '김진료');
-ANALYZE JDSJA1;
+INSERT INTO ""JDSJA1"" VALUES (1, '2022-03-02', 'JA001', '홍진료', '김진료'), (2, '2022-03-09', 'JA002', '김진료', '김진료'), (3, '2022-04-01', 'JA001', '홍진료', '김진료');
+ANALYZE ""JDSJA1"";
 DELETE FROM USERINFO WHERE USERID = 'jadoc1';
 INSERT INTO USERINFO (USERID, UNAME, DOCTOR, YOYANGNUM) VALUES ('jadoc1', '김진료', 1, 'JA0001');
 DELETE FROM PCINFO WHERE PCID LIKE 'JA%';
@@ -69,10 +70,17 @@ DELETE FROM VACCINE WHERE CNO LIKE 'JA%'; DELETE FROM JUSADOSE WHERE CNO LIKE 'J
 INSERT INTO VACCINE (CNO, VCODE, VNAME, CHASU, VDATE, EXPFLAG, SITE) VALUES
   ('JA002', 'JAV', 'JA백신', 1, '2022-03-02', 0, 0), ('JA001', 'JAV', 'JA백신', 2, '2022-03-02', 0, 1), ('JA003', 'JAV', 'JA백신', 1, '2022-03-09', 0, 4);
 INSERT INTO JUSADOSE (CNO, VCODE, CHASU, LOTNO, YNAME) VALUES ('JA003', 'JAV', 1, 'L1', 'JA백신');
-DELETE FROM ADM WHERE CNO LIKE 'JA%'; DELETE FROM DISI2022; DELETE FROM TSUNABI2022;
+DELETE FROM ADM WHERE CNO LIKE 'JA%'; DELETE FROM DISI2022; DELETE FROM TSUNABI2022; DELETE FROM JSI2022; DELETE FROM TRI2022; DELETE FROM SUTAKCODEI2022;
 INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, DOCTORUID, JINRYOSIL, AGE, CHOJAE, UDEPT) VALUES (22001, 'JA002', '2022-03-05', NULL, 'jadoc1', 'JAR1', '062세01개월', '1', 2);
 INSERT INTO DISI2022 (WNO, ONO, SCODE, KNAME) VALUES (22001, 0, 'JA10', '진료병1');
-INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000, 16000);");
+-- the stay: 3/6 order of JAD01 and JAN01 (비급여) and a dialysis; its payment
+INSERT INTO JSI2022 (WNO, ADMNO, CNO, JSDATE, CHOJAE, DOCTORUID, JINRYOSIL, UDEPT, GRATE, TBJINRYO, GUMJIN) VALUES (5, 22001, 'JA002', '2022-03-06', '1', 'jadoc1', 'JAR1', 2, 1, 0, 0);
+INSERT INTO TRI2022 (WNO, ONO, TRCODE, CGCODE, KNAME, ITEM, CGSUGA, ILSUGA, JBSUGA, TRDOSE, TRDAY, SMETHOD, CDGUBUN, USERID) VALUES
+  (5, 1, 'JAD01', 'JAC01', '진료정', '0301', '100', 0, 0, 1, 2, 1, 3, 'jadoc1'),
+  (5, 2, 'JAN01', 'JAC03', '비급여검사', '0601', '0', 3000, 0, 2, 1, 2, 3, 'jadoc1'),
+  (5, 3, 'JAS01', 'O7020JA1', '투석', '0801', '0', 0, 0, 1, 1, 1, 3, 'jadoc1');
+INSERT INTO SUTAKCODEI2022 (WNO, ONO, BUNUPGUBUN) VALUES (5, 1, 0), (5, 2, 0), (5, 3, 0);
+INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNGY, RECVMONEY) VALUES (22001, 22001, '2022-03-06', 20000, 4000, 16000, 0, 4000);");
     }
 
     // FStat is a Korean program: the managers hand dates to the SQL in the Korean short format (yyyy-MM-dd).
@@ -120,15 +128,15 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
         DataTable d = D(c, "JAD01¿JAC01¿2022-03-02/2022-03-09", "2022-03-09");
 
         DataRow jad = StatSearchTests.Row(m, "YCODE", "JAD01");
-        Assert.AreEqual(new object[] { "2022-03-02/2022-03-09", 11.0, 1100.0 }, new object[] { jad["BEGINDATE"], N(jad, "TOTCNT"), N(jad, "TOTAMT") });
+        Assert.AreEqual(new object[] { "2022-03-02/2022-03-09", 13.0, 1300.0 }, new object[] { jad["BEGINDATE"], N(jad, "TOTCNT"), N(jad, "TOTAMT") });
         DataRow total = StatSearchTests.Row(m, "FACECODE", "합계");
-        Assert.AreEqual(new[] { 25.0, 5050.0 }, new[] { N(total, "TOTCNT"), N(total, "TOTAMT") });
-        Assert.AreEqual(new[] { 3.0, 8.0, 2.0 }, new[] { "USECNT", "USEDAY", "ORDERCNT" }.Select(x => N(StatSearchTests.Row(s, "JSDATE", "합계"), x)).ToArray());
-        CollectionAssert.AreEqual(new[] { "2022-03-02", "2022-03-09" }, Col(s, "JSDATE"));
+        Assert.AreEqual(new[] { 30.0, 11250.0 }, new[] { N(total, "TOTCNT"), N(total, "TOTAMT") });
+        Assert.AreEqual(new[] { 4.0, 10.0, 3.0 }, new[] { "USECNT", "USEDAY", "ORDERCNT" }.Select(x => N(StatSearchTests.Row(s, "JSDATE", "합계"), x)).ToArray());
+        CollectionAssert.AreEqual(new[] { "2022-03-02", "2022-03-06", "2022-03-09" }, Col(s, "JSDATE"), "the visits and the stay's order day");
         Assert.AreEqual(5.0, N(StatSearchTests.Row(d, "CNO", "JA001"), "DUSEAMT"));
         SoftwareFX.ChartFX.Chart chart = new SoftwareFX.ChartFX.Chart();
         StatGraphCom.MakeGraph(c, s, chart, enViewLarge.sel_Radio);
-        Assert.AreEqual(new object[] { "2022-03-02", 2.0, "2022-03-09", 1.0 }, new object[] { chart.AxisX.Label[0], chart.Value[0, 0], chart.AxisX.Label[1], chart.Value[0, 1] }, "doses per day");
+        Assert.AreEqual(new object[] { "2022-03-02", 2.0, "2022-03-06", 1.0 }, new object[] { chart.AxisX.Label[0], chart.Value[0, 0], chart.AxisX.Label[1], chart.Value[0, 1] }, "doses per day");
     }
 
     // 제약사별통계: per maker the codes, orders, doses × days and price → the maker's codes.
@@ -140,10 +148,10 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
         DataTable m = M(c);
         DataTable s = S(c, "가제약");
 
-        Assert.AreEqual(new[] { 1.0, 2.0, 11.0, 1100.0 }, new[] { "DRUGCNT", "ORDERCNT", "TOTCNT", "TOTAMT" }.Select(x => N(StatSearchTests.Row(m, "MNAME", "가제약"), x)).ToArray());
-        Assert.AreEqual(new[] { 3.0, 1600.0 }, new[] { "ORDERCNT", "TOTAMT" }.Select(x => N(StatSearchTests.Row(m, "MNAME", "합계"), x)).ToArray());
+        Assert.AreEqual(new[] { 1.0, 3.0, 13.0, 1300.0 }, new[] { "DRUGCNT", "ORDERCNT", "TOTCNT", "TOTAMT" }.Select(x => N(StatSearchTests.Row(m, "MNAME", "가제약"), x)).ToArray());
+        Assert.AreEqual(new[] { 4.0, 1800.0 }, new[] { "ORDERCNT", "TOTAMT" }.Select(x => N(StatSearchTests.Row(m, "MNAME", "합계"), x)).ToArray());
         DataRow jad = StatSearchTests.Row(s, "TRCODE", "JAD01");
-        Assert.AreEqual(new[] { 2.0, 100.0, 11.0, 1100.0 }, new[] { "ORDERCNT1", "DANGA", "USECNT", "USEAMT" }.Select(x => N(jad, x)).ToArray());
+        Assert.AreEqual(new[] { 3.0, 100.0, 13.0, 1300.0 }, new[] { "ORDERCNT1", "DANGA", "USECNT", "USEAMT" }.Select(x => N(jad, x)).ToArray());
     }
 
     // 예방접종환자통계: per vaccine the shots by dose number → the vaccinated patients.
@@ -234,8 +242,8 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
         DataRow jad = StatSearchTests.Row(M(c), "UCODE", "JAD01");
         DataTable s = S(c, "JAD01|2022-03-01/2022-03-31");
 
-        Assert.AreEqual(new[] { 11.0, 1100.0 }, new[] { N(jad, "TOTCNT"), N(jad, "TOTAMT") });
-        CollectionAssert.AreEquivalent(new[] { 6.0, 5.0 }, s.Rows.Cast<DataRow>().Where(r => Convert.ToString(r["CNO"]) == "JA001").Select(r => N(r, "USECNT")).ToArray());
+        Assert.AreEqual(new[] { 13.0, 1300.0 }, new[] { N(jad, "TOTCNT"), N(jad, "TOTAMT") });
+        CollectionAssert.AreEquivalent(new[] { "JA001:6", "JA001:5", "JA002:2" }, s.Rows.Cast<DataRow>().Select(r => r["CNO"] + ":" + r["USECNT"]).ToArray());
     }
 
     // 월별건당통계: money and patients per insurance kind (UDEPT 1 → AREA, 2 → PUBLIC) and per patient.
@@ -247,8 +255,8 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
         Func<string, string, double> cell = (gubun, col) => N(StatSearchTests.Row(m, "GUBUN", gubun), col);
         Assert.AreEqual(new[] { 23000.0, 16100.0, 8400.0, 6900.0, 1500.0, 2.0, 11500.0 },
             new[] { "급여총액", "청구액", "진료수납액", "본인부담금", "비급여", "건수", "건당진료비" }.Select(g => cell(g, "AREA")).ToArray());
-        Assert.AreEqual(new[] { 20000.0, 1.0 }, new[] { cell("급여총액", "PUBLIC"), cell("건수", "PUBLIC") });
-        Assert.AreEqual(43000.0, cell("급여총액", "SUM"));
+        Assert.AreEqual(new[] { 40000.0, 10000.0, 2.0 }, new[] { cell("급여총액", "PUBLIC"), cell("진료수납액", "PUBLIC"), cell("건수", "PUBLIC") }, "the visit and the stay");
+        Assert.AreEqual(63000.0, cell("급여총액", "SUM"));
     }
 
     // 주사제처방률 / 항생제처방률: per day the visits and those with an injection (ITEM 04…) / antibiotic (EFFECT 611…).
@@ -301,16 +309,16 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
         YSRStatSearchCondi c = Condi(enSubject.VMT);
 
         DataRow jan = StatSearchTests.Row(M(c), "YCODE", "JAN01");
-        DataTable s = S(c, "JAN01|2022-03-02/2022-03-02");
-        DataTable d = D(c, "JAN01|2022-03-02/2022-03-02", "2022-03-02");
+        DataTable s = S(c, "JAN01|2022-03-02/2022-03-06");
+        DataTable d = D(c, "JAN01|2022-03-02/2022-03-06", "2022-03-06");
 
-        Assert.AreEqual(new[] { 1.0, 3000.0 }, new[] { N(jan, "TOTCNT"), N(jan, "TOTAMT") });
-        Assert.AreEqual(3000.0, N(StatSearchTests.Row(s, "JSDATE", "2022-03-02"), "USETOTAMT"));
-        Assert.AreEqual(3000.0, N(StatSearchTests.Row(d, "CNO", "JA002"), "DUSETOTAMT"));
+        Assert.AreEqual(new[] { 3.0, 9000.0 }, new[] { N(jan, "TOTCNT"), N(jan, "TOTAMT") });
+        Assert.AreEqual(new[] { 3000.0, 6000.0, 9000.0 }, new[] { "2022-03-02", "2022-03-06", "합계" }.Select(x => N(StatSearchTests.Row(s, "JSDATE", x), "USETOTAMT")).ToArray());
+        Assert.AreEqual(6000.0, N(StatSearchTests.Row(d, "CNO", "JA002"), "DUSETOTAMT"));
     }
 
     // Graph (table view): 제약사별 → total doses per maker, 연령별상병 → 총진료비 per diagnosis.
-    [TestCase(enSubject.doctmeno, "MNAME", "가제약", 11.0)]
+    [TestCase(enSubject.doctmeno, "MNAME", "가제약", 13.0)]
     [TestCase(enSubject.disage, "SCODE", "JA10", 50000.0)]
     public void Graph_OnePointPerRow(enSubject id, string labelColumn, string key, double value)
     {
@@ -328,14 +336,14 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
     // day's order or stay; 신장투석: the room in the outpatient and the inpatient part).
     [TestCase(enSubject.vaccinate_note, enCli.담당의별, "jadoc1", "PATIENT", "박아기")]
     [TestCase(enSubject.vaccinate_note, enCli.진료과별, "01", "PATIENT", "박아기")]
-    [TestCase(enSubject.sinjang, enCli.진료실별, "JAR1", "JSDATE", "2022-03-09")]
+    [TestCase(enSubject.sinjang, enCli.진료실별, "JAR1", "JSDATE", "2022-03-06,2022-03-09")]
     public void Rule_ClinicFilter(enSubject id, enCli cli, string value, string column, string expected)
     {
         YSRStatSearchCondi c = Condi(id);
         c.OutIn = enOutIn.Out;
         c.Cli = cli; c.SubValue = value;
 
-        CollectionAssert.AreEqual(new[] { expected }, Col(M(c), column));
+        CollectionAssert.AreEqual(expected.Split(','), Col(M(c), column));
     }
 
     // Rule: 원내/원외 (SUTAKCODEO.BUNUPGUBUN 1 = 원외) keeps only the orders of that kind.
@@ -349,7 +357,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, BONGY, CHUNGGU) VALUES (22001, 22001, 4000,
         DataTable inside = M(c);
 
         Assert.AreEqual(5.0, outside);
-        Assert.AreEqual(6.0, N(StatSearchTests.Row(inside, "YCODE", "JAD01"), "TOTCNT"));
-        Assert.AreEqual(20.0, N(StatSearchTests.Row(inside, "FACECODE", "합계"), "TOTCNT"));
+        Assert.AreEqual(8.0, N(StatSearchTests.Row(inside, "YCODE", "JAD01"), "TOTCNT"));
+        Assert.AreEqual(25.0, N(StatSearchTests.Row(inside, "FACECODE", "합계"), "TOTCNT"));
     }
 }
