@@ -576,7 +576,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery = aQuery + "ADM AS AA ";
                 aQuery = aQuery + "INNER JOIN PATIENT P ON AA.CNO = P.CNO ";
                 aQuery = aQuery + "INNER JOIN JSI" + m_StartYear + " JS ON AA.ADMNO = JS.ADMNO ";
-                aQuery = aQuery + "GROUP BY AA.CNO, PATIENT, IWDATE, TWDATE, OUTIN, PREGI, " + YSRConnect.GetSearchField("PREGI") + ", AA.ADMNO, AA.DOCTORUID, AA.JINRYOSIL ";
+                aQuery = aQuery + "GROUP BY AA.CNO, PATIENT, AA.IWDATE, AA.TWDATE, OUTIN, PREGI, " + YSRConnect.GetSearchField("PREGI") + ", AA.ADMNO, AA.DOCTORUID, AA.JINRYOSIL ";
                 aQuery = aQuery + ") AS A ";
                 aQuery = aQuery + "INNER JOIN PATIENTGROUPS PG ";
                 aQuery = aQuery + "ON A.CNO = PG.CNO ";
@@ -661,7 +661,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery = aQuery + "ADM AS AA ";
                 aQuery = aQuery + "INNER JOIN PATIENT P ON AA.CNO = P.CNO ";
                 aQuery = aQuery + "INNER JOIN JSI" + m_StartYear + " JS ON AA.ADMNO = JS.ADMNO ";
-                aQuery = aQuery + "GROUP BY AA.CNO, PATIENT, IWDATE, TWDATE, OUTIN, PREGI, AA.ADMNO, AA.DOCTORUID, AA.JINRYOSIL ";
+                aQuery = aQuery + "GROUP BY AA.CNO, PATIENT, AA.IWDATE, AA.TWDATE, OUTIN, PREGI, AA.ADMNO, AA.DOCTORUID, AA.JINRYOSIL ";
                 aQuery = aQuery + ") AS A ";
                 aQuery = aQuery + "INNER JOIN PATIENTGROUPS PG ";
                 aQuery = aQuery + "ON A.CNO = PG.CNO ";
