@@ -240,7 +240,7 @@ namespace NorlaDor.YSR.YSRComClass
         ALL = All, ALLON = All, ALLOUTIN = All, BOTH = All, Both = All, Etc = All, FRM_ALL = All, IO = All, NONE = All,
         Total = All, enAll = All, etOutIn = All, 전체 = All,
         O = Out, OUT = Out, OutPatient = Out, Outpatient = Out, OutSide = Out, eK_OutPt = Out, enOut = Out,
-        etOuter = Out, 외래 = Out, ubOut = All,
+        etOuter = Out, ubOut = Out, 외래 = Out,
         Add = In, Start = In, Hospitalization = In, I = In, IN = In, IPD = In, IPTW = In, InPatient = In, Inpatient = In, Ipd = In,
         Ipdae = In, Ipwon = In, eK_InPt = In, enIn = In, etInner = In, ubIn = In, 입원 = In,
     }

@@ -348,7 +348,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                
                 for (int ct = aStartYear; ct <= aEndYear; ct++)
                 {
-                    if (m_Condi.OutIn == enOutIn.Ipd) //입원
+                    if (m_Condi.OutIn == enOutIn.Both)
                     {
                         if (m_SubQuery != string.Empty)
                         {
@@ -598,7 +598,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         }
 
                     }
-                    else if (m_Condi.OutIn == enOutIn.Both)
+                    else if (m_Condi.OutIn == enOutIn.Ipd) //입원
                     {
                         if (m_SubQuery != string.Empty)
                         {

@@ -211,7 +211,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				for(int i=aStartYear;i<= aEndYear;i++)
 				{
-					if(m_Condi.OutIn == NorlaDor.YSR.YSRComClass.enOutIn.외래)
+					if(m_Condi.OutIn == NorlaDor.YSR.YSRComClass.enOutIn.All)
 					{
 						sQuery += "SELECT JS.DOCTORUID, U.UNAME AS ITEM, JS.UDEPT, (T.BONGY+T.CHUNGGU) AS TOTJINRYOBI, T.BONNGY ";
 						sQuery += "FROM JSO" + i.ToString() + " JS, TSUNABO" + i.ToString() + " T, USERINFO U ";

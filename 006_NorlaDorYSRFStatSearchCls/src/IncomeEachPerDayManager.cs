@@ -241,7 +241,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				for (int i = aStartYear; i <= aEndYear; i++)
 				{
-					if (m_Condi.OutIn == enOutIn.ubOut)
+					if (m_Condi.OutIn == enOutIn.All)
 					{
 						aSB.Append("SELECT ");
 						aSB.Append("YEAR(JS.JSDATE) AS YEAR, ");

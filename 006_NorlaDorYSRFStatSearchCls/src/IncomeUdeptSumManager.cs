@@ -206,7 +206,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				for(int aYear = aStartYear ; aYear <= aEndYear ; aYear++)
 				{
-					if(m_Condi.OutIn == enOutIn.Out)
+					if(m_Condi.OutIn == enOutIn.All)
 					{
 						aQuery += "SELECT ";
 						aQuery += "GetSubjectToHan(JS.SUBJECT) AS ITEM, ";

@@ -323,7 +323,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             if (m_DataSet != null)
             {
-                if (m_Condi.OutIn == enOutIn.Out)
+                if (m_Condi.OutIn == enOutIn.All)
                 {
                     if (m_SubQuery != string.Empty)
                     {
