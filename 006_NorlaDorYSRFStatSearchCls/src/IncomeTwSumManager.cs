@@ -231,6 +231,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "     ) AS JSCNT ";
                 aQuery += "FROM ADM A ";
                 aQuery += "  INNER JOIN ( ";
+                aQuery += "    SELECT ADMNO, SUM(BONGY) AS BONGY, SUM(CHUNGGU) AS CHUNGGU, SUM(BONNGY) AS BONNGY FROM ( ";
                 for (i = aStartYear; i <= aEndYear; i++)
                 {
                     aQuery += "               SELECT ADMNO, BONGY, CHUNGGU, BONNGY ";
@@ -240,6 +241,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "           UNION ALL ";
                     }
                 }
+                aQuery += "    ) AS U GROUP BY ADMNO ";
                 aQuery += "             ) AS T";
                 aQuery += "     ON A.ADMNO = T.ADMNO ";
                 aQuery += "WHERE A.STATE = 1 ";
