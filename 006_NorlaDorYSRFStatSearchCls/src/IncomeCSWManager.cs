@@ -373,7 +373,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "FROM ";
                             aQuery += "ADM A ";
 
-                            aQuery += "INNER JOIN JSI" + ct.ToString() + " JS ";
+                            aQuery += "INNER JOIN (SELECT DISTINCT ADMNO, ISDISREG FROM JSI" + ct.ToString() + ") JS ";
                             aQuery += "ON A.ADMNO = JS.ADMNO ";
                             aQuery += "AND ( (SUBSTRING(JS.ISDISREG,3,1) = '1') OR (SUBSTRING(JS.ISDISREG,3,1) = '2') ) ";
 
@@ -510,7 +510,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "FROM ";
                             aQuery += "ADM A ";
 
-                            aQuery += "INNER JOIN JSI" + ct.ToString() + " JS ";
+                            aQuery += "INNER JOIN (SELECT DISTINCT ADMNO, ISDISREG FROM JSI" + ct.ToString() + ") JS ";
                             aQuery += "ON A.ADMNO = JS.ADMNO ";
                             aQuery += "AND ( (SUBSTRING(JS.ISDISREG,3,1) = '1') OR (SUBSTRING(JS.ISDISREG,3,1) = '2') ) ";
 
@@ -623,7 +623,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "FROM ";
                             aQuery += "ADM A ";
 
-                            aQuery += "INNER JOIN JSI" + ct.ToString() + " JS ";
+                            aQuery += "INNER JOIN (SELECT DISTINCT ADMNO, ISDISREG FROM JSI" + ct.ToString() + ") JS ";
                             aQuery += "ON A.ADMNO = JS.ADMNO ";
                             aQuery += "AND ( (SUBSTRING(JS.ISDISREG,3,1) = '1') OR (SUBSTRING(JS.ISDISREG,3,1) = '2') ) ";
 
@@ -698,7 +698,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "FROM ";
                             aQuery += "ADM A ";
 
-                            aQuery += "INNER JOIN JSI" + ct.ToString() + " JS ";
+                            aQuery += "INNER JOIN (SELECT DISTINCT ADMNO, ISDISREG FROM JSI" + ct.ToString() + ") JS ";
                             aQuery += "ON A.ADMNO = JS.ADMNO ";
                             aQuery += "AND ( (SUBSTRING(JS.ISDISREG,3,1) = '1') OR (SUBSTRING(JS.ISDISREG,3,1) = '2') ) ";
 
