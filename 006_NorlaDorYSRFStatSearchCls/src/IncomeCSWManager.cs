@@ -348,7 +348,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                
                 for (int ct = aStartYear; ct <= aEndYear; ct++)
                 {
-                    if (m_Condi.OutIn == enOutIn.Ipd) //입원
+                    if (m_Condi.OutIn == enOutIn.Both)
                     {
                         if (m_SubQuery != string.Empty)
                         {
@@ -373,7 +373,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "FROM ";
                             aQuery += "ADM A ";
 
-                            aQuery += "INNER JOIN JSI" + ct.ToString() + " JS ";
+                            aQuery += "INNER JOIN (SELECT DISTINCT ADMNO, ISDISREG FROM JSI" + ct.ToString() + ") JS ";
                             aQuery += "ON A.ADMNO = JS.ADMNO ";
                             aQuery += "AND ( (SUBSTRING(JS.ISDISREG,3,1) = '1') OR (SUBSTRING(JS.ISDISREG,3,1) = '2') ) ";
 
@@ -510,7 +510,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "FROM ";
                             aQuery += "ADM A ";
 
-                            aQuery += "INNER JOIN JSI" + ct.ToString() + " JS ";
+                            aQuery += "INNER JOIN (SELECT DISTINCT ADMNO, ISDISREG FROM JSI" + ct.ToString() + ") JS ";
                             aQuery += "ON A.ADMNO = JS.ADMNO ";
                             aQuery += "AND ( (SUBSTRING(JS.ISDISREG,3,1) = '1') OR (SUBSTRING(JS.ISDISREG,3,1) = '2') ) ";
 
@@ -598,7 +598,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         }
 
                     }
-                    else if (m_Condi.OutIn == enOutIn.Both)
+                    else if (m_Condi.OutIn == enOutIn.Ipd) //입원
                     {
                         if (m_SubQuery != string.Empty)
                         {
@@ -623,7 +623,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "FROM ";
                             aQuery += "ADM A ";
 
-                            aQuery += "INNER JOIN JSI" + ct.ToString() + " JS ";
+                            aQuery += "INNER JOIN (SELECT DISTINCT ADMNO, ISDISREG FROM JSI" + ct.ToString() + ") JS ";
                             aQuery += "ON A.ADMNO = JS.ADMNO ";
                             aQuery += "AND ( (SUBSTRING(JS.ISDISREG,3,1) = '1') OR (SUBSTRING(JS.ISDISREG,3,1) = '2') ) ";
 
@@ -698,7 +698,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "FROM ";
                             aQuery += "ADM A ";
 
-                            aQuery += "INNER JOIN JSI" + ct.ToString() + " JS ";
+                            aQuery += "INNER JOIN (SELECT DISTINCT ADMNO, ISDISREG FROM JSI" + ct.ToString() + ") JS ";
                             aQuery += "ON A.ADMNO = JS.ADMNO ";
                             aQuery += "AND ( (SUBSTRING(JS.ISDISREG,3,1) = '1') OR (SUBSTRING(JS.ISDISREG,3,1) = '2') ) ";
 
