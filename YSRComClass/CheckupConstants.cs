@@ -1,6 +1,6 @@
 namespace YSRComClass.Constants
 {
-    /// <summary>검진 통계의 표 이름과 열 이름 (SQL 별칭 = DataTable 열 = STATCOLS.COL; 한 표에 함께 드는 Grid2 열은 끝에 SUB)</summary>
+    /// <summary>검진 통계의 표 이름과 열 이름 (SQL 별칭 = DataTable 열 = STATCOLS.COL; 한 표에 함께 드는 Grid2 열은 검진 조회 SQL 의 CHKUP 별칭 이름: CHECKUPDATE2, CNO, …)</summary>
     public static class CheckupConstants
     {
         public static class CheckupInfo
@@ -33,28 +33,28 @@ namespace YSRComClass.Constants
                 public static class Grid2
                 {
                     public const string RowNumber = "ROWNUMBERSUB";
-                    public const string CheckupDate = "CHECKUPDATESUB";
-                    public const string PatientNumber = "PATIENTNUMBERSUB";
+                    public const string CheckupDate = "CHECKUPDATE2";
+                    public const string PatientNumber = "CNO";
                     public const string PatientName = "PATIENTNAMESUB";
                     public const string RegistrationNumber = "REGISTRATIONNUMBERSUB";
                     public const string MobilePhoneNumber = "MOBILEPHONENUMBERSUB";
                     public const string DoctorName = "DOCTORNAMESUB";
-                    public const string WorkPlaceAreaType = "WORKPLACEAREATYPESUB";
-                    public const string CheckupStatus = "CHECKUPSTATUSSUB";
-                    public const string NoticeDate = "NOTICEDATESUB";
-                    public const string NoticeType = "NOTICETYPESUB";
-                    public const string GeneralFirst = "GENERALFIRSTSUB";
-                    public const string GeneralSecond = "GENERALSECONDSUB";
-                    public const string StomachCancer = "STOMACHCANCERSUB";
-                    public const string OccultBlood = "OCCULTBLOODSUB";
-                    public const string Colonoscopy = "COLONOSCOPYSUB";
-                    public const string LiverCancerFirst = "LIVERCANCERFIRSTSUB";
-                    public const string LiverCancerSecond = "LIVERCANCERSECONDSUB";
-                    public const string BreastCancer = "BREASTCANCERSUB";
-                    public const string CervicalCancer = "CERVICALCANCERSUB";
-                    public const string CheckupTotalPrice = "CHECKUPTOTALPRICESUB";
-                    public const string TotJinryoBi = "TOTJINRYOBISUB";
-                    public const string BoninBudam = "BONINBUDAMSUB";
+                    public const string WorkPlaceAreaType = "WORKPLACEAREATYPE2";
+                    public const string CheckupStatus = "CHECKUPSTATUS";
+                    public const string NoticeDate = "NOTICEDATE";
+                    public const string NoticeType = "NOTICETYPE";
+                    public const string GeneralFirst = "GENERALFIRST2";
+                    public const string GeneralSecond = "GENERALSECOND2";
+                    public const string StomachCancer = "STOMACHCANCER2";
+                    public const string OccultBlood = "OCCULTBLOOD2";
+                    public const string Colonoscopy = "COLONOSCOPY2";
+                    public const string LiverCancerFirst = "LIVERCANCERFIRST2";
+                    public const string LiverCancerSecond = "LIVERCANCERSECOND2";
+                    public const string BreastCancer = "BREASTCANCER2";
+                    public const string CervicalCancer = "CERVICALCANCER2";
+                    public const string CheckupTotalPrice = "CHECKUPTOTALPRICE2";
+                    public const string TotJinryoBi = "TOTJINRYOBI2";
+                    public const string BoninBudam = "BONINBUDAM2";
                 }
             }
         }

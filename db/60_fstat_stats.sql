@@ -173,6 +173,8 @@ BEGIN
           dba.fstat_columns(p || k || 'DIS' || y, 'JRMM integer, ONO integer, DONO integer, CNO varchar(200), DISCODE varchar(200), SCODE varchar(200), BNAME varchar(200), KNAME varchar(200)'),
           dba.fstat_columns(p || k || 'TR' || y, 'JRMM integer, ONO integer, CNO varchar(200), CGC varchar(200), CGNAME varchar(200), TRDOSE double precision, TRCNT integer, TRDAY integer, GYOBUDATE varchar(200), GYOBUNUM varchar(200), UCODE varchar(200), ITEM varchar(200), PRICE integer')
     FROM unnest(ARRAY['', 'CGJ']) p, unnest(ARRAY['BM', 'BH', 'SJ', 'JB', 'JH']) k;
+  -- 월별청구서 (ChungguMonthManager) leaves out a statement whose first diagnosis row has SURGERY 9
+  PERFORM dba.fstat_columns(k || 'DIS' || y, 'SURGERY integer') FROM unnest(ARRAY['BM', 'BH']) k;
   PERFORM dba.fstat_columns(p || 'CGJINRYOBI' || y, 'JRMM integer, UDEPT integer, ADMOPD integer, UCODE varchar(200), GUNSU integer, TOTJINRYO integer, TOTUNDER100 integer, TOTBONIN integer, TOTBONINUNDER100 integer, TOTCHUNGGU integer, TOTCHUNGGUUNDER100 integer, GRADECGAEK integer') FROM unnest(ARRAY['', 'NR']) p;
 END $$;
 

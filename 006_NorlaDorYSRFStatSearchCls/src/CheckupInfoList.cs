@@ -41,8 +41,8 @@ namespace NorlaDor.YSR.FStatSearchCls
         public static UBColumnInfo BoninBudam = new UBColumnInfo(global::YSRComClass.Constants.CheckupConstants.CheckupInfo.ColumnName.Grid1.BoninBudam, "System.Decimal", true);
 
         /// <summary>
-        /// Grid2 detail columns follow. They carry the "Sub" suffix so that each field name stays
-        /// distinct from its Grid1 counterpart.
+        /// Grid2 detail columns follow. They carry the detail query's own names (CHECKUPDATE2, CNO, …),
+        /// distinct from their Grid1 counterparts.
         /// </summary>
         public static UBColumnInfo RowNumber = new UBColumnInfo(global::YSRComClass.Constants.CheckupConstants.CheckupInfo.ColumnName.Grid2.RowNumber, "System.Int32", true);
         public static UBColumnInfo CheckupDateSub = new UBColumnInfo(global::YSRComClass.Constants.CheckupConstants.CheckupInfo.ColumnName.Grid2.CheckupDate, "System.String", true);

@@ -783,7 +783,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                     // Runs one query per claim row, so large months cost one round trip per case.
                     string  aSqlOp = "SELECT * FROM " + aNormalName + " " +
                                      "WHERE ONO = " + aRow["ONO"].ToString() + " " +
-                                     aDuration;
+                                     aDuration.Replace("WHERE", "AND");
 
                     DataTable aDtOp = YSRConnect.YSRExecuteFill(aSqlOp, "PATIENT");
                     if (aDtOp.Rows.Count > 0)
