@@ -534,7 +534,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "             FROM " + ViewName + " " + ViewName + " ";
                 aQuery += "                INNER JOIN YAKGALIB YG ";
                 aQuery += "                    ON " + ViewName + ".CGC = YG.CGCODE ";
-                aQuery += "                        AND YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+                aQuery += "                        AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
                 aQuery += "             WHERE EXISTS ( ";
                 aQuery += YSRConnect.UsingPostgreSql ? "                             SELECT 'X' " : "                             SELECT TOP 1 'X' ";
                 aQuery += "                             FROM EVALUATION E ";
@@ -570,7 +570,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "FROM " + ViewName + " " + ViewName + " ";
             aQuery += "   INNER JOIN YAKGALIB YG ";
             aQuery += "       ON " + ViewName + ".CGC = YG.CGCODE ";
-            aQuery += "          AND YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+            aQuery += "          AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
             if (gubun < 3)
             {
                 aQuery += "WHERE (SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + ") ";

@@ -517,7 +517,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					aQuery += "                            ON YG.CGCODE = V.CGC ";
 					aQuery += "                         INNER JOIN EVALUATION E ";
 					aQuery += "                            ON E.PART = 1 AND E.CINGCODE = LEFT(YG.CINGCODE,4) ";
-					aQuery += "                       WHERE YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+					aQuery += "                       WHERE YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
 					aQuery += "                  ) AS VV ";
 					aQuery += "             GROUP BY VV.UDEPTG, VV.GYOBUDATE, VV.GYOBUNUM, VV.SUB ";
 					// A prescription counts as duplicate when two or more distinct drug codes on
@@ -866,7 +866,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aQuery							+= "                     ON " + ViewName + ".CGC = YG.CGCODE ";
 				
 				aQuery							+= "             WHERE ADMOPD = 1 ";
-				aQuery							+= "                 AND YG.ITEM LIKE " + @"'0[0,1,2,3,5,6,7,8,9]%' ";
+				aQuery							+= "                 AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO " : "LIKE ") + @"'0[0,1,2,3,5,6,7,8,9]%' ";
 				
 				aQuery							+= "                 AND EXISTS ( ";
 				if (YSRConnect.UsingPostgreSql)
@@ -912,7 +912,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			
 			aQuery								+= "   AND SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + " ";
 			aQuery								+= "   AND ADMOPD = 1 ";
-			aQuery								+= "   AND YG.ITEM LIKE " + @"'0[0,1,2,3,5,6,7,8,9]%' ";
+			aQuery								+= "   AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO " : "LIKE ") + @"'0[0,1,2,3,5,6,7,8,9]%' ";
 			
 
 			aQuery								+= "   AND EXISTS ( ";
@@ -965,7 +965,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			
 			aQuery								+= "   AND SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + " ";
 			aQuery								+= "   AND ADMOPD = 1 ";
-			aQuery								+= "   AND YG.ITEM LIKE " + @"'0[0,1,2,3,5,6,7,8,9]%' ";
+			aQuery								+= "   AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO " : "LIKE ") + @"'0[0,1,2,3,5,6,7,8,9]%' ";
 		
 			aQuery								+= "   AND EXISTS ( ";
 			if (YSRConnect.UsingPostgreSql)
@@ -1007,7 +1007,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			
 			aQuery								+= "  AND SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + " ";
 			aQuery								+= "  AND ADMOPD = 1 ";
-			aQuery								+= "  AND YG.ITEM LIKE " + @"'0[0,1,2,3,5,6,7,8,9]%' ";
+			aQuery								+= "  AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO " : "LIKE ") + @"'0[0,1,2,3,5,6,7,8,9]%' ";
 			
 
 			aQuery								+= "  AND EXISTS ( ";
@@ -1105,7 +1105,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aQuery									+= "                               ON YG.CGCODE = V.CGC ";
 			aQuery									+= "                            INNER JOIN EVALUATION E ";
 			aQuery									+= "                               ON E.PART = 1 AND E.CINGCODE = LEFT(YG.CINGCODE, 4) ";
-			aQuery									+= "                        WHERE YG.ITEM LIKE " + @"'0[0,1,2,3,5,6,7,8,9]%' ";
+			aQuery									+= "                        WHERE YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO " : "LIKE ") + @"'0[0,1,2,3,5,6,7,8,9]%' ";
 			aQuery									+= "                     ) AS VV ";
 			aQuery									+= "                GROUP BY VV.UDEPTG, VV.GYOBUDATE, VV.GYOBUNUM, VV.SUB ";
 			aQuery									+= "                HAVING COUNT(*) > 1 ";
@@ -1217,7 +1217,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aQuery									+= "                 FROM YAKGALIB YG ";
 			aQuery									+= "                    INNER JOIN EVALUATION E ";
 			aQuery									+= "                        ON E.PART = 1 AND E.CINGCODE = LEFT(YG.CINGCODE,4) ";
-			aQuery									+= "                 WHERE YG.ITEM LIKE " + @"'0[0,1,2,3,5,6,7,8,9]%' ";
+			aQuery									+= "                 WHERE YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO " : "LIKE ") + @"'0[0,1,2,3,5,6,7,8,9]%' ";
 			aQuery									+= "              ) AS H ";
 			aQuery									+= "      ON H.CGCODE = " + ViewName + ".CGC ";
 			aQuery									+= "WHERE ADMOPD = 1 ";

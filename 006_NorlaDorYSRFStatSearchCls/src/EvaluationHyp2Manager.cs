@@ -588,7 +588,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 "FROM " + ViewName + " " + ViewName + " " +
                 "  INNER JOIN YAKGALIB YG " +
                 "     ON " + ViewName + ".CGC = YG.CGCODE " +
-                "        AND YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' " +
+                "        AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' " +
                 "WHERE ADMOPD = 1 ";
 
 

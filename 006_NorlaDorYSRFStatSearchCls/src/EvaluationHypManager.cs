@@ -469,7 +469,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     aQuery += "                            ON YG.CGCODE = V.CGC ";
                     aQuery += "                         INNER JOIN EVALUATION E ";
                     aQuery += "                            ON E.PART = 0 AND E.CINGCODE = LEFT(YG.CINGCODE,4) ";
-                    aQuery += "                       WHERE YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+                    aQuery += "                       WHERE YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
                                               
                     aQuery += "                  ) AS VV ";                  
                     aQuery += "             GROUP BY VV.UDEPTG, VV.GYOBUDATE, VV.GYOBUNUM, VV.SUB ";
@@ -596,9 +596,11 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                     aQuery += "      coalesce(SUM(A.TRDAY), 0) AS TRDAY, coalesce(SUM(A.JRDAY),0) AS JRDAY, " + EvaPeriod.Days.ToString() + " AS TOTDAY, ";
                     // P and PERCENT refer to aliases defined in the same select list. The HAVING
-                    // below filters on TRDAY, AGE and P as aliases. This relies on the target
-                    // database resolving select-list aliases.
-                    aQuery += "      TRUNCNUM((cast(TRDAY as bigint)/cast(TOTDAY as bigint) *100), 2) AS P , STRING(P, '%') AS PERCENT  ";
+                    // below filters on TRDAY, AGE and P as aliases. SQL Anywhere resolves
+                    // select-list aliases; the PostgreSQL form repeats the expressions.
+                    aQuery += YSRConnect.UsingPostgreSql
+                        ? "      TRUNCNUM((cast(coalesce(SUM(A.TRDAY), 0) as numeric)/" + EvaPeriod.Days.ToString() + " *100), 2) AS P , STRING(TRUNCNUM((cast(coalesce(SUM(A.TRDAY), 0) as numeric)/" + EvaPeriod.Days.ToString() + " *100), 2), '%') AS PERCENT  "
+                        : "      TRUNCNUM((cast(TRDAY as bigint)/cast(TOTDAY as bigint) *100), 2) AS P , STRING(P, '%') AS PERCENT  ";
                     aQuery += "FROM ( ";
                     for (int i = aStartYear; i <= aEndYear; i++)
                     {
@@ -615,13 +617,15 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                     aQuery += "    INNER JOIN PATIENT P ";
                     aQuery += "         ON A.CNO = P.CNO ";
-                    aQuery += "GROUP BY CNO ";
+                    aQuery += YSRConnect.UsingPostgreSql ? "GROUP BY A.CNO " : "GROUP BY CNO ";
                     // The "처방지속군비율" detail adds the 80% threshold to the same patient list used
                     // for "처방일수율".
-                    aQuery += "HAVING COUNT(CNO) >= 2 AND TRDAY >= 7 AND AGE >= 30 ";
+                    aQuery += YSRConnect.UsingPostgreSql
+                        ? "HAVING COUNT(A.CNO) >= 2 AND coalesce(SUM(A.TRDAY), 0) >= 7 AND GETYSRAGETOAGE(GetYsrAge(MIN(BIRTHDAY), GETDATE())) >= 30 "
+                        : "HAVING COUNT(CNO) >= 2 AND TRDAY >= 7 AND AGE >= 30 ";
                     if (m_SubQuery == "처방지속군비율")
                     {
-                        aQuery += "AND P >= 80 ";
+                        aQuery += YSRConnect.UsingPostgreSql ? "AND TRUNCNUM((cast(coalesce(SUM(A.TRDAY), 0) as numeric)/" + EvaPeriod.Days.ToString() + " *100), 2) >= 80 " : "AND P >= 80 ";
                     }
                     aQuery += "ORDER BY CNO ";
                 }
@@ -757,7 +761,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             // The ITEM pattern limits rows to the drug item codes listed. The EXISTS below further
             // keeps only drugs whose four-character ingredient prefix is in EVALUATION with PART
             // 0.
-            aQuery += "        AND YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+            aQuery += "        AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
             aQuery += "WHERE ADMOPD = 1 ";
 
             if (aStartYear != aEndYear)
@@ -803,7 +807,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "FROM " + ViewName + " " + ViewName + " ";
             aQuery += "   INNER JOIN YAKGALIB YG ";
             aQuery += "      ON " + ViewName + ".CGC = YG.CGCODE ";
-            aQuery += "        AND YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+            aQuery += "        AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
             aQuery += "WHERE ADMOPD = 1 ";
 
             if (aStartYear != aEndYear)
@@ -878,7 +882,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "FROM " + ViewName + " " + ViewName + " ";
             aQuery += "  INNER JOIN YAKGALIB YG ";
             aQuery += "     ON " + ViewName + ".CGC = YG.CGCODE ";
-            aQuery += "        AND YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+            aQuery += "        AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
             aQuery += "  INNER JOIN EVALUATION E ";
             aQuery += "     ON E.PART = 0 ";
             aQuery += "        AND E.CINGCODE = LEFT(YG.CINGCODE, 4) ";
@@ -957,7 +961,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "                               ON YG.CGCODE = V.CGC ";
             aQuery += "                            INNER JOIN EVALUATION E ";
             aQuery += "                               ON E.PART = 0 AND E.CINGCODE = LEFT(YG.CINGCODE, 4) ";
-            aQuery += "                        WHERE YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";                                  
+            aQuery += "                        WHERE YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";                                  
             aQuery += "                     ) AS VV ";                  
             aQuery += "                GROUP BY VV.UDEPTG, VV.GYOBUDATE, VV.GYOBUNUM, VV.SUB ";
             aQuery += "                HAVING COUNT(*) > 1 ";

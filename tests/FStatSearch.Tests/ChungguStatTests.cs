@@ -39,12 +39,17 @@ INSERT INTO BMNOR2024 (JRMM, ONO, CNO, PATIENT, UDEPT, ADMOPD, JJGUBUN, JINRYOBI
   (3, 3, 'CA001', '정청구', 1, 0, 4, 100000, 0, 20000, 0, 80000, 0, 0, 0, 4, 4, 'CAU1', '직장조합1', '3', '3', 'K1', '2024-03-04', '2024-03-04', '2024-03-07');
 INSERT INTO BHNOR2024 (JRMM, ONO, CNO, PATIENT, UDEPT, ADMOPD, JJGUBUN, JINRYOBI, TOTUNDER100, BONIN, BONINUNDER100, CHUNGGU, CHUNGGUUNDER100, JANGAE, OPDCNT, ADMCNT, TUYAKDAY, UCODE, UNAME, SERIAL, TOTSERIAL, CARDNUM, JRSDATE) VALUES
   (3, 1, 'CA003', '오보호', 3, 1, 1, 5000, 0, 0, 0, 5000, 0, 0, 1, 0, 3, 'CAB1', '보호1', '4', '4', 'K3', '2024-03-06');
-INSERT INTO BMDIS2024 (JRMM, ONO, DONO, CNO, DISCODE, SCODE) VALUES
-  (3, 1, 1, 'CA001', 'CAD1', 'I109'), (3, 2, 1, 'CA002', 'CAD1', 'I109'), (3, 2, 2, 'CA002', 'CAD2', 'J00'), (3, 3, 1, 'CA001', 'CAD2', 'J00');
+INSERT INTO BMDIS2024 (JRMM, ONO, DONO, CNO, DISCODE, SCODE, BNAME) VALUES
+  (3, 1, 1, 'CA001', 'CAD1', 'I109', '본태성고혈압'), (3, 2, 1, 'CA002', 'CAD1', 'I109', '본태성고혈압'), (3, 2, 2, 'CA002', 'CAD2', 'J00', '급성비인두염'), (3, 3, 1, 'CA001', 'CAD2', 'J00', '급성비인두염');
 INSERT INTO BHDIS2024 (JRMM, ONO, DONO, CNO, DISCODE, SCODE) VALUES (3, 1, 1, 'CA003', 'CAD1', 'I109');
-INSERT INTO BMTR2024 (JRMM, ONO, CNO, CGC, CGNAME, UCODE, ITEM, PRICE) VALUES
-  (3, 1, 'CA001', 'CA1001', '혈압약A', 'CAT1', '0100', 3000), (3, 2, 'CA002', 'CA1001', '혈압약A', 'CAT1', '0100', 3000),
-  (3, 2, 'CA002', 'CA2002', '이뇨제B', 'CAT2', '0200', 1500);
+-- prescriptions (GYOBUDATE, GYOBUNUM): CA001 two of 혈압약A (10 and 20 days), CA002 one with 혈압약A and 이뇨제B (10 days)
+INSERT INTO BMTR2024 (JRMM, ONO, CNO, CGC, CGNAME, UCODE, ITEM, PRICE, GYOBUDATE, GYOBUNUM, TRDAY, TRDOSE, TRCNT) VALUES
+  (3, 1, 'CA001', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240304', '1', 10, 1, 1), (3, 1, 'CA001', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240304', '2', 20, 1, 1),
+  (3, 2, 'CA002', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240305', '3', 10, 1, 1), (3, 2, 'CA002', 'CA2002', 'CA2002 이뇨제B', 'CAT2', '0200', 1500, '20240305', '3', 10, 1, 1);
+-- 적정성평가: drug → 성분 (YAKGALIB) → 혈압강하제 성분군 (EVALUATION PART 0)
+DELETE FROM YAKGALIB WHERE CGCODE LIKE 'CA%'; DELETE FROM EVALUATION WHERE CINGCODE LIKE 'CA%';
+INSERT INTO YAKGALIB (CGCODE, CINGCODE, ITEM) VALUES ('CA1001', 'CA01A', '0100'), ('CA2002', 'CA02B', '0200');
+INSERT INTO EVALUATION (PART, CINGCODE, SUB) VALUES (0, 'CA01', '칼슘채널차단제(CCB)'), (0, 'CA02', '이뇨제(thiazide)');
 -- 월별 청구 집계 (CGJINRYOBI: UCODE NULL = 월 합계 줄), 산재(UDEPT 6) 미청구 NRCGJINRYOBI
 DELETE FROM CGJINRYOBI2024; DELETE FROM NRCGJINRYOBI2024;
 INSERT INTO CGJINRYOBI2024 (JRMM, UDEPT, ADMOPD, UCODE, GUNSU, TOTJINRYO, TOTUNDER100, TOTBONIN, TOTBONINUNDER100, TOTCHUNGGU, TOTCHUNGGUUNDER100, GRADECGAEK) VALUES
@@ -204,12 +209,12 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         c.AddVal1 = "전체"; c.AddVal2 = "보험외래";
 
         DataTable m = M(c);
-        DataTable s = S(c, "CAT1,CA1001,혈압약A");
+        DataTable s = S(c, "CAT1,CA1001,CA1001 혈압약A");
 
         DataRow bp = StatSearchTests.Row(m, "CGC", "CA1001"), total = StatSearchTests.Row(m, "CGC", "합계");
-        Assert.AreEqual(new object[] { "CAT1", "혈압약A", 2, 6000.0 }, new object[] { bp["UCODE"], bp["CGNAME"], bp["CNTUCODE"], bp["SUMPRICE"] });
-        Assert.AreEqual(new[] { 3.0, 7500 }, new[] { Num(total, "CNTUCODE"), Num(total, "SUMPRICE") });
-        CollectionAssert.AreEquivalent(new[] { "CA001", "CA002" }, Col(s, "CNO"));
+        Assert.AreEqual(new object[] { "CAT1", "CA1001 혈압약A", 3, 9000.0 }, new object[] { bp["UCODE"], bp["CGNAME"], bp["CNTUCODE"], bp["SUMPRICE"] });
+        Assert.AreEqual(new[] { 4.0, 10500 }, new[] { Num(total, "CNTUCODE"), Num(total, "SUMPRICE") });
+        CollectionAssert.AreEquivalent(new[] { "CA001", "CA001", "CA002" }, Col(s, "CNO"));
         Assert.AreEqual(21000.0, Num(StatSearchTests.Row(s, "CNO", "CA002"), "JINRYOBI"));
     }
 
@@ -289,6 +294,42 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         Assert.AreEqual(new object[] { "CA1001", 50.0 }, new object[] { item["CGCODE"], item["TOTCNT"] });
         Assert.AreEqual(2, s.Rows.Cast<DataRow>().Count(r => Convert.ToString(r["JSDATE"]).StartsWith("2024-03-0")));
         CollectionAssert.AreEqual(new[] { "CA002" }, Col(d, "CNO").Where(x => x != "" && x != "합계").ToArray());
+    }
+
+    // 고혈압 적정성평가 M+S: outpatient 고혈압 (I10~I13) prescriptions of March (31 days); CA001 has two of 30 days in all.
+    [Test]
+    public void HypertensionEvaluation_IndexesThenPatients()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evalhyp, "2024-03-01", "2024-03-31");
+
+        DataTable m = M(c);
+        DataTable s = S(c, "처방일수율");
+
+        DataRow days = StatSearchTests.Row(m, "INDEXNAME", "처방일수율");
+        Assert.AreEqual("96.77%", Convert.ToString(days["INDEX"]).Trim());
+        StringAssert.StartsWith("총처방일수(30) / (평가기간 전체일수(31) * 대상환자수 : (1))", Convert.ToString(days["DETAIL"]));
+        Assert.AreEqual("100.00%", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "처방지속군비율")["INDEX"]).Trim());
+        StringAssert.StartsWith("동일성분군 내 중복처방전 건수(0) / 혈압강하제 처방전 건수(2)", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "동일성분군처방지속률")["DETAIL"]));
+        DataRow ca001 = s.Rows.Cast<DataRow>().Single();
+        Assert.AreEqual(new object[] { "CA001", 30, 2, 31 }, new object[] { ca001["CNO"], ca001["TRDAY"], ca001["JRDAY"], ca001["TOTDAY"] });
+    }
+
+    // 고혈압 지속성 M+S+D: the patients with two or more prescriptions per claim month ("총" first) → the month's diseases → its drugs.
+    [Test]
+    public void HypertensionMonthly_PatientsThenDiseasesThenDrugs()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evalhyp_month, "2024-03-01", "2024-03-31");
+
+        DataTable m = M(c);
+        DataTable s = S(c, "202403");
+        DataTable d = D(c, "202403", "202403");
+
+        CollectionAssert.AreEqual(new[] { "총", "202403" }, Col(m, "YYMM1"));
+        CollectionAssert.AreEqual(new[] { 1, 1 }, m.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["PACNT"])).ToArray());
+        DataRow disease = s.Rows.Cast<DataRow>().Single();
+        Assert.AreEqual(new object[] { "I109", "본태성고혈압", 1 }, new object[] { disease["DISCODE"], disease["DISNAME"], disease["DISCNT"] });
+        DataRow drug = d.Rows.Cast<DataRow>().Single();
+        Assert.AreEqual(new object[] { "혈압약A", 1 }, new object[] { drug["TRNAME"], drug["TRCNT"] });
     }
 
     private static DataTable M(YSRStatSearchCondi c) { return NoMessage(() => StatQueryCom.MakeQuery(c, new C1FlexGrid(), "")); }
