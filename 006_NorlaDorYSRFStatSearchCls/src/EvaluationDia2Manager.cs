@@ -417,7 +417,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                     {
                         aQuery += "SELECT YYYYMM, RIGHT(CGNAME, LENGTH(CGNAME)-LENGTH(CGC)-1) AS CGNAME, ONO, CNO ";
                         UnionAll1(i, ref aQuery, 3);
-                        aQuery += "GROUP BY UDEPTG, YYYYMM, CGNAME, ONO, CNO ";
+                        // PostgreSQL reads a GROUP BY name as the table's column, not the select list's CGNAME
+                        aQuery += YSRConnect.UsingPostgreSql ? "GROUP BY UDEPTG, YYYYMM, 2, ONO, CNO " : "GROUP BY UDEPTG, YYYYMM, CGNAME, ONO, CNO ";
                         if (i != aEndYear)
                         {
                             aQuery += "   UNION ALL ";

@@ -604,7 +604,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					aQuery				+= "     ) AS A ";
 					aQuery				+= "   INNER JOIN PATIENT P ";
 					aQuery				+= "         ON A.CNO = P.CNO ";
-					aQuery				+= "GROUP BY CNO ";
+					aQuery				+= YSRConnect.UsingPostgreSql ? "GROUP BY A.CNO " : "GROUP BY CNO ";
 					aQuery				+= "HAVING COUNT(DISTINCT QT) >= " + aQTcnt.ToString() + " ";
 					aQuery				+= "ORDER BY CNO ";
 

@@ -27,29 +27,35 @@ INSERT INTO GROUPUSER (USERID, GROUPID, ISUSE) VALUES ('cadoc1', 1, 1);
 DELETE FROM PATIENT WHERE CNO LIKE 'CA%'; DELETE FROM PATIENT1 WHERE CNO LIKE 'CA%';
 INSERT INTO PATIENT (CNO, PATIENT, GENDER, BIRTHDAY, PREGI) VALUES
   ('CA001', '정청구', 'M', '1960-01-01', '6001011234567'), ('CA002', '한청구', 'F', '1950-06-01', '5006012234567'),
-  ('CA003', '오보호', 'M', '1990-01-01', '9001011234567');
-INSERT INTO PATIENT1 (CNO, TEL2) VALUES ('CA001', '0101'), ('CA002', '0102'), ('CA003', '0103');
+  ('CA003', '오보호', 'M', '1990-01-01', '9001011234567'), ('CA004', '윤당뇨', 'M', '1955-03-01', '5503011234567');
+INSERT INTO PATIENT1 (CNO, TEL2) VALUES ('CA001', '0101'), ('CA002', '0102'), ('CA003', '0103'), ('CA004', '0104');
 DELETE FROM DISEACODE WHERE UCODE LIKE 'CA%';
-INSERT INTO DISEACODE (UCODE, DISCODE, KNAME) VALUES ('CAD1', 'I109', '본태성고혈압'), ('CAD2', 'J00', '급성비인두염');
--- claims of March 2024 (JRMM 3): 보험 외래 CA001 (직장) and CA002 (공단, with under-100 amounts), 보험 입원 CA001, 보호 외래 CA003
+INSERT INTO DISEACODE (UCODE, DISCODE, KNAME) VALUES ('CAD1', 'I109', '본태성고혈압'), ('CAD2', 'J00', '급성비인두염'), ('CAD3', 'E119', '2형당뇨병');
+-- claims of March 2024 (JRMM 3): 보험 외래 CA001 (직장) and CA002 (공단, with under-100 amounts), 보험 입원 CA001, 보호 외래 CA003;
+-- April 2024: two 당뇨 (E119) outpatient statements of CA004 with 당뇨약C of 30 and 15 days
 DELETE FROM BMNOR2024; DELETE FROM BHNOR2024; DELETE FROM BMDIS2024; DELETE FROM BHDIS2024; DELETE FROM BMTR2024; DELETE FROM BHTR2024;
 INSERT INTO BMNOR2024 (JRMM, ONO, CNO, PATIENT, UDEPT, ADMOPD, JJGUBUN, JINRYOBI, TOTUNDER100, BONIN, BONINUNDER100, CHUNGGU, CHUNGGUUNDER100, JANGAE, OPDCNT, ADMCNT, TUYAKDAY, UCODE, UNAME, SERIAL, TOTSERIAL, CARDNUM, JRSDATE, ADMSDATE, ADMEDATE) VALUES
   (3, 1, 'CA001', '정청구', 1, 1, 2, 10000, 0, 3000, 0, 7000, 0, 0, 2, 0, 10, 'CAU1', '직장조합1', '1', '1', 'K1', '2024-03-04', NULL, NULL),
   (3, 2, 'CA002', '한청구', 2, 1, 3, 20000, 1000, 6000, 300, 14000, 700, 0, 3, 0, 20, 'CAU2', '공단2', '2', '2', 'K2', '2024-03-05', NULL, NULL),
-  (3, 3, 'CA001', '정청구', 1, 0, 4, 100000, 0, 20000, 0, 80000, 0, 0, 0, 4, 4, 'CAU1', '직장조합1', '3', '3', 'K1', '2024-03-04', '2024-03-04', '2024-03-07');
+  (3, 3, 'CA001', '정청구', 1, 0, 4, 100000, 0, 20000, 0, 80000, 0, 0, 0, 4, 4, 'CAU1', '직장조합1', '3', '3', 'K1', '2024-03-04', '2024-03-04', '2024-03-07'),
+  (4, 11, 'CA004', '윤당뇨', 1, 1, 2, 30000, 0, 9000, 0, 21000, 0, 0, 1, 0, 30, 'CAU1', '직장조합1', '11', '11', 'K4', '2024-04-01', NULL, NULL),
+  (4, 12, 'CA004', '윤당뇨', 1, 1, 2, 30000, 0, 9000, 0, 21000, 0, 0, 1, 0, 15, 'CAU1', '직장조합1', '12', '12', 'K4', '2024-04-15', NULL, NULL);
 INSERT INTO BHNOR2024 (JRMM, ONO, CNO, PATIENT, UDEPT, ADMOPD, JJGUBUN, JINRYOBI, TOTUNDER100, BONIN, BONINUNDER100, CHUNGGU, CHUNGGUUNDER100, JANGAE, OPDCNT, ADMCNT, TUYAKDAY, UCODE, UNAME, SERIAL, TOTSERIAL, CARDNUM, JRSDATE) VALUES
   (3, 1, 'CA003', '오보호', 3, 1, 1, 5000, 0, 0, 0, 5000, 0, 0, 1, 0, 3, 'CAB1', '보호1', '4', '4', 'K3', '2024-03-06');
 INSERT INTO BMDIS2024 (JRMM, ONO, DONO, CNO, DISCODE, SCODE, BNAME) VALUES
-  (3, 1, 1, 'CA001', 'CAD1', 'I109', '본태성고혈압'), (3, 2, 1, 'CA002', 'CAD1', 'I109', '본태성고혈압'), (3, 2, 2, 'CA002', 'CAD2', 'J00', '급성비인두염'), (3, 3, 1, 'CA001', 'CAD2', 'J00', '급성비인두염');
-INSERT INTO BHDIS2024 (JRMM, ONO, DONO, CNO, DISCODE, SCODE) VALUES (3, 1, 1, 'CA003', 'CAD1', 'I109');
+  (3, 1, 1, 'CA001', 'CAD1', 'I109', '본태성고혈압'), (3, 2, 1, 'CA002', 'CAD1', 'I109', '본태성고혈압'), (3, 2, 2, 'CA002', 'CAD2', 'J00', '급성비인두염'), (3, 3, 1, 'CA001', 'CAD2', 'J00', '급성비인두염'),
+  (4, 11, 1, 'CA004', 'CAD3', 'E119', '2형당뇨병'), (4, 12, 1, 'CA004', 'CAD3', 'E119', '2형당뇨병');
+-- CA003's statement has an operation diagnosis first (SURGERY 9): 월별청구서 leaves it out unless 전체 (SubCkb) is ticked
+INSERT INTO BHDIS2024 (JRMM, ONO, DONO, CNO, DISCODE, SCODE, SURGERY) VALUES (3, 1, 1, 'CA003', 'CAD1', 'I109', 9);
 -- prescriptions (GYOBUDATE, GYOBUNUM): CA001 two of 혈압약A (10 and 20 days), CA002 one with 혈압약A and 이뇨제B (10 days)
 INSERT INTO BMTR2024 (JRMM, ONO, CNO, CGC, CGNAME, UCODE, ITEM, PRICE, GYOBUDATE, GYOBUNUM, TRDAY, TRDOSE, TRCNT) VALUES
   (3, 1, 'CA001', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240304', '1', 10, 1, 1), (3, 1, 'CA001', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240304', '2', 20, 1, 1),
-  (3, 2, 'CA002', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240305', '3', 10, 1, 1), (3, 2, 'CA002', 'CA2002', 'CA2002 이뇨제B', 'CAT2', '0200', 1500, '20240305', '3', 10, 1, 1);
+  (3, 2, 'CA002', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240305', '3', 10, 1, 1), (3, 2, 'CA002', 'CA2002', 'CA2002 이뇨제B', 'CAT2', '0200', 1500, '20240305', '3', 10, 1, 1),
+  (4, 11, 'CA004', 'CA3003', 'CA3003 당뇨약C', 'CAT3', '0100', 2000, '20240401', '11', 30, 1, 1), (4, 12, 'CA004', 'CA3003', 'CA3003 당뇨약C', 'CAT3', '0100', 2000, '20240415', '12', 15, 1, 1);
 -- 적정성평가: drug → 성분 (YAKGALIB) → 혈압강하제 성분군 (EVALUATION PART 0)
 DELETE FROM YAKGALIB WHERE CGCODE LIKE 'CA%'; DELETE FROM EVALUATION WHERE CINGCODE LIKE 'CA%';
-INSERT INTO YAKGALIB (CGCODE, CINGCODE, ITEM) VALUES ('CA1001', 'CA01A', '0100'), ('CA2002', 'CA02B', '0200');
-INSERT INTO EVALUATION (PART, CINGCODE, SUB) VALUES (0, 'CA01', '칼슘채널차단제(CCB)'), (0, 'CA02', '이뇨제(thiazide)');
+INSERT INTO YAKGALIB (CGCODE, CINGCODE, ITEM) VALUES ('CA1001', 'CA01A', '0100'), ('CA2002', 'CA02B', '0200'), ('CA3003', 'CA03C', '0100');
+INSERT INTO EVALUATION (PART, CINGCODE, SUB) VALUES (0, 'CA01', '칼슘채널차단제(CCB)'), (0, 'CA02', '이뇨제(thiazide)'), (1, 'CA03', '비구아나이드');
 -- 월별 청구 집계 (CGJINRYOBI: UCODE NULL = 월 합계 줄), 산재(UDEPT 6) 미청구 NRCGJINRYOBI
 DELETE FROM CGJINRYOBI2024; DELETE FROM NRCGJINRYOBI2024;
 INSERT INTO CGJINRYOBI2024 (JRMM, UDEPT, ADMOPD, UCODE, GUNSU, TOTJINRYO, TOTUNDER100, TOTBONIN, TOTBONINUNDER100, TOTCHUNGGU, TOTCHUNGGUUNDER100, GRADECGAEK) VALUES
@@ -107,7 +113,8 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
 
     private static string[] Col(DataTable t, string col) { return t.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[col])).ToArray(); }
 
-    // 월별청구서 M: the month's claims by 보험구분 column (AREA = 직장 UDEPT 1, PUBLIC = 공단 2, AP = 1+2, BOHO = 의료급여 3+4).
+    // 월별청구서 M: the month's claims by 보험구분 column (AREA = 직장 UDEPT 1, PUBLIC = 공단 2, AP = 1+2, BOHO = 의료급여 3+4);
+    // CA003's 보호 statement (first diagnosis SURGERY 9) is left out of the amounts, not of 수진자수.
     [Test]
     public void MonthlyClaims_MainGridByInsuranceColumn()
     {
@@ -116,9 +123,9 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         DataTable m = M(c);
 
         DataRow count = Row(m, "건수"), fee = Row(m, "총진료비"), claim = Row(m, "청구액"), patients = Row(m, "수진자수");
-        Assert.AreEqual(new[] { 2.0, 1, 3, 1, 4 }, new[] { Num(count, "AREA"), Num(count, "PUBLIC"), Num(count, "AP"), Num(count, "BOHO"), Num(count, "SUM") });
-        Assert.AreEqual(new[] { 110000.0, 21000, 131000, 5000, 136000 }, new[] { Num(fee, "AREA"), Num(fee, "PUBLIC"), Num(fee, "AP"), Num(fee, "BOHO"), Num(fee, "SUM") });
-        Assert.AreEqual(106700.0, Num(claim, "SUM"));
+        Assert.AreEqual(new[] { 2.0, 1, 3, 0, 3 }, new[] { Num(count, "AREA"), Num(count, "PUBLIC"), Num(count, "AP"), Num(count, "BOHO"), Num(count, "SUM") });
+        Assert.AreEqual(new[] { 110000.0, 21000, 131000, 0, 131000 }, new[] { Num(fee, "AREA"), Num(fee, "PUBLIC"), Num(fee, "AP"), Num(fee, "BOHO"), Num(fee, "SUM") });
+        Assert.AreEqual(101700.0, Num(claim, "SUM"));
         Assert.AreEqual(new[] { 2.0, 1, 3 }, new[] { Num(patients, "AP"), Num(patients, "BOHO"), Num(patients, "SUM") });
     }
 
@@ -330,6 +337,55 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         Assert.AreEqual(new object[] { "I109", "본태성고혈압", 1 }, new object[] { disease["DISCODE"], disease["DISNAME"], disease["DISCNT"] });
         DataRow drug = d.Rows.Cast<DataRow>().Single();
         Assert.AreEqual(new object[] { "혈압약A", 1 }, new object[] { drug["TRNAME"], drug["TRCNT"] });
+    }
+
+    // 당뇨병 적정성평가 M+S: April (30 days, one quarter) for CA004, two 당뇨 prescriptions of 30 and 15 days; then the 외래방문 patients.
+    [Test]
+    public void DiabetesEvaluation_IndexesThenPatients()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evaldia, "2024-04-01", "2024-04-30");
+
+        DataTable m = M(c);
+        DataTable s = S(c, "외래방문");
+
+        Assert.AreEqual("100.00%", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "외래방문")["INDEX"]).Trim());
+        DataRow days = StatSearchTests.Row(m, "INDEXNAME", "처방지속성");
+        Assert.AreEqual("150.00%", Convert.ToString(days["INDEX"]).Trim());
+        StringAssert.StartsWith("총처방일수(45) / (평가기간 전체일수(30) * 대상환자수(1))", Convert.ToString(days["DETAIL"]));
+        StringAssert.StartsWith("동일성분군 내 중복처방전 건수(0) / 혈당강하제 처방전 건수(2)", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "동일성분군처방지속률")["DETAIL"]));
+        DataRow ca004 = s.Rows.Cast<DataRow>().Single();
+        Assert.AreEqual(new object[] { "CA004", 2 }, new object[] { ca004["CNO"], Convert.ToInt32(ca004["JRDAY"]) });
+    }
+
+    // 당뇨병 지속성 M+S+D: patients per claim month ("총" first) → the month's diseases → its drugs.
+    [Test]
+    public void DiabetesMonthly_PatientsThenDiseasesThenDrugs()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evaldia_month, "2024-04-01", "2024-04-30");
+
+        DataTable m = M(c);
+        DataTable s = S(c, "202404");
+        DataTable d = D(c, "202404", "202404");
+
+        CollectionAssert.AreEqual(new[] { "총", "202404" }, Col(m, "YYMM1"));
+        CollectionAssert.AreEqual(new[] { 1, 1 }, m.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["PACNT"])).ToArray());
+        DataRow disease = s.Rows.Cast<DataRow>().Single();
+        Assert.AreEqual(new object[] { "E119", "2형당뇨병", 2 }, new object[] { disease["DISCODE"], disease["DISNAME"], disease["DISCNT"] });
+        DataRow drug = d.Rows.Cast<DataRow>().Single();
+        Assert.AreEqual(new object[] { "당뇨약C", 2 }, new object[] { drug["TRNAME"], drug["TRCNT"] });
+    }
+
+    // Rule: 월별청구서 with 전체 ticked (SubCkb) counts every statement, without looking up the first diagnosis.
+    [Test]
+    public void Rule_MonthlyClaims_AllStatementsWhenTicked()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.chetic, "2024-03-01", "2024-03-31");
+        c.SubCkb = true;
+
+        DataTable m = M(c);
+
+        Assert.AreEqual(new[] { 1.0, 4 }, new[] { Num(Row(m, "건수"), "BOHO"), Num(Row(m, "건수"), "SUM") });
+        Assert.AreEqual(136000.0, Num(Row(m, "총진료비"), "SUM"));
     }
 
     private static DataTable M(YSRStatSearchCondi c) { return NoMessage(() => StatQueryCom.MakeQuery(c, new C1FlexGrid(), "")); }
