@@ -36,6 +36,7 @@ CREATE OR REPLACE FUNCTION dba.dateformat(d text, fmt text) RETURNS varchar LANG
 CREATE OR REPLACE FUNCTION dba.string(a text, b text) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$ SELECT concat(a, b) $$;
 CREATE OR REPLACE FUNCTION dba.string(a numeric, b text) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$ SELECT concat(a, b) $$;
 CREATE OR REPLACE FUNCTION dba.string(a double precision, b text) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$ SELECT concat(a, b) $$;
+CREATE OR REPLACE FUNCTION dba.string(a text, b text, c text) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$ SELECT concat(a, b, c) $$;
 -- STR(n, len): the number right-aligned in len characters
 CREATE OR REPLACE FUNCTION dba.str(n numeric, len integer) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$ SELECT lpad(round(n)::text, len) $$;
 CREATE OR REPLACE FUNCTION dba.charindex(s text, str text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT strpos(str, s) $$;

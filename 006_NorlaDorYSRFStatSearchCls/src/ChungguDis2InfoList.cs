@@ -37,7 +37,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 		public static UBColumnInfo JSCNT = new UBColumnInfo("JSCNT", "System.Int32", true);
 
-		public static UBColumnInfo JINRYODAY = new UBColumnInfo("JINRYODAY ", "System.Int32", true);
+		public static UBColumnInfo JINRYODAY = new UBColumnInfo("JINRYODAY", "System.Int32", true);
 
 		public static UBColumnInfo AVGJRBJSCNT = new UBColumnInfo("AVGJRBJSCNT", "System.Double", true);
 

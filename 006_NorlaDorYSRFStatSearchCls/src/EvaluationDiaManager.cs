@@ -613,8 +613,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 				{
 					aQuery				= "SELECT A.CNO AS CNO, MIN(P.PATIENT) AS PATIENT, GETSEXSTR(MIN(P.GENDER)) AS GENDER, ";
 					aQuery				+= "GETYSRAGETOAGE(GetYsrAge(MIN(P.BIRTHDAY), GETDATE())) AS AGE, ";
-					aQuery				+= "      SUM(TRDAY) AS TRDAY, COUNT(CNO) AS JRDAY, " + EvaPeriod.Days.ToString() + " AS TOTDAY, ";
-					aQuery				+= "      STRING(ROUND((cast(TRDAY as DOUBLE)/cast(TOTDAY as DOUBLE)*100), 2), '%') AS PERCENT ";
+					aQuery				+= YSRConnect.UsingPostgreSql ? "      SUM(A.TRDAY) AS TRDAY, COUNT(A.CNO) AS JRDAY, " + EvaPeriod.Days.ToString() + " AS TOTDAY, " : "      SUM(TRDAY) AS TRDAY, COUNT(CNO) AS JRDAY, " + EvaPeriod.Days.ToString() + " AS TOTDAY, ";
+					aQuery				+= YSRConnect.UsingPostgreSql ? "      STRING(ROUND((cast(SUM(A.TRDAY) as DOUBLE)/cast(" + EvaPeriod.Days.ToString() + " as DOUBLE)*100), 2), '%') AS PERCENT " : "      STRING(ROUND((cast(TRDAY as DOUBLE)/cast(TOTDAY as DOUBLE)*100), 2), '%') AS PERCENT ";
 					aQuery				+= "FROM ( ";
 					for (int i = aStartYear; i <= aEndYear; i++)
 					{
@@ -627,7 +627,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					aQuery				+= "     ) AS A ";
 					aQuery				+= "   INNER JOIN PATIENT P ";
 					aQuery				+= "         ON A.CNO = P.CNO ";
-					aQuery				+= "GROUP BY CNO ";
+					aQuery				+= YSRConnect.UsingPostgreSql ? "GROUP BY A.CNO " : "GROUP BY CNO ";
 					aQuery				+= "ORDER BY CNO ";
 
 				}
@@ -659,7 +659,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				else if (m_SubQuery == "당화혈색소검사 시행률")
 				{
 					aQuery			= "SELECT A.YYYYMM AS YYMM, A.SERIAL AS SERIAL, P.CNO AS CNO, P.PATIENT, GETSEXSTR(P.GENDER) AS GENDER, GETYSRAGETOAGE(GetYsrAge(P.BIRTHDAY, GETDATE())) AS AGE, ";
-					aQuery			+= "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(CGCODE)-1) AS CGNAME ";
+					aQuery			+= YSRConnect.UsingPostgreSql ? "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(A.CGC)-1) AS CGNAME " : "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(CGCODE)-1) AS CGNAME ";
 					aQuery			+= "FROM ( ";
 					
 					for (int i = aStartYear; i <= aEndYear; i++)
@@ -679,7 +679,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				else if (m_SubQuery == "지질검사 시행률")
 				{
 					aQuery			= "SELECT A.YYYYMM AS YYMM, A.SERIAL AS SERIAL, P.CNO AS CNO, P.PATIENT, GETSEXSTR(P.GENDER) AS GENDER, GETYSRAGETOAGE(GetYsrAge(P.BIRTHDAY, GETDATE())) AS AGE, ";
-					aQuery			+= "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(CGCODE)-1) AS CGNAME ";
+					aQuery			+= YSRConnect.UsingPostgreSql ? "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(A.CGC)-1) AS CGNAME " : "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(CGCODE)-1) AS CGNAME ";
 					aQuery			+= "FROM ( ";
 					
 					for (int i = aStartYear; i <= aEndYear; i++)
@@ -699,7 +699,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				else if (m_SubQuery == "안저검사 시행률")
 				{
 					aQuery			= "SELECT A.YYYYMM AS YYMM, A.SERIAL AS SERIAL, P.CNO AS CNO, P.PATIENT, GETSEXSTR(P.GENDER) AS GENDER, GETYSRAGETOAGE(GetYsrAge(P.BIRTHDAY, GETDATE())) AS AGE, ";
-					aQuery			+= "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(CGCODE)-1) AS CGNAME ";
+					aQuery			+= YSRConnect.UsingPostgreSql ? "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(A.CGC)-1) AS CGNAME " : "      A.CGC AS CGCODE, RIGHT(A.CGNAME, LENGTH(A.CGNAME)-LENGTH(CGCODE)-1) AS CGNAME ";
 					aQuery			+= "FROM ( ";
 					
 					for (int i = aStartYear; i <= aEndYear; i++)
@@ -1126,7 +1126,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aQuery									+= "      ON H.CGCODE = " + ViewName + ".CGC ";
 			aQuery									+= "WHERE ADMOPD = 1 ";
 			aQuery									+= "   AND (SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + ") ";
-			aQuery									+= "   AND CNO IN (" + aPatientCNO + ") ";
+			aQuery									+= YSRConnect.UsingPostgreSql ? "   AND P.CNO IN (" + aPatientCNO + ") " : "   AND CNO IN (" + aPatientCNO + ") ";
 
 			if (aStartYear != aEndYear)
 			{
@@ -1143,7 +1143,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				aQuery							+= GetSameYearDuration(); 
 			}
-			aQuery									+= "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
+			aQuery									+= YSRConnect.UsingPostgreSql ? "GROUP BY YYMM, SERIAL, P.CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM " : "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
 		}
 
 		private void Query4(int m_StartYear, ref string aQuery)
@@ -1222,7 +1222,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aQuery									+= "      ON H.CGCODE = " + ViewName + ".CGC ";
 			aQuery									+= "WHERE ADMOPD = 1 ";
 			aQuery									+= "   AND (SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + ") ";
-			aQuery									+= "   AND CNO IN (" + aPatientCNO + ") ";
+			aQuery									+= YSRConnect.UsingPostgreSql ? "   AND P.CNO IN (" + aPatientCNO + ") " : "   AND CNO IN (" + aPatientCNO + ") ";
 
 			if (aStartYear != aEndYear)
 			{
@@ -1239,7 +1239,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				aQuery							+= GetSameYearDuration(); 
 			}
-			aQuery									+= "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
+			aQuery									+= YSRConnect.UsingPostgreSql ? "GROUP BY YYMM, SERIAL, P.CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM " : "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
 		}
 
 

@@ -982,7 +982,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "      ON H.CGCODE = " + ViewName + ".CGC ";
             aQuery += "WHERE ADMOPD = 1 ";
             aQuery += "   AND (SCODE >= " + UBString.QuotedStr("I10") + " AND SCODE < " + UBString.QuotedStr("I14") + ") ";
-            aQuery += "   AND CNO IN (" + aPatientCNO + ") ";
+            aQuery += YSRConnect.UsingPostgreSql ? "   AND P.CNO IN (" + aPatientCNO + ") " : "   AND CNO IN (" + aPatientCNO + ") ";
 
             if (aStartYear != aEndYear)
             {
@@ -1000,7 +1000,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += this.GetSameYearDuration();
             }
 
-            aQuery += "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
+            aQuery += YSRConnect.UsingPostgreSql ? "GROUP BY YYMM, SERIAL, P.CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM " : "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
         }
 
         /// <summary>
@@ -1052,7 +1052,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "      ON H.CGCODE = " + ViewName + ".CGC ";
             aQuery += "WHERE ADMOPD = 1 ";
             aQuery += "   AND (SCODE >= " + UBString.QuotedStr("I10") + " AND SCODE < " + UBString.QuotedStr("I14") + ") ";
-            aQuery += "   AND CNO IN (" + aPatientCNO + ") ";
+            aQuery += YSRConnect.UsingPostgreSql ? "   AND P.CNO IN (" + aPatientCNO + ") " : "   AND CNO IN (" + aPatientCNO + ") ";
 
             if (aStartYear != aEndYear)
             {
@@ -1070,7 +1070,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += this.GetSameYearDuration();
             }
 
-            aQuery += "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
+            aQuery += YSRConnect.UsingPostgreSql ? "GROUP BY YYMM, SERIAL, P.CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM " : "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
         }
 
         /// <summary>
@@ -1130,7 +1130,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "      ON H.CGCODE = " + ViewName + ".CGC ";
 			aQuery += "WHERE ADMOPD = 1 ";
             aQuery += "   AND (SCODE >= " + UBString.QuotedStr("I10") + " AND SCODE < " + UBString.QuotedStr("I14") + ") ";
-            aQuery += "   AND CNO IN (" + aPatientCNO + ") ";
+            aQuery += YSRConnect.UsingPostgreSql ? "   AND P.CNO IN (" + aPatientCNO + ") " : "   AND CNO IN (" + aPatientCNO + ") ";
 
             if (aStartYear != aEndYear)
             {
@@ -1148,7 +1148,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += this.GetSameYearDuration();
             }
 
-            aQuery += "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
+            aQuery += YSRConnect.UsingPostgreSql ? "GROUP BY YYMM, SERIAL, P.CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM " : "GROUP BY YYMM, SERIAL, CNO, CGC, G.UDEPTG, G.GYOBUDATE, G.GYOBUNUM ";
         }
         
         /// <summary>

@@ -191,7 +191,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         Assert.AreEqual(new object[] { 2, 31000.0, 2.5, 15500.0 }, new object[] { i109["PACNT"], i109["SUMJINRYOBI"], i109["AVGOPDCNT"], i109["AVGJRBCNT"] });
         Assert.AreEqual(1, Convert.ToInt32(StatSearchTests.Row(m, "SCODE", "J00")["PACNT"]), "all diseases: CA002's second disease counts");
         DataRow ca002 = s.Rows.Cast<DataRow>().Single();
-        Assert.AreEqual(new object[] { "CA002", 21000.0, 14700.0, 3, 7000.0 }, new object[] { ca002["CNO"], ca002["JINRYOBI"], ca002["CHUNGGU"], ca002["JSCNT"], ca002["AVGJRBJSCNT"] });
+        Assert.AreEqual(new object[] { "CA002", 21000.0, 14700.0, 3, 20, 7000.0 }, new object[] { ca002["CNO"], ca002["JINRYOBI"], ca002["CHUNGGU"], ca002["JSCNT"], ca002["JINRYODAY"], ca002["AVGJRBJSCNT"] });
     }
 
     // 진료비별청구통계 M: statements whose 진료비 lies in AddVal3 "low/high", with the 합계 row first.
@@ -319,6 +319,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         StringAssert.StartsWith("동일성분군 내 중복처방전 건수(0) / 혈압강하제 처방전 건수(2)", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "동일성분군처방지속률")["DETAIL"]));
         DataRow ca001 = s.Rows.Cast<DataRow>().Single();
         Assert.AreEqual(new object[] { "CA001", 30, 2, 31 }, new object[] { ca001["CNO"], ca001["TRDAY"], ca001["JRDAY"], ca001["TOTDAY"] });
+        CollectionAssert.AreEqual(new[] { "CA001" }, Col(S(c, "처방지속군비율"), "CNO"), "30 of 31 days is 80% or more");
     }
 
     // 고혈압 지속성 M+S+D: the patients with two or more prescriptions per claim month ("총" first) → the month's diseases → its drugs.
@@ -355,6 +356,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         StringAssert.StartsWith("동일성분군 내 중복처방전 건수(0) / 혈당강하제 처방전 건수(2)", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "동일성분군처방지속률")["DETAIL"]));
         DataRow ca004 = s.Rows.Cast<DataRow>().Single();
         Assert.AreEqual(new object[] { "CA004", 2 }, new object[] { ca004["CNO"], Convert.ToInt32(ca004["JRDAY"]) });
+        Assert.AreEqual(45, Convert.ToInt32(S(c, "처방지속성").Rows.Cast<DataRow>().Single()["TRDAY"]));
     }
 
     // 당뇨병 지속성 M+S+D: patients per claim month ("총" first) → the month's diseases → its drugs.
