@@ -417,7 +417,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                     {
                         aQuery += "SELECT YYYYMM, RIGHT(CGNAME, LENGTH(CGNAME)-LENGTH(CGC)-1) AS CGNAME, ONO, CNO ";
                         UnionAll1(i, ref aQuery, 3);
-                        aQuery += "GROUP BY UDEPTG, YYYYMM, CGNAME, ONO, CNO ";
+                        // PostgreSQL reads a GROUP BY name as the table's column, not the select list's CGNAME
+                        aQuery += YSRConnect.UsingPostgreSql ? "GROUP BY UDEPTG, YYYYMM, 2, ONO, CNO " : "GROUP BY UDEPTG, YYYYMM, CGNAME, ONO, CNO ";
                         if (i != aEndYear)
                         {
                             aQuery += "   UNION ALL ";
@@ -534,7 +535,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "             FROM " + ViewName + " " + ViewName + " ";
                 aQuery += "                INNER JOIN YAKGALIB YG ";
                 aQuery += "                    ON " + ViewName + ".CGC = YG.CGCODE ";
-                aQuery += "                        AND YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+                aQuery += "                        AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
                 aQuery += "             WHERE EXISTS ( ";
                 aQuery += YSRConnect.UsingPostgreSql ? "                             SELECT 'X' " : "                             SELECT TOP 1 'X' ";
                 aQuery += "                             FROM EVALUATION E ";
@@ -570,7 +571,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "FROM " + ViewName + " " + ViewName + " ";
             aQuery += "   INNER JOIN YAKGALIB YG ";
             aQuery += "       ON " + ViewName + ".CGC = YG.CGCODE ";
-            aQuery += "          AND YG.ITEM LIKE '0[0,1,2,3,5,6,7,8,9]%' ";
+            aQuery += "          AND YG.ITEM " + (YSRConnect.UsingPostgreSql ? "SIMILAR TO" : "LIKE") + " '0[0,1,2,3,5,6,7,8,9]%' ";
             if (gubun < 3)
             {
                 aQuery += "WHERE (SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + ") ";
