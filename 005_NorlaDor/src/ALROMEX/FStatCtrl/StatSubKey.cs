@@ -44,6 +44,8 @@ namespace NorlaDor.ALROMEX.FStatCtrl
                     return Join(aRow, "|", "JDSNAME");
                 case enSubject.jlmed:
                     return Join(aRow, "|", "JSDATE");
+                case enSubject.checkup:
+                    return Join(aRow, "|", "CHECKUPDATE", "WORKPLACEAREATYPE");
                 case enSubject.month_old:
                     return aLevel == 1 ? Join(aRow, "|", "YCODE", "CGCODE") : Join(aRow, "|", "JSDATE");
             }
