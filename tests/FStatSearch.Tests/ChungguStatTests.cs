@@ -72,6 +72,11 @@ INSERT INTO WARDINFO (WARD) VALUES ('CA1'), ('CA2'), ('CA3'), ('CA4');
 DELETE FROM ADM WHERE CNO LIKE 'CA%'; DELETE FROM JSI2024 WHERE ADMNO BETWEEN 24001 AND 24099;
 INSERT INTO ADM (ADMNO, CNO, DOCTORUID, UDEPT, AGE, WARD, ROOMNO, IWDATE, JINRYOSIL) VALUES
   (24001, 'CA001', 'cadoc1', 1, '064세02개월', 'CA1', '101', '2024-03-04 10:00', 'CAR1'), (24002, 'CA002', 'cadoc1', 2, '073세09개월', 'CA2', '102', '2024-03-05 11:00', 'CAR1');
+-- 입원환자현황 graph: CA003 also admitted 3/5 (discharged 3/6, no JSI stay); 예약 3/4: CA001 visited, CA002 and CA004 missed, 3/6: CA003 visited
+INSERT INTO ADM (ADMNO, CNO, DOCTORUID, UDEPT, AGE, WARD, ROOMNO, IWDATE, TWDATE, JINRYOSIL) VALUES (24003, 'CA003', 'cadoc1', 3, '034세02개월', 'CA3', '103', '2024-03-05 15:00', '2024-03-06', 'CAR1');
+DELETE FROM SCHED WHERE CNO LIKE 'CA%';
+INSERT INTO SCHED (CNO, JINRYOSIL, PATIENT, PREGI, SDATE, SCHECK) VALUES ('CA001', 'CAR1', '정청구', '6001011234567', '2024-03-04', 1),
+  ('CA002', 'CAR1', '한청구', '5006012234567', '2024-03-04', 0), ('CA004', 'CAR1', '윤당뇨', '5503011234567', '2024-03-04', 0), ('CA003', 'CAR1', '오보호', '9001011234567', '2024-03-06', 1);
 INSERT INTO JSI2024 (WNO, ADMNO, CNO, JSDATE, DOCTORUID, UDEPT) VALUES
   (24011, 24001, 'CA001', '2024-03-04', 'cadoc1', 1), (24012, 24001, 'CA001', '2024-03-05', 'cadoc1', 1), (24013, 24002, 'CA002', '2024-03-05', 'cadoc1', 2);
 -- 검진: CA001 직장 일반+생활습관(137)+위암, CA002 지역 일반(135)
@@ -388,6 +393,24 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
 
         Assert.AreEqual(new[] { 1.0, 4 }, new[] { Num(Row(m, "건수"), "BOHO"), Num(Row(m, "건수"), "SUM") });
         Assert.AreEqual(136000.0, Num(Row(m, "총진료비"), "SUM"));
+    }
+
+    // Graphs (table view): 월별청구서 → rows 총진료비…청구액 by 보험구분 (series 1 = 공단), 월별청구통계 → 총진료비 per month,
+    // 입원환자현황 → admissions per day, 예약환자통계 → per day 예약/이행/부도 (series 2 = 부도).
+    [TestCase(enSubject.chetic, "2024-03-01", "2024-03-31", "총진료비", 1, 21000.0)]
+    [TestCase(enSubject.chetic_month, "2024-02-01", "2024-03-31", "3", 0, 138000.0)]
+    [TestCase(enSubject.admin, "2024-03-01", "2024-03-31", "2024-03-05", 0, 2.0)]
+    [TestCase(enSubject.schedule, "2024-03-01", "2024-03-31", "2024-03-04", 2, 2.0)]
+    public void Graph_PointOfTheTable(enSubject id, string start, string end, string label, int series, double value)
+    {
+        YSRStatSearchCondi c = Condi(id, start, end);
+        DataTable t = M(c);
+        SoftwareFX.ChartFX.Chart chart = new SoftwareFX.ChartFX.Chart();
+
+        NoMessage(() => { StatGraphCom.MakeGraph(c, t, chart, enViewLarge.sel_Table); return t; });
+
+        int point = Enumerable.Range(0, chart.AxisX.Label.Count).Single(i => chart.AxisX.Label[i] == label);
+        Assert.AreEqual(value, chart.Value[series, point]);
     }
 
     private static DataTable M(YSRStatSearchCondi c) { return NoMessage(() => StatQueryCom.MakeQuery(c, new C1FlexGrid(), "")); }
