@@ -645,8 +645,6 @@ namespace NorlaDor.YSR.FStatSearchCls {
 
 			m_Chart.Gallery = Gallery.Curve;
 			foreach (DataRow dr in dt.Rows) {
-				// The label pass skips the total row by name, but the value pass below writes
-				// every row, total included.
 				if (Convert.ToString(dr["DAY"]) != "합계") {
 					xAxis.Label[col] = Convert.ToString(dr["DAY"]).Substring(0, 10);
 					col++;
@@ -655,6 +653,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 			m_Chart.OpenData(COD.Values, 1, col);
 
 			foreach (DataRow dr in dt.Rows) {
+				if (Convert.ToString(dr["DAY"]) == "합계") continue;
 				m_Chart.Value[0, lv_Count] = Convert.ToInt32(dr["ISSUECNT"]);
 				m_Chart.Value[1, lv_Count] = Convert.ToInt32(dr["CASHAMT"]);
 				lv_Count++;
