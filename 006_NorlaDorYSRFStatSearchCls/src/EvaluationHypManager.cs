@@ -598,8 +598,9 @@ namespace NorlaDor.YSR.FStatSearchCls
                     // P and PERCENT refer to aliases defined in the same select list. The HAVING
                     // below filters on TRDAY, AGE and P as aliases. SQL Anywhere resolves
                     // select-list aliases; the PostgreSQL form repeats the expressions.
+                    string pgPercent = "TRUNCNUM((cast(coalesce(SUM(A.TRDAY), 0) as numeric)/" + EvaPeriod.Days.ToString() + " *100), 2)";
                     aQuery += YSRConnect.UsingPostgreSql
-                        ? "      TRUNCNUM((cast(coalesce(SUM(A.TRDAY), 0) as numeric)/" + EvaPeriod.Days.ToString() + " *100), 2) AS P , STRING(TRUNCNUM((cast(coalesce(SUM(A.TRDAY), 0) as numeric)/" + EvaPeriod.Days.ToString() + " *100), 2), '%') AS PERCENT  "
+                        ? "      " + pgPercent + " AS P , STRING(" + pgPercent + ", '%') AS PERCENT  "
                         : "      TRUNCNUM((cast(TRDAY as bigint)/cast(TOTDAY as bigint) *100), 2) AS P , STRING(P, '%') AS PERCENT  ";
                     aQuery += "FROM ( ";
                     for (int i = aStartYear; i <= aEndYear; i++)
@@ -625,7 +626,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         : "HAVING COUNT(CNO) >= 2 AND TRDAY >= 7 AND AGE >= 30 ";
                     if (m_SubQuery == "처방지속군비율")
                     {
-                        aQuery += YSRConnect.UsingPostgreSql ? "AND TRUNCNUM((cast(coalesce(SUM(A.TRDAY), 0) as numeric)/" + EvaPeriod.Days.ToString() + " *100), 2) >= 80 " : "AND P >= 80 ";
+                        aQuery += YSRConnect.UsingPostgreSql ? "AND " + pgPercent + " >= 80 " : "AND P >= 80 ";
                     }
                     aQuery += "ORDER BY CNO ";
                 }
