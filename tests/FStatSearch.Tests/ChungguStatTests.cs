@@ -2,18 +2,15 @@
 // 적정성평가, 검진, 사용자통계 — run as the FStatCtrl forms run them (StatQueryCom → Manager → grid),
 // over claims and visits of 2024 (patients CA…) whose totals the tests work out by hand.
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using NUnit.Framework;
 using NorlaDor.YSR.FStatSearchCls;
 using NorlaDor.YSR.YSRComClass;
 
-[TestFixture, Apartment(System.Threading.ApartmentState.STA)]
-public class ChungguStatTests
+[TestFixture, Apartment(System.Threading.ApartmentState.STA), SetCulture("ko-KR")]
+public class ChungguStatTests : StatFamilyTests
 {
     [OneTimeSetUp]
     public void Seed()
@@ -89,22 +86,6 @@ INSERT INTO USTCODE (TITLEID, UCODE, KNAME) VALUES (24044, 'CAY1', '혈압약');
 INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, ILSUGA, CGSUGA, JBSUGA, USERID) VALUES
   (24001, 1, 'CAY1', 'CA1001', '혈압약A', 1, 30, 1, 100, '100', 100, 'cadoc1'), (24002, 1, 'CAY1', 'CA1001', '혈압약A', 2, 10, 1, 100, '100', 100, 'cadoc1');
 ");
-    }
-
-    private System.Globalization.CultureInfo m_Culture;
-
-    // FStat is a Korean program: the managers format dates in the Korean short format (yyyy-MM-dd).
-    [SetUp]
-    public void KoreanCulture()
-    {
-        m_Culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ko-KR");
-    }
-
-    [TearDown]
-    public void RestoreCulture()
-    {
-        System.Threading.Thread.CurrentThread.CurrentCulture = m_Culture;
     }
 
     private static YSRStatSearchCondi Condi(enSubject id, string start, string end)
@@ -407,40 +388,17 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         DataTable t = M(c);
         SoftwareFX.ChartFX.Chart chart = new SoftwareFX.ChartFX.Chart();
 
-        NoMessage(() => { StatGraphCom.MakeGraph(c, t, chart, enViewLarge.sel_Table); return t; });
+        StatGraphCom.MakeGraph(c, t, chart, enViewLarge.sel_Table);
 
         int point = Enumerable.Range(0, chart.AxisX.Label.Count).Single(i => chart.AxisX.Label[i] == label);
         Assert.AreEqual(value, chart.Value[series, point]);
     }
 
-    private static DataTable M(YSRStatSearchCondi c) { return NoMessage(() => StatQueryCom.MakeQuery(c, new C1FlexGrid(), "")); }
+    private static DataTable M(YSRStatSearchCondi c) { return StatQueryCom.MakeQuery(c, new C1FlexGrid(), ""); }
 
-    private static DataTable S(YSRStatSearchCondi c, string key) { return NoMessage(() => StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), key, "")); }
+    private static DataTable S(YSRStatSearchCondi c, string key) { return StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), key, ""); }
 
-    private static DataTable D(YSRStatSearchCondi c, string key1, string key2) { return NoMessage(() => StatQueryCom.MakeQuerySub2(c, new C1FlexGrid(), key1, key2, "")); }
-
-    /// <summary>Runs a query as the form does; StatQueryCom shows a failure in a message box, which fails the test here.</summary>
-    private static DataTable NoMessage(Func<DataTable> query)
-    {
-        List<string> shown = new List<string>();
-        Timer timer = new Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                if (f.Modal)
-                {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    shown.Add(text != null ? Convert.ToString(text.GetValue(f)) : f.Text);
-                    f.DialogResult = DialogResult.OK;
-                }
-        };
-        timer.Start();
-        DataTable t;
-        try { t = query(); }
-        finally { timer.Stop(); timer.Dispose(); }
-        if (shown.Count > 0) Assert.Fail("message box: " + string.Join(" | ", shown));
-        return t;
-    }
+    private static DataTable D(YSRStatSearchCondi c, string key1, string key2) { return StatQueryCom.MakeQuerySub2(c, new C1FlexGrid(), key1, key2, ""); }
 
     private static DataRow Row(DataTable t, string gubun) { return StatSearchTests.Row(t, "GUBUN", gubun); }
 }

@@ -3,21 +3,16 @@
 // patients JA… whose totals the tests know.
 using System;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using NUnit.Framework;
 using NorlaDor.YSR.FStatSearchCls;
 using NorlaDor.YSR.YSRComClass;
 
-[TestFixture, Apartment(ApartmentState.STA)]
-public class JinryoStatTests
+[TestFixture, Apartment(ApartmentState.STA), SetCulture("ko-KR")]
+public class JinryoStatTests : StatFamilyTests
 {
-    CultureInfo m_Culture;
-    System.Windows.Forms.Timer m_Closer;
-    int m_Dialogs;
 
     [OneTimeSetUp]
     public void Seed()
@@ -81,27 +76,6 @@ INSERT INTO TRI2022 (WNO, ONO, TRCODE, CGCODE, KNAME, ITEM, CGSUGA, ILSUGA, JBSU
   (5, 3, 'JAS01', 'O7020JA1', '투석', '0801', '0', 0, 0, 1, 1, 1, 3, 'jadoc1');
 INSERT INTO SUTAKCODEI2022 (WNO, ONO, BUNUPGUBUN) VALUES (5, 1, 0), (5, 2, 0), (5, 3, 0);
 INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNGY, RECVMONEY) VALUES (22001, 22001, '2022-03-06', 20000, 4000, 16000, 0, 4000);");
-    }
-
-    // FStat is a Korean program: the managers hand dates to the SQL in the Korean short format (yyyy-MM-dd).
-    // A failing statistic shows its error in message boxes: they are closed and fail the test instead of waiting.
-    [SetUp]
-    public void Korean()
-    {
-        m_Culture = Thread.CurrentThread.CurrentCulture;
-        Thread.CurrentThread.CurrentCulture = new CultureInfo("ko-KR");
-        m_Dialogs = 0;
-        m_Closer = new System.Windows.Forms.Timer { Interval = 100 };
-        m_Closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { m_Dialogs++; f.DialogResult = DialogResult.OK; } };
-        m_Closer.Start();
-    }
-
-    [TearDown]
-    public void Restore()
-    {
-        Thread.CurrentThread.CurrentCulture = m_Culture;
-        m_Closer.Dispose();
-        Assert.AreEqual(0, m_Dialogs, "error message boxes shown");
     }
 
     static YSRStatSearchCondi Condi(enSubject id)

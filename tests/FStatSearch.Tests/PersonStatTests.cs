@@ -9,25 +9,9 @@ using NUnit.Framework;
 using NorlaDor.YSR.FStatSearchCls;
 using NorlaDor.YSR.YSRComClass;
 
-[TestFixture, Apartment(System.Threading.ApartmentState.STA)]
-public class PersonStatTests
+[TestFixture, Apartment(System.Threading.ApartmentState.STA), SetCulture("ko-KR")]
+public class PersonStatTests : StatFamilyTests
 {
-    private System.Globalization.CultureInfo m_Culture;
-
-    // FStat is a Korean program (started with LANG=ko_KR.UTF-8): dates in the Korean short format.
-    [SetUp]
-    public void KoreanCulture()
-    {
-        m_Culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ko-KR");
-    }
-
-    [TearDown]
-    public void RestoreCulture()
-    {
-        System.Threading.Thread.CurrentThread.CurrentCulture = m_Culture;
-    }
-
     [OneTimeSetUp]
     public void Seed()
     {

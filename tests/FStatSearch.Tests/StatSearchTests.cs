@@ -274,3 +274,37 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         return count;
     }
 }
+
+/// <summary>
+/// The statistic families' fixtures (run in the Korean culture, as FStat is started): a statistic that fails shows
+/// its error in a message box (StatQueryCom), which is closed here and fails the test instead of waiting.
+/// </summary>
+public abstract class StatFamilyTests
+{
+    private Timer m_Closer;
+    private readonly System.Collections.Generic.List<string> m_Shown = new System.Collections.Generic.List<string>();
+
+    [SetUp]
+    public void CloseMessageBoxes()
+    {
+        m_Shown.Clear();
+        m_Closer = new Timer { Interval = 50 };
+        m_Closer.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            {
+                System.Reflection.FieldInfo text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                m_Shown.Add(text != null ? Convert.ToString(text.GetValue(f)) : f.Text);
+                f.DialogResult = DialogResult.OK;
+            }
+        };
+        m_Closer.Start();
+    }
+
+    [TearDown]
+    public void NoMessageBoxShown()
+    {
+        m_Closer.Dispose();
+        Assert.IsEmpty(m_Shown, "error message boxes shown");
+    }
+}
