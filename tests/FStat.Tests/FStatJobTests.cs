@@ -228,14 +228,14 @@ namespace NorlaDor.YSR.FStat
             Call("OnSearch", null, EventArgs.Empty);
 
             Form child = fm.MdiChildren.Single(c => !c.IsDisposed);
-            DataTable[] tables = (DataTable[])child.GetType().BaseType.GetField("m_Tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(child);
+            DataTable[] tables = FormField<DataTable[]>(child, "m_Tables");
             Assert.AreEqual("2019-03-01", Condi.StartDate);
             Assert.AreEqual(1, tables[0].Rows.Count, string.Join("|", FStatFixture.Messages));
             Assert.AreEqual("2", Convert.ToString(tables[0].Rows[0]["RESCNT"]));
 
             C1.Win.C1FlexGrid.C1FlexGrid grid1 = FStatFixture.Find<C1.Win.C1FlexGrid.C1FlexGrid>(child, "grid1");
             grid1.Row = grid1.Rows.Fixed;
-            child.GetType().BaseType.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { 0 });
+            DoubleClick(child, 0);
             Assert.AreEqual(2, tables[1].Rows.Count);
 
             // the user moves 성공률 next to the date and widens it; closing keeps the layout for the next search
@@ -284,24 +284,35 @@ namespace NorlaDor.YSR.FStat
             Call("OnSearch", null, EventArgs.Empty);
 
             Form child = fm.MdiChildren.Single(c => !c.IsDisposed);
-            Type form = child.GetType().BaseType;
-            DataTable[] tables = (DataTable[])form.GetField("m_Tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(child);
-            string[] keys = (string[])form.GetField("m_Keys", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(child);
+            DataTable[] tables = FormField<DataTable[]>(child, "m_Tables");
+            string[] keys = FormField<string[]>(child, "m_Keys");
             C1.Win.C1FlexGrid.C1FlexGrid grid1 = FStatFixture.Find<C1.Win.C1FlexGrid.C1FlexGrid>(child, "grid1");
             C1.Win.C1FlexGrid.C1FlexGrid grid2 = FStatFixture.Find<C1.Win.C1FlexGrid.C1FlexGrid>(child, "grid2");
             grid1.Row = grid1.Rows.Fixed;
             grid1.Col = grid1.Cols["BOHO"].Index;
-            form.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { 0 });
+            DoubleClick(child, 0);
             Assert.AreEqual("2", keys[0], "외래 보호");
             Assert.AreEqual(new[] { "I10" }, tables[1].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["UCODE"]).Trim()).ToArray());
 
             grid1.Col = grid1.Cols["AP"].Index;
-            form.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { 0 });
+            DoubleClick(child, 0);
             Assert.AreEqual("0", keys[0], "외래 보험: the inpatient claim is not listed");
             Assert.AreEqual(new[] { "J00" }, tables[1].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["UCODE"]).Trim()).ToArray());
             grid2.Row = grid2.Rows.Fixed;
-            form.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { 1 });
+            DoubleClick(child, 1);
             Assert.AreEqual(new[] { "T9001" }, tables[2].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["CNO"])).ToArray());
+        }
+
+        /// <summary>A field of the statistic form's base (frmGridBase).</summary>
+        static T FormField<T>(Form child, string name)
+        {
+            return (T)child.GetType().BaseType.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(child);
+        }
+
+        /// <summary>The user double-clicks the current row of the form's grid at that level.</summary>
+        static void DoubleClick(Form child, int level)
+        {
+            child.GetType().BaseType.GetMethod("OnGridDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(child, new object[] { level });
         }
 
         static System.Collections.Generic.IEnumerable<TreeNode> All(TreeNodeCollection nodes)
