@@ -26,21 +26,34 @@ namespace StandInServer
                 .Select(t => (IStandIn)Activator.CreateInstance(t)).ToList();
             foreach (var service in services)
             {
-                var listener = new HttpListener();
-                listener.Prefixes.Add(service.Prefix);
-                try { listener.Start(); }
-                catch (Exception ex) { Console.Error.WriteLine($"{service.GetType().Name} on {service.Prefix}: {ex.Message}"); continue; }
-                Console.WriteLine($"{service.GetType().Name} on {service.Prefix}");
-                new Thread(() => Serve(listener, service)) { IsBackground = true }.Start();
+                if (Host(service) == null) Console.Error.WriteLine($"{service.GetType().Name} on {service.Prefix}: the port is taken");
+                else Console.WriteLine($"{service.GetType().Name} on {service.Prefix}");
             }
             Thread.Sleep(Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// Listens on the service's prefix and serves it on a background thread until the listener is closed (this
+        /// server, and the tests that host a stand-in in their own process); null when the port is taken, e.g. by a
+        /// running stand-in server.
+        /// </summary>
+        public static HttpListener Host(IStandIn service)
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add(service.Prefix);
+            try { listener.Start(); }
+            catch (Exception e) when (e is HttpListenerException || e is System.Net.Sockets.SocketException) { return null; }
+            new Thread(() => Serve(listener, service)) { IsBackground = true }.Start();
+            return listener;
         }
 
         static void Serve(HttpListener listener, IStandIn service)
         {
             while (true)
             {
-                var context = listener.GetContext();
+                HttpListenerContext context;
+                try { context = listener.GetContext(); }
+                catch (Exception) when (!listener.IsListening) { return; }
                 ThreadPool.QueueUserWorkItem(_ =>
                 {
                     try { service.Handle(context); }

@@ -35,15 +35,7 @@ namespace DeskInfo.Tests
         public void StartUp()
         {
             // The content API stand-in, in this process unless the stand-in server already serves it.
-            var api = new StandInServer.DeskInfoApi();
-            try
-            {
-                host = new HttpListener();
-                host.Prefixes.Add(api.Prefix);
-                host.Start();
-                new Thread(() => { try { while (true) { var c = host.GetContext(); ThreadPool.QueueUserWorkItem(_ => api.Handle(c)); } } catch (Exception) { } }) { IsBackground = true }.Start();
-            }
-            catch (Exception) { host = null; }
+            host = StandInServer.Program.Host(new StandInServer.DeskInfoApi());
             Reset();
             // As Program.Main: the run values, then the resident form, whose 10-second timer does the first daily refresh.
             Program.Setup(new[] { "ExecMode=Release", "ApiServiceDomain=" + Api, "WebResourceDomain=" + Api, "PCID=PC01", "LOGINID=ysr" });

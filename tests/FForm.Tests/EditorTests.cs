@@ -28,22 +28,7 @@ public class EditorTests : FFormTestBase
         StandInServer.IStandIn[] services = { new StandInServer.FormLibraryService(), new StandInServer.UBRSFileServer() };
         for (int i = 0; i < services.Length; i++)
         {
-            if (hosts[i] != null) continue;
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add(services[i].Prefix);
-            try { listener.Start(); }
-            catch (Exception e) when (e is HttpListenerException || e is System.Net.Sockets.SocketException) { continue; }   // the stand-in server already runs it
-            hosts[i] = listener;
-            StandInServer.IStandIn service = services[i];
-            new System.Threading.Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext c;
-                    try { c = listener.GetContext(); } catch (HttpListenerException) { return; }
-                    System.Threading.ThreadPool.QueueUserWorkItem(_ => service.Handle(c));
-                }
-            }) { IsBackground = true }.Start();
+            if (hosts[i] == null) hosts[i] = StandInServer.Program.Host(services[i]);
         }
         TestDatabase.Sql(@"
 DELETE FROM DISEACODE WHERE UCODE = 'ED1';

@@ -48,21 +48,9 @@ namespace QuavaLia.Tests
 
         static void HostStandIns()
         {
+            // each one unless the stand-in server already runs it
             foreach (var service in new StandInServer.IStandIn[] { new StandInServer.QuavaLiaApi(), new StandInServer.QuavaLiaAdminApi(), new StandInServer.QuavaLiaKms() })
-            {
-                var listener = new HttpListener();
-                listener.Prefixes.Add(service.Prefix);
-                try { listener.Start(); }
-                catch (HttpListenerException) { continue; }   // the stand-in server already runs it
-                new Thread(() =>
-                {
-                    while (true)
-                    {
-                        var context = listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => service.Handle(context));
-                    }
-                }) { IsBackground = true }.Start();
-            }
+                StandInServer.Program.Host(service);
         }
 
         static void LoadTestData()

@@ -252,17 +252,7 @@ namespace YSRPrint.Tests
         /// <summary>The publication-number stand-in, in this process (unless the stand-in server already runs).</summary>
         void StartStandIn()
         {
-            if (host != null) return;
-            StandInServer.FStatPublicationService service = new StandInServer.FStatPublicationService();
-            try
-            {
-                host = new HttpListener();
-                host.Prefixes.Add(service.Prefix);
-                host.Start();
-            }
-            catch (HttpListenerException) { host = null; return; }
-            HttpListener listening = host;
-            new Thread(() => { try { while (true) { HttpListenerContext c = listening.GetContext(); ThreadPool.QueueUserWorkItem(_ => service.Handle(c)); } } catch (Exception) { } }) { IsBackground = true }.Start();
+            if (host == null) host = StandInServer.Program.Host(new StandInServer.FStatPublicationService());
         }
     }
 }
