@@ -280,8 +280,8 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         c.TagId = "44&24044";
 
         DataTable m = M(c);
-        DataTable s = S(c, "CAY1|CA1001");
-        DataTable d = D(c, "CAY1|CA1001", "2024-03-05");
+        DataTable s = S(c, "CAY1|2024-03-04/2024-03-05|혈압약A|CA1001");
+        DataTable d = D(c, "CAY1|2024-03-04/2024-03-05|혈압약A|CA1001", "2024-03-05");
 
         DataRow item = StatSearchTests.Row(m, "YCODE", "CAY1");
         Assert.AreEqual(new object[] { "CA1001", 50.0 }, new object[] { item["CGCODE"], item["TOTCNT"] });

@@ -98,8 +98,8 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
         YSRStatSearchCondi c = Condi(enSubject.jsorder);
 
         DataTable m = M(c);
-        DataTable s = S(c, "JAD01¿JAC01¿2022-03-02/2022-03-09");
-        DataTable d = D(c, "JAD01¿JAC01¿2022-03-02/2022-03-09", "2022-03-09");
+        DataTable s = S(c, "JAD01¿JAC01¿2022-03-02/2022-03-09¿진료정");
+        DataTable d = D(c, "JAD01¿JAC01¿2022-03-02/2022-03-09¿진료정", "2022-03-09");
 
         DataRow jad = StatSearchTests.Row(m, "YCODE", "JAD01");
         Assert.AreEqual(new object[] { "2022-03-02/2022-03-09", 13.0, 1300.0 }, new object[] { jad["BEGINDATE"], N(jad, "TOTCNT"), N(jad, "TOTAMT") });
@@ -214,7 +214,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
         YSRStatSearchCondi c = Condi(enSubject.hyangjung);
 
         DataRow jad = StatSearchTests.Row(M(c), "UCODE", "JAD01");
-        DataTable s = S(c, "JAD01|2022-03-01/2022-03-31");
+        DataTable s = S(c, "JAD01|2022-03-01/2022-03-31|진료정");
 
         Assert.AreEqual(new[] { 13.0, 1300.0 }, new[] { N(jad, "TOTCNT"), N(jad, "TOTAMT") });
         CollectionAssert.AreEquivalent(new[] { "JA001:6", "JA001:5", "JA002:2" }, s.Rows.Cast<DataRow>().Select(r => r["CNO"] + ":" + r["USECNT"]).ToArray());
@@ -283,8 +283,8 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
         YSRStatSearchCondi c = Condi(enSubject.VMT);
 
         DataRow jan = StatSearchTests.Row(M(c), "YCODE", "JAN01");
-        DataTable s = S(c, "JAN01|2022-03-02/2022-03-06");
-        DataTable d = D(c, "JAN01|2022-03-02/2022-03-06", "2022-03-06");
+        DataTable s = S(c, "JAN01|2022-03-02/2022-03-06|비급여검사");
+        DataTable d = D(c, "JAN01|2022-03-02/2022-03-06|비급여검사", "2022-03-06");
 
         Assert.AreEqual(new[] { 3.0, 9000.0 }, new[] { N(jan, "TOTCNT"), N(jan, "TOTAMT") });
         Assert.AreEqual(new[] { 3000.0, 6000.0, 9000.0 }, new[] { "2022-03-02", "2022-03-06", "합계" }.Select(x => N(StatSearchTests.Row(s, "JSDATE", x), "USETOTAMT")).ToArray());

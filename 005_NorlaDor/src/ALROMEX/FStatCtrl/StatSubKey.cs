@@ -6,6 +6,7 @@ namespace NorlaDor.ALROMEX.FStatCtrl
 {
     /// <summary>
     /// 위 그리드에서 고른 줄 → 아래 그리드 조회의 열쇠 글 (조회 클래스가 aSubQuery/aDetailQuery 로 받아 풀어 쓴다).
+    /// 같은 글이 그 그리드 출력·엑셀의 부제(m_SubCap)로 보고서에 가서, 보고서가 보이는 부분(처방 이름 따위)도 담는다.
     /// 날짜 열은 yyyy-MM-dd 로 적는다. 따로 적지 않은 통계는 첫 열의 값이다.
     /// aColumn: 두 번 누른 칸의 열 이름 (열에 따라 열쇠가 다른 통계).
     /// </summary>
@@ -30,16 +31,16 @@ namespace NorlaDor.ALROMEX.FStatCtrl
                 case enSubject.dischetic:
                     return Join(aRow, "|", "SCODE", "KNAME");
                 case enSubject.hyangjung:
-                    return Join(aRow, "|", "UCODE") + "|" + aCondi.StartDate + "/" + aCondi.EndDate;
+                    return Join(aRow, "|", "UCODE") + "|" + aCondi.StartDate + "/" + aCondi.EndDate + "|" + Join(aRow, "|", "KNAME");
                 case enSubject.evalhyp:
                 case enSubject.evaldia:
                     return Join(aRow, "|", "INDEXNAME");
                 case enSubject.dayjs:
                     return Join(aRow, "|", "JSDATE");
                 case enSubject.VMT:
-                    return aLevel == 1 ? Join(aRow, "|", "YCODE", "BEGINDATE") : Join(aRow, "|", "JSDATE");
+                    return aLevel == 1 ? Join(aRow, "|", "YCODE", "BEGINDATE", "YNAME") : Join(aRow, "|", "JSDATE");
                 case enSubject.jsorder:
-                    return aLevel == 1 ? Join(aRow, "¿", "YCODE", "CGCODE", "BEGINDATE") : Join(aRow, "|", "JSDATE");
+                    return aLevel == 1 ? Join(aRow, "¿", "YCODE", "CGCODE", "BEGINDATE", "YNAME") : Join(aRow, "|", "JSDATE");
                 case enSubject.NGY:
                     return Join(aRow, "|", "JDSNAME");
                 case enSubject.jlmed:
@@ -47,9 +48,25 @@ namespace NorlaDor.ALROMEX.FStatCtrl
                 case enSubject.checkup:
                     return Join(aRow, "|", "CHECKUPDATE", "WORKPLACEAREATYPE");
                 case enSubject.month_old:
-                    return aLevel == 1 ? Join(aRow, "|", "YCODE", "CGCODE") : Join(aRow, "|", "JSDATE");
+                    return aLevel == 1 ? Join(aRow, "|", "YCODE", "BEGINDATE", "YNAME", "CGCODE") : Join(aRow, "|", "JSDATE");
             }
             return Value(aRow, 0);
+        }
+
+        /// <summary>
+        /// 세부 그리드 출력·엑셀의 부제: 기간별처방·비급여처방·사용자통계의 세부 보고서는 위 열쇠(처방 이름을 담은)와
+        /// 세부 열쇠를 ", " 로 이어 읽는다 (기간별처방의 합계 줄 둘이면 "¿¿¿, 합계"). 그 밖의 통계는 세부 열쇠 그대로.
+        /// </summary>
+        public static string Caption(YSRStatSearchCondi aCondi, string aUpperKey, string aKey)
+        {
+            switch (aCondi.StatId)
+            {
+                case enSubject.jsorder:
+                case enSubject.VMT:
+                case enSubject.month_old:
+                    return aUpperKey + ", " + aKey;
+            }
+            return aKey;
         }
 
         private static string Join(DataRow aRow, string aSeparator, params string[] aColumns)

@@ -146,14 +146,14 @@ namespace NorlaDor.ALROMEX.FStatCtrl
             m_lblCount.Text = t == null ? string.Empty : "[" + (aLevel + 1) + "] " + t.Rows.Count + "건";
         }
 
-        /// <summary>출력·엑셀에 넘길 것: 고른 그리드의 표, 화면 구분, 부제(그 그리드를 채운 열쇠)</summary>
+        /// <summary>출력·엑셀에 넘길 것: 고른 그리드의 표, 화면 구분, 부제(그 그리드를 채운 열쇠; 세부 그리드는 StatSubKey.Caption)</summary>
         private bool GetActive(out DataTable aTable, out enViewLarge aView, out string aSubCap)
         {
             int level = m_ActiveGrid;
             while (level > 0 && m_Tables[level] == null) level--;
             aTable = m_Tables[level];
             aView = (enViewLarge)level;
-            aSubCap = level == 0 ? string.Empty : m_Keys[level - 1];
+            aSubCap = level == 0 ? string.Empty : level == 1 ? m_Keys[0] : StatSubKey.Caption(m_Condi, m_Keys[0], m_Keys[1]);
             if (aTable == null || m_Condi == null)
             {
                 MessageBox.Show(YSRMsgStr.After_Search, YSRMsgStr.Stat, MessageBoxButtons.OK, MessageBoxIcon.Information);
