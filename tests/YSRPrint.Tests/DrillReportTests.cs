@@ -216,5 +216,18 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
             StringAssert.Contains("[약 품 명] 처방정", preview);
             StringAssert.Contains("두처방", sheet);
         }
+
+        // 모바일접수통계: a day of the month opens that day's patients (the key is the day)
+        [Test]
+        public void Mobile_DetailReportShowsTheDaysPatients()
+        {
+            Search(enSubject.mobile, 3);
+            DoubleClick(1, "REALMONTH", "3");
+            DoubleClick(2, "JSDATE", "2013-03-04");
+            string preview, sheet;
+            PrintAndExcel(out preview, out sheet);
+            StringAssert.Contains("[조 회 일] 2013-03-04", preview);
+            StringAssert.Contains("H4002", sheet);
+        }
     }
 }

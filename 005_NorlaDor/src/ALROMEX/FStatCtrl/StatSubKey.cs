@@ -49,6 +49,9 @@ namespace NorlaDor.ALROMEX.FStatCtrl
                     return Join(aRow, "|", "CHECKUPDATE", "WORKPLACEAREATYPE");
                 case enSubject.month_old:
                     return aLevel == 1 ? Join(aRow, "|", "YCODE", "BEGINDATE", "YNAME", "CGCODE") : Join(aRow, "|", "JSDATE");
+                case enSubject.mobile:
+                    if (aLevel == 2) return Join(aRow, "|", "JSDATE");
+                    break;
             }
             return Value(aRow, 0);
         }
