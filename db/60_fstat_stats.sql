@@ -93,6 +93,9 @@ CREATE OR REPLACE FUNCTION dba.getsubjecttohan(subject text) RETURNS varchar LAN
     WHEN '15' THEN '비뇨의학과' WHEN '16' THEN '영상의학과' WHEN '17' THEN '방사선종양학과' WHEN '18' THEN '병리과' WHEN '19' THEN '진단검사의학과'
     WHEN '20' THEN '결핵과' WHEN '21' THEN '재활의학과' WHEN '22' THEN '핵의학과' WHEN '23' THEN '가정의학과' WHEN '24' THEN '응급의학과'
     WHEN '25' THEN '직업환경의학과' WHEN '26' THEN '예방의학과' WHEN '49' THEN '치과' WHEN '80' THEN '한방' ELSE coalesce(subject, '') END $$;
+-- PCINFO.SUBJECT 는 정수
+CREATE OR REPLACE FUNCTION dba.getsubjecttohan(subject integer) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$
+  SELECT dba.getsubjecttohan(subject::text) $$;
 
 
 -- ===== Tables =====

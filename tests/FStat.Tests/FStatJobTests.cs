@@ -13,7 +13,7 @@ using NUnit.Framework;
 namespace NorlaDor.YSR.FStat
 {
     [TestFixture]
-    public class FStatJobTests
+    public partial class FStatJobTests
     {
         frmMain fm;
 
