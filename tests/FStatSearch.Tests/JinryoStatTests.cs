@@ -9,6 +9,7 @@ using C1.Win.C1FlexGrid;
 using NUnit.Framework;
 using NorlaDor.YSR.FStatSearchCls;
 using NorlaDor.YSR.YSRComClass;
+using NorlaDor.ALROMEX.FStatCtrl;
 
 [TestFixture, Apartment(ApartmentState.STA), SetCulture("ko-KR")]
 public class JinryoStatTests : StatFamilyTests
@@ -190,15 +191,17 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
         Assert.AreEqual(new[] { 8000.0, 5600.0, 2400.0, 1000.0 }, new[] { "TOTJINRYOBI", "CHUNGGU", "BONGY", "BONNGY" }.Select(x => N(r, x)).ToArray());
     }
 
-    // 연령별상병통계: per diagnosis outpatient visits and inpatient stays with their money → age bands → patients.
+    // 연령별상병통계: per diagnosis outpatient visits and inpatient stays with their money → age bands → patients;
+    // the keys are those the form makes from the double-clicked rows (the diagnosis, then its age band).
     [Test]
     public void DisAge_DiagnosisThenAgeBandsThenPatients()
     {
         YSRStatSearchCondi c = Condi(enSubject.disage);
 
         DataTable m = M(c);
-        DataTable s = S(c, "JA10,진료병1");
-        DataTable d = D(c, "JA10,진료병1", "61~70");
+        string disease = StatSubKey.Make(c, 1, StatSearchTests.Row(m, "SCODE", "JA10"));
+        DataTable s = S(c, disease);
+        DataTable d = D(c, disease, StatSubKey.Make(c, 2, StatSearchTests.Row(s, "AGE", "61~70")));
 
         Assert.AreEqual(new[] { 3.0, 50000.0, 37000.0, 13000.0 }, new[] { "PCNT", "TOTJINRYOBI", "CHUNGGU", "BONGY" }.Select(x => N(StatSearchTests.Row(m, "SCODE", "JA10"), x)).ToArray());
         Assert.AreEqual(1.0, N(StatSearchTests.Row(m, "SCODE", "JA20"), "PCNT"));

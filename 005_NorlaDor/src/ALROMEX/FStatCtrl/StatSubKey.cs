@@ -23,7 +23,7 @@ namespace NorlaDor.ALROMEX.FStatCtrl
                     return code.Length == 0 ? " " : code;
                 case enSubject.disage:
                     if (aLevel == 1) return Join(aRow, ",", "SCODE", "KNAME");
-                    break;
+                    return Join(aRow, "", "AGE");
                 case enSubject.chetic_order:
                     return Join(aRow, ",", "UCODE", "CGC", "CGNAME");
                 case enSubject.chetic_disease:
