@@ -339,7 +339,7 @@ namespace C1.Win.C1FlexGrid
             return true;
         }
 
-        /// <summary>The cell's text as shown (column format, else row format).</summary>
+        /// <summary>The cell's text as shown: a number or date in the column format, else the row format; text as it is.</summary>
         public string GetDataDisplay(int row, int col)
         {
             object v = GetData(row, col);
@@ -348,11 +348,6 @@ namespace C1.Win.C1FlexGrid
             if (fmt.Length > 0)
             {
                 IFormattable f = v as IFormattable;
-                if (f == null && v is string)
-                {
-                    double d;
-                    if (double.TryParse((string)v, out d)) f = d;
-                }
                 if (f != null) return f.ToString(fmt, null);
             }
             return Convert.ToString(v);

@@ -4,6 +4,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using NUnit.Framework;
 
 namespace NorlaDor.YSR.FStat
@@ -57,6 +58,36 @@ INSERT INTO CHECKUP (ID, PATIENTNUMBER, CHECKUPDATE, CHECKUPYEAR, CHECKUPWORKPLA
 
             DataTable main = FormField<DataTable[]>(fm.MdiChildren.Single(c => !c.IsDisposed), "m_Tables")[0];
             Assert.AreEqual(new[] { "I10 1" }, main.Rows.Cast<DataRow>().Select(r => r["SCODE"] + " " + r["PCNT"]).ToArray(), string.Join("|", FStatFixture.Messages));
+        }
+
+        // 검진현황: the year in the main grid and the lower grid's chart, resident and phone numbers show as their text.
+        [Test]
+        public void Checkups_ShowYearsAndChartResidentAndPhoneNumbersAsTheirText()
+        {
+            SeedMay2018();
+            TestDatabase.Sql("DELETE FROM FOPTION WHERE SETUPSECT = 'Use Checkup Payment'; INSERT INTO FOPTION (SETUPSECT, SETUPVALUE) VALUES ('Use Checkup Payment', '1');");
+            try
+            {
+                Start("doctor");
+                ChooseMay2018("검진통계", "검진현황");
+                Call("OnSearch", null, EventArgs.Empty);
+                Form child = fm.MdiChildren.Single(c => !c.IsDisposed);
+                C1FlexGrid grid1 = FStatFixture.Find<C1FlexGrid>(child, "grid1"), grid2 = FStatFixture.Find<C1FlexGrid>(child, "grid2");
+                grid1.Row = grid1.Rows.Fixed;
+                DoubleClick(child, 0);
+                Application.DoEvents();
+
+                Assert.AreEqual("2018", Shown(grid1, "CHECKUPDATE"));
+                Assert.AreEqual(new[] { "0918003", "8003101234567", "01091801234" },
+                    new[] { "CNO", "REGISTRATIONNUMBERSUB", "MOBILEPHONENUMBERSUB" }.Select(c => Shown(grid2, c)).ToArray());
+            }
+            finally { TestDatabase.Sql("DELETE FROM FOPTION WHERE SETUPSECT = 'Use Checkup Payment';"); }
+        }
+
+        /// <summary>The text the grid shows in that column of its first data row.</summary>
+        static string Shown(C1FlexGrid grid, string column)
+        {
+            return Convert.ToString(grid.View.Rows[0].Cells[grid.Cols[column].Index].Value);
         }
     }
 }
