@@ -28,6 +28,7 @@ namespace FForm
             cursor = new UBCursorFForm { Model = model };
             cursor.MainForm = this;
             cursor.Wnd = this;
+            cursor.Popup = m_popup;
 
             FormBorderStyle = FormBorderStyle.None;
             DoubleBuffered = true;

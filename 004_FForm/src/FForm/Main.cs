@@ -71,6 +71,7 @@ namespace FForm
             cursor = new UBCursorFForm { Model = model };
             cursor.MainForm = this;
             cursor.Wnd = this;
+            cursor.Popup = m_popup;
 
             Text = "증명서 발급";
             FormBorderStyle = FormBorderStyle.None;

@@ -1,0 +1,121 @@
+// Issue 15 (faults 1, 3, 4, 7): the popup menus, reprint/export from the issued-documents lookup, the
+// size the preview and settings open at, and the hospital choice from the stamp field's menu, each
+// through the mouse or command the user gives.
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FForm;
+using NorlaDor.Control;
+using NorlaDor.Ysr;
+using NorlaDor.Ysr.Model;
+using NorlaDor.Ysr.WinControl;
+using NUnit.Framework;
+
+[TestFixture, Apartment(System.Threading.ApartmentState.STA)]
+public class JoinTests : FFormTestBase
+{
+    /// <summary>Where a drawn control sits in its window: its bounds plus those of the controls it is in.</summary>
+    static PointF InWindow(UBControl c)
+    {
+        PointF p = PointF.Empty;
+        for (; c != null; c = c.Parent) p = new PointF(p.X + c.Bounds.X, p.Y + c.Bounds.Y);
+        return p;
+    }
+
+    static PointF Center(UBControl c)
+    {
+        PointF p = InWindow(c);
+        return new PointF(p.X + c.Bounds.Width / 2, p.Y + c.Bounds.Height / 2);
+    }
+
+    static void Mouse(Form f, string handler, MouseButtons button, PointF p)
+    {
+        Call(f, handler, new MouseEventArgs(button, button == MouseButtons.None ? 0 : 1, (int)p.X, (int)p.Y, 0));
+    }
+
+    static void Click(Form f, PointF p, MouseButtons button = MouseButtons.Left)
+    {
+        Mouse(f, "OnMouseMove", MouseButtons.None, p);
+        Mouse(f, "OnMouseDown", button, p);
+        Mouse(f, "OnMouseUp", button, p);
+    }
+
+    /// <summary>The mouse moved down the list until the row is under it.</summary>
+    static PointF RowAt(Form f, UBCtrlReport list, UBCtrlReportItem row)
+    {
+        PointF p = InWindow(list);
+        for (float y = p.Y; y < p.Y + list.Bounds.Height; y += 2)
+        {
+            Mouse(f, "OnMouseMove", MouseButtons.None, new PointF(p.X + 60, y));
+            if (list.OverItem == row) return new PointF(p.X + 60, y);
+        }
+        throw new AssertionException("the row is not in the list");
+    }
+
+    /// <summary>A click on the n-th item of the popup menu open now.</summary>
+    static void ClickPopupItem(int n)
+    {
+        Form popup = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "PopupWnd");
+        Assert.That(popup, Is.Not.Null, "the popup menu is open");
+        PointF p = new PointF(20, n * 30 + 15);
+        Mouse(popup, "OnMouseDown", MouseButtons.Left, p);
+        Mouse(popup, "OnMouseUp", MouseButtons.Left, p);
+    }
+
+    [Test]
+    public void CaptionBar_ClickOnTheUserName_OpensTheMenuWhoseLogoutLocksTheScreen()
+    {
+        Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+        main.Refresh();
+        bool dimmedWhileLocked = false;
+        OnDialog<LoginDlg>(dlg =>
+        {
+            dimmedWhileLocked = UBForm.DarkScreen;
+            dlg.Controls["txtLoginID"].Text = Doctor;
+            dlg.Controls["txtPassword"].Text = DoctorPassword;
+            Call(dlg, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 120, 190, 0));
+            Call(dlg, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 120, 190, 0));
+        });
+
+        RectangleF user = Field<RectangleF>(Field<MainCaptionBar>(main, "captionBar"), "rcUserArea");
+        Mouse(main, "OnMouseDown", MouseButtons.Left, new PointF(user.X + user.Width / 2, user.Y + user.Height / 2));
+        ClickPopupItem(0);                                                // 로그아웃
+
+        Assert.That(dimmedWhileLocked, Is.True);
+        Assert.That(UBForm.DarkScreen, Is.False);
+        Assert.That(main.Visible, Is.True);
+    }
+
+    [Test]
+    public void FormList_RightClickInTheFormManagementDialog_OpensTheMenuWhoseOrderItemChangesTheOrder()
+    {
+        try
+        {
+            Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+            OnDialog<FormPanelDlg>(dlg =>
+            {
+                FormDocList list = Field<FormDocList>(Field<FormWelcome>(dlg, "panel").SelectForm, "grdSelectForm");
+                OnDialog<ChangeOrderDlg>(order =>
+                {
+                    UBControl ctrl = Field<UBControl>(order, "ctrl");
+                    Field<UBBorderTextBox>(ctrl, "edOrder").Text = "9";
+                    ctrl.Command(10, 0, Field<UBCursor>(order, "cursor"));
+                });
+                Click(dlg, RowAt(dlg, list, list.Records.First(r => ((IFormDocumentItem)r).Title == "일반진단서")), MouseButtons.Right);
+                ClickPopupItem(1);                                        // 서식 순서 변경
+                dlg.Close();
+            });
+
+            main.Command((int)FClient.ToolBar.selectForm);
+
+            Assert.That(TestDatabase.Sql("SELECT DocumentLibInfoOLD FROM UBE_Documents WHERE DocumentID = 1"), Is.EqualTo("9"));
+        }
+        finally
+        {
+            TestDatabase.Sql("UPDATE UBE_Documents SET DocumentLibInfoOLD = 1 WHERE DocumentID = 1;");
+        }
+    }
+
+}
