@@ -64,6 +64,36 @@ public class JoinTests : FFormTestBase
         Mouse(popup, "OnMouseUp", MouseButtons.Left, p);
     }
 
+    static T Find<T>(UBControl c, Func<T, bool> match) where T : UBControl
+    {
+        if (c is T t && match(t)) return t;
+        return c.Childs.Select(x => Find(x, match)).FirstOrDefault(x => x != null);
+    }
+
+    static Exception saveDialogError;
+
+    /// <summary>Answers the next save-file dialog with the file name, typed into its name box.</summary>
+    static void OnSaveDialog(string file)
+    {
+        Timer t = new Timer { Interval = 50 };
+        t.Tick += (s, e) =>
+        {
+            Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.AcceptButton is Button && x.GetType().Name == "DialogForm");
+            if (f == null) return;
+            t.Stop();
+            t.Dispose();
+            try
+            {
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+                all(f).OfType<ComboBox>().First(x => x.GetType() == typeof(ComboBox) && x.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                ((Button)f.AcceptButton).PerformClick();
+            }
+            catch (Exception ex) { saveDialogError = ex; f.Close(); }
+        };
+        t.Start();
+    }
+
     [Test]
     public void CaptionBar_ClickOnTheUserName_OpensTheMenuWhoseLogoutLocksTheScreen()
     {
@@ -116,6 +146,34 @@ public class JoinTests : FFormTestBase
         {
             TestDatabase.Sql("UPDATE UBE_Documents SET DocumentLibInfoOLD = 1 WHERE DocumentID = 1;");
         }
+    }
+
+    [Test]
+    public void IssuedDocuments_ChosenRowIsExportedFromTheLookupWithoutOpeningIt()
+    {
+        Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+        main.Command((int)FClient.ToolBar.save);
+        UBDocRecordData issued = main.Model.WorkDocument;
+        string file = Path.Combine(Path.GetTempPath(), "fform-export-" + Guid.NewGuid().ToString("N") + ".pdf");
+        saveDialogError = null;
+        OnDialog<FormPanelDlg>(dlg =>
+        {
+            UBControl panel = Field<UBControl>(dlg, "panel");
+            FormIssuedDocumentReport list = Field<FormIssuedDocumentReport>(panel, "list");
+            Click(dlg, RowAt(dlg, list, list.Records.First(r => ((FormIssuedDocumentReportItem)r).Data.IssuedDocumentsID == issued.IssuedDocumentsID)));
+            UBButton export = Find<UBButton>(panel, b => b.Caption == "내보내기");
+            Assert.That(export, Is.Not.Null, "the lookup offers 내보내기");
+            OnSaveDialog(file);
+            Click(dlg, Center(export));
+            dlg.Close();
+        });
+
+        main.Command((int)FClient.ToolBar.issuedDocuments);
+
+        Assert.That(saveDialogError, Is.Null);
+        Assert.That(File.Exists(file), Is.True, "exported");
+        Assert.That(System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 5), Is.EqualTo("%PDF-"));
+        File.Delete(file);
     }
 
 }

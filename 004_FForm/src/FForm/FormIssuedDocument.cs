@@ -30,6 +30,11 @@ public class FormIssuedDocument : UBControl
     /// because its Model setter builds the columns.
     /// </summary>
     protected FormIssuedDocumentReport list = new FormIssuedDocumentReport();
+    /// <summary>
+    /// Printer, copies, print and export of the chosen row without opening it (the list's selection
+    /// becomes its Record).
+    /// </summary>
+    protected FormPrint print = new FormPrint();
 
     public FormIssuedDocument()
     {
@@ -71,6 +76,7 @@ public class FormIssuedDocument : UBControl
         AddControl(btnSearch);
 
         AddControl(list);
+        AddControl(print);
 
         AddControl(btnSelect);
         AddControl(btnDelete);
@@ -173,6 +179,7 @@ public class FormIssuedDocument : UBControl
         {
             model = value;
             list.Model = value;
+            print.Model = value;
         }
         get
         {
@@ -190,6 +197,8 @@ public class FormIssuedDocument : UBControl
     {
         Cursor = cursor;
         list.Open(cursor);
+        print.Open(cursor);
+        print.SetVisible(true);
 
         FormTheme.ApplyActiveColorSet(btnSelect, Cursor);
 
@@ -246,7 +255,8 @@ public class FormIssuedDocument : UBControl
         edSearch.SetBounds((int)(rcBounds.Width - 281), (int)y + 8, 200, 30);
         btnSearch.SetBounds(rcBounds.Width - 73, 8, 60, 30);
 
-        list.SetBounds(12, 46, width - 24, height - 106);
+        list.SetBounds(12, 46, width - 24, height - 196);
+        print.SetBounds(12, height - 142, width - 24, 80);
 
         // The three 60-pixel bottom buttons are centred with 8-pixel gaps: -98, -30 and +38 from
         // the middle.
@@ -358,6 +368,8 @@ public class FormIssuedDocument : UBControl
                 cursor.MainForm.Command(-100, 0);
                 break;
             case 100:
+                if (cmd == 0 && list.SelectedItem != null)
+                    print.Record = ((FormIssuedDocumentReportItem)list.SelectedItem).Data;
                 if (cmd == 1)
                 {
                     if (list.SelectedItem != null)
