@@ -176,4 +176,29 @@ public class JoinTests : FFormTestBase
         File.Delete(file);
     }
 
+    [Test]
+    public void PreviewAndSettings_OpenAtAUsableSizeFromTheSavedDefaults()
+    {
+        Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+        main.Model.Config.SetPreviewPos(100, 50, 120, 700);              // the first commit's defaults
+        main.Model.Config.SetSetupPos(100, 50, 500, 600);
+        Size preview = Size.Empty, minimum = Size.Empty;
+        OnDialog<UBPrintPreview>(dlg => { preview = dlg.Size; minimum = dlg.MinimumSize; dlg.Close(); });
+        main.Command((int)FClient.ToolBar.print);
+        float saveTop = 0, stampBottom = 0;
+        OnDialog<FormPanelDlg>(dlg =>
+        {
+            FormSetup setup = Field<FormSetup>(dlg, "panel");
+            saveTop = InWindow(Field<UBButton>(setup, "btnSave")).Y;
+            UBControl stamp = Field<UBControl>(Field<UBControl>(setup, "userInfo"), "chkUseUserStamp");
+            stampBottom = InWindow(stamp).Y + stamp.Bounds.Height;
+            dlg.Close();
+        });
+        main.Command((int)FClient.ToolBar.setup);
+
+        Assert.That(preview.Width, Is.GreaterThanOrEqualTo(minimum.Width));
+        Assert.That(preview.Height, Is.GreaterThanOrEqualTo(minimum.Height));
+        Assert.That(saveTop, Is.GreaterThanOrEqualTo(stampBottom), "저장 stays below the stamp options");
+    }
+
 }

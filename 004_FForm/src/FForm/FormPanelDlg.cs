@@ -37,10 +37,11 @@ namespace FForm
             Font = new Font("맑은 고딕", 9F);
             BackFormColor = Color.White;
             Text = caption;
+            MinimumSize = size;
             if (pos.Width > 0 && pos.Height > 0)
             {
                 StartPosition = FormStartPosition.Manual;
-                Bounds = pos;
+                Bounds = Rectangle.Union(pos, new Rectangle(pos.Location, MinimumSize));
             }
             else
             {

@@ -399,7 +399,8 @@ namespace FForm
                 if (pos.Width > 0 && pos.Height > 0)
                 {
                     dlg.StartPosition = FormStartPosition.Manual;
-                    dlg.Bounds = pos;
+                    // Windows keeps a form at least at its MinimumSize; Mono takes the saved bounds as they are.
+                    dlg.Bounds = Rectangle.Union(pos, new Rectangle(pos.Location, dlg.MinimumSize));
                 }
                 dlg.TotalPage = editor.GetTotalPage();
                 dlg.Init(preview);
@@ -534,7 +535,7 @@ namespace FForm
                     using (HospitalsDlg dlg = new HospitalsDlg { Model = model })
                     {
                         Rectangle pos = model.Config.HospitalsPos;
-                        if (pos.Width > 0) { dlg.StartPosition = FormStartPosition.Manual; dlg.Bounds = pos; }
+                        if (pos.Width > 0) { dlg.StartPosition = FormStartPosition.Manual; dlg.Bounds = Rectangle.Union(pos, new Rectangle(pos.Location, dlg.MinimumSize)); }
                         dlg.Init();
                         dlg.ShowDialog(this);
                     }
@@ -563,7 +564,7 @@ namespace FForm
                     break;
 
                 case (int)ToolBar.setup:
-                    ShowPanel(id, new FormSetup { Model = model }, "환경설정", new Size(800, 640), model.Config.SetupPos,
+                    ShowPanel(id, new FormSetup { Model = model }, "환경설정", new Size(800, 700), model.Config.SetupPos,
                         r => model.Config.SetSetupPos(r.X, r.Y, r.Width, r.Height));
                     workView.ReconstructToolBar();
                     if (IsDocumentOpen && (model.WorkDocument == null || !model.WorkDocument.IsReadOnly)) model.Mapper.ApplySetupData();
@@ -598,7 +599,7 @@ namespace FForm
                     using (ViewChoiceHospitalDlg dlg = new ViewChoiceHospitalDlg { Model = model })
                     {
                         Rectangle pos = model.Config.ViewChoiceHospitalPos;
-                        if (pos.Width > 0) { dlg.StartPosition = FormStartPosition.Manual; dlg.Bounds = pos; }
+                        if (pos.Width > 0) { dlg.StartPosition = FormStartPosition.Manual; dlg.Bounds = Rectangle.Union(pos, new Rectangle(pos.Location, dlg.MinimumSize)); }
                         dlg.Init();
                         dlg.ShowDialog(this);
                     }
@@ -610,7 +611,7 @@ namespace FForm
                     using (CalendarDlg dlg = new CalendarDlg { Model = model })
                     {
                         Rectangle pos = model.Config.SelectDatePos;
-                        if (pos.Width > 0) { dlg.StartPosition = FormStartPosition.Manual; dlg.Bounds = pos; }
+                        if (pos.Width > 0) { dlg.StartPosition = FormStartPosition.Manual; dlg.Bounds = Rectangle.Union(pos, new Rectangle(pos.Location, dlg.MinimumSize)); }
                         dlg.Init();
                         // The double-clicked field's date (FormWorkView sets it), else today.
                         dlg.Date = model.Mediator.FieldDate == DateTime.MinValue ? DateTime.Today : model.Mediator.FieldDate;
