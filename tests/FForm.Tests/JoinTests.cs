@@ -201,4 +201,45 @@ public class JoinTests : FFormTestBase
         Assert.That(saveTop, Is.GreaterThanOrEqualTo(stampBottom), "저장 stays below the stamp options");
     }
 
+    [Test]
+    public void HospitalStampField_ContextMenu_ChoosesTheHospitalWithItsStamp()
+    {
+        byte[] stamp;
+        using (Bitmap b = new Bitmap(20, 20))
+        using (MemoryStream m = new MemoryStream())
+        {
+            b.Save(m, System.Drawing.Imaging.ImageFormat.Png);
+            stamp = m.ToArray();
+        }
+        try
+        {
+            TestDatabase.Sql("DELETE FROM HOSINFO WHERE YOYANGNUM = '87654321'; INSERT INTO HOSINFO (YOYANGNUM, HNAME, ADDRESS, TELNO, HOSSTAMPIMG) VALUES ('87654321','두번째의원','서울시 종로구 2','02-222-2222', decode('"
+                + BitConverter.ToString(stamp).Replace("-", "") + "','hex'));");
+            Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+            OnDialog<HospitalsDlg>(dlg =>
+            {
+                FormHospitalsReport list = Field<FormHospitalsReport>(Field<UBControl>(dlg, "hospitalsCtrl"), "list");
+                Click(dlg, RowAt(dlg, list, list.Records.First(r => ((FormHospitalsReportItem)r).Record.HName == "두번째의원")));
+                Click(dlg, Center(Field<UBButton>(Field<UBControl>(dlg, "hospitalsCtrl"), "btnSelect")));   // 입력
+            });
+
+            // A right-click on the hospital stamp field puts the caret there and opens the editor's menu.
+            var r = (RectangleF)Call(main.Editor, "FieldRect", main.Editor.GetFieldIndexWithID(101014, 0));
+            Point at = new Point((int)r.X + 5, (int)r.Y + 5);
+            Call(main.Editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+            main.Editor.ContextMenuStrip.Show(main.Editor, at);
+            ToolStripItem item = main.Editor.ContextMenuStrip.Items.Cast<ToolStripItem>().FirstOrDefault(i => i.Text == "직인 변경");
+            Assert.That(item, Is.Not.Null, "the stamp field's menu");
+            item.PerformClick();
+
+            Assert.That(FieldValue(main, 101003), Is.EqualTo("두번째의원"));
+            UBEditorDocument doc = Field<UBEditorDocument>(main.Editor, "doc");
+            Assert.That(doc.HospitalStamp, Is.EqualTo(stamp));
+            Assert.That(main.Editor.UseHospitalStamp, Is.True);
+        }
+        finally
+        {
+            TestDatabase.Sql("DELETE FROM HOSINFO WHERE YOYANGNUM = '87654321';");
+        }
+    }
 }

@@ -136,14 +136,18 @@ namespace FForm
 					switch(e.FieldID)
 					{
 						// Stamps 1 and 2 assign the hospital stamp and stamps 3 and 4 the user
-						// stamp; the boolean picks the second form of each.
+						// stamp; the boolean picks the second form of each. The hospital stamp
+						// then offers the hospital choice, which writes the chosen hospital with
+						// its stamp.
 						case HCTHeader.FIELDID.STAMP1_1:
 							Model.Mapper.AssignHospitalStamp( false );
 							_editor.UseHospitalStamp = true;
+							Cursor.MainForm.Command( (int)FClient.ToolBar.hospital, 0 );
 							break;
 						case HCTHeader.FIELDID.STAMP2_1:
 							Model.Mapper.AssignHospitalStamp( true );
 							_editor.UseHospitalStamp = true;
+							Cursor.MainForm.Command( (int)FClient.ToolBar.hospital, 0 );
 							break;
 						case HCTHeader.FIELDID.STAMP3_1:
 							Model.Mapper.AssignUserStamp( false );
