@@ -223,14 +223,25 @@ namespace NorlaDor.Ysr.WinControl
         /// <summary>The field's text, lines joined by "\n".</summary>
         public string GetFieldData(int index) => Valid(index) ? doc.Fields[index].value ?? "" : "";
 
+        /// <summary>The write option a caller adds to the field's own options to append a symptom.</summary>
+        protected const int ProcessSymptom = 128;
+
         /// <summary>
-        /// Writes a field. On the field under the caret the caret keeps its line and column
+        /// Writes a field. Callers pass 0, 1 (the mapper's AP_ENDLINE; they place the caret
+        /// themselves) or the field's own options, and the data is the field's whole text; with
+        /// ProcessSymptom added to the field's options (the symptom lookups) the data is a symptom
+        /// that goes on a line of its own after the field's text (on its empty last line if it
+        /// ends in one), unless the field itself keeps only the latest (LatestOnly, the same bit,
+        /// in its own options). On the field under the caret the caret keeps its line and column
         /// (clamped to the new text).
         /// </summary>
         public void SetFieldData(int index, string data, int option)
         {
             if (!Valid(index)) return;
             data = (data ?? "").Replace("\r\n", "\n").Replace("\r", "");
+            string old = doc.Fields[index].value ?? "";
+            if ((option & ProcessSymptom) != 0 && (doc.Fields[index].fieldOption & (int)FieldOption.LatestOnly) == 0 && old != "")
+                data = old.EndsWith("\n") ? old + data : old + "\n" + data;
             if (doc.Fields[index].value != data) modified = true;
             int line = index == current ? CaretLine() : 0;
             int col = index == current ? GetPos() : 0;
