@@ -232,6 +232,14 @@ namespace FForm
             {
                 int option = Editor.Fields[i].fieldOption;
                 int id = Editor.Fields[i].ID;
+                if ( id == UFI_HOSPITAL_STAMP_USE || id == UFI_HOSPITAL_NAME_USE )
+                {
+                    Editor.UseHospitalStamp = true;
+                }
+                else if ( id == UFI_DOCTOR_NAME_USE || id == UFI_DOCTOR_STAMP_USE )
+                {
+                    Editor.UseUserStamp = true;
+                }
                 switch (UBEditorCtrl.GetGroupFromFieldID(id))
                 {
                     case UBC_GR_HOSPITAL:
