@@ -56,6 +56,7 @@ namespace FForm
         public override void Open(UBCursor cursor)
         {
             _selectDoument.Open(cursor);
+            _selectDoument.OpenWinControl(cursor);
         }
 
 
