@@ -176,6 +176,20 @@ namespace FForm
             FormLibCategoryItem itemCategory = new FormLibCategoryItem();
             AddRecord(itemCategory);
 
+            // The new and update rows are there while the library has such forms.
+            if (GetNewLibCount() > 0)
+            {
+                FormLibCategoryItem itemNew = new FormLibCategoryItem();
+                itemNew.CategoryType = FormLibCategoryItem.CATEGORY_NEW;
+                AddRecord(itemNew);
+            }
+            if (GetUpdateLibCount() > 0)
+            {
+                FormLibCategoryItem itemUpdate = new FormLibCategoryItem();
+                itemUpdate.CategoryType = FormLibCategoryItem.CATEGORY_UPDATE;
+                AddRecord(itemUpdate);
+            }
+
             for (int i = 0; i < DocumentModel.Lib.Categories.Count; i++)
             {
                 DocumentCategoryCodes cat = DocumentModel.Lib.Categories[i];
