@@ -27,7 +27,7 @@ namespace DeskInfo.App
                 Application.Run(home);
                 return;
             }
-            // X without a window manager can't minimise: the resident window stays unmapped (reads as Minimized) until shown.
+            // X without a window manager can't minimise: the resident window stays unmapped (hidden) until shown, and HomeForm.Show takes hidden for minimised.
             home.ListenCopyData(int.Parse(Setting(args, "CopyDataPort")));
             Application.Run();
         }

@@ -22,7 +22,7 @@ using System.Windows.Forms;
 namespace DeskInfo.Tests
 {
     [TestFixture]
-    public class DeskInfoTests
+    public partial class DeskInfoTests
     {
         const string Api = "http://127.0.0.1:18010";
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;

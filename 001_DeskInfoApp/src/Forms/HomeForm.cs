@@ -370,6 +370,9 @@ namespace DeskInfo.App.Forms
 			// is minimized and the daily flag is cleared, so the next show sends the content
 			// again.
 			bool sendData = WindowState == FormWindowState.Minimized && !isLastPayloadDaily;
+			// Linux: X without a window manager has no minimised state, and a form once shown reads Normal even
+			// when closed (hidden), so there a closed form is one that is not visible.
+			if (Environment.OSVersion.Platform == PlatformID.Unix) sendData = !Visible && !isLastPayloadDaily;
 
 			// The browser is created lazily on the first show only. ShowInTaskbar serves as the
 			// "already initialized" flag.
