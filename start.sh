@@ -6,6 +6,8 @@ set -euo pipefail
 root=$(cd "$(dirname "$0")" && pwd)
 prog=${1:?usage: bash start.sh deskinfo|quavalia|telnonix|fform|fstat [args]}; shift
 export MONO_IOMAP=all
+# links the programs open with xdg-open go to the browser stand-in
+export PATH="$root/stubs/Browser:$PATH"
 bash "$root/db/setup.sh" >/dev/null
 [ -f "$root/stubs/StandInServer/bin/Debug/net48/StandInServer.exe" ] || dotnet build "$root/ClinicSuite.sln" -nologo -v q
 if ! pgrep -f StandInServer.exe >/dev/null; then
