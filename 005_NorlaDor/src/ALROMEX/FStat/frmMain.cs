@@ -4092,19 +4092,26 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			if (sender.Equals(this.mnuNorlaDor))
 			{
-				System.Diagnostics.Process.Start("http://www.vendor.example");
+				StartSite("http://www.vendor.example");
 				return;
 			}
 			else if (sender.Equals(this.mnuHealthKorea))
 			{
-				System.Diagnostics.Process.Start("http://www.health-portal.example");
+				StartSite("http://www.health-portal.example");
 				return;
 			}
 			else if (sender.Equals(this.mnuMisoCenter))
 			{
-				System.Diagnostics.Process.Start("http://www.support-center.example");
+				StartSite("http://www.support-center.example");
 				return;
 			}
+		}
+
+		// Linux: Mono 6 hands a URL given to Process.Start to no program (mono/mono#19836), so it goes to xdg-open itself.
+		private static void StartSite(string aUrl)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", aUrl);
+			else System.Diagnostics.Process.Start(aUrl);
 		}
 
 		private void OnAbout(object sender, System.EventArgs e)
