@@ -1,5 +1,6 @@
 -- FForm's test clinic: users (doc1/1234 doctor, nurse1 password near expiry, old1 expired, new1 must set one,
--- gone1 denied), the hospital and two patients. Loaded by the tests and by `bash start.sh fform`.
+-- gone1 denied), the hospital, two patients and a visit with prescriptions. Loaded by the
+-- tests and by `bash start.sh fform`.
 DELETE FROM USERINFO WHERE USERID IN ('doc1','nurse1','old1','new1','gone1');
 INSERT INTO USERINFO (USERID, PASSWORD, UNAME, YOYANGNUM, DOCTOR, ACCESSDENY, PWDINVALID, PWDSETDATE, LICENSE) VALUES
  ('doc1','1234','김의사','12345678',1,0,false,to_char(now(),'YYYYMMDD'),'11111'),
@@ -14,3 +15,22 @@ INSERT INTO PATIENT (CNO, PATIENT, GENDER, BIRTHDAY, PREGI, ADDRESS, TEL, INTCNO
  ('100','홍길동','M','1980-05-01','800501-1234567','서울시 종로구','010-1111-2222',100,current_date),
  ('101','성춘향','F','1992-03-15','920315-2234567','전북 남원시','010-3333-4444',101,current_date);
 INSERT INTO PATIENT1 (CNO, TEL2) VALUES ('100','010-1111-2222'), ('101','010-3333-4444');
+-- Patient 100's visit of a week ago (in this year's tables) with its diagnosis and prescriptions, for the
+-- chart lookup (처방조회).
+DO $$
+DECLARE y integer := extract(year FROM current_date); d date := greatest(current_date - 7, date_trunc('year', current_date)::date); t text;
+BEGIN
+  FOREACH t IN ARRAY ARRAY['JSO', 'DISO', 'TRO', 'TRETCO', 'SUTAKCODEO', 'TRVIEWIDXO'] LOOP
+    EXECUTE format('DELETE FROM %s%s WHERE WNO = 1001', t, y);
+  END LOOP;
+  EXECUTE format('INSERT INTO JSO%s (WNO, CNO, JSDATE, JINTIME, CHOJAE, DOCTORUID, PHENOM, SHUT) VALUES '
+    '(1001, ''100'', %L, ''10:30'', ''1'', ''doc1'', ''사흘 전부터 기침, 가래'', ''급성 기관지염 소견'')', y, d);
+  EXECUTE format('INSERT INTO DISO%s (WNO, ONO, SCODE, KNAME, ENAME) VALUES (1001, 1, ''J20.9'', ''상세불명의 급성 기관지염'', ''Acute bronchitis, unspecified'')', y);
+  EXECUTE format('INSERT INTO TRO%s (WNO, ONO, TRCODE, CGCODE, KNAME, ITEM, TRDAY, TRDOSE, FACECODE) VALUES '
+    '(1001, 1, ''AMX'', ''644900310'', ''아목시실린캡슐500mg'', ''0401'', 5, 3, ''AMX500''), '
+    '(1001, 2, ''CDW'', ''641804560'', ''코대원포르테시럽'', ''0401'', 5, 3, ''CDW''), '
+    '(1001, 3, ''CBC'', ''B1010'', ''일반혈액검사(CBC)'', ''1001'', 1, 1, ''CBC'')', y);
+  EXECUTE format('INSERT INTO TRETCO%s (WNO, ONO, MRES) VALUES (1001, 1, NULL), (1001, 2, NULL), (1001, 3, ''정상'')', y);
+  EXECUTE format('INSERT INTO SUTAKCODEO%s (WNO, ONO, TRCNT) VALUES (1001, 1, 3), (1001, 2, 3), (1001, 3, 1)', y);
+  EXECUTE format('INSERT INTO TRVIEWIDXO%s (WNO, ONO, VIEWIDX) VALUES (1001, 1, 1), (1001, 2, 2), (1001, 3, 3)', y);
+END $$;

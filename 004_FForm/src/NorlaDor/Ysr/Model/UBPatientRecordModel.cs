@@ -304,6 +304,9 @@ namespace NorlaDor.Ysr.Model
                 {
                     data.Treatment.Clear();
                     string sql = "SELECT A.ONO, viewIdx, trcode,cgcode,cgsuga,kname,ename,trday,trdose,trmethod,";
+                    // PostgreSQL: QuaVaLia's TRETCO{year} holds a CGCODE too, so the order's one is named.
+                    if (UBYsrDataConnection.DB.DatabaseType == UBYsrDataConnection.DBType.DBTypePostgre)
+                        sql = "SELECT A.ONO, viewIdx, trcode,A.cgcode,cgsuga,kname,ename,trday,trdose,trmethod,";
                     sql += "item,sutak,a.sres1 as sres1Tr,a.sres2 as sres2Tr,a.mres as mresTr,";
                     sql += "a.userid,b.mres,isublab,b.sres1,b.sres2,cres,sample,trcnt,";
                     sql += "tmpvarchar1,tmpvarchar2,tmpvarchar3,tmpvarchar4,tmpvarchar5,tmpvarchar6,tmpvarchar7,tmpvarchar8,";

@@ -1,0 +1,87 @@
+// The prescription/chart lookup panel (1005), run from the main window as the toolbar and the mouse reach it.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using FForm;
+using NorlaDor.Control;
+using NorlaDor.Ysr.Model;
+using NUnit.Framework;
+
+[TestFixture, Apartment(System.Threading.ApartmentState.STA)]
+public class ChartAndLegacyTests : FFormTestBase
+{
+    static readonly int Year = DateTime.Today.Year;
+
+    static T Slider<T>(Main main, string view)
+    {
+        return Field<T>(Field<object>(Field<object>(main, "workView"), "slider"), view);
+    }
+
+    /// <summary>The slider panel the last toolbar command opened, slid in by its timer's ticks and painted twice.</summary>
+    static void ShowSlider(Main main)
+    {
+        Timer animate = Field<Timer>(main, "animateTimer");
+        for (int i = 0; i < 100 && Field<FormWorkView>(main, "workView").IsAnimating; i++)
+        {
+            System.Threading.Thread.Sleep(20);
+            Call(animate, "OnTick", EventArgs.Empty);
+        }
+        main.Refresh();
+        main.Refresh();
+    }
+
+    /// <summary>Moves the mouse down the middle of the list until over() holds, then double-clicks there.</summary>
+    static void DoubleClick(Main main, UBControl list, Func<bool> over)
+    {
+        float left = 0, top = 0;
+        for (UBControl c = list; c != null; c = c.Parent) { left += c.x; top += c.y; }
+        for (int y = (int)top; y < top + list.height; y += 3)
+        {
+            Call(main, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, (int)(left + list.width / 2), y, 0));
+            if (!over()) continue;
+            Call(main, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)(left + list.width / 2), y, 0));
+            return;
+        }
+        Assert.Fail("nothing to double-click in the list");
+    }
+
+    [Test]
+    public void ChartLookup_VisitsPrescriptionsAreListedAndTheDoubleClickedOneGoesIntoTheField()
+    {
+        string delete = $@"DELETE FROM JSO{Year} WHERE WNO = 9301; DELETE FROM TRO{Year} WHERE WNO = 9301; DELETE FROM TRETCO{Year} WHERE WNO = 9301;
+DELETE FROM SUTAKCODEO{Year} WHERE WNO = 9301; DELETE FROM TRVIEWIDXO{Year} WHERE WNO = 9301;";
+        TestDatabase.Sql($@"
+SELECT quavalia_year_tables({Year});   -- the year's tables as QuaVaLia has them too (TRETCO with a CGCODE of its own)
+{delete}
+INSERT INTO JSO{Year} (WNO, CNO, JSDATE, JINTIME, CHOJAE, DOCTORUID, PHENOM) VALUES (9301, '100', current_date, '11:00', '2', 'doc1', '허리 통증');
+INSERT INTO TRO{Year} (WNO, ONO, TRCODE, CGCODE, KNAME, ITEM, TRDAY, TRDOSE, FACECODE) VALUES
+ (9301, 1, 'CLX', '643900710', '쎄레브렉스캡슐200mg', '0401', 5, 1, 'CLX200'), (9301, 2, 'CBC', 'B1010', '일반혈액검사', '1001', 1, 1, 'CBC');
+INSERT INTO TRETCO{Year} (WNO, ONO) VALUES (9301, 1), (9301, 2);
+INSERT INTO SUTAKCODEO{Year} (WNO, ONO) VALUES (9301, 1), (9301, 2);
+INSERT INTO TRVIEWIDXO{Year} (WNO, ONO, VIEWIDX) VALUES (9301, 1, 1), (9301, 2, 2);");
+        try
+        {
+            Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+            Call(main.Editor, "SetCurrent", main.Editor.GetFieldIndexWithID(100, 0));   // the caret in 소견
+
+            main.Command((int)FClient.ToolBar.chart);
+            ShowSlider(main);
+            UBControl chart = Slider<UBControl>(main, "chart");
+            Field<UBCtrlTab>(chart, "tab").SelectedIndex = 3;                            // 처방
+            chart.Command(10, 0, Field<UBCursor>(main, "cursor"));
+            main.Refresh();
+
+            UBCtrlReport report = Field<UBCtrlReport>(chart, "report");
+            FormChartReportItem visit = report.Records.Cast<FormChartReportItem>().Single(r => r.Data.wno == "9301");
+            Assert.That(visit.chartItems.OfType<FormChartItemTreatment>().Select(i => i.Treatment.kname), Is.EqualTo(new[] { "쎄레브렉스캡슐200mg" }));
+            FormChartItemTreatment drug = visit.chartItems.OfType<FormChartItemTreatment>().Single();
+            DoubleClick(main, report, () => visit.SelectItem == drug);
+
+            StringAssert.Contains("쎄레브렉스캡슐200mg", FieldValue(main, 100));
+        }
+        finally
+        {
+            TestDatabase.Sql(delete);
+        }
+    }
+}
