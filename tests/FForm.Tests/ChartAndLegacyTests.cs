@@ -1,5 +1,7 @@
-// The prescription/chart lookup panel (1005), run from the main window as the toolbar and the mouse reach it.
+// The prescription/chart lookup panel (1005) and legacy (DIDOS) documents in the patient's history (1021),
+// run from the main window as the toolbar and the mouse reach them.
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using FForm;
@@ -82,6 +84,38 @@ INSERT INTO TRVIEWIDXO{Year} (WNO, ONO, VIEWIDX) VALUES (9301, 1, 1), (9301, 2, 
         finally
         {
             TestDatabase.Sql(delete);
+        }
+    }
+
+    [Test]
+    public void LegacyDocument_IsListedInThePatientsHistoryAndOpensFromThere()
+    {
+        string did = File.ReadAllText(Path.Combine(TestDatabase.RepoRoot, "stubs", "StandInServer", "FormLibrary", "diagnosis.ubdoc")).Replace("'", "''");
+        TestDatabase.Sql(@"
+DROP TABLE IF EXISTS JDSCLOLD;
+CREATE TABLE JDSCLOLD (JDSID varchar(20), BRKDATE timestamp, CHARTNO1 varchar(20), PATIENT1 varchar(50), DIAG1 text);
+INSERT INTO JDSCLOLD VALUES ('3', '2018-05-04 10:20', '100', '홍길동', '요추 염좌');
+DELETE FROM TEMPLATE WHERE FILENAME = 'CLOLD';
+INSERT INTO TEMPLATE (NAME, FILENAME, DID) VALUES ('옛진단서', 'CLOLD', '" + did + "');");
+        try
+        {
+            Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+
+            main.Command((int)FClient.ToolBar.patientHistory);
+            ShowSlider(main);
+            UBCtrlReport report = Field<UBCtrlReport>(Slider<UBControl>(main, "patientHistory"), "report");
+            FormPatientHistoryReportItem row = report.Records.Cast<FormPatientHistoryReportItem>().SingleOrDefault(r => (r.Data as UBDocOldRecordData)?.tableName == "JDSCLOLD");
+            Assert.That(row, Is.Not.Null, "listed");
+            Assert.That(row.Data.title + " " + row.Data.CreateDateTime.ToString("yyyy-MM-dd"), Is.EqualTo("옛진단서 2018-05-04"));
+            DoubleClick(main, report, () => report.OverItem == row);
+
+            Assert.That(main.Model.WorkDocument, Is.SameAs(row.Data));
+            Assert.That(FieldValue(main, 402003), Is.EqualTo("요추 염좌"));
+            Assert.That(FieldValue(main, 201001), Is.EqualTo("홍길동"));
+        }
+        finally
+        {
+            TestDatabase.Sql("DROP TABLE IF EXISTS JDSCLOLD; DELETE FROM TEMPLATE WHERE FILENAME = 'CLOLD';");
         }
     }
 }

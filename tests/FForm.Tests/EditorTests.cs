@@ -273,9 +273,9 @@ UPDATE UBE_Documents SET LastEditDateTime = '2099-01-01' WHERE DocumentLibID = '
     {
         string did = File.ReadAllText(Path.Combine(TestDatabase.RepoRoot, "stubs", "StandInServer", "FormLibrary", "diagnosis.ubdoc")).Replace("'", "''");
         TestDatabase.Sql(@"
-DROP TABLE IF EXISTS ""JDSEDOLD"";
-CREATE TABLE ""JDSEDOLD"" (JDSID varchar(20), BRKDATE varchar(20), CHARTNO1 varchar(20), PATIENT1 varchar(50), DIAG1 text, ORDERNUM1 varchar(20), DOCTOR1 varchar(40));
-INSERT INTO ""JDSEDOLD"" VALUES ('7', '2019-03-02', '100', '홍길동', '급성 위염', '2019-0007', '구서식의사');
+DROP TABLE IF EXISTS JDSEDOLD;
+CREATE TABLE JDSEDOLD (JDSID varchar(20), BRKDATE timestamp, CHARTNO1 varchar(20), PATIENT1 varchar(50), DIAG1 text, ORDERNUM1 varchar(20), DOCTOR1 varchar(40));
+INSERT INTO JDSEDOLD VALUES ('7', '2019-03-02', '100', '홍길동', '급성 위염', '2019-0007', '구서식의사');
 DELETE FROM USERINFO WHERE USERID = 'edold1';
 INSERT INTO USERINFO (USERID, PASSWORD, UNAME, YOYANGNUM, DOCTOR, ACCESSDENY, PWDINVALID, PWDSETDATE, LICENSE) VALUES ('edold1', 'x', '구서식의사', '12345678', 1, 0, false, to_char(now(), 'YYYYMMDD'), '22222');
 DELETE FROM TEMPLATE WHERE FILENAME = 'EDOLD';

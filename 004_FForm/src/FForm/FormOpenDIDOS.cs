@@ -240,10 +240,13 @@ namespace FForm
 
         /// <summary>
         /// Wraps the name in double quotes and doubles any embedded quote, so it stays one
-        /// identifier. A null name becomes an empty quoted identifier.
+        /// identifier. A null name becomes an empty quoted identifier. In PostgreSQL the name is
+        /// lower-cased first, as PostgreSQL folds the unquoted name of the history lists.
         /// </summary>
         private static string QuoteTableName(string name)
         {
+            if (UBYsrDataConnection.DB.DatabaseType == UBYsrDataConnection.DBType.DBTypePostgre)
+                name = name?.ToLowerInvariant();
             return "\"" + (name ?? "").Replace("\"", "\"\"") + "\"";
         }
 
