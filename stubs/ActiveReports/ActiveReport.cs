@@ -263,8 +263,9 @@ namespace DataDynamics.ActiveReports
                 if (table != null) foreach (DataRow row in table.Rows) if (row.RowState != DataRowState.Deleted) allRows.Add(row);
 
                 // The report header opens the first page, above its page header.
-                NewPage(rh ?? ph, pf);
-                if (rh != null && ph != null && ph.Visible) Render(ph, null);
+                DataRow first = allRows.Count > 0 ? allRows[0] : null;
+                NewPage(rh ?? ph, pf, first);
+                if (rh != null && ph != null && ph.Visible) { if (first != null) Bind(ph, first); Render(ph, null); }
                 if (det != null)
                 {
                     if (table == null) Place(det, null, ph, pf, true);
@@ -275,13 +276,15 @@ namespace DataDynamics.ActiveReports
                 r.Document.SetPages(pages, pageW, pageH);
             }
 
-            void NewPage(Section ph, Section pf)
+            /// <summary>Opens a page under its header; the header's bound fields show <paramref name="row"/>, the page's first record.</summary>
+            void NewPage(Section ph, Section pf, DataRow row)
             {
                 page = new Doc.Page(pageW, pageH);
                 pages.Add(page);
                 pageRows.Clear();
                 y = r.Margin;
                 if (ph == null) return;
+                if (row != null) Bind(ph, row);
                 ph.OnFormat();
                 if (ph.Visible) Render(ph, null);
             }
@@ -311,7 +314,7 @@ namespace DataDynamics.ActiveReports
                     DataRow pending = detail && row != null ? row : null;
                     if (pending != null) pageRows.Remove(pending);
                     EndPage(pf);
-                    NewPage(ph, pf);
+                    NewPage(ph, pf, pending);
                     if (pending != null) pageRows.Add(pending);
                 }
                 Render(sec, row);
