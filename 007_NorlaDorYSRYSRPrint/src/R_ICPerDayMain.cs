@@ -90,8 +90,7 @@ namespace NorlaDor.YSR.YSRPrint
             rpt.LBTOTPRICE.DataField = "TOTPRICE";
             
 
-            // Only StartDate is shown because this report covers a single day.
-            rpt.lblSearchDate.Text = "[조 회 일] " + rptClass.m_Condi.StartDate;
+            rpt.lblSearchDate.Text = "[조 회 일] " + rptClass.m_Condi.StartDate + "~" + rptClass.m_Condi.EndDate;
 
             // An OutIn value outside All, Out and In leaves the label blank.
             if (rptClass.m_Condi.OutIn == enOutIn.All)

@@ -85,8 +85,7 @@ namespace NorlaDor.YSR.YSRPrint
             rpt.JSDATE.DataField = "JSDATE";
             rpt.STOTPRICE.DataField = "STOTPRICE";
 
-            // This report covers one day, so only StartDate is printed.
-            rpt.lblSearchDate.Text = "[조 회 일] " + rptClass.m_Condi.StartDate;
+            rpt.lblSearchDate.Text = "[조 회 일] " + rptClass.m_Condi.StartDate + "~" + rptClass.m_Condi.EndDate;
 
             // An empty caption keeps the designer's lblSubCap text. "합계" is shown as the
             // all-insurance total, and any other caption is printed as the insurance type.
