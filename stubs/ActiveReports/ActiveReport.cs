@@ -1,6 +1,7 @@
 // Stand-in for DataDynamics ActiveReports for .NET 3 (commercial report engine): the report object
 // model (report, sections, named typed controls), loading a layout (.rpx) from an embedded resource,
-// and Run, which binds each DataSource row to the Detail section and lays the sections out into pages.
+// and Run, which binds each DataSource row to the Detail section (each page header to its page's first row) and
+// lays the sections out into pages.
 // Layout file: <ActiveReportsLayout PrintWidth Landscape><Section Type Name Height Style><Label|TextBox|Line|
 // Shape|Picture Name Left Top Width Height Text DataField OutputFormat Style SummaryType/></Section></ActiveReportsLayout>,
 // lengths in inches; a control's Height defaults to its section's height, its Style adds to the section's.
