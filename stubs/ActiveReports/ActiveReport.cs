@@ -1,6 +1,7 @@
 // Stand-in for DataDynamics ActiveReports for .NET 3 (commercial report engine): the report object
 // model (report, sections, named typed controls), loading a layout (.rpx) from an embedded resource,
-// and Run, which binds each DataSource row to the Detail section and lays the sections out into pages.
+// and Run, which binds each DataSource row to the Detail section (each page header to its page's first row) and
+// lays the sections out into pages.
 // Layout file: <ActiveReportsLayout PrintWidth Landscape><Section Type Name Height Style><Label|TextBox|Line|
 // Shape|Picture Name Left Top Width Height Text DataField OutputFormat Style SummaryType/></Section></ActiveReportsLayout>,
 // lengths in inches; a control's Height defaults to its section's height, its Style adds to the section's.
@@ -263,8 +264,9 @@ namespace DataDynamics.ActiveReports
                 if (table != null) foreach (DataRow row in table.Rows) if (row.RowState != DataRowState.Deleted) allRows.Add(row);
 
                 // The report header opens the first page, above its page header.
-                NewPage(rh ?? ph, pf);
-                if (rh != null && ph != null && ph.Visible) Render(ph, null);
+                DataRow first = allRows.Count > 0 ? allRows[0] : null;
+                NewPage(rh ?? ph, pf, first);
+                if (rh != null && ph != null && ph.Visible) { if (first != null) Bind(ph, first); Render(ph, null); }
                 if (det != null)
                 {
                     if (table == null) Place(det, null, ph, pf, true);
@@ -275,13 +277,15 @@ namespace DataDynamics.ActiveReports
                 r.Document.SetPages(pages, pageW, pageH);
             }
 
-            void NewPage(Section ph, Section pf)
+            /// <summary>Opens a page under its header; the header's bound fields show <paramref name="row"/>, the page's first record.</summary>
+            void NewPage(Section ph, Section pf, DataRow row)
             {
                 page = new Doc.Page(pageW, pageH);
                 pages.Add(page);
                 pageRows.Clear();
                 y = r.Margin;
                 if (ph == null) return;
+                if (row != null) Bind(ph, row);
                 ph.OnFormat();
                 if (ph.Visible) Render(ph, null);
             }
@@ -311,7 +315,7 @@ namespace DataDynamics.ActiveReports
                     DataRow pending = detail && row != null ? row : null;
                     if (pending != null) pageRows.Remove(pending);
                     EndPage(pf);
-                    NewPage(ph, pf);
+                    NewPage(ph, pf, pending);
                     if (pending != null) pageRows.Add(pending);
                 }
                 Render(sec, row);
