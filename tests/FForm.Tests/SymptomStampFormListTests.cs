@@ -67,7 +67,8 @@ public class SymptomStampFormListTests : FFormTestBase
             png = ms.ToArray();
         }
         string hex = BitConverter.ToString(png).Replace("-", "");
-        TestDatabase.Sql($"UPDATE HOSINFO SET HOSSTAMPIMG = decode('{hex}', 'hex'); UPDATE USERINFO SET STAMPIMG = decode('{hex}', 'hex') WHERE USERID = '{Doctor}';");
+        // The form finds the doctor's stamp by name (the first doctor of that name): other test projects' users share it.
+        TestDatabase.Sql($"UPDATE HOSINFO SET HOSSTAMPIMG = decode('{hex}', 'hex'); UPDATE USERINFO SET STAMPIMG = decode('{hex}', 'hex') WHERE UNAME = (SELECT UNAME FROM USERINFO WHERE USERID = '{Doctor}');");
         try
         {
             Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
@@ -98,7 +99,7 @@ public class SymptomStampFormListTests : FFormTestBase
         }
         finally
         {
-            TestDatabase.Sql($"UPDATE HOSINFO SET HOSSTAMPIMG = ''::bytea; UPDATE USERINFO SET STAMPIMG = ''::bytea WHERE USERID = '{Doctor}';");
+            TestDatabase.Sql($"UPDATE HOSINFO SET HOSSTAMPIMG = ''::bytea; UPDATE USERINFO SET STAMPIMG = ''::bytea WHERE UNAME = (SELECT UNAME FROM USERINFO WHERE USERID = '{Doctor}');");
         }
     }
 
