@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace C1.Win.C1FlexGrid
@@ -212,6 +213,7 @@ namespace C1.Win.C1FlexGrid
             m_View.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             m_View.CellClick += (s, e) => { SetCurrent(e.RowIndex, e.ColumnIndex); OnClick(EventArgs.Empty); };
             m_View.CellDoubleClick += (s, e) => { SetCurrent(e.RowIndex, e.ColumnIndex); OnDoubleClick(EventArgs.Empty); };
+            m_View.CellPainting += PaintHeader;
             m_View.CurrentCellChanged += (s, e) =>
             {
                 if (m_View.CurrentCell != null) SetCurrent(m_View.CurrentCell.RowIndex, m_View.CurrentCell.ColumnIndex);
@@ -253,7 +255,6 @@ namespace C1.Win.C1FlexGrid
 
         private void Bind()
         {
-            if (m_BoundView != null) m_BoundView.ListChanged -= OnListChanged;
             DataTable table = null;
             if (m_DataSource is DataSet)
             {
@@ -264,7 +265,12 @@ namespace C1.Win.C1FlexGrid
             else if (m_DataSource is DataTable) table = (DataTable)m_DataSource;
             else if (m_DataSource is DataView) table = ((DataView)m_DataSource).Table;
 
-            m_BoundView = table == null ? null : (m_DataSource is DataView ? (DataView)m_DataSource : table.DefaultView);
+            DataView view = table == null ? null : (m_DataSource is DataView ? (DataView)m_DataSource : table.DefaultView);
+            // bound again to the list it shows (a manager binds before and after it fills its table): as in C1, only a
+            // new data source resets the columns, so their layout and the header rows' texts stay
+            if (view != null && view == m_BoundView) { Changed(); return; }
+            if (m_BoundView != null) m_BoundView.ListChanged -= OnListChanged;
+            m_BoundView = view;
             if (m_BoundView == null) { Changed(); return; }
             m_BoundView.ListChanged += OnListChanged;
             Cols.m_List.Clear();
@@ -363,7 +369,7 @@ namespace C1.Win.C1FlexGrid
         private void SetCurrent(int viewRow, int viewCol)
         {
             if (viewRow < 0) return;
-            m_Row = viewRow + (Rows.Fixed > 0 ? 1 : 0);
+            m_Row = viewRow + Rows.Fixed;
             m_Col = viewCol >= 0 && viewCol < m_View.Columns.Count ? (int)m_View.Columns[viewCol].Tag : -1;
         }
 
@@ -382,8 +388,7 @@ namespace C1.Win.C1FlexGrid
 
         private bool m_Syncing;
 
-        /// <summary>Draws the model into the DataGridView: header row 0 as column headers, the other
-        /// header rows as the first (tinted) rows, then the data rows.</summary>
+        /// <summary>Draws the model into the DataGridView: the header rows as column headers (one line each), then the data rows.</summary>
         public void SyncView()
         {
             m_SyncQueued = false;
@@ -411,18 +416,59 @@ namespace C1.Win.C1FlexGrid
                     m_View.Columns.Add(vc);
                 }
                 m_View.ColumnHeadersVisible = Rows.Fixed > 0;
+                m_View.ColumnHeadersHeight = Math.Max(1, Rows.Fixed) * m_View.RowTemplate.Height;
                 int count = Rows.Count;
-                for (int r = Math.Min(1, Rows.Fixed); r < count; r++)
+                for (int r = Rows.Fixed; r < count; r++)
                 {
                     string[] values = new string[Cols.Count];
                     for (int c = 0; c < Cols.Count; c++) values[c] = GetDataDisplay(r, c);
                     int i = m_View.Rows.Add(values);
-                    if (r < Rows.Fixed) m_View.Rows[i].DefaultCellStyle.BackColor = SystemColors.Control;
                     m_View.Rows[i].Visible = Rows[r].Visible;
                 }
                 m_View.ResumeLayout();
             }
             finally { m_Syncing = false; }
+        }
+
+        /// <summary>Paints a column's header cell when there are several header rows or merging is on: each header row
+        /// one line; where C1 merges fixed cells (Free, Restrict*, Fixed, FixedOnly; not Spill or Custom without ranges), a
+        /// text that the shown neighbours repeat along a row whose AllowMerging is set, or down a column whose AllowMerging
+        /// is set, is drawn once over them.</summary>
+        private void PaintHeader(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (e.RowIndex != -1 || e.ColumnIndex < 0 || Rows.Fixed < 2 && AllowMerging == AllowMergingEnum.None) return;
+            bool merge = AllowMerging >= AllowMergingEnum.Free && AllowMerging <= AllowMergingEnum.Fixed || AllowMerging == AllowMergingEnum.FixedOnly;
+            List<DataGridViewColumn> shown = new List<DataGridViewColumn>();
+            foreach (DataGridViewColumn v in m_View.Columns) if (v.Visible) shown.Add(v);
+            shown.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
+            int at = shown.IndexOf(m_View.Columns[e.ColumnIndex]), c = (int)m_View.Columns[e.ColumnIndex].Tag;
+            float h = (float)e.CellBounds.Height / Rows.Fixed;
+            string a = Cols[c].TextAlignFixed.ToString();
+            StringFormat sf = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter };
+            sf.Alignment = a.StartsWith("Center") ? StringAlignment.Center : a.StartsWith("Right") ? StringAlignment.Far : StringAlignment.Near;
+            sf.LineAlignment = a.EndsWith("Top") ? StringAlignment.Near : a.EndsWith("Bottom") ? StringAlignment.Far : StringAlignment.Center;
+            GraphicsState state = e.Graphics.Save();
+            e.Graphics.SetClip(e.CellBounds, CombineMode.Intersect);
+            e.Graphics.FillRectangle(SystemBrushes.Control, e.CellBounds);
+            for (int r = 0; r < Rows.Fixed; r++)
+            {
+                string text = Convert.ToString(GetData(r, c));
+                bool down = merge && Cols[c].AllowMerging && text.Length > 0, along = merge && Rows[r].AllowMerging && text.Length > 0;
+                if (down && r > 0 && text == Convert.ToString(GetData(r - 1, c))) continue;
+                int r2 = r, first = at, last = at;
+                while (down && r2 + 1 < Rows.Fixed && text == Convert.ToString(GetData(r2 + 1, c))) r2++;
+                while (along && first > 0 && text == Convert.ToString(GetData(r, (int)shown[first - 1].Tag))) first--;
+                while (along && last + 1 < shown.Count && text == Convert.ToString(GetData(r, (int)shown[last + 1].Tag))) last++;
+                float x = e.CellBounds.X, w = 0;
+                for (int i = first; i < at; i++) x -= shown[i].Width;
+                for (int i = first; i <= last; i++) w += shown[i].Width;
+                RectangleF cell = new RectangleF(x, e.CellBounds.Y + r * h, w, (r2 - r + 1) * h);
+                e.Graphics.DrawString(text, e.CellStyle.Font, SystemBrushes.ControlText, cell, sf);
+                e.Graphics.DrawLine(SystemPens.ControlDark, e.CellBounds.X, cell.Bottom - 1, e.CellBounds.Right, cell.Bottom - 1);
+                if (last == at) e.Graphics.DrawLine(SystemPens.ControlDark, e.CellBounds.Right - 1, cell.Top, e.CellBounds.Right - 1, cell.Bottom);
+            }
+            e.Graphics.Restore(state);
+            e.Handled = true;
         }
 
         private static DataGridViewContentAlignment ToViewAlign(TextAlignEnum a, Type dataType)
