@@ -303,7 +303,7 @@ namespace C1.Win.C1FlexGrid
             Changed();
         }
 
-        /// <summary>Cell value; header row 0 shows the column caption unless a value was set there.</summary>
+        /// <summary>Cell value; a cell of header row 0 is its column's caption (C1: Column.Caption is the text of that cell).</summary>
         public object this[int row, int col]
         {
             get { return GetData(row, col); }
@@ -319,9 +319,8 @@ namespace C1.Win.C1FlexGrid
                 object v = m_BoundView[row - Rows.Fixed][col];
                 return v == DBNull.Value ? null : v;
             }
-            object cell = m_Cells[row][col];
-            if (cell == null && row == 0) return Cols[col].Caption;
-            return cell;
+            if (row == 0 && Rows.Fixed > 0) return Cols[col].Caption;
+            return m_Cells[row][col];
         }
 
         public object GetData(int row, string colName)
@@ -340,6 +339,7 @@ namespace C1.Win.C1FlexGrid
                 DataRowView rv = m_BoundView[row - Rows.Fixed];
                 rv.Row[col] = value ?? DBNull.Value;
             }
+            else if (row == 0 && Rows.Fixed > 0) Cols[col].Caption = Convert.ToString(value);
             else m_Cells[row][col] = value;
             Changed();
             return true;
@@ -363,6 +363,7 @@ namespace C1.Win.C1FlexGrid
         public void Clear()
         {
             for (int i = 0; i < m_Cells.Count; i++) m_Cells[i] = new object[Cols.Count];
+            foreach (Column c in Cols.m_List) c.Caption = string.Empty;
             Changed();
         }
 

@@ -32,5 +32,32 @@ INSERT INTO JSI2017 (WNO, CNO, JSDATE, DOCTORUID, ADMNO, JINRYOSIL, UDEPT) VALUE
             Assert.AreEqual(new[] { "기간", "입원환자수", "입원환자수", "낮병동입원환자수" }, cols.Select(c => grid.View.Columns[grid.Cols[c].Index].HeaderText).ToArray());
             Assert.AreEqual(new[] { "기간", "건강보험", "의료급여", "건강보험" }, cols.Select(c => grid.GetDataDisplay(1, grid.Cols[c].Index)).ToArray());
         }
+
+        // 진료대기시간: a day's patients; the manager writes header texts by position, then sets each column's caption
+        // (C1: the text of its header cell), so each column shows its own caption.
+        [Test]
+        public void WaitTime_DaysPatientsShowTheirColumnsCaptions()
+        {
+            TestDatabase.Sql(@"
+DELETE FROM PATIENT WHERE CNO = 'HD2'; INSERT INTO PATIENT (CNO, PATIENT, GENDER) VALUES ('HD2', '나대기', 'F');
+DELETE FROM JSO2017 WHERE CNO = 'HD2'; DELETE FROM TSTIMEO2017 WHERE WNO = 17101;
+INSERT INTO JSO2017 (WNO, CNO, JSDATE, JSTIME, JINTIME, CHOJAE, DOCTORUID, JINRYOSIL, UDEPT) VALUES (17101, 'HD2', '2017-03-06', '09:00', '09:10', '1', 'doctor', '1', 1);
+INSERT INTO TSTIMEO2017 (ID, WNO, SUNABDATE, SUNABTIME) VALUES (17101, 17101, '2017-03-06', '09:40');");
+            Start("doctor");
+            Call("ShowCode", "진료통계");
+            TreeView tree = Get<TreeView>("trView");
+            Choose(tree, Node(tree.Nodes, "진료대기시간"));
+            Get<DateTimePicker>("dateTimePicker1").Value = new DateTime(2017, 3, 1);
+            Get<DateTimePicker>("dateTimePicker2").Value = new DateTime(2017, 3, 31);
+            Call("OnSearch", null, EventArgs.Empty);
+            Form child = fm.MdiChildren.Single(c => !c.IsDisposed);
+            C1FlexGrid grid1 = FStatFixture.Find<C1FlexGrid>(child, "grid1"), grid2 = FStatFixture.Find<C1FlexGrid>(child, "grid2");
+            grid1.Row = grid1.Rows.Fixed;
+            DoubleClick(child, 0);
+            grid2.SyncView();
+
+            Assert.AreEqual("HD2", grid2[grid2.Rows.Fixed, grid2.Cols["CNO"].Index]);
+            Assert.AreEqual(new[] { "차트번호", "수진자명" }, new[] { "CNO", "PATIENT" }.Select(c => grid2.View.Columns[grid2.Cols[c].Index].HeaderText).ToArray());
+        }
     }
 }
