@@ -112,7 +112,8 @@ namespace FForm
 			this.NoDataString = "검색중";
 			// A legacy work document is matched to a form definition by its table name. If one
 			// matches, that definition's id is used for the new store; otherwise the id kept from
-			// an earlier call is used.
+			// an earlier call is used; while none is kept (the list never built for a form), only
+			// the legacy table is read.
 			if( Model.WorkDocument != null && Model.WorkDocument.RecordType == RecordType.OldRecord )
 			{
 				UBDocOldRecordData data = (UBDocOldRecordData) Model.WorkDocument;
@@ -128,7 +129,7 @@ namespace FForm
 						this.Reader.Add( r );
 					}
 				}
-				else
+				else if( String.IsNullOrEmpty(this.ubdocDocID) == false )
 				{
 					UBDataReader r = Model.History.QueryHistoryForDoc( this.ubdocDocID, sd, date, bAllCase);
 					if( r != null )
