@@ -456,6 +456,7 @@ INSERT INTO UBE_IssuedDocumentCustomer (IssuedDocumentsID, DocumentID, IssuedDoc
         {
             UBControl panel = Field<UBControl>(dlg, "panel");
             UBCtrlReport list = Field<UBCtrlReport>(panel, "list");
+            Pump(() => list.Records.Count > 0 && list.NoDataString != "검색중");   // the visits read in the background are listed
             foreach (FormViewInDateReportItem item in list.Records) item.Selected = true;
             panel.Command(200, 0, dlg.PanelCursor);
         });

@@ -58,16 +58,6 @@ INSERT INTO DISEACODE (DISCODE, UCODE, KNAME, ENAME) VALUES ('J00','ED1','급성
         return Path.Combine(UBRSClientStandIn.StorageRoot(), "UBDoc", data.DocumentSavedPath);
     }
 
-    static void Pump(Func<bool> until)
-    {
-        Stopwatch sw = Stopwatch.StartNew();
-        while (!until() && sw.ElapsedMilliseconds < 10000)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(20);
-        }
-    }
-
     [Test]
     public void LibraryDownload_PutsTheFormIntoMyForms()
     {

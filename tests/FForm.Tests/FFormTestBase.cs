@@ -100,6 +100,17 @@ public abstract class FFormTestBase
         t.Start();
     }
 
+    /// <summary>Runs the message loop until the condition holds (10 s at most), as a user waits for a list.</summary>
+    protected static void Pump(Func<bool> until)
+    {
+        System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
+        while (!until() && sw.ElapsedMilliseconds < 10000)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+    }
+
     protected static T Field<T>(object o, string name)
     {
         for (Type t = o.GetType(); t != null; t = t.BaseType)
