@@ -32,17 +32,24 @@ public class ChartAndLegacyTests : FFormTestBase
         main.Refresh();
     }
 
-    /// <summary>Moves the mouse down the middle of the list until over() holds, then double-clicks there.</summary>
+    /// <summary>
+    /// Moves the mouse down the middle of the list until over() holds, then double-clicks there; while it
+    /// does not, the wheel scrolls the list on (a patient's earlier documents may fill it).
+    /// </summary>
     static void DoubleClick(Main main, UBControl list, Func<bool> over)
     {
         float left = 0, top = 0;
         for (UBControl c = list; c != null; c = c.Parent) { left += c.x; top += c.y; }
-        for (int y = (int)top; y < top + list.height; y += 3)
+        for (int page = 0; page < 20; page++)
         {
-            Call(main, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, (int)(left + list.width / 2), y, 0));
-            if (!over()) continue;
-            Call(main, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)(left + list.width / 2), y, 0));
-            return;
+            for (int y = (int)top; y < top + list.height; y += 3)
+            {
+                Call(main, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, (int)(left + list.width / 2), y, 0));
+                if (!over()) continue;
+                Call(main, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)(left + list.width / 2), y, 0));
+                return;
+            }
+            Call(main, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, (int)(left + list.width / 2), (int)(top + list.height / 2), -120));
         }
         Assert.Fail("nothing to double-click in the list");
     }
