@@ -16,6 +16,15 @@ using NUnit.Framework;
 [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
 public class JoinTests : FFormTestBase
 {
+    static System.Net.HttpListener fileServer;
+
+    /// <summary>The file server the issued documents go to, hosted here unless the stand-in server or another fixture runs it.</summary>
+    [OneTimeSetUp]
+    public void HostFileServer()
+    {
+        if (fileServer == null) fileServer = StandInServer.Program.Host(new StandInServer.UBRSFileServer());
+    }
+
     /// <summary>Where a drawn control sits in its window: its bounds plus those of the controls it is in.</summary>
     static PointF InWindow(UBControl c)
     {
@@ -42,14 +51,21 @@ public class JoinTests : FFormTestBase
         Mouse(f, "OnMouseUp", button, p);
     }
 
-    /// <summary>The mouse moved down the list until the row is under it.</summary>
+    /// <summary>
+    /// The mouse moved down the list until the row is under it; while it is not, the wheel scrolls the
+    /// list on (the clinic may have more hospitals or documents than the list shows at once).
+    /// </summary>
     static PointF RowAt(Form f, UBCtrlReport list, UBCtrlReportItem row)
     {
         PointF p = InWindow(list);
-        for (float y = p.Y; y < p.Y + list.Bounds.Height; y += 2)
+        for (int page = 0; page < 20; page++)
         {
-            Mouse(f, "OnMouseMove", MouseButtons.None, new PointF(p.X + 60, y));
-            if (list.OverItem == row) return new PointF(p.X + 60, y);
+            for (float y = p.Y; y < p.Y + list.Bounds.Height; y += 2)
+            {
+                Mouse(f, "OnMouseMove", MouseButtons.None, new PointF(p.X + 60, y));
+                if (list.OverItem == row) return new PointF(p.X + 60, y);
+            }
+            Call(f, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, (int)p.X + 60, (int)(p.Y + list.Bounds.Height / 2), -120));
         }
         throw new AssertionException("the row is not in the list");
     }
