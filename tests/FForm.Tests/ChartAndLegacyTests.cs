@@ -14,11 +14,6 @@ public class ChartAndLegacyTests : FFormTestBase
 {
     static readonly int Year = DateTime.Today.Year;
 
-    static T Slider<T>(Main main, string view)
-    {
-        return Field<T>(Field<object>(Field<object>(main, "workView"), "slider"), view);
-    }
-
     /// <summary>The slider panel the last toolbar command opened, slid in by its timer's ticks and painted twice.</summary>
     static void ShowSlider(Main main)
     {
@@ -32,26 +27,11 @@ public class ChartAndLegacyTests : FFormTestBase
         main.Refresh();
     }
 
-    /// <summary>
-    /// Moves the mouse down the middle of the list until over() holds, then double-clicks there; while it
-    /// does not, the wheel scrolls the list on (a patient's earlier documents may fill it).
-    /// </summary>
+    /// <summary>A double-click on the row of the list that over() finds under the mouse (RowAt).</summary>
     static void DoubleClick(Main main, UBControl list, Func<bool> over)
     {
-        float left = 0, top = 0;
-        for (UBControl c = list; c != null; c = c.Parent) { left += c.x; top += c.y; }
-        for (int page = 0; page < 20; page++)
-        {
-            for (int y = (int)top; y < top + list.height; y += 3)
-            {
-                Call(main, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, (int)(left + list.width / 2), y, 0));
-                if (!over()) continue;
-                Call(main, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)(left + list.width / 2), y, 0));
-                return;
-            }
-            Call(main, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, (int)(left + list.width / 2), (int)(top + list.height / 2), -120));
-        }
-        Assert.Fail("nothing to double-click in the list");
+        System.Drawing.PointF p = RowAt(main, list, over);
+        Call(main, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)p.X, (int)p.Y, 0));
     }
 
     [Test]

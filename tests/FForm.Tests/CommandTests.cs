@@ -260,11 +260,6 @@ INSERT INTO UBE_IssuedDocumentCustomer (IssuedDocumentsID, DocumentID, IssuedDoc
         Assert.That(TestDatabase.Sql("SELECT count(*) FROM UBE_IssuedDocuments WHERE IssuedDocumentsID = " + id), Is.EqualTo("0"));
     }
 
-    static T Slider<T>(Main main, string view)
-    {
-        return Field<T>(Field<object>(Field<object>(main, "workView"), "slider"), view);
-    }
-
     [Test]
     public void MyForms_ListsTheFormsAndOpensTheOneDoubleClicked()
     {

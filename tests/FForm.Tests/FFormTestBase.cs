@@ -2,11 +2,13 @@
 // program started as Program.Main starts it, and a driver that answers the modal dialogs a job opens.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FForm;
+using NorlaDor.Control;
 using NorlaDor.Ysr.Model;
 using NUnit.Framework;
 
@@ -109,6 +111,62 @@ public abstract class FFormTestBase
             Application.DoEvents();
             System.Threading.Thread.Sleep(20);
         }
+    }
+
+    /// <summary>A panel of the work view's slider (the toolbar opens it there).</summary>
+    protected static T Slider<T>(Main main, string view)
+    {
+        return Field<T>(Field<object>(Field<object>(main, "workView"), "slider"), view);
+    }
+
+    /// <summary>Where a drawn control sits in its window: its bounds plus those of the controls it is in.</summary>
+    protected static PointF InWindow(UBControl c)
+    {
+        PointF p = PointF.Empty;
+        for (; c != null; c = c.Parent) p = new PointF(p.X + c.Bounds.X, p.Y + c.Bounds.Y);
+        return p;
+    }
+
+    protected static PointF Center(UBControl c)
+    {
+        PointF p = InWindow(c);
+        return new PointF(p.X + c.Bounds.Width / 2, p.Y + c.Bounds.Height / 2);
+    }
+
+    protected static void Mouse(Form f, string handler, MouseButtons button, PointF p)
+    {
+        Call(f, handler, new MouseEventArgs(button, button == MouseButtons.None ? 0 : 1, (int)p.X, (int)p.Y, 0));
+    }
+
+    protected static void Click(Form f, PointF p, MouseButtons button = MouseButtons.Left)
+    {
+        Mouse(f, "OnMouseMove", MouseButtons.None, p);
+        Mouse(f, "OnMouseDown", button, p);
+        Mouse(f, "OnMouseUp", button, p);
+    }
+
+    /// <summary>
+    /// The mouse moved down the list until over() holds; while it does not, the wheel scrolls the list on
+    /// (the clinic may have more hospitals or documents than the list shows at once).
+    /// </summary>
+    protected static PointF RowAt(Form f, UBControl list, Func<bool> over)
+    {
+        PointF p = InWindow(list);
+        for (int page = 0; page < 20; page++)
+        {
+            for (float y = p.Y; y < p.Y + list.Bounds.Height; y += 2)
+            {
+                Mouse(f, "OnMouseMove", MouseButtons.None, new PointF(p.X + 60, y));
+                if (over()) return new PointF(p.X + 60, y);
+            }
+            Call(f, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, (int)p.X + 60, (int)(p.Y + list.Bounds.Height / 2), -120));
+        }
+        throw new AssertionException("the row is not in the list");
+    }
+
+    protected static PointF RowAt(Form f, UBCtrlReport list, UBCtrlReportItem row)
+    {
+        return RowAt(f, list, () => list.OverItem == row);
     }
 
     protected static T Field<T>(object o, string name)

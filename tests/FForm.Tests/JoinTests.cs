@@ -25,51 +25,6 @@ public class JoinTests : FFormTestBase
         if (fileServer == null) fileServer = StandInServer.Program.Host(new StandInServer.UBRSFileServer());
     }
 
-    /// <summary>Where a drawn control sits in its window: its bounds plus those of the controls it is in.</summary>
-    static PointF InWindow(UBControl c)
-    {
-        PointF p = PointF.Empty;
-        for (; c != null; c = c.Parent) p = new PointF(p.X + c.Bounds.X, p.Y + c.Bounds.Y);
-        return p;
-    }
-
-    static PointF Center(UBControl c)
-    {
-        PointF p = InWindow(c);
-        return new PointF(p.X + c.Bounds.Width / 2, p.Y + c.Bounds.Height / 2);
-    }
-
-    static void Mouse(Form f, string handler, MouseButtons button, PointF p)
-    {
-        Call(f, handler, new MouseEventArgs(button, button == MouseButtons.None ? 0 : 1, (int)p.X, (int)p.Y, 0));
-    }
-
-    static void Click(Form f, PointF p, MouseButtons button = MouseButtons.Left)
-    {
-        Mouse(f, "OnMouseMove", MouseButtons.None, p);
-        Mouse(f, "OnMouseDown", button, p);
-        Mouse(f, "OnMouseUp", button, p);
-    }
-
-    /// <summary>
-    /// The mouse moved down the list until the row is under it; while it is not, the wheel scrolls the
-    /// list on (the clinic may have more hospitals or documents than the list shows at once).
-    /// </summary>
-    static PointF RowAt(Form f, UBCtrlReport list, UBCtrlReportItem row)
-    {
-        PointF p = InWindow(list);
-        for (int page = 0; page < 20; page++)
-        {
-            for (float y = p.Y; y < p.Y + list.Bounds.Height; y += 2)
-            {
-                Mouse(f, "OnMouseMove", MouseButtons.None, new PointF(p.X + 60, y));
-                if (list.OverItem == row) return new PointF(p.X + 60, y);
-            }
-            Call(f, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, (int)p.X + 60, (int)(p.Y + list.Bounds.Height / 2), -120));
-        }
-        throw new AssertionException("the row is not in the list");
-    }
-
     /// <summary>A click on the n-th item of the popup menu open now.</summary>
     static void ClickPopupItem(int n)
     {
