@@ -33,22 +33,13 @@ INSERT INTO CHECKUP (ID, PATIENTNUMBER, CHECKUPDATE, CHECKUPYEAR, CHECKUPWORKPLA
   (18001, '0918003', '2018-05-07', 2018, 74, 45, 137, 131, 50000, 5000);");
         }
 
-        void ChooseMay2018(string category, string statistic)
-        {
-            Call("ShowCode", category);
-            TreeView tree = Get<TreeView>("trView");
-            Choose(tree, Node(tree.Nodes, statistic));
-            Get<DateTimePicker>("dateTimePicker1").Value = new DateTime(2018, 5, 1);
-            Get<DateTimePicker>("dateTimePicker2").Value = new DateTime(2018, 5, 31);
-        }
-
         // 진료과별 lists the subjects of the user's clinic (PCINFO.SUBJECT) by name; the chosen one keeps the visits of its rooms.
         [Test]
         public void ClinicFilter_BySubject_ListsTheClinicsSubjectsAndFiltersTheStatistic()
         {
             SeedMay2018();
             Start("doctor");
-            ChooseMay2018("진료통계", "연령별상병통계");
+            ChooseMonth("진료통계", "연령별상병통계", 2018, 5);
             ComboBox cli = Get<ComboBox>("cbxCli"), sub = Get<ComboBox>("cbxClisub");
             cli.SelectedItem = "진료과별";
             string[] subjects = sub.Items.Cast<DataRowView>().Select(r => Convert.ToString(r["display"])).ToArray();
@@ -69,7 +60,7 @@ INSERT INTO CHECKUP (ID, PATIENTNUMBER, CHECKUPDATE, CHECKUPYEAR, CHECKUPWORKPLA
             try
             {
                 Start("doctor");
-                ChooseMay2018("검진통계", "검진현황");
+                ChooseMonth("검진통계", "검진현황", 2018, 5);
                 Call("OnSearch", null, EventArgs.Empty);
                 Form child = fm.MdiChildren.Single(c => !c.IsDisposed);
                 C1FlexGrid grid1 = FStatFixture.Find<C1FlexGrid>(child, "grid1"), grid2 = FStatFixture.Find<C1FlexGrid>(child, "grid2");

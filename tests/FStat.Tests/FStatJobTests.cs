@@ -211,6 +211,16 @@ namespace NorlaDor.YSR.FStat
             Application.DoEvents();
         }
 
+        /// <summary>The statistic chosen in its category's tree, searched over the month.</summary>
+        void ChooseMonth(string category, string statistic, int year, int month)
+        {
+            Call("ShowCode", category);
+            TreeView tree = Get<TreeView>("trView");
+            Choose(tree, Node(tree.Nodes, statistic));
+            Get<DateTimePicker>("dateTimePicker1").Value = new DateTime(year, month, 1);
+            Get<DateTimePicker>("dateTimePicker2").Value = new DateTime(year, month, DateTime.DaysInMonth(year, month));
+        }
+
         [Test]
         public void Search_RunsTheStatisticIntoItsForm_ARowOpensItsDetail_AndClosingKeepsTheColumnLayout()
         {
@@ -275,11 +285,7 @@ namespace NorlaDor.YSR.FStat
                 INSERT INTO BHNOR2019 (CNO, PATIENT, JRMM, UDEPT, ADMOPD, ONO, UCODE, UNAME, SERIAL, JINRYOBI, BONIN, CHUNGGU, JANGAE, OPDCNT, TOTUNDER100, BONINUNDER100, CHUNGGUUNDER100) VALUES
                   ('T9003', '박노인', 3, 3, 1, 3, 'I10', '고혈압', '3', 20000, 0, 20000, 0, 1, 0, 0, 0);");
             Start("doctor");
-            Call("ShowCode", "청구통계");
-            TreeView tree = Get<TreeView>("trView");
-            Choose(tree, Node(tree.Nodes, "월별청구서"));
-            Get<DateTimePicker>("dateTimePicker1").Value = new DateTime(2019, 3, 1);
-            Get<DateTimePicker>("dateTimePicker2").Value = new DateTime(2019, 3, 31);
+            ChooseMonth("청구통계", "월별청구서", 2019, 3);
             Get<ComboBox>("cbxOI").SelectedIndex = (int)enOutIn.Out;
             Call("OnSearch", null, EventArgs.Empty);
 
