@@ -49,6 +49,11 @@ namespace NorlaDor.Ysr.WinControl
         public bool UseHospitalStamp;
         public bool UseUserStamp;
 
+        /// <summary>The fields the hospital's stamp is drawn over (hospital name/stamp).</summary>
+        public static bool IsHospitalStampField(int id) => id == 101013 || id == 101014;
+        /// <summary>The fields the doctor's stamp is drawn over (doctor name/stamp).</summary>
+        public static bool IsUserStampField(int id) => id == 301005 || id == 301006;
+
         public Item FieldItem(int index)
         {
             FieldInfo f = Fields[index];
@@ -227,9 +232,9 @@ namespace NorlaDor.Ysr.WinControl
                                 g.DrawRectangle(framePen, r.X, r.Y, r.Width, r.Height);
                             }
                             DrawText(g, it.Field.value, it, r, scale);
-                            if (it.Field.ID == 101013 || it.Field.ID == 101014)
+                            if (IsHospitalStampField(it.Field.ID))
                                 DrawStamp(g, UseHospitalStamp ? HospitalStamp : null, r);
-                            else if (it.Field.ID == 301005 || it.Field.ID == 301006)
+                            else if (IsUserStampField(it.Field.ID))
                                 DrawStamp(g, UseUserStamp ? UserStamp : null, r);
                             break;
                     }
