@@ -445,30 +445,32 @@ namespace C1.Win.C1FlexGrid
             int at = shown.IndexOf(m_View.Columns[e.ColumnIndex]), c = (int)m_View.Columns[e.ColumnIndex].Tag;
             float h = (float)e.CellBounds.Height / Rows.Fixed;
             string a = Cols[c].TextAlignFixed.ToString();
-            StringFormat sf = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter };
-            sf.Alignment = a.StartsWith("Center") ? StringAlignment.Center : a.StartsWith("Right") ? StringAlignment.Far : StringAlignment.Near;
-            sf.LineAlignment = a.EndsWith("Top") ? StringAlignment.Near : a.EndsWith("Bottom") ? StringAlignment.Far : StringAlignment.Center;
-            GraphicsState state = e.Graphics.Save();
-            e.Graphics.SetClip(e.CellBounds, CombineMode.Intersect);
-            e.Graphics.FillRectangle(SystemBrushes.Control, e.CellBounds);
-            for (int r = 0; r < Rows.Fixed; r++)
+            using (StringFormat sf = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter })
             {
-                string text = Convert.ToString(GetData(r, c));
-                bool down = merge && Cols[c].AllowMerging && text.Length > 0, along = merge && Rows[r].AllowMerging && text.Length > 0;
-                if (down && r > 0 && text == Convert.ToString(GetData(r - 1, c))) continue;
-                int r2 = r, first = at, last = at;
-                while (down && r2 + 1 < Rows.Fixed && text == Convert.ToString(GetData(r2 + 1, c))) r2++;
-                while (along && first > 0 && text == Convert.ToString(GetData(r, (int)shown[first - 1].Tag))) first--;
-                while (along && last + 1 < shown.Count && text == Convert.ToString(GetData(r, (int)shown[last + 1].Tag))) last++;
-                float x = e.CellBounds.X, w = 0;
-                for (int i = first; i < at; i++) x -= shown[i].Width;
-                for (int i = first; i <= last; i++) w += shown[i].Width;
-                RectangleF cell = new RectangleF(x, e.CellBounds.Y + r * h, w, (r2 - r + 1) * h);
-                e.Graphics.DrawString(text, e.CellStyle.Font, SystemBrushes.ControlText, cell, sf);
-                e.Graphics.DrawLine(SystemPens.ControlDark, e.CellBounds.X, cell.Bottom - 1, e.CellBounds.Right, cell.Bottom - 1);
-                if (last == at) e.Graphics.DrawLine(SystemPens.ControlDark, e.CellBounds.Right - 1, cell.Top, e.CellBounds.Right - 1, cell.Bottom);
+                sf.Alignment = a.StartsWith("Center") ? StringAlignment.Center : a.StartsWith("Right") ? StringAlignment.Far : StringAlignment.Near;
+                sf.LineAlignment = a.EndsWith("Top") ? StringAlignment.Near : a.EndsWith("Bottom") ? StringAlignment.Far : StringAlignment.Center;
+                GraphicsState state = e.Graphics.Save();
+                e.Graphics.SetClip(e.CellBounds, CombineMode.Intersect);
+                e.Graphics.FillRectangle(SystemBrushes.Control, e.CellBounds);
+                for (int r = 0; r < Rows.Fixed; r++)
+                {
+                    string text = Convert.ToString(GetData(r, c));
+                    bool down = merge && Cols[c].AllowMerging && text.Length > 0, along = merge && Rows[r].AllowMerging && text.Length > 0;
+                    if (down && r > 0 && text == Convert.ToString(GetData(r - 1, c))) continue;
+                    int r2 = r, first = at, last = at;
+                    while (down && r2 + 1 < Rows.Fixed && text == Convert.ToString(GetData(r2 + 1, c))) r2++;
+                    while (along && first > 0 && text == Convert.ToString(GetData(r, (int)shown[first - 1].Tag))) first--;
+                    while (along && last + 1 < shown.Count && text == Convert.ToString(GetData(r, (int)shown[last + 1].Tag))) last++;
+                    float x = e.CellBounds.X, w = 0;
+                    for (int i = first; i < at; i++) x -= shown[i].Width;
+                    for (int i = first; i <= last; i++) w += shown[i].Width;
+                    RectangleF cell = new RectangleF(x, e.CellBounds.Y + r * h, w, (r2 - r + 1) * h);
+                    e.Graphics.DrawString(text, e.CellStyle.Font, SystemBrushes.ControlText, cell, sf);
+                    e.Graphics.DrawLine(SystemPens.ControlDark, e.CellBounds.X, cell.Bottom - 1, e.CellBounds.Right, cell.Bottom - 1);
+                    if (last == at) e.Graphics.DrawLine(SystemPens.ControlDark, e.CellBounds.Right - 1, cell.Top, e.CellBounds.Right - 1, cell.Bottom);
+                }
+                e.Graphics.Restore(state);
             }
-            e.Graphics.Restore(state);
             e.Handled = true;
         }
 
