@@ -26,7 +26,7 @@ namespace FForm
         PICK_DOCTOR = 1010,
         PICK_CALENDAR = 1030,
         APPLY_SELECT_IN = 1031,        // visit-period lookup
-        VARIABLE_OPEN = 1032,          // date field: calendar, other fields: the chart panel (menu "날짜선택")
+        VARIABLE_OPEN = 1032,          // date and opinion fields (menu "날짜선택"): calendar, other fields: the chart panel
         BP_HOSPITAL = 9999,
     }
 

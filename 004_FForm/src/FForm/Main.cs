@@ -622,7 +622,8 @@ namespace FForm
                     break;
 
                 case (int)CommandID.VARIABLE_OPEN:
-                    Command(model.Mapper.IsAcceptableDate(model.Mediator.FieldID) ? (int)CommandID.PICK_CALENDAR : (int)ToolBar.chart, 0);
+                    // An opinion field takes the date too (날짜선택, the calendar adds it to the text).
+                    Command(model.Mapper.IsAcceptableDate(model.Mediator.FieldID) || model.Mapper.IsAcceptableOpinion ? (int)CommandID.PICK_CALENDAR : (int)ToolBar.chart, 0);
                     break;
 
                 case (int)CommandID.APPLY_SELECT_IN:

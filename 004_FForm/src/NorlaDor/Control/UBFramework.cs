@@ -157,7 +157,7 @@ namespace NorlaDor.Control
             protected override void OnMouseDown(MouseEventArgs e)
             {
                 base.OnMouseDown(e);
-                if (e.Button == MouseButtons.Left) ctrl.LButtonDown(e.X, e.Y, cursor);
+                if (e.Button == MouseButtons.Left) { cursor.KeepPopup = false; ctrl.LButtonDown(e.X, e.Y, cursor); }
                 Invalidate();
             }
 
@@ -172,9 +172,12 @@ namespace NorlaDor.Control
             {
                 base.OnMouseUp(e);
                 if (e.Button != MouseButtons.Left) return;
-                cursor.KeepPopup = false;
+                // A "keep open" from the press (a calendar day) holds for its release. Otherwise the
+                // popup is out of sight before the release's command runs (a menu's modal dialog)
+                // and back if the release asks to keep it (the calendar's month buttons).
+                if (!cursor.KeepPopup) Hide();
                 ctrl.LButtonUp(e.X, e.Y, cursor);
-                if (cursor.KeepPopup) { Invalidate(); return; }
+                if (cursor.KeepPopup) { if (!IsDisposed) Show(); Invalidate(); return; }
                 owner.Hide();
                 cursor.Invalidate();
             }
