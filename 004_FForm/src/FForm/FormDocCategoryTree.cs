@@ -176,8 +176,9 @@ namespace FForm
             FormLibCategoryItem itemCategory = new FormLibCategoryItem();
             AddRecord(itemCategory);
 
-            // The new and update rows are there while the library has such forms.
-            if (GetNewLibCount() > 0)
+            // The new and update rows are there while the library has such forms; the new row also
+            // while the inquiry date is unset, as only its list sets the date.
+            if (GetNewLibCount() > 0 || Model.Config.InquiryDateTime.Year == 1)
             {
                 FormLibCategoryItem itemNew = new FormLibCategoryItem();
                 itemNew.CategoryType = FormLibCategoryItem.CATEGORY_NEW;

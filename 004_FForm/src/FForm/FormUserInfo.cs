@@ -149,6 +149,8 @@ namespace FForm
                 if (Data[i] is FormUserInfo) continue;
                 FormUserInfo u = new FormUserInfo();
                 u.AssignRecord(Data[i]);
+                // Unsaved, the settings' doctor is the user (FormMapper reads an empty name so).
+                if (u.IsDoctor) { u.optName = u.uname; u.optLicense = u.license; }
                 Dictionary<string, string> opts;
                 if (u.userid != null && s.Users.TryGetValue(u.userid, out opts))
                     JsonConvert.PopulateObject(JsonConvert.SerializeObject(opts), u);
