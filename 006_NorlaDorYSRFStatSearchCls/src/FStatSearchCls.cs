@@ -26,7 +26,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 		public static UBColumnInfo		KNAME = new UBColumnInfo("KNAME", "System.String", true);
 		public static UBColumnInfo		WARD = new UBColumnInfo("WARD", "System.String", true);
 		public static UBColumnInfo		ROOMNO = new UBColumnInfo("ROOMNO", "System.String", true);
-		public static UBColumnInfo		UNAME = new UBColumnInfo("USERNAME", "System.String", true);
+		public static UBColumnInfo		UNAME = new UBColumnInfo("UNAME", "System.String", true);
 		#endregion
 
 		#region ¸â¹ö º¯¼ö

@@ -77,7 +77,7 @@ namespace NorlaDor.YSR.YSRPrint
 			v_ar.PREGI.DataField = "PREGI";
 			v_ar.ROOMNO.DataField = "ROOMNO";
 			v_ar.UDEPT.DataField = "UDEPT";
-			v_ar.UNAME.DataField = "USERNAME";
+			v_ar.UNAME.DataField = "UNAME";
 			v_ar.WARD.DataField = "WARD";
 
 			// The total (average) caption stands for the whole period, so the full search range is

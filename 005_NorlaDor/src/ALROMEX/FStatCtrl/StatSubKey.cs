@@ -58,15 +58,17 @@ namespace NorlaDor.ALROMEX.FStatCtrl
 
         /// <summary>
         /// 세부 그리드 출력·엑셀의 부제: 기간별처방·비급여처방·사용자통계의 세부 보고서는 위 열쇠(처방 이름을 담은)와, 연령별상병통계의 세부 보고서([상병, 연령])는 위 열쇠(상병)와
-        /// 세부 열쇠를 ", " 로 이어 읽는다 (기간별처방의 합계 줄 둘이면 "¿¿¿, 합계"). 그 밖의 통계는 세부 열쇠 그대로.
+        /// 세부 열쇠를 ", " 로 이어 읽는다 (기간별처방의 합계 줄 둘이면 "¿¿¿, 합계"). 사용자통계의 세부 보고서는 "코드|기간|이름, 날짜" 의
+        /// 셋째 부분을 보이므로, 위 열쇠의 넷째 부분(청구코드) 대신 날짜를 붙인다. 그 밖의 통계는 세부 열쇠 그대로.
         /// </summary>
         public static string Caption(YSRStatSearchCondi aCondi, string aUpperKey, string aKey)
         {
             switch (aCondi.StatId)
             {
+                case enSubject.month_old:
+                    return aUpperKey.Substring(0, aUpperKey.LastIndexOf('|')) + ", " + aKey;
                 case enSubject.jsorder:
                 case enSubject.VMT:
-                case enSubject.month_old:
                 case enSubject.disage:
                     return aUpperKey + ", " + aKey;
             }
