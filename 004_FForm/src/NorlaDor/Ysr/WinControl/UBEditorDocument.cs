@@ -380,10 +380,13 @@ namespace NorlaDor.Ysr.WinControl
                 int page = from;
                 pd.PrintPage += (s, e) =>
                 {
-                    // Print units are 1/100 inch; the document is in 96-dpi pixels.
+                    // Print units are 1/100 inch; the page is drawn as for the PDF (200 dpi) and placed at
+                    // its size: drawn straight onto Mono's printer graphics, text is laid out in points
+                    // and falls outside its rectangle.
                     e.Graphics.PageUnit = GraphicsUnit.Display;
                     e.Graphics.TranslateTransform(marginX, marginY);
-                    Render(e.Graphics, page, 100f / 96f);
+                    using (Bitmap bmp = RenderPage(page, Width * 200 / 96))
+                        e.Graphics.DrawImage(bmp, 0, 0, Width * 100 / 96, Height * 100 / 96);
                     page++;
                     e.HasMorePages = page < toExcl;
                 };
