@@ -311,7 +311,7 @@ namespace DeskInfo.Tests
             var webinar = (JObject)contents["contnets"].Single(c => (int)c["id"] == 102);
             webinar["spus"] = new JArray(Spu(now.AddSeconds(90), 10), Spu(now.AddSeconds(-75), 10));
             webinar["watchStartDate"] = now.AddDays(1).ToString("s");
-            webinar["npus"] = new JArray(Npu(30, 5), Npu(1440, 5));
+            webinar["npus"] = new JArray(Npu(2880, 5), Npu(1440, 5));
             Serve(contents);
             Refresh();
             Assert.That(Globals.Instance.HomeNpus.Select(p => p.PopupHtml), Is.EqualTo(new[] { "<p>웨비나 시작 1일 전입니다.</p>" }));
