@@ -49,28 +49,10 @@ INSERT INTO TSUNABO2013 (WNO, TOTJINRYOBI, CHUNGGU, BONGY, BONNGY, RECVMONEY) VA
 INSERT INTO TRO2013 (WNO, ONO, TRCODE, CGCODE, KNAME, ITEM, CGSUGA, ILSUGA, JBSUGA, TRDOSE, TRDAY, SMETHOD, CDGUBUN, USERID) VALUES
   (13481, 1, 'HDD01', 'HDC01', '날짜정', '0301', '100', 0, 0, 1, 3, 1, 3, 'hDdoc');
 INSERT INTO SUTAKCODEO2013 (WNO, ONO, BUNUPGUBUN) VALUES (13481, 1, 0);");
-            YSRStatSearchCondi c = new YSRStatSearchCondi { StatId = enSubject.jsorder, UserId = "hDdoc", StartDate = "2013-03-01", EndDate = "2013-03-31", TagId = "44&0" };
-            Search_Condi preset = c.FindStatId(enSubject.jsorder);
-            c.Duration = preset.Duration; c.SubCols1 = preset.SubCol1; c.SubCols2 = preset.SubCol2;
-            using (frmThreeGrid form = new frmThreeGrid(enSubject.jsorder, "hDdoc"))
+            using (Form form = Harness.Search(enSubject.jsorder, 3, "hDdoc", "2013-03-01", "2013-03-31", "44&0"))
             {
-                form.Show();
-                form.Execute(c);
-                Application.DoEvents();
-                C1FlexGrid grid = (C1FlexGrid)form.Controls.Find("grid1", true).Single();
-                grid.Row = Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed)
-                    .First(r => Convert.ToString(((DataRowView)grid.Rows[r].DataSource)["YCODE"]) == "HDD01");
-                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
-                Application.DoEvents();
-
-                Doc.PageItem[] days = null;
-                Button print = Harness.Find<Button>(form).Single(b => b.Text == YSRMsgStr.Print);
-                Harness.Run(() => print.PerformClick(), f =>
-                {
-                    if (f is fPrinter p)
-                        days = Harness.Viewer(p).Document.Pages.SelectMany(pg => pg.Items).Where(i => i.Text == "2013-03-28").ToArray();
-                    f.Close();
-                });
+                Harness.DoubleClick(form, 1, "YCODE", "HDD01");
+                Doc.PageItem[] days = Harness.Preview(form).Pages.SelectMany(pg => pg.Items).Where(i => i.Text == "2013-03-28").ToArray();
                 Assert.That(days, Is.Not.Empty, "the day is in the preview");
                 foreach (Doc.PageItem day in days)
                     Assert.AreEqual(day.Text.Length, Fitted(day.Text, day.Font, day.Bounds.Width), "내원일 cut to " + day.Text.Substring(0, Fitted(day.Text, day.Font, day.Bounds.Width)));

@@ -57,37 +57,17 @@ INSERT INTO JSI2016 (WNO, ADMNO, CNO, JSDATE, DOCTORUID, UDEPT) VALUES (16511, 1
 
         void Search(enSubject stat)
         {
-            YSRStatSearchCondi c = new YSRStatSearchCondi { StatId = stat, UserId = User, StartDate = "2016-09-01", EndDate = "2016-09-30", TagId = "44&16044" };
-            Search_Condi preset = c.FindStatId(stat);
-            c.Duration = preset.Duration;
-            c.SubCols1 = preset.SubCol1;
-            c.SubCols2 = preset.SubCol2;
-            form = stat == enSubject.month_old ? (frmGridBase)new frmThreeGrid(stat, User) : new frmTwoGrid(stat, User);
-            form.Show();
-            form.Execute(c);
-            Application.DoEvents();
+            form = Harness.Search(stat, stat == enSubject.month_old ? 3 : 2, User, "2016-09-01", "2016-09-30", "44&16044");
         }
 
         C1FlexGrid DoubleClick(int level, string column, string value)
         {
-            C1FlexGrid grid = (C1FlexGrid)form.Controls.Find("grid" + level, true).Single();
-            grid.Row = Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed)
-                .First(r => Convert.ToString(((DataRowView)grid.Rows[r].DataSource)[column]) == value);
-            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
-            Application.DoEvents();
-            return (C1FlexGrid)form.Controls.Find("grid" + (level + 1), true).Single();
+            return Harness.DoubleClick(form, level, column, value);
         }
 
         string Preview()
         {
-            string shown = null;
-            Button print = Harness.Find<Button>(form).Single(b => b.Text == YSRMsgStr.Print);
-            Harness.Run(() => print.PerformClick(), f =>
-            {
-                if (f is fPrinter p) shown = string.Join("|", Harness.Texts(Harness.Viewer(p).Document));
-                f.Close();
-            });
-            return shown;
+            return string.Join("|", Harness.Texts(Harness.Preview(form)));
         }
 
         // 사용자통계: item → 9/4 → 출력: the order line reads "item, day"

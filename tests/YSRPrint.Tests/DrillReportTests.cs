@@ -75,26 +75,13 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         /// <summary>The statistic's form as frmMain opens it, searched as frmMain runs it (March 2013).</summary>
         void Search(enSubject stat, int grids)
         {
-            YSRStatSearchCondi c = new YSRStatSearchCondi { StatId = stat, UserId = User, StartDate = "2013-03-01", EndDate = "2013-03-31", TagId = "44&" + TitleId };
-            Search_Condi preset = c.FindStatId(stat);
-            c.Duration = preset.Duration;
-            c.SubCols1 = preset.SubCol1;
-            c.SubCols2 = preset.SubCol2;
-            frmGridBase f = grids == 3 ? (frmGridBase)new frmThreeGrid(stat, User) : new frmTwoGrid(stat, User);
-            form = f;
-            f.Show();
-            f.Execute(c);
-            Application.DoEvents();
+            form = Harness.Search(stat, grids, User, "2013-03-01", "2013-03-31", "44&" + TitleId);
         }
 
         /// <summary>The user double-clicks the row of grid <paramref name="level"/> whose column holds the value.</summary>
         void DoubleClick(int level, string column, string value)
         {
-            C1FlexGrid grid = (C1FlexGrid)form.Controls.Find("grid" + level, true).Single();
-            grid.Row = Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed)
-                .First(r => Convert.ToString(((DataRowView)grid.Rows[r].DataSource)[column]) == value);
-            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
-            Application.DoEvents();
+            Harness.DoubleClick(form, level, column, value);
         }
 
         /// <summary>출력 then 엑셀 of the drilled grid: the preview's texts and the sheet's cells.</summary>

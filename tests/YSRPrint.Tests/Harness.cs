@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Reflection;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using System.Text;
+using C1.Win.C1FlexGrid;
 using NPOI.HSSF.UserModel;
+using NorlaDor.ALROMEX.FStatCtrl;
 using NorlaDor.YSR.YSRComClass;
 using NorlaDor.YSR.YSRPrint;
 using NUnit.Framework;
@@ -42,6 +45,45 @@ namespace YSRPrint.Tests
                 timer.Stop();
             }
             if (failure != null) throw failure;
+        }
+
+        /// <summary>The statistic's form as frmMain opens it (<paramref name="grids"/> grids), searched as frmMain runs it.</summary>
+        public static frmGridBase Search(enSubject stat, int grids, string user, string start, string end, string tagId)
+        {
+            YSRStatSearchCondi c = new YSRStatSearchCondi { StatId = stat, UserId = user, StartDate = start, EndDate = end, TagId = tagId };
+            Search_Condi preset = c.FindStatId(stat);
+            c.Duration = preset.Duration;
+            c.SubCols1 = preset.SubCol1;
+            c.SubCols2 = preset.SubCol2;
+            frmGridBase f = grids == 3 ? (frmGridBase)new frmThreeGrid(stat, user) : new frmTwoGrid(stat, user);
+            f.Show();
+            f.Execute(c);
+            Application.DoEvents();
+            return f;
+        }
+
+        /// <summary>The user double-clicks the row of grid <paramref name="level"/> whose column holds the value; the grid below, if any.</summary>
+        public static C1FlexGrid DoubleClick(Form form, int level, string column, string value)
+        {
+            C1FlexGrid grid = (C1FlexGrid)form.Controls.Find("grid" + level, true).Single();
+            grid.Row = Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed)
+                .First(r => Convert.ToString(((DataRowView)grid.Rows[r].DataSource)[column]) == value);
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+            return form.Controls.Find("grid" + (level + 1), true).OfType<C1FlexGrid>().SingleOrDefault();
+        }
+
+        /// <summary>The form's 출력: the preview's document (null if no preview opened).</summary>
+        public static DataDynamics.ActiveReports.Document.Document Preview(Form form)
+        {
+            DataDynamics.ActiveReports.Document.Document doc = null;
+            Button print = Find<Button>(form).Single(b => b.Text == YSRMsgStr.Print);
+            Run(() => print.PerformClick(), f =>
+            {
+                if (f is fPrinter p) doc = Viewer(p).Document;
+                f.Close();
+            });
+            return doc;
         }
 
         /// <summary>The preview window's viewer.</summary>
