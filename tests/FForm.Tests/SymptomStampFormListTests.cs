@@ -29,6 +29,18 @@ public class SymptomStampFormListTests : FFormTestBase
         return list.Records.Select(r => ((IFormDocumentItem)r).Title).ToArray();
     }
 
+    /// <summary>A red 20×20 PNG as SQL hex, the stamp the tests give.</summary>
+    static string RedStampHex()
+    {
+        using (Bitmap red = new Bitmap(20, 20))
+        using (MemoryStream ms = new MemoryStream())
+        {
+            using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
+            red.Save(ms, ImageFormat.Png);
+            return BitConverter.ToString(ms.ToArray()).Replace("-", "");
+        }
+    }
+
     [Test]
     public void SymptomLookup_SecondSymptomGoesOnTheNextLineOfTheField()
     {
@@ -58,15 +70,7 @@ public class SymptomStampFormListTests : FFormTestBase
     [Test]
     public void Settings_SavedWithBothStampOptions_KeepsTheStampsDrawn()
     {
-        byte[] png;
-        using (Bitmap red = new Bitmap(20, 20))
-        using (MemoryStream ms = new MemoryStream())
-        {
-            using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
-            red.Save(ms, ImageFormat.Png);
-            png = ms.ToArray();
-        }
-        string hex = BitConverter.ToString(png).Replace("-", "");
+        string hex = RedStampHex();
         // The form finds the doctor's stamp by name (the first doctor of that name): other test projects' users share it.
         TestDatabase.Sql($"UPDATE HOSINFO SET HOSSTAMPIMG = decode('{hex}', 'hex'); UPDATE USERINFO SET STAMPIMG = decode('{hex}', 'hex') WHERE UNAME = (SELECT UNAME FROM USERINFO WHERE USERID = '{Doctor}');");
         try
@@ -129,12 +133,7 @@ public class SymptomStampFormListTests : FFormTestBase
         FormDocCategoryTree tree = Field<FormDocCategoryTree>(select, "category");
         FormDocList list = Field<FormDocList>(select, "grdSelectForm");
         UBCursor cursor = Field<UBCursor>(main, "cursor");
-        System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
-        while (main.Model.Doc.Lib.Documents.Count == 0 && sw.ElapsedMilliseconds < 10000)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(20);
-        }
+        Pump(() => main.Model.Doc.Lib.Documents.Count > 0);
         Field<UBCtrlTab>(select, "tabCategory").SelectedIndex = 1;
         select.Command(110, 0, cursor);                                   // the 서식 자료실 tab
 
@@ -148,5 +147,57 @@ public class SymptomStampFormListTests : FFormTestBase
         tree.SelectedItem = rows[2];
         select.Command(100, UBControl.CMD0, cursor);                      // a click on 업데이트대상
         Assert.That(Titles(list), Is.SupersetOf(new[] { "일반진단서", "진료확인서" }).And.No.Member("입퇴원확인서"));
+    }
+
+    // A user with nothing saved yet: 환경설정's 저장 keeps the user as the form's doctor.
+    [Test]
+    public void Settings_SavedUntouchedByAFreshUser_KeepsTheUserAsTheDoctorWithTheStamp()
+    {
+        string hex = RedStampHex();
+        // Another clinic's doctor, first of the users by name.
+        TestDatabase.Sql($"DELETE FROM USERINFO WHERE USERID = 'hcgang'; INSERT INTO USERINFO (USERID, UNAME, DOCTOR, YOYANGNUM) VALUES ('hcgang', '강의사', 1, '99999999'); UPDATE USERINFO SET STAMPIMG = decode('{hex}', 'hex') WHERE UNAME = '김의사';");
+        File.Delete(Path.Combine(UBYsrFolder.GetFolder(), "exe", "FFormUser.Config"));
+        try
+        {
+            Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+            OnDialog<FormPanelDlg>(dlg =>
+            {
+                OnDialog<UBMsgBox>(box => box.DialogResult = DialogResult.OK);
+                Field<UBControl>(dlg, "panel").Command(20, 0, dlg.PanelCursor);   // 저장
+            });
+
+            main.Command((int)FClient.ToolBar.setup);
+
+            Assert.That(FieldValue(main, 301001), Is.EqualTo("김의사"), "doctor");
+            string file = Path.Combine(UBYsrFolder.GetFolder(), "Temp", "fresh-stamp-test.png");
+            main.Editor.GetThumbnailPage(0, 794, file, 0);
+            using (Bitmap page = new Bitmap(file))
+                Assert.That(page.GetPixel(580, 1030).ToArgb(), Is.EqualTo(Color.Red.ToArgb()), "doctor stamp");
+            File.Delete(file);
+        }
+        finally
+        {
+            TestDatabase.Sql("DELETE FROM USERINFO WHERE USERID = 'hcgang'; UPDATE USERINFO SET STAMPIMG = ''::bytea WHERE UNAME = '김의사';");
+        }
+    }
+
+    // A PC with nothing saved yet: the library tree offers 신규등록.
+    [Test]
+    public void FormLibrary_OnAFreshConfig_NewRowListsTheNewForms()
+    {
+        TestDatabase.Sql("DELETE FROM UBE_DocumentsKeywords WHERE DocumentID IN (SELECT DocumentID FROM UBE_Documents WHERE DocumentLibID = '1004'); DELETE FROM UBE_Documents WHERE DocumentLibID = '1004';");
+        File.Delete(Path.Combine(UBYsrFolder.GetFolder(), "exe", "FForm.Config"));
+        Main main = StartMain();
+        FormSelectDocumentMain select = Field<FormSelectDocumentMain>(main, "selectDocument");
+        FormDocCategoryTree tree = Field<FormDocCategoryTree>(select, "category");
+        Pump(() => main.Model.Doc.Lib.Documents.Count > 0);
+        Field<UBCtrlTab>(select, "tabCategory").SelectedIndex = 1;
+        select.Command(110, 0, Field<UBCursor>(main, "cursor"));            // the 서식 자료실 tab
+
+        FormLibCategoryItem row = tree.Records.OfType<FormLibCategoryItem>().FirstOrDefault(r => r.GetCategory() == "신규등록");
+        Assert.That(row, Is.Not.Null, "신규등록 row");
+        Click(main, RowAt(main, tree, row));
+
+        Assert.That(Titles(Field<FormDocList>(select, "grdSelectForm")), Has.Member("입퇴원확인서"));
     }
 }
