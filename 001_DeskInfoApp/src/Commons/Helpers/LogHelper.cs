@@ -104,9 +104,9 @@ namespace DeskInfo.App.Commons.Helpers
             }
             catch (Exception ex)
             {
-                // DebugLog writes through Log again; if writing keeps failing this call fails
-                // inside its own catch and the exception escapes.
-                LogHelper.DebugLog("로그 기록 실패 : " + s + " / 원인 : " + ex.Message);
+                // The failure goes to the debugger output, since writing through Log again would
+                // fail the same way.
+                Debug.WriteLine("로그 기록 실패 : " + s + " / 원인 : " + ex.Message);
             }
         }
         
