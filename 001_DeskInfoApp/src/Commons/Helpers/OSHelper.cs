@@ -31,7 +31,7 @@ namespace DeskInfo.App.Commons.Helpers
             try
             {
                 regValue = GetRegValue(@"SOFTWARE\WOW6432Node\NorlaDor\LiveService\" ,"YoyangNum", isEncrypt);
-                if (regValue=="") regValue = GetRegValue(@"SOFTWARE\NorlaDor\LiveService\YoyangNum","YoyangNum", isEncrypt);
+                if (regValue=="") regValue = GetRegValue(@"SOFTWARE\NorlaDor\LiveService\","YoyangNum", isEncrypt);
             }
             catch
             {
