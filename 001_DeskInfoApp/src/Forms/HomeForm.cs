@@ -32,6 +32,12 @@ namespace DeskInfo.App.Forms
 		/// </summary>
 		private bool isLastPayloadDaily = false;
 		private bool _disposed = false;
+		/// <summary>
+		/// 알림 팝업 검사 주기(ms)
+		/// </summary>
+		private const double AlertCheckInterval = 61200;
+		private TimeSpan? lastScheduleCheckTime;
+		private TimeSpan? lastNowCheckTime;
 		#endregion
 
 		public HomeForm()
@@ -61,13 +67,13 @@ namespace DeskInfo.App.Forms
 
 			System.Timers.Timer tSchedultNoti = new System.Timers.Timer();
 			// 61200 ms is 61.2 seconds. The popup checks open a popup when 0 to 60 seconds have
-			// passed since its PopupTime.
-			tSchedultNoti.Interval = 61200;
+			// passed since its PopupTime, or when its PopupTime fell after the previous check.
+			tSchedultNoti.Interval = AlertCheckInterval;
 			tSchedultNoti.Start();
 			tSchedultNoti.Elapsed += tSchedultNoti_Elapsed;
 
 			System.Timers.Timer seminarNoti = new System.Timers.Timer();
-			seminarNoti.Interval = 61200;
+			seminarNoti.Interval = AlertCheckInterval;
 			seminarNoti.Start();
 			seminarNoti.Elapsed += seminarNoti_Elapsed;
 		}
@@ -716,14 +722,24 @@ namespace DeskInfo.App.Forms
 
 			foreach (DeskInfoPopup spus in Globals.Instance.HomeSpus)
 			{
-				TimeSpan popupTimeSpan = currentTimeSpan - spus.PopupTime;
-				// The difference is negative before PopupTime, and popups outside the 0 to 60
-				// second range are skipped.
-				if (popupTimeSpan.TotalSeconds <= 60 && popupTimeSpan.TotalSeconds >= 0)
+				// The difference is negative before PopupTime. Popups outside the 0 to 60 second
+				// range are skipped unless their PopupTime fell after the previous check.
+				if (IsPopupDue(currentTimeSpan, spus.PopupTime, lastScheduleCheckTime))
 				{
 					PopupOpen(new StateData(spus));
 				}
 			}
+			lastScheduleCheckTime = currentTimeSpan;
+		}
+
+		private static bool IsPopupDue(TimeSpan currentTimeSpan, TimeSpan popupTime, TimeSpan? lastCheckTime)
+		{
+			TimeSpan popupTimeSpan = currentTimeSpan - popupTime;
+			if (popupTimeSpan.TotalSeconds < 0) return false;
+			if (popupTimeSpan.TotalSeconds <= 60) return true;
+			// 직전 검사 이후 지나간 시각이면 표시 (직전 검사가 바로 앞 주기였을 때만: 건너뛴 주기는 제외)
+			return lastCheckTime.HasValue && popupTime > lastCheckTime.Value
+				&& currentTimeSpan - lastCheckTime.Value < TimeSpan.FromMilliseconds(AlertCheckInterval * 1.5);
 		}
 
 		private void NowAlertPopupCheck()
@@ -740,12 +756,12 @@ namespace DeskInfo.App.Forms
 
 			foreach (DeskInfoPopup npus in Globals.Instance.HomeNpus)
 			{
-				TimeSpan popupTimeSpan = currentTimeSpan - npus.PopupTime;
-				if (popupTimeSpan.TotalSeconds <= 60 && popupTimeSpan.TotalSeconds >= 0)
+				if (IsPopupDue(currentTimeSpan, npus.PopupTime, lastNowCheckTime))
 				{
 					PopupOpen(new StateData(npus));
 				}
 			}
+			lastNowCheckTime = currentTimeSpan;
 		}
 		#endregion
 
