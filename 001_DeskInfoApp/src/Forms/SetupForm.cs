@@ -22,9 +22,9 @@ namespace DeskInfo.App.Forms
         {
             get
             {
-                // A disposed form, or one whose window handle does not exist yet, is replaced with
-                // a new instance. That rebuild also rebuilds the static browser.
-                if (null == _instance || _instance.IsDisposed || !_instance.IsHandleCreated)
+                // A missing or disposed form is replaced with a new instance. That rebuild also
+                // rebuilds the static browser.
+                if (null == _instance || _instance.IsDisposed)
                 {
                     LogHelper.DebugLog("SetupForm _instance 가 null 이거나 IsDisposed 입니다. 새로 생성합니다.", nameof(Instance));
                     _instance = new SetupForm();
@@ -147,6 +147,7 @@ namespace DeskInfo.App.Forms
             if (FormWindowState.Minimized == Instance.WindowState)
             {
                 Instance.WindowState = FormWindowState.Normal;
+                Instance.TopMost = false;
             }
             else
             {
