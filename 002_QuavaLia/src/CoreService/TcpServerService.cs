@@ -29,9 +29,17 @@ namespace QuavaLia.CoreService
         }
         public void Disconnect()
         {
-            clientSocket.Shutdown(SocketShutdown.Both);
-            clientSocket.Disconnect(false);
-            clientSocket.Close();
+            try
+            {
+                clientSocket.Shutdown(SocketShutdown.Both);
+                clientSocket.Disconnect(false);
+            }
+            catch (SocketException) { }
+            catch (ObjectDisposedException) { }
+            finally
+            {
+                clientSocket.Close();
+            }
         }
     }
 
@@ -74,9 +82,16 @@ namespace QuavaLia.CoreService
         public void StopServer()
         {
 
-            _serverSocket.Shutdown(SocketShutdown.Both);
-            _serverSocket.Disconnect(true);
-            _serverSocket.Close();
+            try
+            {
+                _serverSocket.Shutdown(SocketShutdown.Both);
+                _serverSocket.Disconnect(true);
+            }
+            catch (SocketException) { }
+            finally
+            {
+                _serverSocket.Close();
+            }
         }
 
         private void AcceptCallback(IAsyncResult asyncResult)
@@ -85,6 +100,11 @@ namespace QuavaLia.CoreService
             try
             {
                 clientSocket = _serverSocket.EndAccept(asyncResult);
+            }
+            catch (ObjectDisposedException)
+            {
+                // The listening socket was closed by StopServer; stop accepting.
+                return;
             }
             catch
             {
