@@ -138,7 +138,9 @@ namespace QuavaLia.Operator
 
             if (!string.Equals(patient.Name, patientVerification.Name) ||
                 !string.Equals(patient.Gender, patientVerification.Gender) ||
+                !patient.BirthDay.HasValue ||
                 DateTime.Compare(patient.BirthDay.Value.Date, patientVerification.BirthDay.Date) != 0 ||
+                patient1.Tel2 == null ||
                 !string.Equals(patient1.Tel2.Replace("-", ""), patientVerification.Mobile.Replace("-", "")) ||
                 !string.Equals(patient.PRegi, patientVerification.RegistrationNo))
                 return false;
