@@ -38,8 +38,9 @@ namespace QuavaLia.Service
             }
             catch (WebException webException)
             {
-                // Reading the error body assumes a response exists. A connection failure without a
-                // response ends with a NullReferenceException here.
+                // Reading the error body needs a response. A connection failure without a
+                // response is logged and rethrown as is.
+                if (webException.Response == null) { LogService.Instance.WriteLog(webException.Message, webException); throw; }
                 string errorString = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(errorString, webException);
                 // A non-JSON error body makes JObject.Parse throw instead of this Exception.
@@ -73,6 +74,7 @@ namespace QuavaLia.Service
             }
             catch (WebException webException)
             {
+                if (webException.Response == null) { LogService.Instance.WriteLog(webException.Message, webException); throw; }
                 string errorString = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(errorString, webException);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(errorString)));
@@ -110,6 +112,7 @@ namespace QuavaLia.Service
             }
             catch (WebException webException)
             {
+                if (webException.Response == null) { LogService.Instance.WriteLog(webException.Message, webException); throw; }
                 string errorString = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(errorString, webException);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(errorString)));
