@@ -45,6 +45,11 @@ namespace QuavaLia.Service
             }
             catch (WebException webException)
             {
+                if (webException.Response == null)
+                {
+                    LogService.Instance.WriteLog(webException.Message, webException);
+                    throw;
+                }
                 var errorString = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(errorString, webException);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(errorString)));
@@ -80,6 +85,11 @@ namespace QuavaLia.Service
             }
             catch (WebException webException)
             {
+                if (webException.Response == null)
+                {
+                    LogService.Instance.WriteLog(webException.Message, webException);
+                    throw;
+                }
                 var errorString = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(errorString, webException);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(errorString)));
