@@ -16,8 +16,8 @@ namespace QuavaLia.Service
     public class RaldanorKmsApiService
     {
         /// <summary>
-        /// Fetches the KMS credentials for the signed-in user. Failures are rethrown as Exception
-        /// with the server's JSON body.
+        /// Fetches the KMS credentials for the signed-in user. Failures with a server response are
+        /// rethrown as Exception with the server's JSON body.
         /// </summary>
         public JObject GetKmsCredential(string userAccessToken)
         {
@@ -38,6 +38,11 @@ namespace QuavaLia.Service
             }
             catch (WebException webException)
             {
+                if (webException.Response == null)
+                {
+                    LogService.Instance.WriteLog(webException.Message, webException);
+                    throw;
+                }
                 string errorString = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(errorString, webException);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(errorString)));
