@@ -46,6 +46,11 @@ namespace QuavaLia.Service
             }
             catch (WebException webException)
             {
+                if (webException.Response == null)
+                {
+                    LogService.Instance.WriteLog(webException.Message, webException);
+                    throw;
+                }
                 string errorString = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(errorString, webException);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(errorString)));
@@ -85,6 +90,11 @@ namespace QuavaLia.Service
             }
             catch (WebException webException)
             {
+                if (webException.Response == null)
+                {
+                    LogService.Instance.WriteLog(webException.Message, webException);
+                    throw;
+                }
                 string errorString = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(errorString, webException);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(errorString)));
