@@ -69,8 +69,9 @@ namespace QuavaLia.Service
             // INTERNAL_SERVER_ERROR(500) 발생시 예외처리 
             catch (WebException ex)
             {
-                // ex.Response is null for connection or timeout failures, so those surface as a
-                // NullReferenceException rather than the wrapped message.
+                // ex.Response is null for connection or timeout failures; those are logged and
+                // rethrown as is.
+                if (ex.Response == null) { LogService.Instance.WriteLog(ex.Message, ex); throw; }
                 string resultMessage = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(resultMessage, ex);
                 // The body is parsed again so that callers get a JSON message; a non-JSON error
@@ -114,6 +115,7 @@ namespace QuavaLia.Service
             // INTERNAL_SERVER_ERROR(500) 발생시 예외처리 
             catch (WebException ex)
             {
+                if (ex.Response == null) { LogService.Instance.WriteLog(ex.Message, ex); throw; }
                 string resultMessage = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(resultMessage, ex);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(resultMessage)));
@@ -154,6 +156,7 @@ namespace QuavaLia.Service
             // INTERNAL_SERVER_ERROR(500) 발생시 예외처리 
             catch (WebException ex)
             {
+                if (ex.Response == null) { LogService.Instance.WriteLog(ex.Message, ex); throw; }
                 string resultMessage = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(resultMessage, ex);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(resultMessage)));
@@ -195,6 +198,7 @@ namespace QuavaLia.Service
             // INTERNAL_SERVER_ERROR(500) 발생시 예외처리 
             catch (WebException ex)
             {
+                if (ex.Response == null) { LogService.Instance.WriteLog(ex.Message, ex); throw; }
                 string resultMessage = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(resultMessage, ex);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(resultMessage)));
@@ -238,6 +242,7 @@ namespace QuavaLia.Service
             // INTERNAL_SERVER_ERROR(500) 발생시 예외처리 
             catch (WebException ex)
             {
+                if (ex.Response == null) { LogService.Instance.WriteLog(ex.Message, ex); throw; }
                 string resultMessage = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(resultMessage, ex);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(resultMessage)));
@@ -279,6 +284,7 @@ namespace QuavaLia.Service
             // INTERNAL_SERVER_ERROR(500) 발생시 예외처리 
             catch (WebException ex)
             {
+                if (ex.Response == null) { LogService.Instance.WriteLog(ex.Message, ex); throw; }
                 string resultMessage = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(resultMessage, ex);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(resultMessage)));
@@ -318,9 +324,11 @@ namespace QuavaLia.Service
 
                     if (resp.StatusCode == HttpStatusCode.NotFound) // status code 404
                     {
+                        resp.Close();
                         return false;
                     }
                 }
+                if (ex.Response == null) { LogService.Instance.WriteLog(ex.Message, ex); throw; }
                 string resultMessage = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                 LogService.Instance.WriteLog(resultMessage, ex);
                 throw new Exception(JsonConvert.SerializeObject(JObject.Parse(resultMessage)));
