@@ -255,7 +255,7 @@ namespace QuavaLia.Workflow
                                     CgCode = oneTr.CgCode,
                                     RaldanorCode = dccd.Item2,
                                     OrderDate = jso.JsDate.ToString("yyyyMMdd"),
-                                    Result = string.IsNullOrEmpty(oneTr.SRes1) ? oneTr.MRes : oneTr.SRes1
+                                    Result = string.IsNullOrWhiteSpace(oneTr.SRes1) ? oneTr.MRes : oneTr.SRes1
                                 });
                             }
                         }
