@@ -80,17 +80,20 @@ namespace FForm
 					pos++;
 				}
 				
-				// GDI+ allows at most 32 measurable ranges in one StringFormat, so text with more
-				// matches makes this call throw.
-				sf.SetMeasurableCharacterRanges(list.ToArray());
-				Region[] rects = g.MeasureCharacterRanges(data, font, rc, sf);
-
+				// GDI+ allows at most 32 measurable ranges in one StringFormat, so the matches
+				// are measured in groups of at most 32.
 				SolidBrush HighlightBrush = new SolidBrush(Color.FromArgb(252, 229, 94));
-				if (rects != null)
+				for (int start = 0; start < list.Count; start += 32)
 				{
-					for (int i = 0; i < rects.Length; i++)
+					sf.SetMeasurableCharacterRanges(list.GetRange(start, Math.Min(32, list.Count - start)).ToArray());
+					Region[] rects = g.MeasureCharacterRanges(data, font, rc, sf);
+
+					if (rects != null)
 					{
-						g.FillRegion(HighlightBrush, rects[i]);
+						for (int i = 0; i < rects.Length; i++)
+						{
+							g.FillRegion(HighlightBrush, rects[i]);
+						}
 					}
 				}
 			}
