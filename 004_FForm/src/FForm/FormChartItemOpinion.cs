@@ -28,13 +28,15 @@ namespace FForm
         {
             // Height is measured against the main window's device context, so Main.WndHandle must
             // be valid before layout.
-            Graphics g = Graphics.FromHwnd(Main.WndHandle);
-            Font font = new Font("맑은 고딕", 9);
-            // Wrap width leaves 35 pixels for the color bar, indent and right margin.
-            SizeF szBounds = g.MeasureString(Data.shut, font, (int)(rcBounds.Width - 35));
-            // 15 pixels of padding with a 34-pixel floor, so a one-line opinion keeps the same
-            // height as a diagnosis row.
-            rcBounds.Height = Math.Max(szBounds.Height + 15, 34);
+            using (Graphics g = Graphics.FromHwnd(Main.WndHandle))
+            using (Font font = new Font("맑은 고딕", 9))
+            {
+                // Wrap width leaves 35 pixels for the color bar, indent and right margin.
+                SizeF szBounds = g.MeasureString(Data.shut, font, (int)(rcBounds.Width - 35));
+                // 15 pixels of padding with a 34-pixel floor, so a one-line opinion keeps the same
+                // height as a diagnosis row.
+                rcBounds.Height = Math.Max(szBounds.Height + 15, 34);
+            }
             return rcBounds.Height;
         }
 
