@@ -194,9 +194,8 @@ namespace FForm
             // The lower 45 pixels stay outside the white rounded panel.
             rcClip.Height -= 45;
 
-            Pen penOutline = new Pen(Color.FromArgb(204, 209, 217));
-            SolidBrush brFill = new SolidBrush(Color.White);
-
+            using (Pen penOutline = new Pen(Color.FromArgb(204, 209, 217)))
+            using (SolidBrush brFill = new SolidBrush(Color.White))
             using (GraphicsPath path = GetRoundRect(rcClip, report.BorderRound))
             {
                 g.FillPath(brFill, path);
@@ -207,11 +206,13 @@ namespace FForm
                 rcTitle.Y += 8;
                 rcTitle.Height = 35;
 
-                Font font = new Font("맑은 고딕", 11, FontStyle.Bold);
-                StringFormat fmt = new StringFormat();
-                fmt.LineAlignment = StringAlignment.Center;
-                SolidBrush brText = new SolidBrush(Color.FromArgb(34, 34, 34));
-                g.DrawString("처방조회", font, brText, rcTitle, fmt);
+                using (Font font = new Font("맑은 고딕", 11, FontStyle.Bold))
+                using (StringFormat fmt = new StringFormat())
+                using (SolidBrush brText = new SolidBrush(Color.FromArgb(34, 34, 34)))
+                {
+                    fmt.LineAlignment = StringAlignment.Center;
+                    g.DrawString("처방조회", font, brText, rcTitle, fmt);
+                }
 
                 // Left is updated on every paint, but Top and Width only the first time the box
                 // becomes visible after opening.
