@@ -376,7 +376,7 @@ namespace FForm
             rc.Width = 16;
             rc.Height = 16;
 
-            if (rc.Contains(px, py) && bInFavorite)
+            if (rc.Contains(px, py) && bInFavorite && Doc != null)
             {
 
                 if (!Document.Favorite)
