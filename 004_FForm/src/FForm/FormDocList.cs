@@ -709,8 +709,8 @@ namespace FForm
             bUpdating = true;
             updateString = "서식 업데이트 중입니다.";
 
-            // Each item's Update runs on a pool thread, but Task.WaitAll below blocks the calling
-            // thread until the loop ends. cntUpdate only counts items whose Update returned true.
+            // Each item's Update runs on a pool thread and the calling thread returns at once; the
+            // finishing steps run on it after the loop ends. cntUpdate only counts items whose Update returned true.
             Task taskEx = Task.Factory.StartNew(() =>
                 {
                     for (int i = 0; i < items.Count; ++i)
@@ -725,7 +725,8 @@ namespace FForm
 
             // bUpdating must stay true until the worker finishes, because _Render shows the
             // overlay only while it is set.
-            Task.WaitAll(taskEx);
+            taskEx.ContinueWith(t =>
+            {
 
             bUpdating = false;           
 
@@ -736,6 +737,7 @@ namespace FForm
 
             if (Parent != null)
                 Parent.Command(170, 0, cursor);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         public void DownloadAll(UBCursor cursor)
@@ -769,15 +771,16 @@ namespace FForm
                     }
                 });
 
-            Task.WaitAll(taskEx);
+            taskEx.ContinueWith(t =>
+            {
+                bUpdating = false;
 
-            bUpdating = false;
+                if (Parent != null)
+                    Parent.Command(100, 1, cursor);
 
-            if (Parent != null)
-                Parent.Command(100, 1, cursor);
-
-            if (Parent != null)
-                Parent.Command(200, 0, cursor);
+                if (Parent != null)
+                    Parent.Command(200, 0, cursor);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         public int DownableDocCount
