@@ -63,6 +63,7 @@ namespace FForm
             {
                 SolidBrush selectBrush = new SolidBrush(Report.ItemSelectColor);
                 g.FillRectangle(selectBrush, rc.X, rc.Y, rc.Width, rc.Height);
+                selectBrush.Dispose();
                 fontBrush.Color = Report.ItemSelectTextColor;
                 linePen.Color = Report.ItemSelectTextColor;
             }
@@ -71,6 +72,7 @@ namespace FForm
                 // Near-transparent hover fill (alpha 3) keeps the hover highlight faint.
                 SolidBrush over = new SolidBrush(Color.FromArgb(3, 0, 0, 0));
                 g.FillRectangle(over, rc.X, rc.Y, rc.Width, rc.Height);
+                over.Dispose();
             }
             RectangleF rect = rc;
             
@@ -88,6 +90,11 @@ namespace FForm
             format.LineAlignment = StringAlignment.Center;
             format.Alignment = StringAlignment.Near;
             g.DrawString(Type.Name, font, fontBrush, rect, format);
+            font.Dispose();
+            fontBrush.Dispose();
+            format.Dispose();
+            back.Dispose();
+            linePen.Dispose();
          
         }
     }
