@@ -618,7 +618,7 @@ namespace FForm
                 }
             }
 
-            if (bApply)
+            if (bApply && hospital != null)
             {
                 Editor.PutHospitalStamp(hospital.hosstampimg);
             }
