@@ -34,17 +34,17 @@ namespace FForm
             { "NORMAL", 100 },
             { "CHARTNO", 201010 },
             { "ORDERNUM", 601001 },
+            { "PATIENTPOSTNUM", 201006 },
             { "PATIENT", 201001 },
             { "AGE", 201004 },
             { "SEX", 201005 },
-            { "PATIENTPOSTNUM", 201006 },
             { "ADDRESS", 201007 },
             { "BIRTH", 201003 },
             { "DATED", 3 },
             { "UNIONN", 202005 },
             { "UNION", 202004 },    // 업무상,일반진료여부
-            { "DIAG", 402003 },
             { "DiagCode", 402004 },
+            { "DIAG", 402003 },
             { "PHENON", 402014 },   //　상병 통계 코드
             { "FATHER", 202007 },
             { "CARDNUM", 202006 },
@@ -121,7 +121,7 @@ namespace FForm
             string sql = "select * from " + QuoteTableName(ol.TableName) + " where JDSID = @JDSID";
             IDictionary<string, object> dt = Model.Connection.Query(sql, new { JDSID = jdsID ?? "" }, null, true, null, null).FirstOrDefault() as IDictionary<string, object>;
 
-            for (int i = 0; i < dt.Count; i++)
+            for (int i = 0; dt != null && i < dt.Count; i++)
             {
                 string key = dt.Keys.ToArray()[i];
 
@@ -276,7 +276,7 @@ namespace FForm
             string sql = "select * from " + QuoteTableName(ol.TableName) + " where JDSID = @JDSID";
             IDictionary<string, object> dt = Model.Connection.Query(sql, new { JDSID = jdsID ?? "" }, null, true, null, null).FirstOrDefault() as IDictionary<string, object>;
 
-            for( int i = 0; i < dt.Count; i++)
+            for( int i = 0; dt != null && i < dt.Count; i++)
             {
                 string key = dt.Keys.ToArray()[i];
 
