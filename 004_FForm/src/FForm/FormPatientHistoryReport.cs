@@ -232,9 +232,9 @@ namespace FForm
 							return ((FormPatientHistoryReportItem)b).IssueDate.CompareTo(((FormPatientHistoryReportItem)a).IssueDate);
 					case 1:	// 서식명
 						if (sortHeader.SortingMethod == 0)
-							return ((FormPatientHistoryReportItem)a).Title.CompareTo(((FormPatientHistoryReportItem)b).Title);
+							return string.Compare(((FormPatientHistoryReportItem)a).Title, ((FormPatientHistoryReportItem)b).Title);
 						else
-							return ((FormPatientHistoryReportItem)b).Title.CompareTo(((FormPatientHistoryReportItem)a).Title);
+							return string.Compare(((FormPatientHistoryReportItem)b).Title, ((FormPatientHistoryReportItem)a).Title);
 					default:
 						return 0;
 				}
