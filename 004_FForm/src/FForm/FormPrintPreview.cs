@@ -50,7 +50,10 @@ namespace FForm
             // overwritten on every preview.
             byte[] image = System.IO.File.ReadAllBytes(path);
             MemoryStream ms = new MemoryStream(image);
-            previewImage = new Bitmap(ms);
+            using (Bitmap loaded = new Bitmap(ms))
+            {
+                previewImage = new Bitmap(loaded);
+            }
             System.Diagnostics.Trace.WriteLine("6");
             ms.Dispose();
 
@@ -1116,6 +1119,7 @@ namespace FForm
             // 정렬 방법
             String sortOrder = "";
             if (this.sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.descending) sortOrder = "DESC";
+            if (codeType != 0) codeType = IsHan ? 1 : 2;
             
             DBReader = Model.MedicalLib.QueryDiseaseCode(codeType, searchText, sortColumn, sortOrder);
 
