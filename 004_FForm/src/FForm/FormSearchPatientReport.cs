@@ -85,8 +85,8 @@ namespace FForm
             if (string.IsNullOrEmpty(date)) date = _date;
 
             // Skips the query only if the same text and date already produced results. An empty
-            // result always re-queries, and the field index is not part of this check.
-            if (_searchText == searchText && _date == date
+            // result always re-queries, and the field index is also part of this check.
+            if (_searchText == searchText && _date == date && selectField == selectMethod
                 && model.Result.Count > 0 && bLoaded == true )
                 return;
 
@@ -104,11 +104,12 @@ namespace FForm
         }
 
         /// <summary>
-        /// Re-runs the current query but keeps items and the scroll position; only the model's
-        /// result cache is cleared.
+        /// Re-runs the current query but keeps the scroll position; items and the model's
+        /// result cache are cleared.
         /// </summary>
         public void Reload()
         {
+            items.Clear();
             model.Result.Clear();
             _Load();
         }
