@@ -55,6 +55,7 @@ namespace FForm
         case 10:
           // Both columns store a sort index and toggle the direction, then reload through Sort.
           this.sortHeader.sortIndex = 0;
+          this.order = 0;
           this.sortHeader.ToggleMethod();
           Sort();
           header.UpdateConfigSortMethod();
@@ -62,6 +63,7 @@ namespace FForm
 
         case 20:
           this.sortHeader.sortIndex = 1;
+          this.order = 1;
           this.sortHeader.ToggleMethod();
           Sort();
           header.UpdateConfigSortMethod();
@@ -90,6 +92,8 @@ namespace FForm
     }
 
     protected int method { get; set; }
+    // The column a header click chose to order by; until then the search field's own column.
+    protected int order = -1;
 
     public void Load(int _method, string searchText, bool bSearching = false)
     {
@@ -99,8 +103,8 @@ namespace FForm
       items.Clear();
 
       string orderColumn = "UCODE";
-      // Method 0 orders by UCODE; any other value orders by SYMPTOM.
-      switch (method)
+      // Column 0 orders by UCODE; any other value orders by SYMPTOM.
+      switch (order < 0 ? method : order)
       {
         case 0: orderColumn = "UCODE"; break;
         default: orderColumn = "SYMPTOM"; break;
