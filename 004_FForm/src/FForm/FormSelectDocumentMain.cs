@@ -381,6 +381,8 @@ namespace FForm
 							category.OpenMyDoc(Cursor);
 							Command((int)cmdID.Category, UBControl.CMD0, Cursor);
 							btnDownload.Visible = false;
+							btnSelectForm.Visible = true;
+							Cursor.ButtonMainControl = btnSelectForm;
 							break;
 
 						case 1:
