@@ -234,7 +234,8 @@ namespace FForm
             }
             if (Contains(px, py))
             {
-                cursor.DragClear();
+                if ((NorlaDor.Win32.GetAsyncKeyState(Keys.ControlKey) & 0x8000) == 0)
+                    cursor.DragClear();
                 downIndex = -1;
                 RectangleF rc = rcBounds;
                 if (rc.Contains(px, py))
@@ -261,7 +262,8 @@ namespace FForm
                             cursor.DragClear();
                         }
                         menues[downIndex].Selected = true;
-                        cursor.AddDragModule(menues[downIndex]);
+                        if (!cursor.DragModules.Contains(menues[downIndex]))
+                            cursor.AddDragModule(menues[downIndex]);
                         UBScreenCursor.CreateCustomScreenCursor(menues[downIndex], cursor);
                     }
 
