@@ -100,7 +100,7 @@ namespace FForm
 
             // The second header starts near the right list, which begins at half + 45, offset a
             // little more for alignment.
-            rc.X = rcScreen.Width / 2 + 57;
+            rc.X = rcScreen.X + rcScreen.Width / 2 + 57;
             using (GraphicsPath p = GetRoundRect(rc, 4, true, true, false, false))
             {
                 RectangleF rcText = rc;
