@@ -19,7 +19,7 @@ namespace FForm
 
         public static Color BtnColor = Color.FromArgb(255, 255, 255);
         public static Color BtnBorderColor = Color.FromArgb(204, 209, 217);
-        public static Color BtnTextColor = Color.FromArgb(255, 255, 255);
+        public static Color BtnTextColor = UBControl.controlTextColor;
         public static Color BtnOverColor = Color.FromArgb(239, 242, 248);
         public static Color BtnOverTextColor = UBControl.controlTextColor;
 
