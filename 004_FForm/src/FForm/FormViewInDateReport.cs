@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
@@ -149,6 +150,8 @@ namespace FForm
 
             
         }
+        private int searchSeq;
+
         /// <summary>
         /// Clears the rows, then fills them on a background task. inout 0 reads outpatient records
         /// and any other value reads inpatient masters. Both dates are compared as strings, so they
@@ -158,8 +161,15 @@ namespace FForm
         {
             Clear();
 
+            int seq = ++searchSeq;
+            // The rows go in on the thread of the window the list is shown in; the panel holding the
+            // list has its cursor.
+            UBCursor owner = Cursor ?? (Parent != null ? Parent.Cursor : null);
+            System.Windows.Forms.Form wnd = owner != null ? owner.Wnd : null;
+
             Task.Factory.StartNew(() =>
             {
+                List<FormViewInDateReportItem> found = new List<FormViewInDateReportItem>();
                 // The empty-list text is swapped to the in-progress text while loading and put
                 // back once the scan ends.
                 string bShowNoData = NoDataString;
@@ -206,7 +216,7 @@ namespace FForm
                             FormViewInDateReportItem item = new FormViewInDateReportItem();
                             item.Data = inData;
                             item.Model = model;
-                            AddRecord(item);
+                            found.Add(item);
                         }
                     }
                 }
@@ -277,17 +287,33 @@ namespace FForm
                             FormViewInDateReportItem item = new FormViewInDateReportItem();
                             item.Data = inData;
                             item.Model = model;
-                            AddRecord(item);
+                            found.Add(item);
                         }
                     }
                 }
 
                 NoDataString = bShowNoData;
 
-                // Layout is refreshed, then rows are sorted, only after every record has been
-                // added.
-                RefreshLayout();
-                Sort();
+                return found;
+            }).ContinueWith(t =>
+            {
+                Action show = () =>
+                {
+                    // A newer search has cleared the rows, so this result is dropped; a failed
+                    // scan adds nothing.
+                    if (seq != searchSeq || t.IsFaulted)
+                        return;
+
+                    foreach (FormViewInDateReportItem item in t.Result)
+                        AddRecord(item);
+
+                    // Layout is refreshed, then rows are sorted, only after every record has been
+                    // added.
+                    RefreshLayout();
+                    Sort();
+                };
+                if (wnd != null && wnd.IsHandleCreated) wnd.BeginInvoke(show);
+                else show();
             });
         }
 
