@@ -661,6 +661,14 @@ namespace NorlaDor.Control
                                         _date = _date.AddYears(selectYearIndex - 12);
 
                                         RefreshCalendar();
+                                        if (selectIndex >= days)
+                                        {
+                                            selectIndex = days - 1;
+                                        }
+                                        if (currentIndex >= days)
+                                        {
+                                            currentIndex = days - 1;
+                                        }
 
                                         cursor.Invalidate();
                                     }
