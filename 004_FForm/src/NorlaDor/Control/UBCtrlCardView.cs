@@ -266,7 +266,7 @@ namespace NorlaDor.Control
             if (index < items.Count)
             {
                 OverItem = items[index];
-                items[index].LButtonDown(px - _px, py - _py, cursor);
+                items[index].MouseMove(px - _px, py - _py, cursor);
                 return true;
             }
             return false;
