@@ -77,7 +77,8 @@ namespace NorlaDor.Control
                     {
                         for (int i = 0; i < DBReader.FieldCount; i++)
                         {
-                            fieldInfo.Add(DBReader.GetName(i).ToUpper(), i);
+                            string name = DBReader.GetName(i).ToUpper();
+                            if (!fieldInfo.ContainsKey(name)) fieldInfo.Add(name, i);
                         }
                     }
 
@@ -114,7 +115,7 @@ namespace NorlaDor.Control
 
         /// <summary>
         /// Field names are matched ignoring case. Unknown names and database nulls give an empty
-        /// string; dates are formatted as yyyy-MM-dd. Other field types are read with GetString.
+        /// string; dates are formatted as yyyy-MM-dd. Other field types are converted to text.
         /// </summary>
         protected string GetFieldValue(string fieldName)
         {
@@ -147,7 +148,7 @@ namespace NorlaDor.Control
                     else
                     {
                         if (DBReader.IsDBNull(i)) return "";
-                        return DBReader.GetString(i);
+                        return Convert.ToString(DBReader.GetValue(i));
                     }
                 }
             }
