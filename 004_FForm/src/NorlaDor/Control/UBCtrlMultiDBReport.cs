@@ -57,7 +57,7 @@ namespace NorlaDor.Control
                     else
                     {
                         if (DBReader.IsDBNull(i)) return "";
-                        return DBReader.GetString(i);
+                        return Convert.ToString(DBReader.GetValue(i));
                     }
                 }
             }
@@ -104,7 +104,8 @@ namespace NorlaDor.Control
             {
                 for (int i = 0; i < DBReader.FieldCount; i++)
                 {
-                    fieldInfo.Add(DBReader.GetName(i).ToUpper(), i);
+                    string name = DBReader.GetName(i).ToUpper();
+                    if (!fieldInfo.ContainsKey(name)) fieldInfo.Add(name, i);
                 }
             }
             if (ReadData != null)
