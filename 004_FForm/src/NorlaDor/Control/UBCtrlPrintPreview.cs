@@ -325,6 +325,7 @@ namespace NorlaDor.Control
 		{
 			currentPage = cmbPage.SelectedIndex;
 
+			DetermineNavPage();
 			OnConstructPrintPage();
 		}
 
@@ -559,9 +560,9 @@ namespace NorlaDor.Control
 			hScrollBar.SetRange(0, (float)DocumentWidth * previewScale + 40);
 			vScrollBar.SetRange(0, (float)DocumentHeight * previewScale + 40);
 			hScrollBar.Pos = -leftPreview;
-			leftPreview = hScrollBar.Pos;
+			leftPreview = -hScrollBar.Pos;
 			vScrollBar.Pos = -topPreview;
-			topPreview = vScrollBar.Pos;
+			topPreview = -vScrollBar.Pos;
 		}
 
 		public override void Open(UBCursor cursor)
