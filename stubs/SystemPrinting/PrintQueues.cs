@@ -98,6 +98,13 @@ namespace System.Printing
             }
         }
 
+        public bool IsPaused => QueueStatus == PrintQueueStatus.Paused;
+
+        public void Resume()
+        {
+            Lp("cupsenable", Name);
+        }
+
         public int NumberOfJobs => GetPrintJobInfoCollection().Count();
 
         public IEnumerable<PrintSystemJobInfo> GetPrintJobInfoCollection()

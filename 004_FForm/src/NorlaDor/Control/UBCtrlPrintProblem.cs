@@ -442,6 +442,12 @@ namespace NorlaDor.Control
             // Get the actual print queue from the server
             PrintQueue printQueue = new PrintQueue(windowsPrintServer, this.printQueue.FullName);
 
+            // Resume the queue itself when it is paused
+            if (printQueue.IsPaused)
+            {
+                printQueue.Resume();
+            }
+
             // Nothing to do when the queue is empty
             if (printQueue.NumberOfJobs <= 0)
             {
