@@ -265,9 +265,9 @@ namespace NorlaDor.Control
             realRect.X += rcBounds.X;
             realRect.Y += rcBounds.Y;
 
-            // && binds tighter than ||. A searchable sort bar is therefore always shown, while a
-            // plain sort bar is shown only when there are at least two rows.
-            if (ShowSortControl && items.Count > 1 || SearchableSort)
+            // The sort bar is shown when it is enabled and there are at least two rows or the
+            // searcher is visible, the same rule the mouse handlers use.
+            if (ShowSortControl && (items.Count > 1 || SortHeader.Visible))
             {
                 sortHeader.Render(g, left + x, top + y + sortTop, cursor);
                 itop += SortControlHeight;
@@ -441,7 +441,7 @@ namespace NorlaDor.Control
             float sortTop = 0;
             sortHeader.SetBounds(0, sortTop, width, SortControlHeight);
 
-            if (ShowSortControl && items.Count > 1)
+            if (ShowSortControl && (items.Count > 1 || SortHeader.Visible))
             {
                 sortTop += SortControlHeight;
             }
