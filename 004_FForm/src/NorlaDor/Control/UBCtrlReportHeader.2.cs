@@ -336,10 +336,8 @@ namespace NorlaDor.Control
                     if (cx > 30)
                     {
                         columns[resizeHeaderIndex].width = cx;
-                        // Writes the width into ConfigColumn by list position, so this assumes
-                        // ConfigColumn is not null and lists its columns in the same order as
-                        // columns.
-                        ConfigColumn.columns[resizeHeaderIndex].width = cx;
+                        // Writes the width into the ConfigColumn entry with the same ID, if any.
+                        UpdateConfigColumnWidth(columns[resizeHeaderIndex]);
 
                         RefreshLayout();
                     }
@@ -354,7 +352,7 @@ namespace NorlaDor.Control
             // Edge detection here starts at rcBounds.X and walks ConfigColumn widths, whereas
             // _LButtonDown walks columns, so both lists must stay in agreement.
             float x = rcBounds.X;
-            for (int ii = 0; ii < ConfigColumn.columns.Count; ii++)
+            for (int ii = 0; ConfigColumn != null && ii < ConfigColumn.columns.Count; ii++)
             {
                 x += ConfigColumn.columns[ii].width;
 
