@@ -144,6 +144,16 @@ namespace NorlaDor.Control
 
                 rect.X += tabs[i].width;
             }
+
+            selTabFont.Dispose();
+            tabFont.Dispose();
+            sf.Dispose();
+            tBrush.Dispose();
+            tBackground.Dispose();
+            bBrush.Dispose();
+            sBrush.Dispose();
+            tbPen.Dispose();
+            sPen.Dispose();
         }
         /// <summary>
         /// 마우스 좌 버튼 눌림
