@@ -248,9 +248,14 @@ namespace NorlaDor.Control
             {
                 foreach(var item in Childs)
                 {
-                    // Every child is cast to UBToolBarButton, so a separator among the children
-                    // makes this cast throw.
-                    UBToolBarButton button = (UBToolBarButton)item;
+                    // Separators keep their 5-unit width; every other child is a UBToolBarButton.
+                    UBToolBarButton button = item as UBToolBarButton;
+                    if (button == null)
+                    {
+                        item.SetBounds(buttonLeft, 0, 5, height);
+                        buttonLeft += 5;
+                        continue;
+                    }
                     button.Is1024 = true;
                     item.SetBounds(buttonLeft, 0, button.toolButtonSmallWidth, height);
                     buttonLeft += button.toolButtonSmallWidth;
@@ -261,7 +266,13 @@ namespace NorlaDor.Control
             {
                 foreach(var item in Childs)
                 {
-                    UBToolBarButton button = (UBToolBarButton)item;
+                    UBToolBarButton button = item as UBToolBarButton;
+                    if (button == null)
+                    {
+                        item.SetBounds(buttonLeft, 0, 5, height);
+                        buttonLeft += 5;
+                        continue;
+                    }
                     button.Is1024 = false;
                     item.SetBounds(buttonLeft, 0, button.toolButtonWidth, height);
                     buttonLeft += button.toolButtonWidth;
