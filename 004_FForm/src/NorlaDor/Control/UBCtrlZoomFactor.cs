@@ -259,6 +259,8 @@ namespace NorlaDor.Control
         /// <returns></returns>
         override protected bool _LButtonUp(float px, float py, UBCursor cursor)
         {
+            if (cursor.Capture == this)
+                cursor.Capture = null;
             if (rcCaption.Contains(px, py))
             {
                 if (bDownCaption)
@@ -360,8 +362,8 @@ namespace NorlaDor.Control
                 RefreshLayout();
                 return true;
             }
-            // Capture is released only when the release falls outside every sub-area; the earlier
-            // branches return before reaching this.
+            // Capture is already released at the start of this method, before any sub-area is
+            // tested.
             if (cursor.Capture == this)
                 cursor.Capture = null;
             bDownCaption = false;
