@@ -102,6 +102,9 @@ namespace NorlaDor.Control
             // into the document.
             if (e.KeyChar == 19)
                 return;
+            // The other handled Ctrl shortcuts produce their own control characters, dropped the same way.
+            if ((System.Windows.Forms.Control.ModifierKeys & Keys.Control) == Keys.Control && "\u000C\u000E\u000F\u0012\u0008\u0010\u0004".IndexOf(e.KeyChar) >= 0)
+                return;
             base.OnKeyPress(e);
         }
 
