@@ -488,37 +488,36 @@ namespace NorlaDor.Control
             int nYoonPos = 0;
             for (int i = 0; i < nLastPos; ++i)
             {
-                // The check comes before each subtraction, so the loop stops once nDay fits in the
-                // last month consumed. The step at 991 can leave nDay at zero or below, and that
-                // value is not corrected before it is stored as lDay.
+                // Each month's length is found first, and the loop stops once nDay fits in that
+                // month; otherwise the month is subtracted and the walk moves on.
+                switch (strMonth2[i] - 48)
+                {
+                    case 0:
+                    case 1:
+                    case 2:
+                        ++nYoonMonth;
+                        // Only ordinary months advance nYoonMonth, so a leap month shares its
+                        // number with the month before it and the result does not mark whether
+                        // the month was a leap month.
+                        nYoonPos = (strMonth2[i] - 48) + 28;
+                        break;
+
+                    default:
+                        nYoonPos = (strMonth2[i] - 48) + 26;
+                        break;
+                }
+
                 if (nDay <= nYoonPos)
                 {
                     break;
                 }
                 else
                 {
-                    switch (strMonth2[i] - 48)
-                    {
-                        case 0:
-                        case 1:
-                        case 2:
-                            ++nYoonMonth;
-                            // Only ordinary months advance nYoonMonth, so a leap month shares its
-                            // number with the month before it and the result does not mark whether
-                            // the month was a leap month.
-                            nYoonPos = (strMonth2[i] - 48) + 28;
-                            break;
-
-                        default:
-                            nYoonPos = (strMonth2[i] - 48) + 26;
-                            break;
-                    }
-
                     nDay -= nYoonPos;
                 }
             }
 
-            lMonth = nYoonMonth + 1;
+            lMonth = nYoonMonth;
             lDay = nDay;
         }
 
