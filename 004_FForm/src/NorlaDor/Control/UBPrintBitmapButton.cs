@@ -62,7 +62,11 @@ namespace NorlaDor.Control
                 var y = rcBounds.Y + rcBounds.Height/2 - Icon.Height/2f;
                 if (Enable == false)
                 {
-                    g.DrawImage(this.DisableIcon, (int)x, (int)y, DisableIcon.Width, DisableIcon.Height);
+                    // Without a DisableIcon, the normal icon is kept while disabled.
+                    if(DisableIcon!=null)
+                      g.DrawImage(this.DisableIcon, (int)x, (int)y, DisableIcon.Width, DisableIcon.Height);
+                    else
+                      g.DrawImage(this.Icon, (int)x, (int)y, Icon.Width, Icon.Height);
                 }
                 else if (this == cursor.DownControl || this == cursor.OverControl)
                 {
