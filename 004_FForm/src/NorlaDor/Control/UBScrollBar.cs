@@ -101,7 +101,7 @@ namespace NorlaDor.Control
 
                         // The thumb is clamped to the track before pos is recomputed, so pos
                         // always matches a reachable thumb offset.
-                        rcThumb.X = factor * pos;
+                        rcThumb.X = factor * (pos - min);
                         if (rcThumb.X < 0)
                         {
                             rcThumb.X = 0;
@@ -121,7 +121,7 @@ namespace NorlaDor.Control
 
                         // Width comes from the last RefreshLayout. Call SetRange after the bounds
                         // change, before setting Pos, or the clamp uses a stale thumb size.
-                        pos = rcThumb.X / factor;
+                        pos = rcThumb.X / factor + min;
                     }
                     else
                     {
@@ -143,7 +143,7 @@ namespace NorlaDor.Control
                             this.bVisible = true;
                         }
 
-                        rcThumb.Y = factor * pos;
+                        rcThumb.Y = factor * (pos - min);
                         if (rcThumb.Y < 0)
                         {
                             rcThumb.Y = 0;
@@ -159,7 +159,7 @@ namespace NorlaDor.Control
                             return;
                         }
 
-                        pos = rcThumb.Y / factor;
+                        pos = rcThumb.Y / factor + min;
                     }
                 }
                 else
@@ -238,7 +238,7 @@ namespace NorlaDor.Control
                     this.bVisible = true;
                 }
 
-                rcThumb.X = factor * pos;
+                rcThumb.X = factor * (pos - min);
                 rcThumb.Width = rcBounds.Width * factor;
                 rcThumb.Height = rcBounds.Height;
             }
@@ -255,7 +255,7 @@ namespace NorlaDor.Control
                     this.bVisible = true;
                 }
 
-                rcThumb.Y = factor * pos;
+                rcThumb.Y = factor * (pos - min);
                 rcThumb.Height = rcBounds.Height * factor;
                 rcThumb.Width = rcBounds.Width;
             }
@@ -311,6 +311,10 @@ namespace NorlaDor.Control
             g.FillPath(brush, gpath);
             g.DrawPath(borderPen, gpath);
             gpath.Dispose();
+            brush.Dispose();
+            borderPen.Dispose();
+            scBorderPen.Dispose();
+            scBrush.Dispose();
         }
 
         protected override bool _LButtonDown(float px, float py, UBCursor cursor)
@@ -374,7 +378,7 @@ namespace NorlaDor.Control
 
                     // The range is not zero here: the bar only becomes visible while factor is
                     // below 1.
-                    pos = rcThumb.X / factor;
+                    pos = rcThumb.X / factor + min;
                 }
                 else
                 {
@@ -388,7 +392,7 @@ namespace NorlaDor.Control
                         rcThumb.Y = rcBounds.Height - rcThumb.Height;
                     }
 
-                    pos = rcThumb.Y / factor;
+                    pos = rcThumb.Y / factor + min;
                 }
 
                 m_pt = p;
@@ -417,14 +421,14 @@ namespace NorlaDor.Control
                         {
                             if ((px - x) < rcThumb.X)
                             {
-                                // The page step is one tenth of the range in content units, but it
-                                // is applied to the thumb offset in pixels. For example, a 0..1000
-                                // range moves the thumb 100 px.
-                                rcThumb.X -= (max - min) / 10;
+                                // The page step is one tenth of the range in content units,
+                                // converted to pixels through factor. For example, a 0..1000
+                                // range on a 200 px bar moves the thumb 20 px.
+                                rcThumb.X -= (max - min) / 10 * factor;
                             }
                             else if ((px - x) > rcThumb.Right)
                             {
-                                rcThumb.X += (max - min) / 10;
+                                rcThumb.X += (max - min) / 10 * factor;
                             }
 
                             if (rcThumb.X < 0)
@@ -436,17 +440,17 @@ namespace NorlaDor.Control
                                 rcThumb.X = rcBounds.Width - rcThumb.Width;
                             }
 
-                            pos = rcThumb.X / factor;
+                            pos = rcThumb.X / factor + min;
                         }
                         else
                         {
                             if ((py - y) < rcThumb.Y)
                             {
-                                rcThumb.Y -= (max - min) / 10;
+                                rcThumb.Y -= (max - min) / 10 * factor;
                             }
                             else if ((py - y) > rcThumb.Bottom)
                             {
-                                rcThumb.Y += (max - min) / 10;
+                                rcThumb.Y += (max - min) / 10 * factor;
                             }
 
                             if (rcThumb.Y < 0)
@@ -458,7 +462,7 @@ namespace NorlaDor.Control
                                 rcThumb.Y = rcBounds.Height - rcThumb.Height;
                             }
 
-                            pos = rcThumb.Y / factor;
+                            pos = rcThumb.Y / factor + min;
                         }
 
                         cursor.Capture = null;
