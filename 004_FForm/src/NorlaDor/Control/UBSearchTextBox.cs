@@ -99,6 +99,8 @@ namespace NorlaDor.Control
             }
         }
 
+        private bool readOnly;
+
         /// <summary>
         /// Read-only is done by hiding the inner box. OnPaint then draws the text itself.
         /// </summary>
@@ -106,10 +108,11 @@ namespace NorlaDor.Control
         {
             get 
             {
-                return !textBox.Visible;
+                return readOnly;
             }
             set 
             {
+                readOnly = value;
                 textBox.Visible = !value;
             }
         }
@@ -169,7 +172,7 @@ namespace NorlaDor.Control
 
             // In dark-screen mode an overlay is drawn and the inner box is hidden, because a child
             // control would paint over the overlay. When the mode ends the box is shown again,
-            // which also undoes ReadOnly.
+            // unless ReadOnly is set.
             if (UBForm.DarkScreen)
             {
                 SolidBrush brush2 = new SolidBrush(Color.FromArgb(100, 0, 0, 0));
@@ -178,7 +181,7 @@ namespace NorlaDor.Control
             }
             else
             {
-                if (!textBox.Visible)
+                if (!textBox.Visible && !readOnly)
                 {
                     textBox.Visible = true;
                 }
