@@ -77,6 +77,7 @@ namespace NorlaDor.Control
                     e.Graphics.DrawString(EmptyString, font, brush, rc, f);
                     f.Dispose();
                     brush.Dispose();
+                    font.Dispose();
                 }
             }
         }
