@@ -183,7 +183,7 @@ namespace NorlaDor.Ysr.Model {
 
 
             // 미리보기화면
-            PreviewPos = new Rectangle(top - 600, left - 350, 120, 700);
+            PreviewPos = new Rectangle(top - 600, left - 350, 1200, 700);
 
             SliderWidth = 350;
 
@@ -774,6 +774,7 @@ namespace NorlaDor.Ysr.Model {
             }
             set {
                 this.configData.InquiryDocumentDate = value;
+                this.InquiryDocumentDate = value;
             }
         }
 
