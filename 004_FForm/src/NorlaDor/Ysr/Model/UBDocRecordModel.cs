@@ -338,12 +338,13 @@ namespace NorlaDor.Ysr.Model
                     }
                     catch
                     {
+                        string nameCondition;
                         if (method == 0)
-                            searchCondition = "AND A.PATIENT1 LIKE '%" + search + "%' ";
+                            nameCondition = "AND A.PATIENT1 LIKE '%" + search + "%' ";
                         else
-                            searchCondition = "";
+                            nameCondition = "";
                         query = "SELECT '" + DocumentModel.Documents.DIDOSTable[s].TableName + "' as TableName,'" + DocumentModel.Documents.DIDOSTable[s].name + "' as title,JDSID,BRKDATE,PATIENT1 AS PATIENT" +
-                                    " FROM " + DocumentModel.Documents.DIDOSTable[s].TableName + " A WHERE BRKDATE >= '" + SqlText(startDate) + "' AND BRKDATE <= '" + SqlText(endDate) + " 23:59:59' " + searchCondition;
+                                    " FROM " + DocumentModel.Documents.DIDOSTable[s].TableName + " A WHERE BRKDATE >= '" + SqlText(startDate) + "' AND BRKDATE <= '" + SqlText(endDate) + " 23:59:59' " + nameCondition;
                         try
                         {
                             docList = Connection.Query<UBDocOldRecordData>(query).AsList();
@@ -434,12 +435,13 @@ namespace NorlaDor.Ysr.Model
                     }
                     catch
                     {
+                        string nameCondition;
                         if (method == 0)
-                            searchCondition = "AND A.PATIENT1 LIKE '%" + search + "%' ";
+                            nameCondition = "AND A.PATIENT1 LIKE '%" + search + "%' ";
                         else
-                            searchCondition = "";
+                            nameCondition = "";
                         query = "SELECT '" + DocumentModel.Documents.DIDOSTable[s].TableName + "' as TableName,'" + DocumentModel.Documents.DIDOSTable[s].name + "' as title,JDSID,BRKDATE,PATIENT1 AS PATIENT" + 
-                                " FROM " + DocumentModel.Documents.DIDOSTable[s].TableName + " A WHERE BRKDATE >= '" + SqlText(startDate) + "' AND BRKDATE <= '" + SqlText(endDate) + " 23:59:59' " + searchCondition;
+                                " FROM " + DocumentModel.Documents.DIDOSTable[s].TableName + " A WHERE BRKDATE >= '" + SqlText(startDate) + "' AND BRKDATE <= '" + SqlText(endDate) + " 23:59:59' " + nameCondition;
                         try
                         {
                             newDR1.source = 2;
