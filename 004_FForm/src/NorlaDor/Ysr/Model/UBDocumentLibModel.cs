@@ -273,11 +273,14 @@ namespace NorlaDor.Ysr.Model
           }
         }
 
-        // The stream is disposed right after the Bitmap is built and the bitmap is kept in use.
+        // The decoded image is copied into a new Bitmap before the stream is disposed, because
         // GDI+ may need the source stream for the life of the image.
         MemoryStream stream = new MemoryStream(data.Thumnail);
 
-        bitmap = new Bitmap(stream);
+        using (Bitmap source = new Bitmap(stream))
+        {
+          bitmap = new Bitmap(source);
+        }
         data.thumbnail = bitmap;
 
         stream.Dispose();
