@@ -315,7 +315,10 @@ namespace NorlaDor.Ysr.Model
 				// A null result makes the MemoryStream constructor throw, which lands in the catch
 				// below.
 				MemoryStream ms = new MemoryStream((byte[])cmd.ExecuteScalar());				
-				result = new Bitmap(ms);
+				using (Bitmap loaded = new Bitmap(ms))
+				{
+					result = new Bitmap(loaded);
+				}
 				data.thumbnail = result;
 				ms.Dispose();
 				
