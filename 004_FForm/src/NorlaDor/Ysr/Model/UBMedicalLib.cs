@@ -32,7 +32,7 @@ namespace NorlaDor.Ysr.Model
             {
                 searchText = UBYsrDataConnection.LikeStr(searchText);
             }
-            switch (whereMethod)
+            switch (string.IsNullOrEmpty(searchText) ? -1 : whereMethod)
             {
                 case 0:
                     searchText = searchText.ToUpper();
@@ -86,7 +86,7 @@ namespace NorlaDor.Ysr.Model
             {
                 searchText = UBYsrDataConnection.LikeStr(searchText);
             }
-            switch (whereMethod)
+            switch (string.IsNullOrEmpty(searchText) ? -1 : whereMethod)
             {
                 case 0:
                     searchText = searchText.ToUpper();
