@@ -422,7 +422,7 @@ namespace NorlaDor.Ysr.Model
                     if (UBYsrDataConnection.DB.DatabaseType == UBYsrDataConnection.DBType.DBTypePostgre)
                         orderby = "RIGHT('            '||P.CNO,12)";
                     else
-                        orderby = "RIGHT('            '+CNO,12)";
+                        orderby = "RIGHT('            '+P.CNO,12)";
                     break;
                 case 1:
                     orderby = "PATIENT";
@@ -499,7 +499,7 @@ namespace NorlaDor.Ysr.Model
                     if (UBYsrDataConnection.DB.DatabaseType == UBYsrDataConnection.DBType.DBTypePostgre)
                         orderby = "RIGHT('            '||P.CNO,12)";
                     else
-                        orderby = "RIGHT('            '+CNO,12)";
+                        orderby = "RIGHT('            '+P.CNO,12)";
                     break;
                 case 1:
                     orderby = "PATIENT";
