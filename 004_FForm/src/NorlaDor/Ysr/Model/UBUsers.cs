@@ -113,9 +113,9 @@ namespace NorlaDor.Ysr.Model
                 DbParameter param = cmd.CreateParameter();
                 param.Value = (object)Data[i].userid ?? DBNull.Value;
                 cmd.Parameters.Add(param);
-                // ExecuteScalar returns DBNull for a null column, and the byte[] cast then throws;
-                // a user with no row gives null instead.
-                Data[i].stampimg = (byte[])cmd.ExecuteScalar();
+                // ExecuteScalar returns DBNull for a null column, which is stored as null;
+                // a user with no row gives null as well.
+                Data[i].stampimg = cmd.ExecuteScalar() as byte[];
             }
             if(this.UseGroup)
             {
