@@ -3234,6 +3234,7 @@ namespace NorlaDor.ALROMEX.FStat
 			{
 				string[] getTag = UBString.SplitterByChar(Convert.ToString(trView.SelectedNode.Tag), '&');
 					
+				if (getTag.Length < 2) return;
 				if (MessageBox.Show(ALROMEXMsgStr.Question_UserStat_Del, ALROMEXMsgStr.UserStat,
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
@@ -3258,6 +3259,7 @@ namespace NorlaDor.ALROMEX.FStat
 			if (trView.SelectedNode != null)
 			{
 				string[] getTag = UBString.SplitterByChar(Convert.ToString(trView.SelectedNode.Tag), '&');
+				if (getTag.Length < 2) return;
 				FStatCtrl.frmUserStat fm = new FStatCtrl.frmUserStat(m_Condi, getTag[1]);
                 if (fm.ShowDialog() == DialogResult.OK)
                 {
@@ -3453,8 +3455,9 @@ namespace NorlaDor.ALROMEX.FStat
 				strQuery += "SET FAVMAINNAME = " + UBString.QuotedStr(saRow["MAINNAME"].ToString()) + ",";
 				strQuery += "FAVSUBNAME = " + UBString.QuotedStr(saRow["ITEMNAME"].ToString()) + " ";
 				strQuery += "WHERE STATID = " + UBString.QuotedStr(saRow["STATID"].ToString()) + " ";
+				strQuery += "AND USERID = ? ";
 
-				bSuccess = ALROMEXConnect.YSRExecuteNonQuery(strQuery);
+				bSuccess = ALROMEXConnect.YSRExecuteNonQuery(strQuery, m_Condi.UserId);
 			}
 			return bSuccess;
 		}
