@@ -11,20 +11,20 @@ namespace NorlaDor.YSR.FStatSearchCls
 	public class ManageYearManager
 	{
 		//멤버필드
-		static private string m_SubQuery = string.Empty;
-		static private YSRStatSearchCondi m_Condi;
+		private string m_SubQuery = string.Empty;
+		private YSRStatSearchCondi m_Condi;
 		private ManageYearInfoList m_ManageYearInfoList;
 
 		private DataSet m_DataSet;
 		static private string m_DataSetName = "ManageWeekInfoSet";
 
-		static private int aStartYear;
-		static private int aEndYear;
-		static private string aDuration;
+		private int aStartYear;
+		private int aEndYear;
+		private string aDuration;
 
-		static private DataDynamics.ActiveReports.Viewer.Viewer m_View;
+		private DataDynamics.ActiveReports.Viewer.Viewer m_View;
 
-		static private double[] m_Data ;
+		private double[] m_Data ;
 
 		public ManageYearManager(YSRStatSearchCondi aCondi, DataDynamics.ActiveReports.Viewer.Viewer aView)
 		{
@@ -51,8 +51,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 		
 		/// <summary>
 		/// This resets the 50 accumulator slots and works out the years from the search condition.
-		/// The class keeps its fields static, so the values from the latest constructor apply to
-		/// every instance.
+		/// Each manager keeps its own fields.
 		/// </summary>
 		private void InitDataValue()
 		{
@@ -297,6 +296,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			//////////////////////////////////////////////////////////////////////////
 			// 외래 환자의 진료비 요약
+			m_Data[41] = m_Data[42] = m_Data[43] = m_Data[44] = 0.0;
 			for (int i = 0 ; i < 6 ; i++)
 			{
 				// The query text branches on the database engine: COALESCE with CAST for
@@ -333,9 +333,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				}
 				else
 				{
-					// These slots use += and rely on InitDataValue zeroing the array. That zeroing
-					// happens only in the constructor, so calling ExecuteLoad twice on the same
-					// instance would count these values twice.
+					// These slots use += and are zeroed just before this loop.
 					m_Data[41] += Convert.ToDouble(drTbInfo["JSCNT"]);
 					m_Data[42] += Convert.ToDouble(drTbInfo["MONEY"]);
 					m_Data[43] += Convert.ToDouble(drTbInfo["TOTJINRYOBI"]);
@@ -407,10 +405,12 @@ namespace NorlaDor.YSR.FStatSearchCls
 					strQuery += "WHERE YEAR(IWDATE) = " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).Year.ToString()) + " ";
 				else
 					strQuery += "WHERE YEAR(TWDATE) = " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).Year.ToString()) + " ";
-				drTbInfo = GetDataRow(strQuery);
+				strQuery += "AND DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
+				strQuery += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = ?)) ";
+				drTbInfo = YSRConnect.YSRExecuteFill(strQuery, "PATIENT", m_Condi.UserId).Rows[0];
 
 				// The count of admissions goes into both slot 26 and slot 28. These two ADM counts
-				// have no doctor filter, unlike the prior-year counts further down.
+				// use the same doctor filter as the prior-year counts further down.
 				if (i == 0)
 					m_Data[26] = m_Data[28] = Convert.ToDouble(drTbInfo["CNT"]);
 				else
