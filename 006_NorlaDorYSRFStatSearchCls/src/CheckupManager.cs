@@ -18,29 +18,29 @@ namespace NorlaDor.YSR.FStatSearchCls
     {
         #region Private Fields
 
-        private static C1FlexGrid _mGrid;
+        private C1FlexGrid _mGrid;
 
-        private static YSRStatSearchCondi _mCondi;
+        private YSRStatSearchCondi _mCondi;
 
-        private static string _mSubQuery = string.Empty;
+        private string _mSubQuery = string.Empty;
 
-        private static string _mFilter = string.Empty;
+        private string _mFilter = string.Empty;
 
         private string _mIniFile = string.Empty;
 
         private const string MDataSetName = "CheckupInfoSet";
 
-        private static int _aStartYear;
+        private int _aStartYear;
 
-        private static int _aEndYear;
+        private int _aEndYear;
 
-        private static string _aDurationMain;
+        private string _aDurationMain;
 
-        private static YSRComClass.enDuration _aDurationOption;
+        private YSRComClass.enDuration _aDurationOption;
 
-        private static string _mCheckupYear = string.Empty;
+        private string _mCheckupYear = string.Empty;
 
-        private static string _mWorkPlaceAreaType = string.Empty;
+        private string _mWorkPlaceAreaType = string.Empty;
 
         #endregion
 
@@ -55,8 +55,7 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// <param name="aGrid">Grid</param>
         public CheckupManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
         {
-            // The condition, grid, filter and subquery are held in static fields. A new instance
-            // therefore replaces them for every other instance too.
+            // Each manager keeps its own condition, grid, filter and subquery.
             _mCondi = aCondi;
             _mGrid = aGrid;
             _mFilter = aFilter;
@@ -372,7 +371,7 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// 
         /// </summary>
         /// <returns></returns>
-        private static string MakeQuery()
+        private string MakeQuery()
         {
             string sQuery = null;
 
@@ -491,7 +490,7 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// 
         /// </summary>
         /// <returns></returns>
-        private static string MakeSubQuery()
+        private string MakeSubQuery()
         {
             string sQuery = null;
 
@@ -608,7 +607,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             //의사 조회
             if (_mCondi.CheckupSearchOption.DoctorId != "-1")
             {
-                sQuery += "AND U.USERID = " + _mCondi.CheckupSearchOption.DoctorId.QuotedStr() + " ";
+                sQuery += "WHERE J.DOCTORUID = " + _mCondi.CheckupSearchOption.DoctorId.QuotedStr() + " ";
             }
 
             sQuery += "ORDER BY CHKUP.CHECKUPDATE2 ";
@@ -623,7 +622,7 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// 
         /// </summary>
         /// <returns></returns>
-        private static string MakeSubTotalQuery()
+        private string MakeSubTotalQuery()
         {
             string sQuery = null;
 
@@ -739,7 +738,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 //의사 조회
                 if (_mCondi.CheckupSearchOption.DoctorId != "-1")
                 {
-                    sQuery += "AND U.USERID = " + _mCondi.CheckupSearchOption.DoctorId.QuotedStr() + " ";
+                    sQuery += "WHERE J.DOCTORUID = " + _mCondi.CheckupSearchOption.DoctorId.QuotedStr() + " ";
                 }
 
                 if (i < _aEndYear) sQuery += " UNION ALL ";
