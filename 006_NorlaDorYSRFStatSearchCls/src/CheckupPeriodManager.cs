@@ -17,10 +17,9 @@ namespace NorlaDor.YSR.FStatSearchCls
     public class CheckupPeriodManager
     {
         /// <summary>
-        /// These fields are static, so every instance shares the grid, condition and years of the
-        /// instance created last; the static MakeQuery reads them.
+        /// Each manager keeps its own grid, condition and years; MakeQuery reads them.
         /// </summary>
-        private static C1FlexGrid _mGrid;
+        private C1FlexGrid _mGrid;
         private CheckupPeriodInfoList CheckupPeriodInfoList { get; set; }
 
         //ADO.NET-DataSet 관리추가
@@ -28,13 +27,13 @@ namespace NorlaDor.YSR.FStatSearchCls
         private DataSet DataSet { get; set; }
 
         //기간별 시작일, 종료일
-        private static int _aStartYear;
-        private static int _aEndYear;
+        private int _aStartYear;
+        private int _aEndYear;
         //시작/종료월 or 기간(월/주별/일별)
-        private static enDuration _aDurationOption;
+        private enDuration _aDurationOption;
         private string _mIniFile = string.Empty;
-        private static YSRStatSearchCondi _mCondi;
-        private static string _mFilter = string.Empty;
+        private YSRStatSearchCondi _mCondi;
+        private string _mFilter = string.Empty;
         public CheckupPeriodManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
         {
             _mCondi = aCondi;
@@ -67,7 +66,7 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// 기간별 자료 Query
         /// </summary>
         /// <returns></returns>
-        private static string MakeQuery()
+        private string MakeQuery()
         {
 
             string tmpQuery = null;
@@ -134,9 +133,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                     tmpQuery += "AND J.DOCTORUID = " + UBString.QuotedStr(_mCondi.CheckupSearchOption.DoctorId) + " ";
                 }
 
-                // Grouping is on the raw CheckupDate even when the SELECT shows only year-month,
-                // so the grid gets one row per distinct date within each year block.
-                tmpQuery += "GROUP BY CheckupDate ";
+                // Grouping uses the same date expression as the SELECT, so the grid gets one row
+                // per distinct date, or per year-month, within each year block.
+                tmpQuery += _aDurationOption == enDuration.Daily || _aDurationOption == enDuration.Weekly || _aDurationOption == enDuration.Monthly ?
+                            "GROUP BY CheckupDate " :
+                            "GROUP BY cast(C.CheckupDate as VARCHAR(7)) ";
 
                 // UNION ALL goes only between year blocks, never after the last one, so the
                 // trailing ORDER BY 1 attaches to the whole union and sorts every year's rows by
