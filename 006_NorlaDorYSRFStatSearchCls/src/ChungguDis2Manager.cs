@@ -20,21 +20,21 @@ namespace NorlaDor.YSR.FStatSearchCls
 	{
 		#region 선언영역
 		/// <summary>
-		/// These fields are static, so every instance shares the grid, condition, filter and
-		/// duration. Building a second manager overwrites them for the first one.
+		/// These fields belong to each instance, so every manager keeps its own grid, condition,
+		/// filter and duration.
 		/// </summary>
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 		private static string m_DataSetName = "CgDis2InfoSet";
 
 		private ChungguDis2InfoList m_ChungguDis2InfoList;
 		private DataSet m_DataSet;
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aDuration;
+		private int aStartYear;
+		private int aEndYear;
+		private string aDuration;
 		private string m_IniFile = string.Empty;
 		#endregion
 
