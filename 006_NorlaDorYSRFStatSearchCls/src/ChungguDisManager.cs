@@ -34,15 +34,15 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private DataSet m_DataSet;
 		private string m_IniFile = string.Empty;
 
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 
-		private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
-		private static YSRComClass.YSRStatSearchCondi m_Condi;
+		private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+		private YSRComClass.YSRStatSearchCondi m_Condi;
 		private static string m_DataSetName = "CgDisInfoSet";
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aDuration;
+		private int aStartYear;
+		private int aEndYear;
+		private string aDuration;
 		private bool m_isYear;
 		#endregion
 
