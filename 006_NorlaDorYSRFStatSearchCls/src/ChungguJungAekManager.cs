@@ -16,23 +16,22 @@ namespace NorlaDor.YSR.FStatSearchCls
 	{
         #region Declare Variable
         /// <summary>
-        /// These fields are static, so every instance shares them. The most recently constructed
-        /// manager's condition, grid and year range apply to all of them.
+        /// Each manager keeps its own condition, grid and year range.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "CgJinryobiInfoSet";
 
 		private ChungguJungAekInfoList m_ChungguJungAekInfoList;
 
 		private DataSet m_DataSet;
 
-		private static C1FlexGrid m_Grid;
+		private C1FlexGrid m_Grid;
 
-        private static YSRStatSearchCondi m_Condi;
-        private static Int32 aStartYear;
-        private static Int32 aEndYear;
-        private static string aDuration;
+        private YSRStatSearchCondi m_Condi;
+        private Int32 aStartYear;
+        private Int32 aEndYear;
+        private string aDuration;
 
         private string m_IniFile = string.Empty;
 
@@ -207,13 +206,13 @@ namespace NorlaDor.YSR.FStatSearchCls
             if (m_DataSet != null)
             {
                 string m_CGTable = string.Empty;
-                m_CGTable = YSRBohumTable.CGNormalTable(aStartYear.ToString(), 0, m_Condi.UserId);
 
                 // Each year adds the same pair of SELECTs, joined by UNION ALL. The 'il' rows are
                 // counted by JJGUBUN. The 'JR' rows mark fixed-rate claims (JJGUBUN 2) whose CNO
                 // also has a fixed-amount row (JJGUBUN 3 or 4).
                 for (int i = aStartYear; i <= aEndYear; i++)
                 {
+                    m_CGTable = YSRBohumTable.CGNormalTable(i.ToString(), 0, m_Condi.UserId);
                     // The outpatient and inpatient branches differ from the "all" branch only by
                     // ADMOPD = 0 or 1. That filter appears in both halves of each pair.
                     if (m_Condi.OutIn == enOutIn.전체)
