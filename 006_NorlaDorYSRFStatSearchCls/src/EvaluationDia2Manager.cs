@@ -505,7 +505,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     aQuery += GetDuration(true);
                 }
-                else
+                else if (m_StartYear == aEndYear)
                 {
                     aQuery += GetDuration(false);
                 }
@@ -657,9 +657,9 @@ namespace NorlaDor.YSR.FStatSearchCls
             }
         }
         #endregion 메서드
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
-        private static string m_DetailQuery = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
+        private string m_DetailQuery = string.Empty;
 
         private string m_IniFile = string.Empty;
 
@@ -668,12 +668,12 @@ namespace NorlaDor.YSR.FStatSearchCls
         private DataSet m_DataSet;
         private static string m_DataSetName = "DiaInfoSet";
 
-        private static C1FlexGrid m_Grid;
+        private C1FlexGrid m_Grid;
 
-        private static YSRStatSearchCondi m_Condi;
+        private YSRStatSearchCondi m_Condi;
 
-        private static int aStartYear;
-        private static int aEndYear;
+        private int aStartYear;
+        private int aEndYear;
         private string aPatientCNO = string.Empty;
         private int TotPACNT = 0;
         private string ViewName = string.Empty;
