@@ -593,15 +593,14 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 
             // A range over several years filters only the first year from the start month and
-            // every later year up to the end month; middle years are also cut at the end month
-            // because only the first year takes the start bound.
+            // the last year up to the end month; middle years are taken whole.
             if (aStartYear != aEndYear)
             {
                 if (m_StartYear == aStartYear)
                 {
                     aQuery += GetDuration(true);
                 }
-                else
+                else if (m_StartYear == aEndYear)
                 {
                     aQuery += GetDuration(false);
                 }
@@ -725,21 +724,20 @@ namespace NorlaDor.YSR.FStatSearchCls
         private string aPolyNum = string.Empty;
 
         /// <summary>
-        /// These fields are static, so every instance shares the last grid, condition, queries and
-        /// year range that were set.
+        /// Each instance keeps its own grid, condition, queries and year range.
         /// </summary>
-        private static String m_SubQuery = String.Empty;        //서브쿼리
-        private static String m_Filter = String.Empty;          //매서드 필터
-        private static String m_DetailQuery = String.Empty;     //디테일 쿼리
+        private String m_SubQuery = String.Empty;        //서브쿼리
+        private String m_Filter = String.Empty;          //매서드 필터
+        private String m_DetailQuery = String.Empty;     //디테일 쿼리
         private static String m_DataSetName = "HypInfoSet";
 
         // QUERY에서 사용
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
         private EvaluationHyp2InfoList m_EvaluationHyp2InfoList = null;
         private DataSet m_DataSet = null;
-        private static int aStartYear;
-        private static int aEndYear;
+        private int aStartYear;
+        private int aEndYear;
 
         private int TotPACNT;
         #endregion
