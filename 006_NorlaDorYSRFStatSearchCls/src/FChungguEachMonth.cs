@@ -436,10 +436,10 @@ namespace NorlaDor.YSR.FStatSearchCls
 					aCommand    += "SUM(coalesce(GRADECGAEK, 0)) AS GRADECGAEK ";
 					aCommand	+= "FROM " + tablenameYr + " ";
 
-					// When the range spans years, the first year reads from the start month to 12
-					// and every later year from 1 to the end month. Example: 2022-11 to 2024-02
-					// gives 2022 months 11-12, 2023 months 1-2 and 2024 months 1-2, because the
-					// else branch uses the end month for every year after the first.
+					// When the range spans years, the first year reads from the start month to 12,
+					// middle years from 1 to 12 and the last year from 1 to the end month. Example:
+					// 2022-11 to 2024-02 gives 2022 months 11-12, 2023 months 1-12 and 2024
+					// months 1-2.
 					if (aStartYear != aEndYear)
 					{
 						if (i == aStartYear)
@@ -450,7 +450,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						else
 						{
 							aCommand   += "WHERE JRMM >= 1 ";
-							aCommand   += "AND JRMM <= " + Convert.ToDateTime(m_Condi.EndDate).Month.ToString() + " ";
+							aCommand   += "AND JRMM <= " + (i == aEndYear ? Convert.ToDateTime(m_Condi.EndDate).Month.ToString() : "12") + " ";
 						}
 					}
 					else
@@ -482,7 +482,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							else
 							{
 								aCommand   += "WHERE JRMM >= 1 ";
-								aCommand   += "AND JRMM <= " + Convert.ToDateTime(m_Condi.EndDate).Month.ToString() + " ";
+								aCommand   += "AND JRMM <= " + (i == aEndYear ? Convert.ToDateTime(m_Condi.EndDate).Month.ToString() : "12") + " ";
 							}
 						}
 						else
