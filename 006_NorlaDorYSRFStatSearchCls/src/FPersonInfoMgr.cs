@@ -69,7 +69,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             if (aDataSet != null)
             {
-                if (aDataSet.Tables[aTableName].TableName == TableName)
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
                 {
                     m_DataTable = aDataSet.Tables[aTableName];
                 }
@@ -258,18 +258,18 @@ namespace NorlaDor.YSR.FStatSearchCls
         private PersonAdmOutInfoList m_PersonAdmOutInfoList;
         private DataSet m_DataSet;
       
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
-        private static string m_Filter = string.Empty;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName    = "AdmInfoSet";
         
         private string m_IniFile = string.Empty;
         
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
 
         public PersonAdmOutManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
         {
