@@ -168,16 +168,16 @@ namespace NorlaDor.YSR.FStatSearchCls
 		#region ¸â¹ö º¯¼ö
 		private ManageWardRateInfoList		m_ManageWardRateInfoList = null;
 		private DataSet						m_DataSet = null;
-		private static C1FlexGrid			m_Grid = null;
-		private static YSRStatSearchCondi	m_Condi = null;
-		private static string				m_SubQuery = string.Empty;
-		private static string				m_Filter = string.Empty;
+		private C1FlexGrid					m_Grid = null;
+		private YSRStatSearchCondi			m_Condi = null;
+		private string						m_SubQuery = string.Empty;
+		private string						m_Filter = string.Empty;
 
-		private static int					aStartYear;
-		private static int					aEndYear;
-		private static string				aSubCondi = string.Empty;
-		private static string				aDuration = string.Empty;
-		private static string				aUDept = string.Empty;
+		private int							aStartYear;
+		private int							aEndYear;
+		private string						aSubCondi = string.Empty;
+		private string						aDuration = string.Empty;
+		private string						aUDept = string.Empty;
 
 		private static string				m_DataSetName = "WardRateInfoSet";
 		private string						m_IniFile = string.Empty;
@@ -312,7 +312,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			if(realvalue != "NoData" && realvalue.Trim() != "")
 			{
-				for(int i = 0; i < ret.Columns.Count; i++)
+				for(int i = 0; i < ret.Columns.Count && realvalue != ""; i++)
 				{
 					int pos = realvalue.IndexOf(" ", 0, realvalue.Length);	// Space ¹®ÀÚ¸¦ Ã£´Â´Ù.
 			
@@ -507,7 +507,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				
 				aRow[ManageWardRateInfoList.JSDATE.ColumnName] = "합계(평균)";
 				aRow[ManageWardRateInfoList.JSCNT.ColumnName] = jscntSum / aDataTable.Rows.Count;
-				aRow[ManageWardRateInfoList.WARDRATE.ColumnName] = Convert.ToInt32(wardrateSum) / aDataTable.Rows.Count;
+				aRow[ManageWardRateInfoList.WARDRATE.ColumnName] = wardrateSum / aDataTable.Rows.Count;
 
 				m_ManageWardRateInfoList.DataTable.Rows.Add(aRow);
 			}
