@@ -12,24 +12,24 @@ namespace NorlaDor.YSR.FStatSearchCls
     /// <summary>IncomeBCGManager에 대한 요약 설명입니다.</summary>
     public class IncomeBCGManager
     {
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
 
         private IncomeBCGInfoList m_IncomeBCGInfoList;
         private DataSet m_DataSet;
 
         private static string m_DataSetName = "PerDayInfoSet";
 
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
 
-        private static int aStartYear;  //시작연도
-        private static int aEndYear;    //끝연도
+        private int aStartYear;  //시작연도
+        private int aEndYear;    //끝연도
 
-        private static string aSubCondi;
-        private static string aSubYear;
-        private static string aDuration1;
-        private static string aDuration2;
+        private string aSubCondi;
+        private string aSubYear;
+        private string aDuration1;
+        private string aDuration2;
 
         private string m_IniFile = string.Empty;
 
@@ -365,7 +365,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery = aQuery + m_SubQuery;
 
                         if (i < aEndYear)
-                            aQuery = aQuery + aDuration1;
+                            aQuery = aQuery + (i == aStartYear ? aDuration1 : "");
                         else
                             aQuery = aQuery + aDuration2;
 
@@ -436,21 +436,21 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery = aQuery + "AND coalesce(JS.KTFLAG, '0') <> '6' ";
 
                         if (i < aEndYear)
-                            aQuery = aQuery + aDuration1;
+                            aQuery = aQuery + (i == aStartYear ? aDuration1 : "");
                         else
                             aQuery = aQuery + aDuration2;
                             
                         aQuery = aQuery + aSubCondi;
                         aQuery = aQuery + m_Filter;
-                        aQuery = aQuery + "GROUP BY MONTH, T.BONNGY, T.BONGY, T.CHUNGGU  ";
+                        aQuery = aQuery + (NorlaDor.YSR.YSRComClass.YSRConnect.UsingPostgreSql ? "GROUP BY MONTH, T.BONNGY, T.BONGY, T.CHUNGGU  " : "GROUP BY SUBSTRING(CONVERT(CHAR(8), JS.JSDATE, 112), 1, 6), T.BONNGY, T.BONGY, T.CHUNGGU  ");
 
                         if (i < aEndYear)
                             aQuery = aQuery + "UNION ALL ";
                     }
 
-                    aQuery = aQuery + "ORDER BY 1 ";
                     aQuery = aQuery + ") AS BCGTABLE ";
                     aQuery = aQuery + "GROUP BY MONTH ";
+                    aQuery = aQuery + "ORDER BY 1 ";
                 }
 
                 m_DataSet.Clear();
