@@ -14,17 +14,17 @@ namespace NorlaDor.YSR.FStatSearchCls
     {
         private IncomeCashReceiptInfoList m_IncomeCashReceiptInfoList;
         private DataSet m_DataSet;
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
-        private static string m_Filter = string.Empty;
-        private static string m_SubQuery = string.Empty;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
+        private string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
         private static string m_DataSetName = "CashReceiptInfoSet";
         private string m_IniFile = string.Empty;
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
 
         public IncomeCashReceiptManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
         {
@@ -671,8 +671,10 @@ namespace NorlaDor.YSR.FStatSearchCls
                     if (i == 0 || aDRow["CNO"].ToString() != aTable.Rows[i - 1]["CNO"].ToString() ||
                         (aDRow["CNO"].ToString() == aTable.Rows[i - 1]["CNO"].ToString() &&
                         aDRow["ISSUEDATE"].ToString() != aTable.Rows[i - 1]["ISSUEDATE"].ToString()))
-                    BONGYTOT += Convert.ToDouble(aDRow["BONGY"]);
-                BONNGYTOT += Convert.ToDouble(aDRow["BONNGY"]);
+                    {
+                        BONGYTOT += Convert.ToDouble(aDRow["BONGY"]);
+                        BONNGYTOT += Convert.ToDouble(aDRow["BONNGY"]);
+                    }
             }
 
             aNextRow = m_IncomeCashReceiptInfoList.DataTable.NewRow();
