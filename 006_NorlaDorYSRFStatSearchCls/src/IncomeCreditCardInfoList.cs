@@ -101,6 +101,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			// The table is wrapped only if its name equals TableName. A name that is not in the
 			// set gives no table to compare.
 			if (aDataSet == null
+				|| aDataSet.Tables[aTableName] == null
 				|| aDataSet.Tables[aTableName].TableName != TableName)
 				return;
 
