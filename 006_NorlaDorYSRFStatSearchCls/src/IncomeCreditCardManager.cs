@@ -19,27 +19,27 @@ namespace NorlaDor.YSR.FStatSearchCls
 
       private DataSet m_DataSet;
 
-      private static string m_SubQuery = string.Empty;
+      private string m_SubQuery = string.Empty;
 
-      private static string m_Filter = string.Empty;
+      private string m_Filter = string.Empty;
 
       private static string m_DataSetName = "CreditCardInfoSet";
 
-      private static C1FlexGrid m_Grid;
+      private C1FlexGrid m_Grid;
 
-      private static YSRStatSearchCondi m_Condi;
+      private YSRStatSearchCondi m_Condi;
 
-      private static int aStartYear;
+      private int aStartYear;
       
-      private static int aEndYear;
+      private int aEndYear;
 
-      private static int aDayCnt = 0;
+      private int aDayCnt = 0;
 
-      private static string aSubCondi;
+      private string aSubCondi;
 
-      private static string aDuration;
+      private string aDuration;
 
-      private static string aUDept;
+      private string aUDept;
       #endregion
 
       /// <summary>
@@ -1180,9 +1180,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "ON IC.BNO = B.BNO ";
                         aQuery += "LEFT OUTER JOIN APPROVALLINK AL ";
                         aQuery += "ON B.BNO = AL.BNO ";
-                        aQuery += "AND AL.ADMOPD = 1 ";
+                        aQuery += "AND AL.ADMOPD = 0 ";
                         aQuery += "LEFT OUTER JOIN CARDAPP" + i + " CA ";
                         aQuery += "ON AL.RNO = CA.RNO ";
+                        aQuery += "LEFT OUTER JOIN PATIENT P ";
+                        aQuery += "ON B.CNO = P.CNO ";
                         aQuery += "WHERE ";
                         aQuery += "B.ACTIVE = 1 ";
                         aQuery += "AND B.ISSUETYPE = 3 ";
@@ -1190,6 +1192,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "AND RECVAMOUNT <> 0 ";
                         aQuery += "AND IC.ACTIVE = 1 ";
                         aQuery += "AND IC.PAYMETHOD = 2 ";
+
+                        aQuery += aUDept.Replace("JS", "P");
 
                         aQuery += aDuration.Replace("JS.JSDATE", "B.PAYDATE");
 
@@ -1210,7 +1214,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "ON IC.BNO = B.BNO ";
                         aQuery += "LEFT OUTER JOIN APPROVALLINK AL ";
                         aQuery += "ON B.BNO = AL.BNO ";
-                        aQuery += "AND AL.ADMOPD = 1 ";
+                        aQuery += "AND AL.ADMOPD = 0 ";
                         aQuery += "LEFT OUTER JOIN CARDAPP" + i + " CA ";
                         aQuery += "ON AL.RNO = CA.RNO ";
                         aQuery += "LEFT OUTER JOIN PATIENT P ";
