@@ -70,9 +70,9 @@ namespace NorlaDor.YSR.FStatSearchCls
 
         public IncomeDoctorSumInfoList(DataSet aDataSet, string aTableName)
         {
-            // A missing aTableName makes the indexer return null, so the TableName access throws;
+            // A missing aTableName makes the indexer return null, so that case is skipped;
             // a name matching only case-insensitively also fails this check.
-            if ((aDataSet != null) && aDataSet.Tables[aTableName].TableName == TableName)
+            if ((aDataSet != null) && aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
                 m_DataTable = aDataSet.Tables[aTableName];
         }
 
@@ -83,10 +83,12 @@ namespace NorlaDor.YSR.FStatSearchCls
 
         private void SetColInfo()
         {
-            // The reader is consumed here and not closed in this method.
+            // The reader is consumed here and closed, with its connection, once reading ends.
             System.Data.Odbc.OdbcDataReader DReader = IncomeDoctorSumManager.ChageColsOne();
 
             bool b = false;
+            try
+            {
             while (DReader.Read())
             {
                 // The third reader field must be at least 12 characters long; only the text after
@@ -153,6 +155,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 // configured layout, so the defaults below are skipped and the table may end up
                 // with fewer columns or none.
                 b = true;
+            }
+            }
+            finally
+            {
+                YSRConnect.CloseYSRExecuteReader();
             }
 
             // The defaults apply only when the layout query returns no rows at all, giving ITEM
