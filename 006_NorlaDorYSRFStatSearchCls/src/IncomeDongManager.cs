@@ -10,16 +10,16 @@ namespace NorlaDor.YSR.FStatSearchCls
     {
         private IncomeDongInfoList m_IncomeDongInfoList = null;
         private DataSet m_DataSet = null;
-        private static C1FlexGrid m_Grid = null;
-        private static YSRStatSearchCondi m_Condi = null;
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private C1FlexGrid m_Grid = null;
+        private YSRStatSearchCondi m_Condi = null;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "DongInfoSet";
-        private static int aStartYear = 0;
-        private static int aEndYear = 0;
-        private static string aSubCondi = null;
-        private static string aDuration = null;
-        private static string aUDept = null;
+        private int aStartYear = 0;
+        private int aEndYear = 0;
+        private string aSubCondi = null;
+        private string aDuration = null;
+        private string aUDept = null;
         private string m_IniFile = string.Empty;
 
 
@@ -383,7 +383,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "B2.CHOJAESUM, ";
                         aQuery += "B3.UDEPT, ";
                         aQuery += "B3.UDEPTSUM, ";
-                        aQuery += "B1.SUM ";
+                        aQuery += "B1.SUM, ";
+                        aQuery += i.ToString() + " AS JSYEAR ";
                         aQuery += "FROM ";
                         aQuery += "( ";
                         aQuery += "SELECT ";
@@ -523,10 +524,22 @@ namespace NorlaDor.YSR.FStatSearchCls
         }
 
 
+        private static string AddCount(System.Collections.ArrayList aSeen, string aKey, DataRow aTarget, string aColumn, object aValue)
+        {
+            if (aSeen.Contains(aKey))
+            {
+                return aTarget[aColumn].ToString();
+            }
+            aSeen.Add(aKey);
+            return Convert.ToString(Convert.ToInt64(aTarget[aColumn]) + Convert.ToInt64(aValue));
+        }
+
+
         private void CombineQuery(string aQuery)
         {
             string aPostNum = string.Empty;
             int aRowCount = 0;
+            System.Collections.ArrayList aSeen = new System.Collections.ArrayList();
 
             DataTable aTable = YSRConnect.YSRExecuteFill(aQuery, "PATIENT");
             {
@@ -597,6 +610,10 @@ namespace NorlaDor.YSR.FStatSearchCls
                         }
 
                         aPostNum = aRow["POST_NUM"].ToString();
+                        aSeen.Clear();
+                        aSeen.Add(aRow["JSYEAR"].ToString() + "S");
+                        aSeen.Add(aRow["JSYEAR"].ToString() + "C" + aRow["CHOJAE"].ToString());
+                        aSeen.Add(aRow["JSYEAR"].ToString() + "U" + aRow["UDEPT"].ToString());
                         
                         m_IncomeDongInfoList.DataTable.Rows.Add(aNewRow);
 
@@ -605,48 +622,54 @@ namespace NorlaDor.YSR.FStatSearchCls
                     else
                     {
                         UBDataRowInfo aDataRowInfo = m_IncomeDongInfoList.GetItem(aRowCount - 1);
+                        DataRow aTarget = m_IncomeDongInfoList.DataTable.Rows[aRowCount - 1];
+                        string aYear = aRow["JSYEAR"].ToString();
+                        string aCKey = aYear + "C" + aRow["CHOJAE"].ToString();
+                        string aUKey = aYear + "U" + aRow["UDEPT"].ToString();
+
+                        aDataRowInfo.SetValue(IncomeDongInfoList.DONGSUM, AddCount(aSeen, aYear + "S", aTarget, IncomeDongInfoList.DONGSUM.ColumnName, aRow["SUM"]));
 
                         if (aRow["CHOJAE"].ToString() == "1")
                         {
-                            aDataRowInfo.SetValue(IncomeDongInfoList.CHO, aRow["CHOJAESUM"].ToString());
+                            aDataRowInfo.SetValue(IncomeDongInfoList.CHO, AddCount(aSeen, aCKey, aTarget, IncomeDongInfoList.CHO.ColumnName, aRow["CHOJAESUM"]));
                         }
                         else
                         {
-                            aDataRowInfo.SetValue(IncomeDongInfoList.JAE, aRow["CHOJAESUM"].ToString());
+                            aDataRowInfo.SetValue(IncomeDongInfoList.JAE, AddCount(aSeen, aCKey, aTarget, IncomeDongInfoList.JAE.ColumnName, aRow["CHOJAESUM"]));
                         }
 
                         switch (aRow["UDEPT"].ToString())
                         {
                             case "0":
-                                aDataRowInfo.SetValue(IncomeDongInfoList.ILBAN, aRow["UDEPTSUM"].ToString());
+                                aDataRowInfo.SetValue(IncomeDongInfoList.ILBAN, AddCount(aSeen, aUKey, aTarget, IncomeDongInfoList.ILBAN.ColumnName, aRow["UDEPTSUM"]));
                                 break;
 
                             case "1":
-                                aDataRowInfo.SetValue(IncomeDongInfoList.AREA, aRow["UDEPTSUM"].ToString());
+                                aDataRowInfo.SetValue(IncomeDongInfoList.AREA, AddCount(aSeen, aUKey, aTarget, IncomeDongInfoList.AREA.ColumnName, aRow["UDEPTSUM"]));
                                 break;
 
                             case "2":
-                                aDataRowInfo.SetValue(IncomeDongInfoList.PUBLIC, aRow["UDEPTSUM"].ToString());
+                                aDataRowInfo.SetValue(IncomeDongInfoList.PUBLIC, AddCount(aSeen, aUKey, aTarget, IncomeDongInfoList.PUBLIC.ColumnName, aRow["UDEPTSUM"]));
                                 break;
 
                             case "3":
-                                aDataRowInfo.SetValue(IncomeDongInfoList.BOHO1, aRow["UDEPTSUM"].ToString());
+                                aDataRowInfo.SetValue(IncomeDongInfoList.BOHO1, AddCount(aSeen, aUKey, aTarget, IncomeDongInfoList.BOHO1.ColumnName, aRow["UDEPTSUM"]));
                                 break;
 
                             case "4":
-                                aDataRowInfo.SetValue(IncomeDongInfoList.BOHO2, aRow["UDEPTSUM"].ToString());
+                                aDataRowInfo.SetValue(IncomeDongInfoList.BOHO2, AddCount(aSeen, aUKey, aTarget, IncomeDongInfoList.BOHO2.ColumnName, aRow["UDEPTSUM"]));
                                 break;
 
                             case "5":
-                                aDataRowInfo.SetValue(IncomeDongInfoList.JABO, aRow["UDEPTSUM"].ToString());
+                                aDataRowInfo.SetValue(IncomeDongInfoList.JABO, AddCount(aSeen, aUKey, aTarget, IncomeDongInfoList.JABO.ColumnName, aRow["UDEPTSUM"]));
                                 break;
 
                             case "6":
-                                aDataRowInfo.SetValue(IncomeDongInfoList.SANJAE, aRow["UDEPTSUM"].ToString());
+                                aDataRowInfo.SetValue(IncomeDongInfoList.SANJAE, AddCount(aSeen, aUKey, aTarget, IncomeDongInfoList.SANJAE.ColumnName, aRow["UDEPTSUM"]));
                                 break;
 
                             case "7":
-                                aDataRowInfo.SetValue(IncomeDongInfoList.JAEHAE, aRow["UDEPTSUM"].ToString());
+                                aDataRowInfo.SetValue(IncomeDongInfoList.JAEHAE, AddCount(aSeen, aUKey, aTarget, IncomeDongInfoList.JAEHAE.ColumnName, aRow["UDEPTSUM"]));
                                 break;
                         }
                     }
