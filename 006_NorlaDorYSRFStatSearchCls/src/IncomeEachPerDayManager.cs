@@ -222,15 +222,15 @@ namespace NorlaDor.YSR.FStatSearchCls
 			return aDt;
 		}
 
-		private static YSRStatSearchCondi m_Condi;
-		private static C1FlexGrid m_Grid;
-		private static string m_Filter = string.Empty;
+		private YSRStatSearchCondi m_Condi;
+		private C1FlexGrid m_Grid;
+		private string m_Filter = string.Empty;
 
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aSubCondi;
-		private static string aDuration;
-		private static string aUDept;
+		private int aStartYear;
+		private int aEndYear;
+		private string aSubCondi;
+		private string aDuration;
+		private string aUDept;
 		private static string m_DataSetName = "EachPerDayInfoSet";
 
 		private bool LoadData()
@@ -379,7 +379,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         if (m_Condi.SubCkb == true)    //부가세 발행여부에 체크되어있으면
                         {
                             aSB.Append(" LEFT OUTER JOIN ( ");
-                            aSB.Append("             SELECT BI.ADMNO, SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY, ");
+                            aSB.Append("             SELECT BI.ADMNO, BI.PAYDATE, SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY, ");
                             aSB.Append("                     SUM(CASE WHEN (IO.PAYMETHOD in ('6')) THEN IO.AMOUNT ELSE 0 END) AS BILL,");
                             aSB.Append("                     SUM(CASE WHEN (IO.PAYMETHOD in ('7', '11')) THEN IO.AMOUNT ELSE 0 END) AS CARD,");
                             aSB.Append("                     SUM(CASE WHEN (IO.PAYMETHOD in ('8')) THEN IO.AMOUNT ELSE 0 END) AS BANK ");
@@ -388,10 +388,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aSB.Append("                         ON(BI.BNO = IO.BNO AND BI.HOSPITALNO = IO.HOSPITALNO) ");
                             aSB.Append("             WHERE BI.ATTACHEDYEAR = " + i.ToString());
                             aSB.Append("                 AND IO.ACTIVE = 1 ");
-                            aSB.Append("             GROUP BY BI.ADMNO, BI.RECVTAXAMOUNT ");
-                            aSB.Append("             ) TAX ON T.ADMNO = TAX.ADMNO ");
+                            aSB.Append("             GROUP BY BI.ADMNO, BI.PAYDATE, BI.RECVTAXAMOUNT ");
+                            aSB.Append("             ) TAX ON T.ADMNO = TAX.ADMNO AND T.PAYDATE = TAX.PAYDATE ");
                             aSB.Append("LEFT OUTER JOIN CASHRECEIPT" + i.ToString() + " H ");
-                            aSB.Append("ON T.ADMNO = H.WNO ");
+                            aSB.Append("ON T.ADMNO = H.ADMNO ");
+                            aSB.Append("AND T.PAYDATE = H.ISSUEDATE ");
                             aSB.Append("AND GUBUN = 1 ");
                             aSB.Append("AND H.ISTAX = 1 ");
                         }
@@ -470,7 +471,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         if (m_Condi.SubCkb == true)    //부가세 발행여부에 체크되어있으면
                         {
                             aSB.Append(" LEFT OUTER JOIN ( ");
-                            aSB.Append("             SELECT BI.ADMNO, SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY, ");
+                            aSB.Append("             SELECT BI.ADMNO, BI.PAYDATE, SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY, ");
                             aSB.Append("                     SUM(CASE WHEN (IO.PAYMETHOD in ('6')) THEN IO.AMOUNT ELSE 0 END) AS BILL,");
                             aSB.Append("                     SUM(CASE WHEN (IO.PAYMETHOD in ('7', '11')) THEN IO.AMOUNT ELSE 0 END) AS CARD,");
                             aSB.Append("                     SUM(CASE WHEN (IO.PAYMETHOD in ('8')) THEN IO.AMOUNT ELSE 0 END) AS BANK ");
@@ -479,10 +480,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aSB.Append("                         ON(BI.BNO = IO.BNO AND BI.HOSPITALNO = IO.HOSPITALNO) ");
                             aSB.Append("             WHERE BI.ATTACHEDYEAR = " + i.ToString());
                             aSB.Append("                 AND IO.ACTIVE = 1 ");
-                            aSB.Append("             GROUP BY BI.ADMNO, BI.RECVTAXAMOUNT ");
-                            aSB.Append("             ) TAX ON T.ADMNO = TAX.ADMNO ");
+                            aSB.Append("             GROUP BY BI.ADMNO, BI.PAYDATE, BI.RECVTAXAMOUNT ");
+                            aSB.Append("             ) TAX ON T.ADMNO = TAX.ADMNO AND T.PAYDATE = TAX.PAYDATE ");
                             aSB.Append("LEFT OUTER JOIN CASHRECEIPT" + i.ToString() + " H ");
-                            aSB.Append("ON T.ADMNO = H.WNO ");
+                            aSB.Append("ON T.ADMNO = H.ADMNO ");
+                            aSB.Append("AND T.PAYDATE = H.ISSUEDATE ");
                             aSB.Append("AND GUBUN = 1 ");
                             aSB.Append("AND H.ISTAX = 1 ");
                         }
@@ -659,7 +661,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						Convert.ToString(Convert.ToDouble(aItem.GetValue(IncomeEachPerDayInfoList.BONNGY)) + Convert.ToDouble(aRow["BONNGY"])));
 					
 					aItem.SetValue(IncomeEachPerDayInfoList.TOTPRICE,    
-						Convert.ToString(Convert.ToDouble(aItem.GetValue(IncomeEachPerDayInfoList.TOTJINRYOBI)) + Convert.ToDouble(aItem.GetValue(IncomeEachPerDayInfoList.BONNGY))));
+						Convert.ToString(Convert.ToDouble(aItem.GetValue(IncomeEachPerDayInfoList.TOTJINRYOBI)) + Convert.ToDouble(aItem.GetValue(IncomeEachPerDayInfoList.BONNGY)) + Convert.ToDouble(aItem.GetValue(IncomeEachPerDayInfoList.TOTTAXJINRYOBI)) + Convert.ToDouble(aRow["TOTTAXJINRYOBI"])));
 
 					if(aRow["BILL"].ToString() != string.Empty)
 					{
