@@ -13,17 +13,17 @@ namespace NorlaDor.YSR.FStatSearchCls
 	public class IncomeGNCManager 
 	{
 		/// <summary>
-		/// These fields are static, so every manager shares them; creating a new manager retargets
-		/// the grid, condition and view used by any earlier instance.
+		/// These fields belong to each manager, so each instance keeps its own grid, condition
+		/// and view.
 		/// </summary>
-		private static string m_SubQuery = string.Empty;
-		private static string m_DetailQuery = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_DetailQuery = string.Empty;
 
 		private IncomeGNCInfoList m_IncomeGNCInfoList;
 		private DataSet m_DataSet;
 		private static string m_DataSetName = "GNCInfoSet";
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 
 		public IncomeGNCManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter) 
 		{
