@@ -11,22 +11,22 @@ namespace NorlaDor.YSR.FStatSearchCls
 {
     public class IncomeItemManager
     {
-        private static string m_Filter = string.Empty;
+        private string m_Filter = string.Empty;
 
         private IncomeItemInfoList m_IncomeItemInfoList;
         private System.Data.DataSet m_DataSet;
 
-        private static C1FlexGrid m_Grid;
+        private C1FlexGrid m_Grid;
         private string m_IniFile = string.Empty;
-        private static NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi;
 
         private static string m_DataSetName = "ItemInfoSet";
 
-        private static int aStartYear = 0;
-        private static int aEndYear = 0;
-        private static string aDuration = string.Empty;
-        private static string aBohumDuration = string.Empty;
-        private static string aJRMMDuration = string.Empty;
+        private int aStartYear = 0;
+        private int aEndYear = 0;
+        private string aDuration = string.Empty;
+        private string aBohumDuration = string.Empty;
+        private string aJRMMDuration = string.Empty;
 
         public IncomeItemManager(YSRStatSearchCondi aCondi
                                , C1FlexGrid aGrid
@@ -280,7 +280,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     if (YSRBohumTable.GetPoly())
                     {
-                        aTemp = YSRBohumTable.CGNormalTable(aStartYear.ToString(), 0, m_Condi.UserId);
+                        aTemp = YSRBohumTable.CGNormalTable(aYear.ToString(), 0, m_Condi.UserId);
                     }
                     else
                     {
