@@ -214,17 +214,17 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private IncomeIwSumInfoList	m_IncomeIwSumInfoList;
 
 		private DataSet				m_DataSet;
-		private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 		private string m_IniFile = string.Empty;
 
-		private static string m_Filter = string.Empty;
+		private string m_Filter = string.Empty;
 		private static string m_DataSetName = "IwSumInfoSet";
-		private static string m_SubQuery = string.Empty;
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aSubCondi;
-		private static string aDuration;
+		private string m_SubQuery = string.Empty;
+		private int aStartYear;
+		private int aEndYear;
+		private string aSubCondi;
+		private string aDuration;
 
 		#region IncomeIwSumManager Constructor
 	//==============================================================================================
@@ -433,7 +433,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					strQuery += "SELECT ";
 					strQuery += "COUNT(*) ";
 					strQuery += "FROM ";
-					strQuery += "JSI" + aStartYear.ToString() + " ";
+					strQuery += "JSI" + i.ToString() + " ";
 					strQuery += "WHERE ";
 					strQuery += "ADMNO = A.ADMNO ";
 					strQuery += ") AS JSCNT ";
@@ -543,7 +543,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					);
 
 				ubDataRow.SetValue(IncomeIwSumInfoList.AVGDAYINCOME
-					, System.Convert.ToString(System.Convert.ToDouble(ubDataRow.GetValue(IncomeIwSumInfoList.SUMINCOME))					
+					, System.Convert.ToString(System.Convert.ToDouble(ubDataRow.GetValue(IncomeIwSumInfoList.AVGPAINCOME))					
 					/ System.Convert.ToDouble(ubDataRow.GetValue(IncomeIwSumInfoList.AVGIWDATE)) )	
 					);
 			}
@@ -562,7 +562,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					);
 
 				ubDataRow.SetValue(IncomeIwSumInfoList.AVGDAYINCOME
-					, System.Convert.ToString(nTotalSum /System.Convert.ToDouble(ubDataRow.GetValue(IncomeIwSumInfoList.AVGIWDATE)))	
+					, System.Convert.ToString(nTotalSum / nPAcnt)	
 					);
 
 				ubDataRow.SetValue(IncomeIwSumInfoList.SUMINCOME
