@@ -13,12 +13,12 @@ namespace NorlaDor.YSR.FStatSearchCls
 		
 		private IncomeJaboInfoList m_IncomeJaboInfoList;
 		private DataSet m_DataSet;
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aSubCondi;
-		private static string aDuration;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
+		private int aStartYear;
+		private int aEndYear;
+		private string aSubCondi;
+		private string aDuration;
 
 		private string m_IniFile = string.Empty;
 		public IncomeJaboManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
@@ -52,8 +52,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 		}
 
 
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 		private static string m_DataSetName = "JaboInfoSet";
 		
 		private void InitDataValue()
@@ -703,7 +703,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 		{
 			DataTable dataTable = new DataTable();
 			dataTable = YSRConnect.YSRExecuteFill(aQuery, "PATIENT");
-			int totJinryoBabi, totChunggu, totBonnggy;
+			long totJinryoBabi, totChunggu, totBonnggy;
 			totJinryoBabi = 0; totChunggu = 0; totBonnggy = 0;
 				DataRow dataRow = null;
 			for(int i = 0; i <  dataTable.Rows.Count; i++)
@@ -722,9 +722,9 @@ namespace NorlaDor.YSR.FStatSearchCls
 				addr[IncomeJaboInfoList.CHUNGGU1.ColumnName] = dataRow["CHUNGGU1"].ToString() ;
 				addr[IncomeJaboInfoList.BONNGY1.ColumnName] = dataRow["BONNGY1"].ToString() ;
 
-				totJinryoBabi += Convert.ToInt32(dataRow["TOTJINRYOBI1"]);
-				totChunggu += Convert.ToInt32(dataRow["CHUNGGU1"]);
-				totBonnggy += Convert.ToInt32(dataRow["BONNGY1"]);
+				totJinryoBabi += Convert.ToInt64(dataRow["TOTJINRYOBI1"]);
+				totChunggu += Convert.ToInt64(dataRow["CHUNGGU1"]);
+				totBonnggy += Convert.ToInt64(dataRow["BONNGY1"]);
 
 
 				this.m_IncomeJaboInfoList.DataTable.Rows.Add(addr);
