@@ -593,12 +593,20 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery = aQuery + "ON A.ADMNO = T.ADMNO ";
                 aQuery = aQuery + "LEFT OUTER JOIN PATIENT1 P1 ";
                 aQuery = aQuery + "ON A.CNO = P1.CNO ";
-                aQuery = aQuery + "LEFT OUTER JOIN CARDSUNABI" + m_StartYear + " C ";
+                aQuery = aQuery + "LEFT OUTER JOIN ( ";
+                aQuery = aQuery + "SELECT ";
+                aQuery = aQuery + "ADMNO, PAYDATE, ";
+                aQuery = aQuery + "SUM(BILLSNP) AS BILLSNP, ";
+                aQuery = aQuery + "SUM(CARDSNP) AS CARDSNP ";
+                aQuery = aQuery + "FROM ";
+                aQuery = aQuery + "CARDSUNABI" + m_StartYear + " ";
+                aQuery = aQuery + "GROUP BY ADMNO, PAYDATE ";
+                aQuery = aQuery + ") C ";
                 aQuery = aQuery + "ON T.ADMNO = C.ADMNO ";
                 aQuery = aQuery + "AND T.PAYDATE = C.PAYDATE ";
                 aQuery = aQuery + "LEFT OUTER JOIN ( ";
                 aQuery = aQuery + "SELECT ";
-                aQuery = aQuery + "N.ADMNO, ";
+                aQuery = aQuery + "N.ADMNO, N.PAYDATE, ";
                 aQuery = aQuery + "SUM(H.CASHAMT) AS CASHAMT ";
                 aQuery = aQuery + "FROM ";
                 aQuery = aQuery + "TSUNABI" + m_StartYear + " N ";
@@ -606,9 +614,10 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery = aQuery + "ON N.ADMNO = H.ADMNO ";
                 aQuery = aQuery + "AND N.PAYDATE = H.ISSUEDATE ";
                 aQuery = aQuery + "AND GUBUN = 1 ";
-                aQuery = aQuery + "GROUP BY N.ADMNO ";
+                aQuery = aQuery + "GROUP BY N.ADMNO, N.PAYDATE ";
                 aQuery = aQuery + ") R ";
                 aQuery = aQuery + "ON T.ADMNO = R.ADMNO ";
+                aQuery = aQuery + "AND T.PAYDATE = R.PAYDATE ";
                 aQuery = aQuery + "WHERE ";
                 aQuery = aQuery + "A.DOCTORUID IN ( ";
                 aQuery = aQuery + "SELECT ";
@@ -675,12 +684,20 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery = aQuery + "ON PG.GROUPCODENO = PC.GROUPCODENO ";
                 aQuery = aQuery + "INNER JOIN TSUNABI" + m_StartYear + " T ";
                 aQuery = aQuery + "ON A.ADMNO = T.ADMNO ";
-                aQuery = aQuery + "LEFT OUTER JOIN CARDSUNABI" + m_StartYear + " C ";
+                aQuery = aQuery + "LEFT OUTER JOIN ( ";
+                aQuery = aQuery + "SELECT ";
+                aQuery = aQuery + "ADMNO, PAYDATE, ";
+                aQuery = aQuery + "SUM(cast(BILLSNP as BIGINT)) AS BILLSNP, ";
+                aQuery = aQuery + "SUM(cast(CARDSNP as BIGINT)) AS CARDSNP ";
+                aQuery = aQuery + "FROM ";
+                aQuery = aQuery + "CARDSUNABI" + m_StartYear + " ";
+                aQuery = aQuery + "GROUP BY ADMNO, PAYDATE ";
+                aQuery = aQuery + ") C ";
                 aQuery = aQuery + "ON T.ADMNO = C.ADMNO ";
                 aQuery = aQuery + "AND T.PAYDATE = C.PAYDATE ";
                 aQuery = aQuery + "LEFT OUTER JOIN ( ";
                 aQuery = aQuery + "SELECT ";
-                aQuery = aQuery + "N.ADMNO, ";
+                aQuery = aQuery + "N.ADMNO, N.PAYDATE, ";
                 aQuery = aQuery + "SUM(cast(H.CASHAMT as BIGINT)) AS CASHAMT ";
                 aQuery = aQuery + "FROM ";
                 aQuery = aQuery + "TSUNABI" + m_StartYear + " N ";
@@ -688,9 +705,10 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery = aQuery + "ON N.ADMNO = H.ADMNO ";
                 aQuery = aQuery + "AND N.PAYDATE = H.ISSUEDATE ";
                 aQuery = aQuery + "AND GUBUN = 1 ";
-                aQuery = aQuery + "GROUP BY N.ADMNO ";
+                aQuery = aQuery + "GROUP BY N.ADMNO, N.PAYDATE ";
                 aQuery = aQuery + ") R ";
                 aQuery = aQuery + "ON T.ADMNO = R.ADMNO ";
+                aQuery = aQuery + "AND T.PAYDATE = R.PAYDATE ";
                 aQuery = aQuery + "WHERE ";
                 aQuery = aQuery + "A.DOCTORUID IN ( ";
                 aQuery = aQuery + "SELECT ";
@@ -855,17 +873,17 @@ namespace NorlaDor.YSR.FStatSearchCls
 
         #region "Member Variable"
 
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
-        private static int aStartYear;
-        private static int aEndYear;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
+        private int aStartYear;
+        private int aEndYear;
 
-        private static C1FlexGrid m_Grid;
+        private C1FlexGrid m_Grid;
 
-        private static YSRStatSearchCondi m_Condi;
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private YSRStatSearchCondi m_Condi;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private string m_IniFile = string.Empty;
         private string m_AddVal1 = string.Empty;
         private static string m_DataSetName = "PatientGroupInfoSet";
