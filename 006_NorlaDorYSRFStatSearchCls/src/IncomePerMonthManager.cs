@@ -13,8 +13,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 {
     public class IncomePerMonthManager
     {
-        private static C1FlexGrid m_Grid;
-        private static YSRComClass.YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;
+        private YSRComClass.YSRStatSearchCondi m_Condi;
         private IncomePerMonthInfoList m_IncomePerMonthInfoList;
 
         private DataSet m_DataSet;
@@ -24,14 +24,14 @@ namespace NorlaDor.YSR.FStatSearchCls
 
         private string m_IniFile = string.Empty;
 
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
-        private static string _duration;
-        private static string _endDuration;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
+        private string _duration;
+        private string _endDuration;
 
-        private static string aUDept;
-        private static string m_Filter = string.Empty;
+        private string aUDept;
+        private string m_Filter = string.Empty;
 
         #region 생성자, 소멸자
         
@@ -669,7 +669,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         query.Append("JSO" + a + " JS ");
                         query.Append("INNER JOIN TSUNABO" + a + " T ");
                         query.Append("ON JS.WNO = T.WNO ");
-                        query.Append("INNER JOIN ( ");
+                        query.Append("LEFT OUTER JOIN ( ");
                         query.Append("             SELECT BI.WNO, ");
                         query.Append("                     SUM(CASE WHEN (IO.PAYMETHOD in ('1','5')) THEN IO.AMOUNT ELSE 0 END) AS BILL,");
                         query.Append("                     SUM(CASE WHEN (IO.PAYMETHOD in ('2','9')) THEN IO.AMOUNT ELSE 0 END) AS CARD ");
