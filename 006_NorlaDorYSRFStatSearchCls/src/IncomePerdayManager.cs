@@ -12,21 +12,21 @@ namespace NorlaDor.YSR.FStatSearchCls
     public class IncomePerDayManager
     {
         private string m_IniFile = string.Empty;
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "PerDayInfoSet";
 
         private IncomePerDayInfoList m_IncomePerDayInfoList;
         private DataSet m_DataSet;
 
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi; 
-        private static int aStartYear;
-        private static int aEndYear;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi; 
+        private int aStartYear;
+        private int aEndYear;
 
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
 
         public IncomePerDayManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
         {
@@ -446,8 +446,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             if (m_DataSet != null)
             {
-                for (int i = IncomePerDayManager.aStartYear;
-                    i <= IncomePerDayManager.aEndYear; i++)
+                for (int i = aStartYear;
+                    i <= aEndYear; i++)
                 {
                     if (m_Condi.OutIn == enOutIn.OutPatient)
                     {
@@ -466,7 +466,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         this.InQuery(i, ref aQuery);
                     }
 
-                    if (i != IncomePerDayManager.aEndYear)
+                    if (i != aEndYear)
                     {
                         aQuery += "UNION ALL ";
                     }
@@ -630,11 +630,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aQuery += ") ";
                 aQuery += ") ";
-                aQuery += IncomePerDayManager.aDuration;
-                aQuery += IncomePerDayManager.aSubCondi;
-                aQuery += IncomePerDayManager.aUDept;
-                aQuery += IncomePerDayManager.m_SubQuery;
-                aQuery += IncomePerDayManager.m_Filter;
+                aQuery += aDuration;
+                aQuery += aSubCondi;
+                aQuery += aUDept;
+                aQuery += m_SubQuery;
+                aQuery += m_Filter;
                 aQuery += "GROUP BY JS.UDEPT, JS.CNO, JS.JSDATE, P.PATIENT ";
             }
             #endregion
@@ -744,10 +744,10 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aQuery += ") ";
                 aQuery += ") ";
-                aQuery += IncomePerDayManager.aDuration;
-                aQuery += IncomePerDayManager.aSubCondi;
-                aQuery += IncomePerDayManager.aUDept;
-                aQuery += IncomePerDayManager.m_Filter;
+                aQuery += aDuration;
+                aQuery += aSubCondi;
+                aQuery += aUDept;
+                aQuery += m_Filter;
                 aQuery += "GROUP BY JS.UDEPT, JS.CHOJAE ";
             }
             #endregion
@@ -827,7 +827,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "AND T.PAYDATE = C.PAYDATE ";
                 aQuery += "LEFT OUTER JOIN ( ";
                 aQuery += "SELECT ";
-                aQuery += "N.ADMNO, ";
+                aQuery += "N.ADMNO, N.PAYDATE, ";
                 aQuery += "SUM(H.CASHAMT) AS CASHAMT ";
                 aQuery += "FROM ";
                 aQuery += "TSUNABI" + m_StartYear.ToString() + " N ";
@@ -836,13 +836,14 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "AND N.PAYDATE = H.ISSUEDATE ";
                 aQuery += "AND GUBUN = 1 ";
                 aQuery += "AND AUTHPATH <> 2 ";
-                aQuery += "GROUP BY N.ADMNO ";
+                aQuery += "GROUP BY N.ADMNO, N.PAYDATE ";
                 aQuery += ") R ";
                 aQuery += "ON T.ADMNO = R.ADMNO ";
+                aQuery += "AND T.PAYDATE = R.PAYDATE ";
                 if (m_Condi.SubCkb)
                 {
                     aQuery += " LEFT OUTER JOIN ( ";
-                    aQuery += "             SELECT BI.ADMNO, ";
+                    aQuery += "             SELECT BI.ADMNO, BI.PAYDATE, ";
                     aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY,";
                     aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('6')) THEN IO.AMOUNT ELSE 0 END) AS BILL,";
                     aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('7','11')) THEN IO.AMOUNT ELSE 0 END) AS CARD,";
@@ -852,10 +853,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                     aQuery += "                         ON(BI.BNO = IO.BNO AND BI.HOSPITALNO = IO.HOSPITALNO) ";
                     aQuery += "             WHERE BI.ATTACHEDYEAR = " + m_StartYear.ToString();
                     aQuery += "                 AND IO.ACTIVE = 1 ";
-                    aQuery += "             GROUP BY BI.ADMNO ";
-                    aQuery += "             ) TAX ON T.ADMNO = TAX.ADMNO ";
+                    aQuery += "             GROUP BY BI.ADMNO, BI.PAYDATE ";
+                    aQuery += "             ) TAX ON T.ADMNO = TAX.ADMNO AND T.PAYDATE = TAX.PAYDATE ";
                     aQuery += "LEFT OUTER JOIN CASHRECEIPT" + m_StartYear.ToString() + " H ";
-                    aQuery += "ON T.ADMNO = H.WNO ";
+                    aQuery += "ON T.ADMNO = H.ADMNO ";
+                    aQuery += "AND T.PAYDATE = H.ISSUEDATE ";
                     aQuery += "AND GUBUN = 1 ";
                     aQuery += "AND H.ISTAX = 1 ";
                 }
@@ -875,11 +877,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aQuery += ") ";
                 aQuery += ") ";
-                aQuery += IncomePerDayManager.aDuration.Replace("JS.JSDATE", "T.PAYDATE");
-                aQuery += IncomePerDayManager.aSubCondi.Replace("JS", "A");
-                aQuery += IncomePerDayManager.aUDept.Replace("JS", "A");
-                aQuery += IncomePerDayManager.m_SubQuery.Replace("JS", "A");
-                aQuery += IncomePerDayManager.m_Filter;
+                aQuery += aDuration.Replace("JS.JSDATE", "T.PAYDATE");
+                aQuery += aSubCondi.Replace("JS", "A");
+                aQuery += aUDept.Replace("JS", "A");
+                aQuery += m_SubQuery.Replace("JS", "A");
+                aQuery += m_Filter;
                 aQuery += "GROUP BY A.UDEPT, A.CNO, T.PAYDATE, P.PATIENT ";
             }
             #endregion
@@ -973,7 +975,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                     aQuery += "             GROUP BY BI.ADMNO ";
                     aQuery += "             ) TAX ON T.ADMNO = TAX.ADMNO ";
                     aQuery += "LEFT OUTER JOIN CASHRECEIPT" + m_StartYear.ToString() + " H ";
-                    aQuery += "ON T.ADMNO = H.WNO ";
+                    aQuery += "ON T.ADMNO = H.ADMNO ";
+                    aQuery += "AND T.PAYDATE = H.ISSUEDATE ";
                     aQuery += "AND GUBUN = 1 ";
                     aQuery += "AND H.ISTAX = 1 ";
                 }
@@ -993,10 +996,10 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aQuery += ") ";
                 aQuery += ") ";
-                aQuery += IncomePerDayManager.aDuration.Replace("JS.JSDATE", "T.PAYDATE");
-                aQuery += IncomePerDayManager.aSubCondi.Replace("JS", "A");
-                aQuery += IncomePerDayManager.aUDept.Replace("JS", "A");
-                aQuery += IncomePerDayManager.m_Filter;
+                aQuery += aDuration.Replace("JS.JSDATE", "T.PAYDATE");
+                aQuery += aSubCondi.Replace("JS", "A");
+                aQuery += aUDept.Replace("JS", "A");
+                aQuery += m_Filter;
                 aQuery += "GROUP BY A.UDEPT, A.CHOJAE ";
             }
             #endregion
