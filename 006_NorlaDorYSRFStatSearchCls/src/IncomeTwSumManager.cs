@@ -17,16 +17,16 @@ namespace NorlaDor.YSR.FStatSearchCls
     {
         private IncomeTwSumInfoList m_IncomeTwSumInfoList;
         private DataSet m_DataSet;
-        private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
-        private static string m_Filter = string.Empty;
+        private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "TwSumInfoSet";
-        private static NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi;
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
-        private static string aDuration;
-        private static int aJSStartYear;
-        private static string m_SubQuery = string.Empty;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
+        private string aDuration;
+        private int aJSStartYear;
+        private string m_SubQuery = string.Empty;
         private string m_IniFile = string.Empty;
 
         public IncomeTwSumManager(NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi, C1.Win.C1FlexGrid.C1FlexGrid aGrid, string aFilter)
@@ -292,9 +292,9 @@ namespace NorlaDor.YSR.FStatSearchCls
                 UBDataRowInfo row = this.IncomeTwSumInfoList.GetItem(i);
                 if (Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.AVGIWDATE)) != 0 && Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.SUMINCOME)) != 0)
                 {
+                    row.SetValue(IncomeTwSumInfoList.AVGDAYINCOME, Convert.ToString(Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.SUMINCOME)) / Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.AVGIWDATE))));
                     row.SetValue(IncomeTwSumInfoList.AVGIWDATE, Convert.ToString(Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.AVGIWDATE)) / Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.PACNT))));
                     row.SetValue(IncomeTwSumInfoList.AVGPAINCOME, Convert.ToString(Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.SUMINCOME)) / Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.PACNT))));
-                    row.SetValue(IncomeTwSumInfoList.AVGDAYINCOME, Convert.ToString(Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.SUMINCOME)) / Convert.ToDouble(row.GetValue(IncomeTwSumInfoList.AVGIWDATE))));
                 }
             }
             if (aPATOTCNT != 0 && aPATOTSUM != 0)
@@ -302,7 +302,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 rowInfo = this.IncomeTwSumInfoList.GetItem(8);
                 rowInfo.SetValue(IncomeTwSumInfoList.AVGIWDATE, Convert.ToString(aPATOTCNT / Convert.ToDouble(rowInfo.GetValue(IncomeTwSumInfoList.PACNT))));
                 rowInfo.SetValue(IncomeTwSumInfoList.AVGPAINCOME, Convert.ToString(aPATOTSUM / Convert.ToDouble(rowInfo.GetValue(IncomeTwSumInfoList.PACNT))));
-                rowInfo.SetValue(IncomeTwSumInfoList.AVGDAYINCOME, Convert.ToString(aPATOTSUM / Convert.ToDouble(rowInfo.GetValue(IncomeTwSumInfoList.AVGIWDATE))));
+                rowInfo.SetValue(IncomeTwSumInfoList.AVGDAYINCOME, Convert.ToString(aPATOTSUM / aPATOTCNT));
                 rowInfo.SetValue(IncomeTwSumInfoList.SUMINCOME, Convert.ToString(aPATOTSUM));
             }
         }
