@@ -12,17 +12,17 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private IncomeUdeptSumInfoList m_IncomeUdeptSumInfoList= null;
 		private System.Data.DataSet m_DataSet = null;
 
-		static private string m_Filter = string.Empty;
+		private string m_Filter = string.Empty;
 
-		static private C1FlexGrid m_Grid = null;
+		private C1FlexGrid m_Grid = null;
 
-		static private YSRStatSearchCondi m_Condi = null;
+		private YSRStatSearchCondi m_Condi = null;
 
-		static int aStartYear = 0;
-		static int aEndYear = 0;
-		static string aSubCondi = null;
-		static string aDuration = null;
-		static string aUDept = null;
+		int aStartYear = 0;
+		int aEndYear = 0;
+		string aSubCondi = null;
+		string aDuration = null;
+		string aUDept = null;
 
 		static private string m_DataSetName = "UdeptSumInfoSet";
 
