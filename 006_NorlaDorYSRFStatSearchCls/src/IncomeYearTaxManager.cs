@@ -20,7 +20,7 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// <summary>
         /// DataSet Name
         /// </summary>
-        private static string m_Filter = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "YearTaxInfoSet";
         
         /// <summary>
@@ -31,18 +31,17 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// <summary>
         /// 조회에서 온 값을 전역변수로 담는다.
         /// </summary>
-        private static C1FlexGrid m_Grid;
+        private C1FlexGrid m_Grid;
         /// <summary>
-        /// These fields are static, so they are shared by every instance. Creating a new manager
-        /// replaces the grid, condition and year used by any earlier one.
+        /// Each manager keeps its own grid, condition and year.
         /// </summary>
-        private static YSRStatSearchCondi m_Condi;
+        private YSRStatSearchCondi m_Condi;
         /// <summary>
         /// This holds the year of m_Condi.StartDate, set in InitDataValue. It is appended to the
         /// table names in LoadData; for example, a start date in 2015 selects JSO2015, TSUNABO2015,
         /// TSUNABI2015 and JSI2015.
         /// </summary>
-        private static int aStartYear;
+        private int aStartYear;
 
         /// <summary>
         /// IncomeYearTaxManager의 생성자
@@ -56,7 +55,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             m_Grid = aGrid;
             m_Filter = aFilter;
 
-            // InitDataValue reads m_Condi.StartDate, so the static fields above must be assigned
+            // InitDataValue reads m_Condi.StartDate, so the fields above must be assigned
             // before it runs. StartDate must parse as a date; its year picks the year-suffixed
             // tables queried later.
             InitDataValue();
@@ -351,11 +350,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "C.UDEPT, C.CHOJAE, SUM(A.BONGY+A.CHUNGGU) AS DAYSUM ";
                         }
                         aQuery += "FROM TSUNABI" + aStartYear.ToString() + " A ";
-                        // Derived table B keeps MAX(WNO) for each ADMNO and CNO pair. It is joined
+                        // Derived table B keeps MAX(WNO) for each ADMNO. It is joined
                         // to A on ADMNO alone.
                         aQuery += "INNER JOIN (SELECT MAX(WNO) AS WNO,ADMNO AS ADMNO ";
                         aQuery += "FROM JSI" + aStartYear.ToString() + " ";
-                        aQuery += "GROUP BY ADMNO,CNO ";
+                        aQuery += "GROUP BY ADMNO ";
                         aQuery += ") B ";
                         aQuery += "ON A.ADMNO = B.ADMNO ";
                         aQuery += "INNER JOIN ADM C ";
@@ -382,7 +381,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "FROM TSUNABI" + aStartYear.ToString() + " A ";
                         aQuery += "INNER JOIN (SELECT MAX(WNO) AS WNO,ADMNO AS ADMNO ";
                         aQuery += "FROM JSI" + aStartYear.ToString() + " ";
-                        aQuery += "GROUP BY ADMNO,CNO ";
+                        aQuery += "GROUP BY ADMNO ";
                         aQuery += ") B ";
                         aQuery += "ON A.ADMNO = B.ADMNO ";
                         aQuery += "INNER JOIN ADM C ";
