@@ -12,22 +12,22 @@ namespace NorlaDor.YSR.FStatSearchCls
 {
 	public class JinryoDisAgeManager
 	{
-		static private string		m_SubQuery		= string.Empty;
-		static private string		m_Filter		= string.Empty;
-		static private string		m_DetailQuery	= string.Empty;
+		private string		m_SubQuery		= string.Empty;
+		private string		m_Filter		= string.Empty;
+		private string		m_DetailQuery	= string.Empty;
 		private string				m_IniFile		= string.Empty;
 		static private string		m_DataSetName	= "DisAgeInfoSet";
 		private JinryoDisAgeInfoList m_JinryoDisAgeInfoList;
 		private DataSet				 m_DataSet;
-		private static C1FlexGrid	 m_Grid;
-		static private YSRStatSearchCondi  m_Condi;
-		static private int			 aStartYear;
-		static private int			 aEndYear;
-		static private string		 aSubCondi;
-		static private string		 aOutDuration;
-		static private string		 aInDuration;
-		static private string		 aUDept;
-		static private string		 aMainDis;
+		private C1FlexGrid	 m_Grid;
+		private YSRStatSearchCondi  m_Condi;
+		private int			 aStartYear;
+		private int			 aEndYear;
+		private string		 aSubCondi;
+		private string		 aOutDuration;
+		private string		 aInDuration;
+		private string		 aUDept;
+		private string		 aMainDis;
 		/// <summary>
 		/// JinryoDisAgeManager 생성자 입니다.
 		/// </summary>
@@ -80,8 +80,9 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aOutDuration = "AND J.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aOutDuration += "AND J.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 			aInDuration = "((( A.TWDATE IS NULL ) AND (A.IWDATE < " + UBString.QuotedStr(m_Condi.EndDate) + " )) ";
-			aInDuration += "OR ((YEAR(A.TWDATE) >= " + aStartYear.ToString() + ") ";
-			aInDuration += "AND (MONTH(A.TWDATE) >= MONTH ( " + UBString.QuotedStr(m_Condi.StartDate) + " ))))";
+			aInDuration += "OR ((YEAR(A.TWDATE) > " + aStartYear.ToString() + ") ";
+			aInDuration += "OR ((YEAR(A.TWDATE) = " + aStartYear.ToString() + ") ";
+			aInDuration += "AND (MONTH(A.TWDATE) >= MONTH ( " + UBString.QuotedStr(m_Condi.StartDate) + " )))))";
 			if(m_Condi.UDept != enUDept.empTY) aUDept = "AND J.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 			else aUDept = string.Empty;
 			if(m_Condi.Cli == enCli.Act) {
