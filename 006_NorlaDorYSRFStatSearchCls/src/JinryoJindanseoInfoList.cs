@@ -68,8 +68,8 @@ namespace NorlaDor.YSR.FStatSearchCls
             m_IniFile = _IniFile;
 
             // The DataSet table indexer throws if aIndex is out of range. Here it returns null if
-            // no table has that name, and reading TableName from it would then throw.
-            if ((aDataSet != null) && (aDataSet.Tables[aTableName].TableName == TableName))
+            // no table has that name, and m_DataTable is then not assigned.
+            if ((aDataSet != null) && (aDataSet.Tables[aTableName] != null) && (aDataSet.Tables[aTableName].TableName == TableName))
             {
                 m_DataTable = aDataSet.Tables[aTableName];
             }
