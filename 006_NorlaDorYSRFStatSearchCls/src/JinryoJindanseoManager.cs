@@ -12,18 +12,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 	/// </summary>
 	public class JinryoJindanseoManager
 	{
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 		
-		private static string	m_SubQuery		= string.Empty;
-        private static string   m_NewSubQuery   = string.Empty;
-		private static string	m_Filter		= string.Empty; 
+		private string	m_SubQuery		= string.Empty;
+        private string   m_NewSubQuery   = string.Empty;
+		private string	m_Filter		= string.Empty; 
 		private static string	m_DataSetName	= "JindanseoInfoSet";
 		private string	m_IniFile		= string.Empty;
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aDuration;
-        private static string ANewDuration;
+        private int aStartYear;
+        private int aEndYear;
+        private string aDuration;
+        private string ANewDuration;
         private DataTable a_JDSTable = new DataTable();
         private static bool IsJindanseoNew = false;
 
@@ -394,10 +394,10 @@ ON
                             _query += ") AS D ON ID.DocumentID = D.DocumentID ";
                             _query += ANewDuration;
                             _query += "AND D.UserDocumentLIBInfoOLD IS NOT NULL ";
-                            // This match is against the table name with its original case, while
-                            // TNAME is built from a 'JDS' prefix and the text between the second
+                            // This match is against the upper-cased table name and upper-cased
+                            // TNAME, which is built from a 'JDS' prefix and the text between the second
                             // and third "\b" separators of UserDocumentLIBInfoOLD.
-                            _query += "AND TNAME = " + UBString.QuotedStr(_row.ItemArray[0].ToString()) + " ";
+                            _query += "AND UPPER(TNAME) = " + UBString.QuotedStr(_temp) + " ";
                         }
                         // Parts are joined with UNION ALL, so that duplicates are kept and each
                         // issued document makes one row.
@@ -436,7 +436,10 @@ ON
                     }
                     // The ORDER BY applies to the whole UNION, so it has to come after the last
                     // part.
-                    _query += "ORDER BY BRKDATE, JDSID ";
+                    if (_query != null)
+                    {
+                        _query += "ORDER BY BRKDATE, JDSID ";
+                    }
 				}
 				else
 				{
@@ -487,7 +490,10 @@ ON
                         _query += "GROUP BY JDSCODE, JDSNAME, ID.DocumentID ";
                         _query += "HAVING COUNT(JDSCODE) > 0 ";
                     }
-                    _query += "ORDER BY JDSCODE ";
+                    if (_query != null)
+                    {
+                        _query += "ORDER BY JDSCODE ";
+                    }
 				}
 
 				m_DataSet.Clear(); 
@@ -497,9 +503,12 @@ ON
 				// CombineQuery, which merges rows that share a code and name and adds a total row.
 				if (m_SubQuery != string.Empty)
 				{
-					YSRConnect.YSRExecuteFill(_query, m_JinryoJindanseoInfoList.DataTable);
+					if (_query != null)
+					{
+						YSRConnect.YSRExecuteFill(_query, m_JinryoJindanseoInfoList.DataTable);
+					}
 				}
-				else
+				else if (_query != null)
 				{
 					CombineQuery(_query);
 				}
