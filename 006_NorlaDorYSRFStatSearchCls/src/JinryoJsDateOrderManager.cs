@@ -14,31 +14,31 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 		#region 멤버변수
 		
-		static string m_SubQuery = String.Empty;
-		static string m_Filter = String.Empty; 
-		static string m_DetailQuery = String.Empty;
-		static string m_DetailParam = String.Empty; 
+		string m_SubQuery = String.Empty;
+		string m_Filter = String.Empty; 
+		string m_DetailQuery = String.Empty;
+		string m_DetailParam = String.Empty; 
 
 		private string m_IniFile = String.Empty;
 		private JinryoJsDateOrderInfoList m_JinryoJsDateOrderInfoList; // 리스트
 		private DataSet m_DataSet; // 데이터셧
 		private static string m_DataSetName = "JsDateOrderInfoSet";
 
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aSubCondi;
-		private static string aDuration;
-		private static string aOpdUDept;
-		private static string aAdmUDept;
-		private static string aAddVal1;
-		private static string aAddVal2;
-		private static string aStr;
-		private static string aSetFACECode;
-		private static bool aIsExistFACECodeInBaseCode;
-		private static double aDanga;
+		private int aStartYear;
+		private int aEndYear;
+		private string aSubCondi;
+		private string aDuration;
+		private string aOpdUDept;
+		private string aAdmUDept;
+		private string aAddVal1;
+		private string aAddVal2;
+		private string aStr;
+		private string aSetFACECode;
+		private bool aIsExistFACECodeInBaseCode;
+		private double aDanga;
 
 		#endregion
 
@@ -1093,6 +1093,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			string[] aTmpArr;
 
 			aDataTable = YSRConnect.YSRExecuteFill(aQuery, "PATIENT");
+			SetNullBunupGubun(aDataTable);
 
 			for (int i = 0; i < aDataTable.Rows.Count; i++)
 			{
@@ -1203,6 +1204,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 			
 			aDataTable = YSRConnect.YSRExecuteFill(aQuery, "PATIENT");
 
+			SetNullBunupGubun(aDataTable);
+
 			DataRow aDataRow_0;
 			aDataRow_0 = this.JinryoJsDateOrderInfoList.DataTable.NewRow();
 
@@ -1294,6 +1297,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			DataTable aDataTable;
 			
 			aDataTable = YSRConnect.YSRExecuteFill(aQuery, "PATIENT");
+			SetNullBunupGubun(aDataTable);
 
 			for (int i = 0; i < aDataTable.Rows.Count; i++)
 			{
@@ -1355,6 +1359,17 @@ namespace NorlaDor.YSR.FStatSearchCls
 			}
 
 			return;
+		}
+
+		private static void SetNullBunupGubun(DataTable aDataTable)
+		{
+			foreach (DataRow aRow in aDataTable.Rows)
+			{
+				if (aRow["BUNUPGUBUN"] == DBNull.Value)
+				{
+					aRow["BUNUPGUBUN"] = 0;
+				}
+			}
 		}
 
 		private double GetRate(string AStartDate)
