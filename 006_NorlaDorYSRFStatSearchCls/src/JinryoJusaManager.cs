@@ -17,15 +17,14 @@ namespace NorlaDor.YSR.FStatSearchCls
         private JinryoJusaInfoList m_JinryoJusaInfoList;
         private DataSet m_DataSet;
         /// <summary>
-        /// These fields are static, so a second manager overwrites the grid, condition and SQL
-        /// fragments used by every instance.
+        /// Each manager keeps its own grid, condition and SQL fragments.
         /// </summary>
-        static private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
-        static private YSRStatSearchCondi m_Condi;
-        static private int aStartYear, aEndYear;
-        static private string aDuration, aUDept, aSubCondi;
+        private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
+        private int aStartYear, aEndYear;
+        private string aDuration, aUDept, aSubCondi;
         private string m_IniFile = string.Empty;
-        static private string m_Filter = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "CgJinryobiInfoSet";
 
         public JinryoJusaManager(YSRStatSearchCondi aCondi, C1.Win.C1FlexGrid.C1FlexGrid aGrid, string aFilter)
