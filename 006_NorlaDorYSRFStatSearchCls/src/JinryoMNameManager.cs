@@ -15,21 +15,21 @@ namespace NorlaDor.YSR.FStatSearchCls
 		string m_IniFile = string.Empty;
 		private JinryoMNameInfoList m_JinryoMNameInfoList;
         private DataSet m_DataSet;
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
-		private static string m_DetailQuery = string.Empty;
-        private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aSubCondi;
-		private static string aDuration;
-		private static string aUDept;
-		private static string aSetFACECode;
-		private static string m_AddVal1 = string.Empty;
-		private static string m_AddVal2 = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
+		private string m_DetailQuery = string.Empty;
+        private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
+		private int aStartYear;
+		private int aEndYear;
+		private string aSubCondi;
+		private string aDuration;
+		private string aUDept;
+		private string aSetFACECode;
+		private string m_AddVal1 = string.Empty;
+		private string m_AddVal2 = string.Empty;
 		private static string m_DataSetName = "JsDateOrderInfoSet";
-		private static bool aIsExistFACECodeInBaseCode = false;
+		private bool aIsExistFACECodeInBaseCode = false;
 
 		public JinryoMNameManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
 		{
@@ -147,6 +147,10 @@ namespace NorlaDor.YSR.FStatSearchCls
 			if(m_Condi.AddVal1.Trim() != "")
 			{
 				m_AddVal2 = "AND S.MNAME LIKE " + UBString.QuotedStr("%" + m_Condi.AddVal2 + "%") + " ";
+			}
+			else
+			{
+				m_AddVal2 = "";
 			}
 
 			aIsExistFACECodeInBaseCode = YSRTrTable.IsExistFACECodeInBASECODE();
@@ -555,18 +559,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 				DataRow drData = dt.Rows[i];
 
 				// "원내" keeps rows whose BUNUPGUBUN is not 1, and "원외" keeps only BUNUPGUBUN = 1.
-				// Any other AddVal1 keeps every row. A null BUNUPGUBUN converts to 0, so under
+				// Any other AddVal1 keeps every row. A null BUNUPGUBUN is treated as 0, so under
 				// "원외" it is skipped.
 				if (m_Condi.AddVal1 == "원내")
 				{
-					if (Convert.ToInt32(drData["BUNUPGUBUN"]) == 1)
+					if (drData["BUNUPGUBUN"] != DBNull.Value && Convert.ToInt32(drData["BUNUPGUBUN"]) == 1)
 					{
 						continue;
 					}
 				}
 				else if (m_Condi.AddVal1 == "원외")
 				{
-					if (Convert.ToInt32(drData["BUNUPGUBUN"]) != 1)
+					if (drData["BUNUPGUBUN"] == DBNull.Value || Convert.ToInt32(drData["BUNUPGUBUN"]) != 1)
 					{
 						continue;
 					}
@@ -701,14 +705,14 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 				if (m_Condi.AddVal1 == "원내")
 				{
-					if (Convert.ToInt32(drData["BUNUPGUBUN"]) == 1)
+					if (drData["BUNUPGUBUN"] != DBNull.Value && Convert.ToInt32(drData["BUNUPGUBUN"]) == 1)
 					{
 						continue;
 					}
 				}
 				else if (m_Condi.AddVal1 == "원외")
 				{
-					if (Convert.ToInt32(drData["BUNUPGUBUN"]) != 1)
+					if (drData["BUNUPGUBUN"] == DBNull.Value || Convert.ToInt32(drData["BUNUPGUBUN"]) != 1)
 					{
 						continue;
 					}
