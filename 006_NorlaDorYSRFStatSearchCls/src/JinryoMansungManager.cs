@@ -17,19 +17,19 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private JinryoMansungInfoList m_JinryoMansungInfoList = null;
 		private DataSet m_DataSet = null;
 		
-		private static string m_Filter = string.Empty;
+		private string m_Filter = string.Empty;
 		
-		private static C1FlexGrid m_Grid = null;
-		private static YSRStatSearchCondi m_Condi = null;
+		private C1FlexGrid m_Grid = null;
+		private YSRStatSearchCondi m_Condi = null;
 		
 		private string m_IniFile = string.Empty;
 
-		private static int aStartYear;
-        private static int aEndYear;
+		private int aStartYear;
+        private int aEndYear;
         private static string m_DataSetName = "MansungInfoSet";
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
 
         public JinryoMansungManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
         {
