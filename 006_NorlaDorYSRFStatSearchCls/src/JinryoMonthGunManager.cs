@@ -15,24 +15,23 @@ namespace NorlaDor.YSR.FStatSearchCls
 	public class JinryoMonthGunManager
 	{
 		/// <summary>
-		/// These fields are static, so every instance shares the grid, condition and date filter;
-		/// the latest constructor call wins.
+		/// Each manager keeps its own grid, condition and date filter.
 		/// </summary>
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
-		private static string m_DetailQuery = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
+		private string m_DetailQuery = string.Empty;
 		
 		private static string m_DataSetName = "JrMonthGunSet";
 
 		private JinryoMonthGunInfoList m_JinryoMonthGunInfoList;
 		private DataSet m_DataSet;
 
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi = null;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi = null;
 
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aDuration;
+		private int aStartYear;
+		private int aEndYear;
+		private string aDuration;
 
 		/// <summary>
 		/// Rows 0-4 are amounts, row 5 case counts, rows 6-7 per-case averages; columns 0-8 are
@@ -325,6 +324,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			int index = 0;
 
 			//matrix 초기화
+			Array.Clear(this.MonthGun, 0, this.MonthGun.Length);
 			this.SetDataRow();
 
 			DataTable dtJinmst = YSRConnect.YSRExecuteFill(aQuery, "SUNAB");
