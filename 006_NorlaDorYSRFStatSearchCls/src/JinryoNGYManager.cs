@@ -19,31 +19,29 @@ namespace NorlaDor.YSR.FStatSearchCls
     public class JinryoNGYManager
     {
         /// <summary>
-        /// The query fragments, grid and condition are static, so constructing a second manager
-        /// replaces the values seen by every instance. Build and load one level before constructing
-        /// the next.
+        /// Each manager keeps its own query fragments, grid and condition.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static string m_DetailQuery = string.Empty;
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
+        private string m_SubQuery = string.Empty;
+        private string m_DetailQuery = string.Empty;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
         private static string m_DataSetName = "NGYInfoSet";
 
         private JinryoNGYInfoList m_JinryoNGYInfoList = null;
         private DataSet m_DataSet = null;
         private string m_IniFile = string.Empty;
 
-        private static int aStartYear;
-        private static int aEndYear;
+        private int aStartYear;
+        private int aEndYear;
 
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
-        private static string aSetFACECode;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
+        private string aSetFACECode;
 
-        private static bool aIsExistFACECodeInBaseCode;
+        private bool aIsExistFACECodeInBaseCode;
 
-        private static string aAddVal1 = string.Empty;
+        private string aAddVal1 = string.Empty;
 
         //기본 매니져 생성자
         public JinryoNGYManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
@@ -173,13 +171,15 @@ namespace NorlaDor.YSR.FStatSearchCls
             else if (m_DetailQuery != "")
                 m_DetailQuery = "AND JS.JSDATE = " + UBString.QuotedStr(m_DetailQuery.Substring(0, 10)) + " ";
 
-            // If AddVal1 matches none of the three values, the previous static value is kept.
+            // If AddVal1 matches none of the three values, there is no in/out filter.
             if (m_Condi.AddVal1 == "원내")
                 aAddVal1 = "AND ST.BUNUPGUBUN = '0' ";
             else if (m_Condi.AddVal1 == "원외")
                 aAddVal1 = "AND ST.BUNUPGUBUN = '1' ";
             else if (m_Condi.AddVal1 == "전체")
                 aAddVal1 = " ";
+            else
+                aAddVal1 = string.Empty;
 
             // This flag decides which of FACECODE or YCODE is shown and highlighted as the key
             // column in the summary grid.
@@ -767,10 +767,9 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             if (aDataTable.Rows.Count != 0)
             {
-                // The total quantity is rounded to two decimals by its text form. An exact zero
-                // would give an empty string here, but rows are present, so the quantity is
-                // normally non-zero.
-                aRowSum = Convert.ToDouble(aRowSum.ToString("#.##"));
+                // The total quantity is rounded to two decimals by its text form. A zero total
+                // gives "0" here.
+                aRowSum = Convert.ToDouble(aRowSum.ToString("0.##"));
 
                 DataRow aNewRow = m_JinryoNGYInfoList.DataTable.NewRow();
 
