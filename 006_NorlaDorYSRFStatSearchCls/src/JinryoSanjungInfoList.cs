@@ -65,7 +65,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             
             if (aDataSet != null)
             {
-                if (aDataSet.Tables[aTableName].TableName == JinryoSanjungInfoList.TableName)
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == JinryoSanjungInfoList.TableName)
                 {
                     m_DataTable = aDataSet.Tables[aTableName];
                 }
@@ -234,21 +234,21 @@ namespace NorlaDor.YSR.FStatSearchCls
 
         private string m_IniFile = string.Empty;
 
-        private static string       m_SubQuery   = String.Empty;
-        private static string       m_Filter     = String.Empty;
+        private string       m_SubQuery   = String.Empty;
+        private string       m_Filter     = String.Empty;
 
-        private static C1FlexGrid   m_Grid       = null;
+        private C1FlexGrid   m_Grid       = null;
 
-        private static YSRStatSearchCondi m_Condi;
+        private YSRStatSearchCondi m_Condi;
 
         private static string m_DataSetName = "SanjungInfoSet";
 
-        private static int    aStartYear  = 0;
-        private static int    aEndYear    = 0;
+        private int    aStartYear  = 0;
+        private int    aEndYear    = 0;
 
-        private static string aSubCondi   = string.Empty;
-        private static string aDuration   = string.Empty;
-        private static string aUDept      = string.Empty;
+        private string aSubCondi   = string.Empty;
+        private string aDuration   = string.Empty;
+        private string aUDept      = string.Empty;
 
         public JinryoSanjungManager(NorlaDor.YSR.YSRComClass.YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
 		{
