@@ -173,6 +173,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             {
                 m_DataSet.Clear();
                 m_ManageDayInfoList.DataTable.Clear();
+                Array.Clear(m_Data, 0, m_Data.Length);
                 CombineQuery();  
                 // Count is never negative, so this returns true whenever the data set exists. A
                 // query failure surfaces as an exception rather than as false.
@@ -490,7 +491,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     else
                     {
                         aQuery = (YSRConnect.UsingPostgreSql ? "SELECT COUNT(*) AS CNT, COALESCE(SUM(CAST(T.BONGY AS BIGINT) + CAST(T.CHUNGGU AS BIGINT) + CAST(T.BONNGY AS BIGINT)), 0) AS MONEY " : "SELECT COUNT(*) AS CNT, ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)), 0) AS MONEY ");
-                        aQuery += " FROM dba.TSUNABO" + aStartYear.ToString() + " T, dba.JSO" + aStartYear.ToString() + " J ";
+                        aQuery += " FROM dba.TSUNABO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year.ToString() + " T, dba.JSO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year.ToString() + " J ";
                         aQuery += "WHERE T.WNO = J.WNO ";
                         aQuery += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
                         aQuery += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
@@ -501,12 +502,12 @@ namespace NorlaDor.YSR.FStatSearchCls
                 else
                 {
                     aQuery = (YSRConnect.UsingPostgreSql ? "SELECT COUNT(*) AS CNT, COALESCE(SUM(CAST(T.BONGY AS BIGINT) + CAST(T.CHUNGGU AS BIGINT) + CAST(T.BONNGY AS BIGINT)), 0) AS MONEY " : "SELECT COUNT(*) AS CNT, ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)), 0) AS MONEY ");
-                    aQuery += " FROM dba.TSUNABO" + aStartYear.ToString() + " T, dba.JSO" + aStartYear.ToString() + " J ";
+                    aQuery += " FROM dba.TSUNABO" + Convert.ToDateTime(m_Condi.StartDate).AddDays(-VJ_KUBUN).Year.ToString() + " T, dba.JSO" + Convert.ToDateTime(m_Condi.StartDate).AddDays(-VJ_KUBUN).Year.ToString() + " J ";
                     aQuery += "WHERE T.WNO = J.WNO ";
                     aQuery += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
                     aQuery += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
-                    // Passes 1 and 2 read only the current year's tables. A day back that falls in
-                    // the previous year is looked up in this year's table.
+                    // Passes 1 and 2 read the tables of the year of the day they look back to, so a
+                    // day back in the previous year is looked up in that year's table.
                     aQuery += "AND J.JSDATE = " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).AddDays(-VJ_KUBUN).ToString("yyyy-MM-dd"));
                 }
                 
@@ -613,7 +614,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     else
                     {
                         aQuery = (YSRConnect.UsingPostgreSql ? "SELECT COALESCE(SUM(CAST(T.BONGY AS BIGINT) + CAST(T.CHUNGGU AS BIGINT) + CAST(T.BONNGY AS BIGINT)), 0) AS MONEY" : "SELECT ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)), 0) AS MONEY");
-                        aQuery += " FROM dba.TSUNABI" + aStartYear.ToString() + " T, dba.ADM A ";
+                        aQuery += " FROM dba.TSUNABI" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year.ToString() + " T, dba.ADM A ";
                         aQuery += "WHERE T.ADMNO = A.ADMNO ";
                         aQuery += "AND A.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
                         aQuery += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
@@ -624,7 +625,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 else
                 {
                     aQuery = (YSRConnect.UsingPostgreSql ? "SELECT COALESCE(SUM(CAST(T.BONGY AS BIGINT) + CAST(T.CHUNGGU AS BIGINT) + CAST(T.BONNGY AS BIGINT)), 0) AS MONEY" : "SELECT ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)), 0) AS MONEY");
-                    aQuery += " FROM dba.TSUNABI" + aStartYear.ToString() + " T, dba.ADM A ";
+                    aQuery += " FROM dba.TSUNABI" + Convert.ToDateTime(m_Condi.StartDate).AddDays(-VJ_KUBUN).Year.ToString() + " T, dba.ADM A ";
                     aQuery += "WHERE T.ADMNO = A.ADMNO ";
                     aQuery += "AND A.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
                     aQuery += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
@@ -726,15 +727,14 @@ namespace NorlaDor.YSR.FStatSearchCls
         private ManageDayInfoList m_ManageDayInfoList; 
         private DataSet m_DataSet;
         /// <summary>
-        /// These fields are static, so every instance shares them. Constructing another manager
-        /// replaces the condition, viewer, year, date filter and figures that this one reads.
+        /// Each instance keeps its own condition, viewer, year, date filter and figures.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi;
+        private string m_SubQuery = string.Empty;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi;
         private static string m_DataSetName = "ManageDayInfoSet";
-        private static int aStartYear;
-        private static string aDuration;
-        private static DataDynamics.ActiveReports.Viewer.Viewer m_View;
+        private int aStartYear;
+        private string aDuration;
+        private DataDynamics.ActiveReports.Viewer.Viewer m_View;
         /// <summary>
         /// Figure slots by index. 0-3 are grand totals (count, fees, fees without copay, copay). 4
         /// is the outpatient count. 5-8 are CHOJAE 1, 9-12 are CHOJAE 2 plus 46-49, 13-16 and 17-20
@@ -742,7 +742,7 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// patients and 25 its rate. 26-30 are today's admissions and totals. 31-35 are one day
         /// back, 36-40 two days back, and 41-45 the three-month daily average.
         /// </summary>
-        private static double[] m_Data;
+        private double[] m_Data;
   
         #endregion
     }
