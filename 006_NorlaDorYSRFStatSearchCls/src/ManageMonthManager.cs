@@ -11,12 +11,12 @@ namespace NorlaDor.YSR.FStatSearchCls
 		#region 멤버필드
 		private ManageMonthInfoList m_ManageMonthInfoList = null;
 		private DataSet m_DataSet = null;
-		private static YSRStatSearchCondi m_Condi = null;
-		private static int aStartYear, aEndYear;
-		private static string aDuration;
+		private YSRStatSearchCondi m_Condi = null;
+		private int aStartYear, aEndYear;
+		private string aDuration;
 
-		private static DataDynamics.ActiveReports.Viewer.Viewer m_View = null;
-		private static double[] m_Data;
+		private DataDynamics.ActiveReports.Viewer.Viewer m_View = null;
+		private double[] m_Data;
 		#endregion
 
 		#region 생성자
@@ -316,6 +316,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 		{
 			string aQuery = string.Empty;
 			DataRow aDataRow;
+			Array.Clear(m_Data, 0, m_Data.Length);
 			#region 초진
 			// Pass i matches J.CHOJAE = i + 1. Value 1 fills the first-visit slots 5 to 8, and
 			// value 2 fills the repeat-visit slots 9 to 12. Values 3 to 6 are summed into slots 51
@@ -465,7 +466,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			for(int i = 0; i < 2; i++) // 입원 및 퇴원 // i == 0 입원 아니면 퇴원
 			{
-				// This admission and discharge count has no doctor filter, unlike the per-period
+				// This admission and discharge count uses the same doctor filter as the per-period
 				// counts further down.
 				aQuery = "SELECT COUNT(*) AS CNT FROM dba.ADM ";
 				if(i == 0)
@@ -478,6 +479,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 					aQuery += "WHERE YEAR(TWDATE) = " + UBString.QuotedStr(System.Convert.ToDateTime(m_Condi.StartDate).Year.ToString()) + " ";
 					aQuery += "AND MONTH(TWDATE) = " + UBString.QuotedStr(System.Convert.ToDateTime(m_Condi.StartDate).Month.ToString()) + " ";
 				}
+				aQuery += "AND DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
+				aQuery += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 
 				aDataRow = GetDataRow(aQuery);
 				if(i == 0)
@@ -925,7 +928,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 		#endregion
 
 		#region 멤버변수
-		static string m_SubQuery = string.Empty;
+		string m_SubQuery = string.Empty;
 		static string m_DataSetName = "ManageWeekInfoSet";
 		#endregion
 	}
