@@ -26,22 +26,21 @@ namespace NorlaDor.YSR.FStatSearchCls
 		/// <summary>
 		/// 통계를 위한 조건값
 		/// </summary>
-		private static YSRStatSearchCondi m_Condi;
+		private YSRStatSearchCondi m_Condi;
 
-		private static string m_SubQuery = string.Empty;
+		private string m_SubQuery = string.Empty;
 
 		private static string m_DataSetName = "ManageWeekInfoSet";
 
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aDuration;
-		private static Viewer m_View;
-		private static double[] m_Data;
+		private int aStartYear;
+		private int aEndYear;
+		private string aDuration;
+		private Viewer m_View;
+		private double[] m_Data;
 
 
 		/// <summary>
-		/// Every new instance overwrites the static condition, viewer and year fields, so all
-		/// instances share the values from the latest construction.
+		/// Each instance keeps its own condition, viewer and year fields.
 		/// </summary>
 		public ManageWeekManager(YSRStatSearchCondi aCondi, Viewer aView) 
 		{						
@@ -185,6 +184,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				// 재로딩을 위해서 DataSet을 Clear
 				m_DataSet.Clear();
 				m_ManageWeekInfoList.DataTable.Clear();
+				Array.Clear(m_Data, 0, m_Data.Length);
 				CombineQuery();
 				
 				if (m_ManageWeekInfoList.Count >= 0)
@@ -359,7 +359,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						+ (YSRConnect.UsingPostgreSql ? "COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT)),0) AS TOTJINRYOBI, COALESCE(SUM(CAST(T.BONNGY as BIGINT)),0) AS BONNGY " : "ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU)),0) AS TOTJINRYOBI, ISNULL(SUM(CONVERT(BIGINT, T.BONNGY)),0) AS BONNGY ");
 					query += " FROM dba.TSUNABO" + aEndYear.ToString() + " T, dba.JSO" + aEndYear.ToString() + " J ";
 					query += "WHERE T.WNO = J.WNO ";
-					query += "AND J.DOCTORUID IN(SELECT USERID FROM USERINFO ";
+					query += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
 					query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 					query += "AND J.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate);
 					query += " AND J.CHOJAE = " + (YSRConnect.UsingPostgreSql ? UBString.QuotedStr((i + 1).ToString()) : (i + 1).ToString()) + " ";
@@ -575,31 +575,31 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				if (i == 3)
 				{
-					// The three-month window crosses a year boundary when two months before the
-					// start falls in an earlier year than the end date. The rows are then split
+					// The three-month window crosses a year boundary when three months before the
+					// start falls in an earlier year than one month before it. The rows are then split
 					// between two yearly tables by month number.
-					if (Convert.ToDateTime(m_Condi.StartDate).AddMonths(-2).Year != Convert.ToDateTime(m_Condi.EndDate).Year)
+					if (Convert.ToDateTime(m_Condi.StartDate).AddMonths(-3).Year != Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year)
 					{
 						query = "SELECT SUM(CNT) AS CNT, SUM(MONEY) AS MONEY FROM ( ";
 						query += (YSRConnect.UsingPostgreSql ? "SELECT COUNT(*) AS CNT, COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)),0) AS MONEY " : "SELECT COUNT(*) AS CNT, ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)),0) AS MONEY ");
-						query += " FROM dba.TSUNABO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-2).Year + " T, dba.JSO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-2).Year + " J ";
+						query += " FROM dba.TSUNABO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-3).Year + " T, dba.JSO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-3).Year + " J ";
 						query += "WHERE T.WNO = J.WNO ";
 						query += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
 						query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
-						query += "AND MONTH(J.JSDATE) >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.EndDate).AddMonths(-2).Month.ToString());
+						query += "AND MONTH(J.JSDATE) >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).AddMonths(-3).Month.ToString());
 						query += "UNION ALL ";
 						query += (YSRConnect.UsingPostgreSql ? "SELECT COUNT(*) AS CNT, COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)),0) AS MONEY " : "SELECT COUNT(*) AS CNT, ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)),0) AS MONEY ");
-						query += " FROM dba.TSUNABO" + aEndYear.ToString() + " T, dba.JSO" + aEndYear.ToString() + " J ";
+						query += " FROM dba.TSUNABO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year + " T, dba.JSO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year + " J ";
 						query += "WHERE T.WNO = J.WNO ";
 						query += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
 						query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
-						query += "AND MONTH(J.JSDATE) <= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.EndDate).Month.ToString());
+						query += "AND MONTH(J.JSDATE) <= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Month.ToString());
 						query += ") AS A ";
 					}
 					else
 					{
 						query = (YSRConnect.UsingPostgreSql ? "SELECT COUNT(*) AS CNT, COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)),0) AS MONEY " : "SELECT COUNT(*) AS CNT, ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)),0) AS MONEY ");
-						query += " FROM dba.TSUNABO" + aStartYear.ToString() + " T, dba.JSO" + aStartYear.ToString() + " J ";
+						query += " FROM dba.TSUNABO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year + " T, dba.JSO" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year + " J ";
 						query += "WHERE T.WNO = J.WNO ";
 						query += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
 						query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
@@ -609,15 +609,24 @@ namespace NorlaDor.YSR.FStatSearchCls
 				}
 				else
 				{
-					query = (YSRConnect.UsingPostgreSql ? "SELECT COUNT(*) AS CNT, COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)), 0) AS MONEY " : "SELECT COUNT(*) AS CNT, ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)), 0) AS MONEY ");
-					query += " FROM dba.TSUNABO" + aStartYear.ToString() + " T, dba.JSO" + aStartYear.ToString() + " J ";
-					query += "WHERE T.WNO = J.WNO ";
-					query += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
-					query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
-					// Both ends move by 7 × i days. For example, with i = 2, a Monday-to-Sunday
-					// period becomes the same weekdays two weeks earlier.
-					query += "AND J.JSDATE >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).AddDays(- (7 * i)).ToString("yyyy-MM-dd"));
-					query += "AND J.JSDATE <= "	+ UBString.QuotedStr(Convert.ToDateTime(m_Condi.EndDate).AddDays(- (7 * i)).ToString("yyyy-MM-dd"));
+					DateTime weekStart = Convert.ToDateTime(m_Condi.StartDate).AddDays(- (7 * i));
+					DateTime weekEnd = Convert.ToDateTime(m_Condi.EndDate).AddDays(- (7 * i));
+					query = "SELECT SUM(CNT) AS CNT, SUM(MONEY) AS MONEY FROM ( ";
+					for (int y = weekStart.Year; y <= weekEnd.Year; y++)
+					{
+						if (y != weekStart.Year)
+							query += "UNION ALL ";
+						query += (YSRConnect.UsingPostgreSql ? "SELECT COUNT(*) AS CNT, COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)), 0) AS MONEY " : "SELECT COUNT(*) AS CNT, ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)), 0) AS MONEY ");
+						query += " FROM dba.TSUNABO" + y.ToString() + " T, dba.JSO" + y.ToString() + " J ";
+						query += "WHERE T.WNO = J.WNO ";
+						query += "AND J.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
+						query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
+						// Both ends move by 7 × i days. For example, with i = 2, a Monday-to-Sunday
+						// period becomes the same weekdays two weeks earlier.
+						query += "AND J.JSDATE >= " + UBString.QuotedStr(weekStart.ToString("yyyy-MM-dd"));
+						query += "AND J.JSDATE <= "	+ UBString.QuotedStr(weekEnd.ToString("yyyy-MM-dd")) + " ";
+					}
+					query += ") AS A ";
 				}
 				drow = GetDataRow(query);
 				if (i == 1)
@@ -687,8 +696,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 					query += "WHERE TWDATE >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).AddDays(-7 * i).ToString("yyyy-MM-dd"));
 					query += "AND TWDATE <= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.EndDate).AddDays(-7 * i).ToString("yyyy-MM-dd"));
 				}
-				query += "AND DOCTORUID IN(SELECT USERID FROM USERINFO ";
-				query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
+				query += "AND DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
+				query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 
 				drow = GetDataRow(query);
 
@@ -731,7 +740,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					else
 					{
 						query = (YSRConnect.UsingPostgreSql ? "SELECT COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)),0) AS MONEY " : "SELECT ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)),0) AS MONEY ");
-						query += " FROM dba.TSUNABI" + aStartYear.ToString() + " T, dba.ADM A ";
+						query += " FROM dba.TSUNABI" + Convert.ToDateTime(m_Condi.StartDate).AddMonths(-1).Year + " T, dba.ADM A ";
 						query += "WHERE T.ADMNO = A.ADMNO ";
 						query += "AND A.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
 						query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
@@ -741,13 +750,22 @@ namespace NorlaDor.YSR.FStatSearchCls
 				}
 				else
 				{
-					query =(YSRConnect.UsingPostgreSql ? "SELECT COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)),0) AS MONEY " : "SELECT ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)),0) AS MONEY ");
-					query += " FROM dba.TSUNABI" + aStartYear.ToString() + " T, ADM A ";
-					query += "WHERE T.ADMNO = A.ADMNO ";
-					query += "AND A.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
-					query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
-					query += "AND T.PAYDATE >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).AddDays(- (7 * i)).ToString("yyyy-MM-dd"));
-					query += "AND T.PAYDATE <= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.EndDate).AddDays(- (7 * i)).ToString("yyyy-MM-dd"));
+					DateTime weekStart = Convert.ToDateTime(m_Condi.StartDate).AddDays(- (7 * i));
+					DateTime weekEnd = Convert.ToDateTime(m_Condi.EndDate).AddDays(- (7 * i));
+					query = "SELECT SUM(MONEY) AS MONEY FROM ( ";
+					for (int y = weekStart.Year; y <= weekEnd.Year; y++)
+					{
+						if (y != weekStart.Year)
+							query += "UNION ALL ";
+						query +=(YSRConnect.UsingPostgreSql ? "SELECT COALESCE(SUM(CAST(T.BONGY as BIGINT) + CAST(T.CHUNGGU as BIGINT) + CAST(T.BONNGY as BIGINT)),0) AS MONEY " : "SELECT ISNULL(SUM(CONVERT(BIGINT, T.BONGY) + CONVERT(BIGINT, T.CHUNGGU) + CONVERT(BIGINT, T.BONNGY)),0) AS MONEY ");
+						query += " FROM dba.TSUNABI" + y.ToString() + " T, dba.ADM A ";
+						query += "WHERE T.ADMNO = A.ADMNO ";
+						query += "AND A.DOCTORUID IN(SELECT USERID FROM dba.USERINFO ";
+						query += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM dba.USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
+						query += "AND T.PAYDATE >= " + UBString.QuotedStr(weekStart.ToString("yyyy-MM-dd"));
+						query += "AND T.PAYDATE <= " + UBString.QuotedStr(weekEnd.ToString("yyyy-MM-dd")) + " ";
+					}
+					query += ") AS A ";
 				}
 				drow = GetDataRow(query);
 				if (i == 1)
