@@ -79,7 +79,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             // name check is reached.
             if (aDataSet != null)
             {
-                if (aDataSet.Tables[aTableName].TableName == PersonADMGradeInfoList.TableName)
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == PersonADMGradeInfoList.TableName)
                 {
                     m_DataTable = aDataSet.Tables[aTableName];
                 }
