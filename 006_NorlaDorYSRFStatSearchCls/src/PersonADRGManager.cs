@@ -14,32 +14,31 @@ namespace NorlaDor.YSR.FStatSearchCls
     {		
         #region ... Private Member Declarations
         /// <summary>
-        /// Static, so every instance shares it and the most recent constructor call wins. Empty
-        /// selects the per-group count query; any other value selects the patient drill-down query.
+        /// Empty selects the per-group count query; any other value selects the patient drill-down
+        /// query.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;		
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;		
         private static string m_DataSetName = "ADRGInfoSet";
         private PersonADRGInfoList m_PersonADRGInfoList;
         private DataSet m_DataSet;
         /// <summary>
-        /// Static like m_Condi: a second manager rebinds the grid and search conditions for every
-        /// existing instance.
+        /// Each manager keeps its own grid and search conditions.
         /// </summary>
-        private static C1FlexGrid m_Grid;		
-        private static YSRComClass.YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;		
+        private YSRComClass.YSRStatSearchCondi m_Condi;
         private string m_IniFile = string.Empty;
         /// <summary>
-        /// These fields are static and are rewritten by InitDataValue on each construction, so
-        /// LoadData always reads the values of the most recent instance.
+        /// These fields are set by InitDataValue on construction, so LoadData reads this manager's
+        /// values.
         /// </summary>
-        static int aStartYear;
-        static int aEndYear;        
-        static string aStartYYYYMM;
-        static string aEndYYYYMM;
-        static string aSubCondi;
-        static string aDuration;
-        static string aUDept;        
+        int aStartYear;
+        int aEndYear;        
+        string aStartYYYYMM;
+        string aEndYYYYMM;
+        string aSubCondi;
+        string aDuration;
+        string aUDept;        
         #endregion
 
         #region ... Constructors
@@ -363,12 +362,16 @@ namespace NorlaDor.YSR.FStatSearchCls
                     // column name, so the two names must agree for the copy to work.
                     _Query = "SELECT  ADM.CNO, ADM.PATIENT, GETUDEPTTOHAN(ADM.UDEPT) AS UDEPT, ADM.IWDATE, ADM.TWDATE, Y.YHADRGNO AS YHARDRGNO, Y.YYYYMM ";
                     _Query += "FROM    YHPATMONTH AS Y JOIN ";
-                    _Query += "(SELECT P.PATIENT, A.IWDATE, A.TWDATE, A.ADMNO, A.UDEPT, A.CNO ";
+                    _Query += "(SELECT P.PATIENT, A.IWDATE, A.TWDATE, A.ADMNO, A.UDEPT, A.CNO, A.JINRYOSIL, A.DOCTORUID ";
                     _Query += "FROM   ADM AS A JOIN PATIENT AS P ON A.CNO = P.CNO) AS ADM ON Y.ADMNO = ADM.ADMNO ";
                     _Query += "WHERE " + aDuration;
                     // m_SubQuery already starts with " AND ", or is a single space for the total
                     // row, so it can be appended straight after the date range.
                     _Query += m_SubQuery;
+                    if (aSubCondi != string.Empty)
+                        _Query += "AND " + aSubCondi + " ";
+                    if (aUDept != string.Empty)
+                        _Query += "AND " + aUDept;
                 }
                 else
                 {
