@@ -287,6 +287,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                                     aCnt ++;
                                 }
                             }
+                            break;
                         }
                         else
                         {
