@@ -171,9 +171,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 		{
             m_Condi = aCondi;
             m_IniFile = _IniFile;
-			// Tables[aTableName] returns null for an unknown name, so reading TableName then
-			// throws.
-			if(aDataSet != null && aDataSet.Tables[aTableName].TableName == TableName)	
+			// Tables[aTableName] returns null for an unknown name, so that case is skipped.
+			if(aDataSet != null && aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)	
 			{
 				m_DataTable = aDataSet.Tables[aTableName];						
 			}
