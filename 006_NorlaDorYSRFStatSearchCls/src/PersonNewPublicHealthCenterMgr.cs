@@ -172,25 +172,24 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 		private DataSet m_DataSet;
 		/// <summary>
-		/// These fields are static, so every manager instance shares them. Creating a second
-		/// manager overwrites the grid, the condition and the date bounds used by the first.
+		/// Each manager keeps its own grid, condition and date bounds.
 		/// </summary>
-		private static string m_Filter = string.Empty;
+		private string m_Filter = string.Empty;
 		private static string m_DataSetName = "PublicHealth";
 
-		private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 
-		private static string aStartYear;			// 1월 1일 ~ 
-		private static string sStartYear; 
-		private static string iDuration;
-		private static string tDuration;
-		private static string jDuration;
-		private static string itDuration ;		
+		private string aStartYear;			// 1월 1일 ~ 
+		private string sStartYear; 
+		private string iDuration;
+		private string tDuration;
+		private string jDuration;
+		private string itDuration ;		
 		
-		private static string aUDept;
-		private static string ymd;
-		private static string fymd;
+		private string aUDept;
+		private string ymd;
+		private string fymd;
 		private string m_IniFile = string.Empty;
 		
 		public PersonNewPublicHealthCenterManager(YSRStatSearchCondi aCondi, C1.Win.C1FlexGrid.C1FlexGrid aGrid, string aFilter)
@@ -233,7 +232,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				jDuration = "WHERE DATEFORMAT(JSDATE,'YYYY') = '" + aStartYear + "' ";
 				iDuration = "AND DATEFORMAT(IWDATE,'YYYY') = '" +  aStartYear + "' ";
 				tDuration = "AND DATEFORMAT(TWDATE,'YYYY') = '" + aStartYear + "' ";
-				itDuration = "AND ( DATEFORMAT(IWDATE,'YYYY') = '" + aStartYear + "' OR DATEFORMAT(TWDATE,'YYYY') = '" + aStartYear + "') ";
+				itDuration = "AND DATEFORMAT(IWDATE,'YYYY') <= '" + aStartYear + "' AND (TWDATE IS NULL OR DATEFORMAT(TWDATE,'YYYY') >= '" + aStartYear + "') ";
 				ymd = aStartYear + "-12-31";
 				fymd = aStartYear + "-01-01";
 			
@@ -292,7 +291,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				jDuration = "WHERE DATEFORMAT(JSDATE,'YYYY-MM') = '" + sStartYear + "' ";
 				iDuration = "AND DATEFORMAT(IWDATE,'YYYY-MM') = '" +  sStartYear + "' ";
 				tDuration = "AND DATEFORMAT(TWDATE,'YYYY-MM') = '" + sStartYear + "' ";
-				itDuration = "AND (DATEFORMAT(IWDATE,'YYYY-MM') = '" + sStartYear + "' OR DATEFORMAT(TWDATE,'YYYY-MM') = '" + sStartYear + "') ";
+				itDuration = "AND DATEFORMAT(IWDATE,'YYYY-MM') <= '" + sStartYear + "' AND (TWDATE IS NULL OR DATEFORMAT(TWDATE,'YYYY-MM') >= '" + sStartYear + "') ";
 			}
 
 			if(m_Condi.UDept != 0) 
@@ -413,6 +412,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				sQuery	+= "AND J.DOCTORUID IN(SELECT USERID FROM USERINFO ";
 				// Only doctors who share the requesting user's YOYANGNUM are included.
 				sQuery	+= "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
+				sQuery	+= aUDept.Replace("A.UDEPT", "J.UDEPT");
 				sQuery	+= "GROUP BY J.UDEPT, J.CNO, JSDATE, J.JINRYOSIL ";
 				sQuery	+= "UNION ALL ";
 				sQuery	+= "SELECT  A.UDEPT, A.CNO, '진료실' AS JINRYOSIL, 0 AS WCNT , COUNT(*) AS IWCNT, '1950-01-01' AS IWDATEs, '1900-01-01' AS TWDATEs ";
@@ -423,6 +423,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				sQuery	+= "AND A.DOCTORUID IN(SELECT USERID FROM USERINFO ";
 				sQuery	+= "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 				sQuery	+= iDuration;
+				sQuery	+= aUDept;
 				sQuery	+= "GROUP BY UDEPT, A.CNO ";
 				sQuery	+= "UNION ALL ";
 				sQuery	+= "SELECT  A.UDEPT, A.CNO, '진료실' AS JINRYOSIL, 0 AS WCNT , COUNT(*) AS IWCNT, '1950-01-01' AS IWDATEs, '1900-01-01' AS TWDATEs ";
@@ -431,6 +432,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				sQuery	+= "AND A.DOCTORUID IN(SELECT USERID FROM USERINFO ";
 				sQuery	+= "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 				sQuery	+= tDuration;
+				sQuery	+= aUDept;
 				sQuery	+= "GROUP BY UDEPT, A.CNO ";
 				sQuery	+= "UNION ALL ";
 				// An open stay, with no TWDATE, is given ymd as its end date, so it is counted up
@@ -441,6 +443,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				sQuery	+= "AND A.DOCTORUID IN(SELECT USERID FROM USERINFO ";
 				sQuery	+= "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
 				sQuery	+= itDuration;
+				sQuery	+= aUDept;
 				// Sorting by UDEPT is required. CombineQuery groups consecutive rows, so each
 				// insurance type must arrive in one run.
 				sQuery	+= "ORDER BY 1 ";
