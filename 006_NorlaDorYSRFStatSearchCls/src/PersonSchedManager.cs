@@ -14,8 +14,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 {
     public class PersonSchedManager
     {
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
 
         private static string m_DataSetName = "TimeJsInfoSet";
 
@@ -23,16 +23,16 @@ namespace NorlaDor.YSR.FStatSearchCls
         private DataSet m_DataSet;
         private string m_IniFile = string.Empty;
 
-        private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;        
+        private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;        
 
-        private static YSRStatSearchCondi m_Condi;
+        private YSRStatSearchCondi m_Condi;
 
-        private static int aStartYear;
-        private static int aEndYear;
+        private int aStartYear;
+        private int aEndYear;
 
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
 
         #region 생성자
        
