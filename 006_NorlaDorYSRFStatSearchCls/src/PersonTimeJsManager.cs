@@ -14,8 +14,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 	/// </summary>
 	public class PersonTimeJsManager
 	{
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 		
 		private string m_IniFile = string.Empty;
 
@@ -24,16 +24,16 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private DataSet m_DataSet;
 		private static string m_DataSetName = "TimeJsInfoSet";
 
-		private static C1FlexGrid m_Grid;
+		private C1FlexGrid m_Grid;
 
-		private static YSRStatSearchCondi m_Condi;
+		private YSRStatSearchCondi m_Condi;
 
-		private static int aStartYear, aEndYear;
-		private static string aSubCondi;
-		private static string aDuration;
-		private static string aUDept;
+		private int aStartYear, aEndYear;
+		private string aSubCondi;
+		private string aDuration;
+		private string aUDept;
 
-		private static int m_SumRow = 0;
+		private int m_SumRow = 0;
 
 		#region Constructor
 
@@ -535,12 +535,12 @@ namespace NorlaDor.YSR.FStatSearchCls
 			}
 
 			aDataRow.SetValue(PersonTimeJsInfoList.SUM, Convert.ToString(Convert.ToInt32(aDataRow.GetValue(PersonTimeJsInfoList.SUM)) + 1));
-			aDataRow.SetValue(PersonTimeJsInfoList.TOTJINRYOBI, Convert.ToString(Convert.ToInt32(aDataRow.GetValue(PersonTimeJsInfoList.TOTJINRYOBI)) + Convert.ToDecimal(aRow["TOTJINRYOBI"])));
-			aDataRow.SetValue(PersonTimeJsInfoList.BONNGY, Convert.ToString(Convert.ToInt32(aDataRow.GetValue(PersonTimeJsInfoList.BONNGY)) + Convert.ToDecimal(aRow["BONNGY"])));
+			aDataRow.SetValue(PersonTimeJsInfoList.TOTJINRYOBI, Convert.ToString(Convert.ToDecimal(aDataRow.GetValue(PersonTimeJsInfoList.TOTJINRYOBI)) + Convert.ToDecimal(aRow["TOTJINRYOBI"])));
+			aDataRow.SetValue(PersonTimeJsInfoList.BONNGY, Convert.ToString(Convert.ToDecimal(aDataRow.GetValue(PersonTimeJsInfoList.BONNGY)) + Convert.ToDecimal(aRow["BONNGY"])));
 			
 			aSumDataRow.SetValue(PersonTimeJsInfoList.SUM, Convert.ToString(Convert.ToInt32(aSumDataRow.GetValue(PersonTimeJsInfoList.SUM)) + 1));
-			aSumDataRow.SetValue(PersonTimeJsInfoList.TOTJINRYOBI, Convert.ToString(Convert.ToInt32(aSumDataRow.GetValue(PersonTimeJsInfoList.TOTJINRYOBI)) + Convert.ToDecimal(aRow["TOTJINRYOBI"])));
-			aSumDataRow.SetValue(PersonTimeJsInfoList.BONNGY, Convert.ToString(Convert.ToInt32(aSumDataRow.GetValue(PersonTimeJsInfoList.BONNGY)) + Convert.ToDecimal(aRow["BONNGY"])));
+			aSumDataRow.SetValue(PersonTimeJsInfoList.TOTJINRYOBI, Convert.ToString(Convert.ToDecimal(aSumDataRow.GetValue(PersonTimeJsInfoList.TOTJINRYOBI)) + Convert.ToDecimal(aRow["TOTJINRYOBI"])));
+			aSumDataRow.SetValue(PersonTimeJsInfoList.BONNGY, Convert.ToString(Convert.ToDecimal(aSumDataRow.GetValue(PersonTimeJsInfoList.BONNGY)) + Convert.ToDecimal(aRow["BONNGY"])));
 		}
 
 		#endregion
