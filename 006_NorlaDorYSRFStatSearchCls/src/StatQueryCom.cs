@@ -955,13 +955,13 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                     case enSubject.evalhyp_month:   //질평가 > 고혈압 환자 월별 집계내역
                         
-                        EvaluationHyp2Manager evaluationHyp2Manager = new EvaluationHyp2Manager(m_Condi, m_Grid, m_SubQuery, m_SubQuery, m_Filter);
+                        EvaluationHyp2Manager evaluationHyp2Manager = new EvaluationHyp2Manager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = evaluationHyp2Manager.ExecuteLoadDetail();
                         break;
 
                     case enSubject.evaldia_month:   //질평가 > 당뇨병 환자 월별 집계내역
                         
-                        EvaluationDia2Manager evaluationDia2Manager = new EvaluationDia2Manager(m_Condi, m_Grid, m_SubQuery, m_SubQuery, m_Filter);
+                        EvaluationDia2Manager evaluationDia2Manager = new EvaluationDia2Manager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = evaluationDia2Manager.ExecuteLoadDetail();
                         break;
 
