@@ -226,6 +226,9 @@ using System.Data;
                                 {
                                     _rep.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < _rep.PageHeader.Controls.Count; k++)
+                            {
                                 if (_rep.PageHeader.Controls[k].Name == acol.ColumnName.ToLower())//행머리레이블
                                 {
                                     _rep.PageHeader.Controls[k].Visible = false;
@@ -453,6 +456,9 @@ using System.Data;
                                 {
                                     _rep.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < _rep.PageHeader.Controls.Count; k++)
+                            {
                                 if (_rep.PageHeader.Controls[k].Name == acol.ColumnName.ToLower())//행머리레이블
                                 {
                                     _rep.PageHeader.Controls[k].Visible = false;
@@ -609,6 +615,9 @@ using System.Data;
                                 {
                                     _rep.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < _rep.PageHeader.Controls.Count; k++)
+                            {
                                 if (_rep.PageHeader.Controls[k].Name == acol.ColumnName.ToLower())//행머리레이블
                                 {
                                     _rep.PageHeader.Controls[k].Visible = false;
@@ -761,6 +770,9 @@ using System.Data;
                                 {
                                     _rep.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < _rep.PageHeader.Controls.Count; k++)
+                            {
                                 if (_rep.PageHeader.Controls[k].Name == acol.ColumnName.ToLower())//행머리레이블
                                 {
                                     _rep.PageHeader.Controls[k].Visible = false;
@@ -910,6 +922,9 @@ using System.Data;
                                 {
                                     _rep.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < _rep.PageHeader.Controls.Count; k++)
+                            {
                                 if (_rep.PageHeader.Controls[k].Name == acol.ColumnName.ToLower())//행머리레이블
                                 {
                                     _rep.PageHeader.Controls[k].Visible = false;
@@ -1061,6 +1076,9 @@ using System.Data;
                                 {
                                     _rep.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < _rep.PageHeader.Controls.Count; k++)
+                            {
                                 if (_rep.PageHeader.Controls[k].Name == acol.ColumnName.ToLower())//행머리레이블
                                 {
                                     _rep.PageHeader.Controls[k].Visible = false;
@@ -1195,6 +1213,9 @@ using System.Data;
                                 {
                                     _rep.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < _rep.PageHeader.Controls.Count; k++)
+                            {
                                 if (_rep.PageHeader.Controls[k].Name == acol.ColumnName.ToLower())//행머리레이블
                                 {
                                     _rep.PageHeader.Controls[k].Visible = false;
@@ -1354,6 +1375,9 @@ using System.Data;
                                 {
                                     _rep.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < _rep.PageHeader.Controls.Count; k++)
+                            {
                                 if (_rep.PageHeader.Controls[k].Name == acol.ColumnName.ToLower())//행머리레이블
                                 {
                                     _rep.PageHeader.Controls[k].Visible = false;
