@@ -53,8 +53,8 @@ namespace NorlaDor.YSR.YSRPrint
                         DataRow dr_col = tbAuth.Rows[j];
 
                         // This check runs before the AUTH check. Once a UCODE auth row exists, it
-                        // hides UCODE and its "lbucode" label and stops scanning auth rows for the
-                        // current result column.
+                        // hides UCODE and its "lbucode" label and moves on to the next auth row
+                        // for the current result column.
                         if (UseEmpNo && dr_col["COL"].ToString() == "UCODE")
                         {
                             for (int k = 0; k < ar.Detail.Controls.Count; k++)
@@ -64,7 +64,7 @@ namespace NorlaDor.YSR.YSRPrint
                                 if (ar.PageHeader.Controls[k].Name == "lbucode")
                                     ar.PageHeader.Controls[k].Visible = false;
                             }
-                            break;
+                            continue;
                         }
 
                         // A column is hidden only when AUTH is "0" and COL matches the column name
