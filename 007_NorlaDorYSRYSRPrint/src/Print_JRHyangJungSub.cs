@@ -55,6 +55,9 @@ namespace NorlaDor.YSR.YSRPrint
                             {
                                 if (ar.Detail.Controls[k].Name == dr_result.ColumnName)
                                     ar.Detail.Controls[k].Visible = false;
+                            }
+                            for (int k = 0; k < ar.PageHeader.Controls.Count; k++)
+                            {
                                 // Header labels are "lb" plus the lower-case column name.
                                 if (ar.PageHeader.Controls[k].Name == "lb" + dr_result.ColumnName.ToLower())
                                     ar.PageHeader.Controls[k].Visible = false;
