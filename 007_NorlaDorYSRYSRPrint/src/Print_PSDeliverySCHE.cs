@@ -63,9 +63,11 @@ namespace NorlaDor.YSR.YSRPrint
                                 // "TEL".
                                 if (ar.Detail.Controls[k].Name == dr_result.ColumnName)
                                     ar.Detail.Controls[k].Visible = false;
+                            }
+                            for (int k = 0; k < ar.PageHeader.Controls.Count; k++)
+                            {
                                 // Header labels use the lower-case column name, e.g. "tel" for
-                                // TEL, and are looked up by the same index k as the Detail
-                                // controls.
+                                // TEL, and are looked up among the page header's own controls.
                                 if (ar.PageHeader.Controls[k].Name == dr_result.ColumnName.ToLower())
                                     ar.PageHeader.Controls[k].Visible = false;
                             }
