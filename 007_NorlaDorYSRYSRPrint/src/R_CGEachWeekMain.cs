@@ -48,8 +48,10 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     RepDocument.Detail.Controls[x].Visible = false;
                                 }
-                                // The header loop reuses the detail index x, so it assumes the
-                                // header has at least as many controls as the detail band.
+                            }
+                            // The header band is scanned with its own index over its own controls.
+                            for (int x = 0; x < RepDocument.PageHeader.Controls.Count; x++)
+                            {
                                 if (RepDocument.PageHeader.Controls[x].Name == dc.ColumnName.ToLower())
                                 {
                                     RepDocument.PageHeader.Controls[x].Visible = false;
