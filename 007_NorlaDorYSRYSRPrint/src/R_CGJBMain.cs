@@ -45,8 +45,10 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     RepDocument.Detail.Controls[x].Visible = false;
                                 }
-                                // The header check uses the detail index x, so the header must
-                                // have at least as many controls as the detail band.
+                            }
+                            // The header band is scanned with its own index and control count.
+                            for (int x = 0; x < RepDocument.PageHeader.Controls.Count; x++)
+                            {
                                 if (RepDocument.PageHeader.Controls[x].Name == dc.ColumnName.ToLower())
                                 {
                                     RepDocument.PageHeader.Controls[x].Visible = false;
