@@ -44,8 +44,11 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     RepDocument.Detail.Controls[x].Visible = false;
                                 }
+                            }
+                            for (int x = 0; x < RepDocument.PageHeader.Controls.Count; x++)
+                            {
                                 // Header labels are matched by the lower-cased column name, using
-                                // the detail band's index x.
+                                // the header band's own index x.
                                 if (RepDocument.PageHeader.Controls[x].Name == dc.ColumnName.ToLower())
                                 {
                                     RepDocument.PageHeader.Controls[x].Visible = false;
