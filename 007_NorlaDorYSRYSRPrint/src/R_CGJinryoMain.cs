@@ -42,6 +42,9 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     RepDocument.Detail.Controls[x].Visible = false;
                                 }
+                            }
+                            for (int x = 0; x < RepDocument.PageHeader.Controls.Count; x++)
+                            {
                                 // Header labels in this report carry an "lb" prefix, so column CNO
                                 // pairs with label lbcno.
                                 if (RepDocument.PageHeader.Controls[x].Name == "lb"+dc.ColumnName.ToLower())
