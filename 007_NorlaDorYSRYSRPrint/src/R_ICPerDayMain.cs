@@ -50,17 +50,18 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
-                            // The loop reads PageHeader at Detail's index, so PageHeader needs at
-                            // least as many controls as Detail.
+                            // Detail and PageHeader are each scanned over their own controls.
                             for (int t = 0; t < rpt.Detail.Controls.Count; t++)
                             {
-                                if (rpt.Detail.Controls[t].Name == dc.ColumnName)
+                                // Detail controls are matched by the LB-prefixed column name, so a
+                                // control named LBCHUNGGU is hidden by a rule for CHUNGGU.
+                                if (rpt.Detail.Controls[t].Name == "LB" + dc.ColumnName)
                                 {
                                     rpt.Detail.Controls[t].Visible = false;
                                 }
-                                // Hiding compares the control name with the column name, not with
-                                // the LB-prefixed field. A control named LBCHUNGGU is not hidden
-                                // by a rule for CHUNGGU.
+                            }
+                            for (int t = 0; t < rpt.PageHeader.Controls.Count; t++)
+                            {
                                 if (rpt.PageHeader.Controls[t].Name == dc.ColumnName.ToLower())
                                 {
                                     rpt.PageHeader.Controls[t].Visible = false;
