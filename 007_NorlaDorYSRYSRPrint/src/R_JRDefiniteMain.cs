@@ -41,15 +41,18 @@ namespace NorlaDor.YSR.YSRPrint
                     for (int j = 0; j < auth.Rows.Count; j++)
                     {
                         System.Data.DataRow ro = auth.Rows[j];
-                        // Columns are hidden by data column name, so control names must equal
-                        // those names even when binding goes through LB-prefixed fields.
+                        // Columns are hidden by data column name; detail controls may carry
+                        // an LB prefix in front of that name.
                         if (ro["AUTH"].ToString() == "0" && ro["COL"].ToString() == field.ColumnName)
                         {
                             for (int k = 0; k < rpt.Detail.Controls.Count; k++)
                             {
                                 // Here detail controls are named LBJSDATE and similar, so a rights
-                                // row for JSDATE does not match them by this name test.
-                                if (rpt.Detail.Controls[k].Name == field.ColumnName) rpt.Detail.Controls[k].Visible = false;
+                                // row for JSDATE matches them through the LB prefix.
+                                if (rpt.Detail.Controls[k].Name == field.ColumnName || rpt.Detail.Controls[k].Name == "LB" + field.ColumnName) rpt.Detail.Controls[k].Visible = false;
+                            }
+                            for (int k = 0; k < rpt.PageHeader.Controls.Count; k++)
+                            {
                                 if (rpt.PageHeader.Controls[k].Name == field.ColumnName.ToLower()) rpt.PageHeader.Controls[k].Visible = false;
                             }
                             break;
