@@ -41,13 +41,16 @@ namespace NorlaDor.YSR.YSRPrint
                     for (int j = 0; j < auth.Rows.Count; j++)
                     {
                         System.Data.DataRow ro = auth.Rows[j];
-                        // Hiding needs detail controls named exactly like the columns; these
-                        // LB-named fields do not match that way.
+                        // Detail controls are named with an LB prefix followed by the
+                        // column name.
                         if (ro["AUTH"].ToString() == "0" && ro["COL"].ToString() == field.ColumnName)
                         {
                             for (int k = 0; k < rpt.Detail.Controls.Count; k++)
                             {
-                                if (rpt.Detail.Controls[k].Name == field.ColumnName) rpt.Detail.Controls[k].Visible = false;
+                                if (rpt.Detail.Controls[k].Name == "LB" + field.ColumnName) rpt.Detail.Controls[k].Visible = false;
+                            }
+                            for (int k = 0; k < rpt.PageHeader.Controls.Count; k++)
+                            {
                                 if (rpt.PageHeader.Controls[k].Name == field.ColumnName.ToLower()) rpt.PageHeader.Controls[k].Visible = false;
                             }
                             break;
