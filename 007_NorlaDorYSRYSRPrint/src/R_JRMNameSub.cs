@@ -62,7 +62,8 @@ namespace NorlaDor.YSR.YSRPrint
 									rep.PageHeader.Controls[cCount].Visible = false;
 								}
 							}
-							break;
+							if(_dc.ColumnName=="TRCODE")
+								break;
 						}
 						// Detail controls match the exact column name. Header labels match the
 						// lowercased name.
@@ -74,6 +75,9 @@ namespace NorlaDor.YSR.YSRPrint
 								{
 									rep.Detail.Controls[cCount].Visible = false;
 								}
+							}
+							for(int cCount = 0; cCount<rep.PageHeader.Controls.Count;cCount++)
+							{
 								//Title부분도 작업을 해준다.
 								if (rep.PageHeader.Controls[cCount].Name==_dc.ColumnName.ToLower())
 								{
