@@ -52,8 +52,8 @@ namespace NorlaDor.YSR.YSRPrint
                         DataRow row = dt.Rows[j];
 
                         // When the flag is set, an auth row for YCODE hides the YCODE column
-                        // whatever its AUTH value, then stops scanning auth rows for this data
-                        // column; an auth row earlier in the table can still hide the column
+                        // whatever its AUTH value, then moves on to the next auth row for this
+                        // data column; an auth row earlier in the table can still hide the column
                         // first.
                         if (IsExiteSANKEY == true && row["COL"].ToString().Equals("YCODE"))
                         {
@@ -70,9 +70,9 @@ namespace NorlaDor.YSR.YSRPrint
                                     rep.PageHeader.Controls[colcnt].Visible = false;
                                 }
                             }
-                            // Only the first matching auth row per data column is acted on; later
-                            // duplicates are ignored.
-                            break;
+                            // The YCODE row is not checked against AUTH; scanning continues with
+                            // the remaining auth rows.
+                            continue;
                         }
 
                         // AUTH "0" hides the column; any other value, or no auth row naming it,
@@ -86,6 +86,9 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     rep.Detail.Controls[colcnt].Visible = false;
                                 }
+                            }
+                            for (int colcnt = 0; colcnt < rep.PageHeader.Controls.Count; colcnt++) // 보고서의 컨트롤을 쫙 돌면서
+                            {
                                 if (rep.PageHeader.Controls[colcnt].Name == "lb" + col.ColumnName.ToLower())
                                 {
                                     rep.PageHeader.Controls[colcnt].Visible = false;
