@@ -47,8 +47,8 @@ namespace NorlaDor.YSR.YSRPrint
                         DataRow row = dt.Rows[j];
 
                         // With the flag set, an auth row for YCODE hides YCODE and its lbycode
-                        // header regardless of AUTH, and ends the auth scan for the current data
-                        // column.
+                        // header regardless of AUTH, and the scan moves on to the next auth row
+                        // for the current data column.
                         if (IsExiteSANKEY == true && row["COL"].ToString().Equals("YCODE"))
                         {
                             for (int colcnt = 0; colcnt < rep.Detail.Controls.Count; colcnt++) // 보고서의 컨트롤을 쫙 돌면서
@@ -64,7 +64,7 @@ namespace NorlaDor.YSR.YSRPrint
                                     rep.PageHeader.Controls[colcnt].Visible = false;
                                 }
                             }
-                            break;
+                            continue;
                         }
 
                         // AUTH "0" hides both the column and its "lb"-prefixed lower-case header
@@ -77,6 +77,9 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     rep.Detail.Controls[colcnt].Visible = false;
                                 }
+                            }
+                            for (int colcnt = 0; colcnt < rep.PageHeader.Controls.Count; colcnt++) // 보고서의 컨트롤을 쫙 돌면서
+                            {
                                 if (rep.PageHeader.Controls[colcnt].Name == "lb" + col.ColumnName.ToLower())
                                 {
                                     rep.PageHeader.Controls[colcnt].Visible = false;
