@@ -48,9 +48,9 @@ namespace NorlaDor.YSR.YSRPrint
                         {
                             for (int k = 0; k < ard.Detail.Controls.Count; k++)
                             {
-                                // The comparison is exact despite the prefix. Header names must
+                                // Detail names carry the "lb" prefix and are compared ignoring case. Header names must
                                 // equal the column name in the same case.
-                                if ("lb" + ard.Detail.Controls[k].Name == "lb" + row.ColumnName)
+                                if (string.Equals(ard.Detail.Controls[k].Name, "lb" + row.ColumnName, System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     ard.Detail.Controls[k].Visible = false;
                                 }
