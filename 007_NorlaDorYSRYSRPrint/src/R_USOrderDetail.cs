@@ -48,6 +48,9 @@ namespace NorlaDor.YSR.YSRPrint
                                 // lbduseamt.
                                 if (rep.Detail.Controls[j].Name == col.ColumnName)
                                     rep.Detail.Controls[j].Visible = false;
+                            }
+                            for (int j = 0; j < rep.PageHeader.Controls.Count; j++)
+                            {
                                 if (rep.PageHeader.Controls[j].Name == "lb" + col.ColumnName.ToLower())
                                     rep.PageHeader.Controls[j].Visible = false;
                             }
@@ -84,13 +87,13 @@ namespace NorlaDor.YSR.YSRPrint
                 // with the ", 합계" suffix removed.
                 string[] strSubCap = ds.m_SubCap.Split('|');
                 string strUse = string.Empty;
-                if (strSubCap.Length >= 2)
+                if (strSubCap.Length >= 3)
                 {
                     strUse = strSubCap[2].Replace(", 합계", "");
                 }
                 else
                 {
-                    // With a single part, that whole part is printed after ", 합계" is removed.
+                    // With fewer than three parts, the first part is printed after ", 합계" is removed.
                     strUse = strSubCap[0].Replace(", 합계", "");
                 }
                 rep.lblSubCap.Text   = "[처방] " + strUse;
