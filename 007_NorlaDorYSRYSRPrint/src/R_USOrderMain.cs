@@ -43,7 +43,7 @@ namespace NorlaDor.YSR.YSRPrint
 
                         // When the FACE code exists, YCODE and its lbycode label are hidden
                         // whatever the AUTH value is. This test runs before the AUTH test, and its
-                        // break skips that test for the row.
+                        // continue skips that test for the row.
                         if(bFaceVisible && row["COL"].ToString() == "YCODE")
                         {
                             for (int j = 0; j < rep.Detail.Controls.Count; j++)
@@ -53,7 +53,7 @@ namespace NorlaDor.YSR.YSRPrint
                                 if (rep.PageHeader.Controls[j].Name == "lbycode")
                                     rep.PageHeader.Controls[j].Visible = false;
                             }
-                            break;
+                            continue;
                         }
                         // Otherwise an AUTH of "0" hides the matching field and its "lb" plus
                         // lowercased name label.
@@ -63,6 +63,9 @@ namespace NorlaDor.YSR.YSRPrint
                             {
                                 if (rep.Detail.Controls[j].Name == col.ColumnName)
                                     rep.Detail.Controls[j].Visible = false;
+                            }
+                            for (int j = 0; j < rep.PageHeader.Controls.Count; j++)
+                            {
                                 if (rep .PageHeader.Controls[j].Name == "lb" + col.ColumnName.ToLower())
                                     rep.PageHeader.Controls[j].Visible = false;
                             }
