@@ -87,9 +87,9 @@ namespace NorlaDor.YSR.YSRPrint
                         DataRow row = oDt.Rows[i];
 
                         // When the flag is set, a TRCODE row in the authority table hides the
-                        // TRCODE column whatever its AUTH value. The break then ends the scan for
-                        // the current data column, so a later AUTH "0" row for that column is
-                        // never reached.
+                        // TRCODE column whatever its AUTH value. The scan then moves on to the
+                        // next row, so a later AUTH "0" row for the current data column is
+                        // still reached.
                         if (bFACECODE && row["COL"].ToString() == "TRCODE")
                         {
                             //Detail, PageHeader 에서 Visible = false 할 컨트롤을 검색
@@ -109,7 +109,7 @@ namespace NorlaDor.YSR.YSRPrint
                                 }
                             }
 
-                            break;
+                            continue;
                         }
 
                         // Only the exact text "0" in AUTH hides a column. Column names must match
