@@ -11,14 +11,14 @@ namespace NorlaDor.YSR.FStatSearchCls
     {
         private IncomeEachPerMonthInfoList m_IncomeEachPerMonthInfoList;
         private DataSet m_DataSet;
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
 
-        private static int aStartYear, aEndYear;
-        private static string aSubCondi, aDuration, aUDept;
+        private int aStartYear, aEndYear;
+        private string aSubCondi, aDuration, aUDept;
         private string m_Iniflie = string.Empty;
         private static string m_DataSetName = "EachPerMonthInfoSet";
-        private static string m_Filter = string.Empty;
+        private string m_Filter = string.Empty;
 
         public IncomeEachPerMonthManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, String aFilter)
         {
@@ -380,7 +380,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         if (m_Condi.SubCkb == true)
                         {
                             aQuery += " LEFT OUTER JOIN ( ";
-                            aQuery += "             SELECT BI.ADMNO, SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY, ";
+                            aQuery += "             SELECT BI.ADMNO, BI.PAYDATE, SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY, ";
                             aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('6'))  THEN IO.AMOUNT ELSE 0 END) AS BILL,";
                             aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('7', '11'))  THEN IO.AMOUNT ELSE 0 END) AS CARD,";
                             aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('8')) THEN IO.AMOUNT ELSE 0 END) AS BANK ";
@@ -389,11 +389,12 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "                         ON(BI.BNO = IO.BNO AND BI.HOSPITALNO = IO.HOSPITALNO) ";
                             aQuery += "             WHERE BI.ATTACHEDYEAR = " + i.ToString();
                             aQuery += "                 AND IO.ACTIVE = 1 ";
-                            aQuery += "             GROUP BY BI.ADMNO, BI.RECVTAXAMOUNT ";
-                            aQuery += "             ) TAX ON T.ADMNO = TAX.ADMNO ";
+                            aQuery += "             GROUP BY BI.ADMNO, BI.PAYDATE, BI.RECVTAXAMOUNT ";
+                            aQuery += "             ) TAX ON T.ADMNO = TAX.ADMNO AND T.PAYDATE = TAX.PAYDATE ";
 
                             aQuery += "LEFT OUTER JOIN CASHRECEIPT" + i.ToString() + " H ";
-                            aQuery += "ON T.ADMNO = H.WNO ";
+                            aQuery += "ON T.ADMNO = H.ADMNO ";
+                            aQuery += "AND T.PAYDATE = H.ISSUEDATE ";
                             aQuery += "AND GUBUN = 1 ";
                             aQuery += "AND H.ISTAX = 1 ";
                         }
@@ -474,7 +475,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         if (m_Condi.SubCkb == true)
                         {
                             aQuery += " LEFT OUTER JOIN ( ";
-                            aQuery += "             SELECT BI.ADMNO, SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY, ";
+                            aQuery += "             SELECT BI.ADMNO, BI.PAYDATE, SUM(CASE WHEN (IO.PAYMETHOD in ('6','7','8','11')) THEN IO.AMOUNT ELSE 0 END) AS RECVMONEY, ";
                             aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('6'))  THEN IO.AMOUNT ELSE 0 END) AS BILL,";
                             aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('7', '11')) THEN IO.AMOUNT ELSE 0 END) AS CARD,";
                             aQuery += "                     SUM(CASE WHEN (IO.PAYMETHOD in ('8')) THEN IO.AMOUNT ELSE 0 END) AS BANK ";
@@ -483,11 +484,12 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aQuery += "                         ON(BI.BNO = IO.BNO AND BI.HOSPITALNO = IO.HOSPITALNO) ";
                             aQuery += "             WHERE BI.ATTACHEDYEAR = " + i.ToString();
                             aQuery += "                 AND IO.ACTIVE = 1 ";
-                            aQuery += "             GROUP BY BI.ADMNO, BI.RECVTAXAMOUNT ";
-                            aQuery += "             ) TAX ON T.ADMNO = TAX.ADMNO ";
+                            aQuery += "             GROUP BY BI.ADMNO, BI.PAYDATE, BI.RECVTAXAMOUNT ";
+                            aQuery += "             ) TAX ON T.ADMNO = TAX.ADMNO AND T.PAYDATE = TAX.PAYDATE ";
 
                             aQuery += "LEFT OUTER JOIN CASHRECEIPT" + i.ToString() + " H ";
-                            aQuery += "ON T.ADMNO = H.WNO ";
+                            aQuery += "ON T.ADMNO = H.ADMNO ";
+                            aQuery += "AND T.PAYDATE = H.ISSUEDATE ";
                             aQuery += "AND GUBUN = 1 ";
                             aQuery += "AND H.ISTAX = 1 ";
                         }
