@@ -46,15 +46,16 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (row["AUTH"].ToString() == "0" && row["COL"].ToString() == col.ColumnName)
                         {
-                            // Detail and PageHeader share the index k, so the header must have at
-                            // least Detail's control count.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int k = 0; k < r_report.Detail.Controls.Count; k++)
                             {
                                 if (r_report.Detail.Controls[k].Name == col.ColumnName)
                                 {
                                     r_report.Detail.Controls[k].Visible = false;
                                 }
-
+                            }
+                            for (int k = 0; k < r_report.PageHeader.Controls.Count; k++)
+                            {
                                 // Header labels are matched by the lower-case column name.
                                 if (r_report.PageHeader.Controls[k].Name == col.ColumnName.ToLower())
                                 {
