@@ -42,6 +42,9 @@ namespace NorlaDor.YSR.YSRPrint
                             {
                                 if (rep.Detail.Controls[j].Name == col.ColumnName)
                                     rep.Detail.Controls[j].Visible = false;
+                            }
+                            for (int j = 0; j < rep.PageHeader.Controls.Count; j++)
+                            {
                                 // The header label matches the lowercased column name with no "lb"
                                 // prefix, e.g. CASH and cash.
                                 if (rep.PageHeader.Controls[j].Name == col.ColumnName.ToLower())
