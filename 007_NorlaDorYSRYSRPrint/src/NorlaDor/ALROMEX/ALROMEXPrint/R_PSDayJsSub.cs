@@ -43,14 +43,16 @@ namespace NorlaDor.YSR.YSRPrint
                         DataRow dr = dt_colauth.Rows[j];
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
-                            // Detail and PageHeader share the index k, so the header must hold at
-                            // least as many controls as Detail.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int k = 0; k < r.Detail.Controls.Count; k++)
                             {
                                 if (r.Detail.Controls[k].Name == dc.ColumnName)
                                 {
                                     r.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < r.PageHeader.Controls.Count; k++)
+                            {
                                 // Header control names are the lower-cased column names.
                                 if (r.PageHeader.Controls[k].Name == dc.ColumnName.ToLower())
                                 {
