@@ -42,8 +42,11 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     RepDocument.Detail.Controls[x].Visible = false;
                                 }
-                                // Header labels are matched by the lower-cased column name at the
-                                // detail index x.
+                            }
+                            for (int x = 0; x < RepDocument.PageHeader.Controls.Count; x++)
+                            {
+                                // Header labels are matched by the lower-cased column name among
+                                // the header's own controls.
                                 if (RepDocument.PageHeader.Controls[x].Name == dc.ColumnName.ToLower())
                                 {
                                     RepDocument.PageHeader.Controls[x].Visible = false;
