@@ -44,8 +44,10 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     RepDocument.Detail.Controls[x].Visible = false;
                                 }
-                                // The header control at x is read for every detail index x, so the
-                                // header must not have fewer controls.
+                            }
+                            for (int x = 0; x < RepDocument.PageHeader.Controls.Count; x++)
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (RepDocument.PageHeader.Controls[x].Name == dc.ColumnName.ToLower())
                                 {
                                     RepDocument.PageHeader.Controls[x].Visible = false;
