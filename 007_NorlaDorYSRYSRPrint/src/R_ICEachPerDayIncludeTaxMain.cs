@@ -56,15 +56,15 @@ namespace NorlaDor.YSR.YSRPrint
                         {
                             for (int x = 0; x < rpt.Detail.Controls.Count; x++)
                             {
-                                // Detail controls are matched on the exact column name. Page
+                                // Detail controls are matched on "LB" plus the column name. Page
                                 // header controls are matched on the lowercased name, so header
                                 // labels must be named in lower case.
-                                if (rpt.Detail.Controls[x].Name == Oriclomn.ColumnName)
+                                if (rpt.Detail.Controls[x].Name == "LB" + Oriclomn.ColumnName)
                                     rpt.Detail.Controls[x].Visible = false;
-
-
-                                // PageHeader.Controls is read with the Detail index x. This
-                                // assumes the header has at least as many controls as Detail.
+                            }
+                            for (int x = 0; x < rpt.PageHeader.Controls.Count; x++)
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rpt.PageHeader.Controls[x].Name == Oriclomn.ColumnName.ToLower())
                                     rpt.PageHeader.Controls[x].Visible = false;
                             }
