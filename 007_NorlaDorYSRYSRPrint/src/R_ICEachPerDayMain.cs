@@ -53,13 +53,13 @@ namespace NorlaDor.YSR.YSRPrint
                             for (int x = 0; x < rpt.Detail.Controls.Count; x++)
                             {
                                 // Header labels are compared against the lowercased column name,
-                                // and Detail names against the exact name.
-                                if (rpt.Detail.Controls[x].Name == Oriclomn.ColumnName)
+                                // and Detail names against "LB" plus the name.
+                                if (rpt.Detail.Controls[x].Name == "LB" + Oriclomn.ColumnName)
                                     rpt.Detail.Controls[x].Visible = false;
-
-
-                                // Uses the same index x as Detail, so the header control count
-                                // must be at least the Detail count.
+                            }
+                            for (int x = 0; x < rpt.PageHeader.Controls.Count; x++)
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rpt.PageHeader.Controls[x].Name == Oriclomn.ColumnName.ToLower())
                                     rpt.PageHeader.Controls[x].Visible = false;
                             }
