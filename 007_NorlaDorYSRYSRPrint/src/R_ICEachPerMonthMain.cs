@@ -51,12 +51,12 @@ namespace NorlaDor.YSR.YSRPrint
                         {
                             for (int x = 0; x < rpt.Detail.Controls.Count; x++)
                             {
-                                if (rpt.Detail.Controls[x].Name == Oriclomn.ColumnName)
+                                if (rpt.Detail.Controls[x].Name == "LB" + Oriclomn.ColumnName)
                                     rpt.Detail.Controls[x].Visible = false;
-
-
-                                // Header controls are indexed by the Detail counter, so the header
-                                // must have at least as many controls as Detail.
+                            }
+                            for (int x = 0; x < rpt.PageHeader.Controls.Count; x++)
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rpt.PageHeader.Controls[x].Name == Oriclomn.ColumnName.ToLower())
                                     rpt.PageHeader.Controls[x].Visible = false;
                             }
