@@ -57,10 +57,10 @@ namespace NorlaDor.YSR.YSRPrint
                             {
                                 if (rpt.Detail.Controls[x].Name == Oriclomn.ColumnName)
                                     rpt.Detail.Controls[x].Visible = false;
-
-
-                                // The header is indexed with the Detail counter, which assumes it
-                                // has at least as many controls as Detail.
+                            }
+                            for (int x = 0; x < rpt.PageHeader.Controls.Count; x++)
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rpt.PageHeader.Controls[x].Name == Oriclomn.ColumnName.ToLower())
                                     rpt.PageHeader.Controls[x].Visible = false;
                             }
