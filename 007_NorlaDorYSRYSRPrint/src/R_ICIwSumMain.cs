@@ -55,10 +55,10 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     rp.Detail.Controls[k].Visible = false;
                                 }
-
-                                // The header is indexed by the detail loop's counter, so the page
-                                // header needs at least as many controls as the detail section or
-                                // this throws.
+                            }
+                            for (int k = 0; k < rp.PageHeader.Controls.Count; k++)
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rp.PageHeader.Controls[k].Name == dc.ColumnName.ToLower())
                                 {
                                     rp.PageHeader.Controls[k].Visible = false;
