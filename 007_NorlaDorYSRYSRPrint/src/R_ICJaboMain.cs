@@ -51,10 +51,11 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     rp.Detail.Controls[k].Visible = false;
                                 }
-
-                                // Header controls are found through the detail index and must
-                                // carry the lower-case column name; a header with fewer controls
-                                // than the detail throws.
+                            }
+                            for (int k = 0; k < rp.PageHeader.Controls.Count; k++)
+                            {
+                                // Header controls are scanned with their own index and must carry
+                                // the lower-case column name.
                                 if (rp.PageHeader.Controls[k].Name == dc.ColumnName.ToLower())
                                 {
                                     rp.PageHeader.Controls[k].Visible = false;
