@@ -48,15 +48,16 @@ namespace NorlaDor.YSR.YSRPrint
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
                             // Detail controls must match the column name exactly and header labels
-                            // its lower-case form; the header is indexed by the detail counter, so
-                            // it needs at least as many controls.
+                            // its lower-case form; the header is scanned over its own controls.
                             for (int k = 0; k < rp.Detail.Controls.Count; k++)
                             {
                                 if (rp.Detail.Controls[k].Name == dc.ColumnName)
                                 {
                                     rp.Detail.Controls[k].Visible = false;
                                 }
-
+                            }
+                            for (int k = 0; k < rp.PageHeader.Controls.Count; k++)
+                            {
                                 if (rp.PageHeader.Controls[k].Name == dc.ColumnName.ToLower())
                                 {
                                     rp.PageHeader.Controls[k].Visible = false;
