@@ -48,15 +48,16 @@ namespace NorlaDor.YSR.YSRPrint
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
                             // Detail controls are matched by exact name and header labels by the
-                            // lower-case name at the same index, so the header needs at least as
-                            // many controls as the detail.
+                            // lower-case name over the page header's own controls.
                             for (int k = 0; k < rp.Detail.Controls.Count; k++)
                             {
                                 if (rp.Detail.Controls[k].Name == dc.ColumnName)
                                 {
                                     rp.Detail.Controls[k].Visible = false;
                                 }
-
+                            }
+                            for (int k = 0; k < rp.PageHeader.Controls.Count; k++)
+                            {
                                 if (rp.PageHeader.Controls[k].Name == dc.ColumnName.ToLower())
                                 {
                                     rp.PageHeader.Controls[k].Visible = false;
