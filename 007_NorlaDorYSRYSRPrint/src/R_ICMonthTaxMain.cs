@@ -51,14 +51,16 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
-                            // Detail and PageHeader are read with the same index t, so PageHeader
-                            // must hold at least as many controls as Detail or this throws.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int t = 0; t < rpt.Detail.Controls.Count; t++)
                             {
                                 if (rpt.Detail.Controls[t].Name == dc.ColumnName)
                                 {
                                     rpt.Detail.Controls[t].Visible = false;
                                 }
+                            }
+                            for (int t = 0; t < rpt.PageHeader.Controls.Count; t++)
+                            {
                                 // Header labels are matched by the lowercased column name, so a
                                 // column named BOHUMCNT hides the header control named bohumcnt.
                                 if (rpt.PageHeader.Controls[t].Name == dc.ColumnName.ToLower())
