@@ -49,14 +49,16 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
-                            // PageHeader is read at Detail's indices, so it needs at least as many
-                            // controls as Detail.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int t = 0; t < rpt.Detail.Controls.Count; t++)
                             {
                                 if (rpt.Detail.Controls[t].Name == dc.ColumnName)
                                 {
                                     rpt.Detail.Controls[t].Visible = false;
                                 }
+                            }
+                            for (int t = 0; t < rpt.PageHeader.Controls.Count; t++)
+                            {
                                 // Header labels use the lowercased column name, e.g. SCHUNGGU
                                 // hides schunggu.
                                 if (rpt.PageHeader.Controls[t].Name == dc.ColumnName.ToLower())
