@@ -50,14 +50,16 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
-                            // PageHeader is indexed by Detail's count, so it needs at least as
-                            // many controls as Detail.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int t = 0; t < rpt.Detail.Controls.Count; t++)
                             {
                                 if (rpt.Detail.Controls[t].Name == dc.ColumnName)
                                 {
                                     rpt.Detail.Controls[t].Visible = false;
                                 }
+                            }
+                            for (int t = 0; t < rpt.PageHeader.Controls.Count; t++)
+                            {
                                 // Header controls are matched by the lowercased column name, e.g.
                                 // SRECVMONEY hides srecvmoney.
                                 if (rpt.PageHeader.Controls[t].Name == dc.ColumnName.ToLower())
