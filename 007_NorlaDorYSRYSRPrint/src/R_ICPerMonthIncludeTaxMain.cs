@@ -44,15 +44,16 @@ namespace NorlaDor.YSR.YSRPrint
                         DataRow dr = dt.Rows[k];
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
-                            // Detail and PageHeader are walked with the same index, so PageHeader
-                            // must have at least as many controls as Detail. Otherwise indexing
-                            // PageHeader throws.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int i = 0; i < rpt.Detail.Controls.Count; i++)
                             {
                                 if (rpt.Detail.Controls[i].Name == dc.ColumnName)
                                 {
                                     rpt.Detail.Controls[i].Visible = false;
                                 }
+                            }
+                            for (int i = 0; i < rpt.PageHeader.Controls.Count; i++)
+                            {
                                 // Header controls are named in lowercase and detail controls in
                                 // the exact column case. A column "CARDAMT" hides detail "CARDAMT"
                                 // and header "cardamt".
