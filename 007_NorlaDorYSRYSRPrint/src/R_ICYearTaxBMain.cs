@@ -38,14 +38,17 @@ namespace NorlaDor.YSR.YSRPrint
                         DataRow dr = dt.Rows[k];
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == dc.ColumnName)
                         {
-                            // PageHeader is indexed with the Detail count, so it must hold at
-                            // least as many controls. Header names are the lowercase column names.
+                            // PageHeader is scanned with its own index over its own controls.
+                            // Header names are the lowercase column names.
                             for (int i = 0; i < rpt.Detail.Controls.Count; i++)
                             {
                                 if (rpt.Detail.Controls[i].Name == dc.ColumnName)
                                 {
                                     rpt.Detail.Controls[i].Visible = false;
                                 }
+                            }
+                            for (int i = 0; i < rpt.PageHeader.Controls.Count; i++)
+                            {
                                 if (rpt.PageHeader.Controls[i].Name == dc.ColumnName.ToLower())
                                 {
                                     rpt.PageHeader.Controls[i].Visible = false;
