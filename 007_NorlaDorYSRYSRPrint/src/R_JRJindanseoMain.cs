@@ -55,8 +55,11 @@ namespace NorlaDor.YSR.YSRPrint
                             {
                                 if (ar.Detail.Controls[k].Name == dr_result.ColumnName)
                                     ar.Detail.Controls[k].Visible = false;
-                                // Header labels use the lower-case column name and share index k
-                                // with the Detail controls.
+                            }
+                            for (int k = 0; k < ar.PageHeader.Controls.Count; k++)
+                            {
+                                // Header labels use the lower-case column name and are looked up
+                                // among the page header's own controls.
                                 if (ar.PageHeader.Controls[k].Name == dr_result.ColumnName.ToLower())
                                     ar.PageHeader.Controls[k].Visible = false;
                             }
