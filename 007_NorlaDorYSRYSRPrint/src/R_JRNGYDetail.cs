@@ -51,6 +51,9 @@ namespace NorlaDor.YSR.YSRPrint
 								{
 									rep.Detail.Controls[cCount].Visible = false;
 								}
+							}
+							for(int cCount = 0; cCount<rep.PageHeader.Controls.Count;cCount++)
+							{
 								//Title부분도 작업을 해준다.
 								if (rep.PageHeader.Controls[cCount].Name==_dc.ColumnName.ToLower())
 								{
