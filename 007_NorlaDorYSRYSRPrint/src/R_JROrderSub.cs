@@ -53,6 +53,9 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     rep.Detail.Controls[colcnt].Visible = false;
                                 }
+                            }
+                            for (int colcnt = 0; colcnt < rep.PageHeader.Controls.Count; colcnt++) // 보고서의 컨트롤을 쫙 돌면서
+                            {
                                 if (rep.PageHeader.Controls[colcnt].Name == "lb" + col.ColumnName.ToLower())
                                 {
                                     rep.PageHeader.Controls[colcnt].Visible = false;
