@@ -53,8 +53,10 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     rep.Detail.Controls[colcnt].Visible = false;
                                 }
-                                // PageHeader is indexed by the Detail count, so a shorter header
-                                // throws.
+                            }
+                            for (int colcnt = 0; colcnt < rep.PageHeader.Controls.Count; colcnt++) // 보고서의 컨트롤을 쫙 돌면서
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rep.PageHeader.Controls[colcnt].Name == col.ColumnName.ToLower())
                                 {
                                     rep.PageHeader.Controls[colcnt].Visible = false;
