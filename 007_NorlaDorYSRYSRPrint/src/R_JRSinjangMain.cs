@@ -54,8 +54,10 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     rep.Detail.Controls[colcnt].Visible = false;
                                 }
-                                // Indexed with the Detail count, so PageHeader must have at least
-                                // as many controls.
+                            }
+                            for (int colcnt = 0; colcnt < rep.PageHeader.Controls.Count; colcnt++) // 보고서의 컨트롤을 쫙 돌면서
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rep.PageHeader.Controls[colcnt].Name == col.ColumnName.ToLower())
                                 {
                                     rep.PageHeader.Controls[colcnt].Visible = false;
