@@ -50,8 +50,10 @@ namespace NorlaDor.YSR.YSRPrint
                             for (int k = 0; k < rpt.Detail.Controls.Count; k++)
                             {
                                 if (rpt.Detail.Controls[k].Name == field.ColumnName) rpt.Detail.Controls[k].Visible = false;
-                                // PageHeader is indexed with the Detail count, so a header with
-                                // fewer controls throws.
+                            }
+                            for (int k = 0; k < rpt.PageHeader.Controls.Count; k++)
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rpt.PageHeader.Controls[k].Name == field.ColumnName.ToLower()) rpt.PageHeader.Controls[k].Visible = false;
                             }
                             break;
