@@ -49,6 +49,9 @@ namespace NorlaDor.YSR.YSRPrint
                             for (int k = 0; k < rpt.Detail.Controls.Count; k++)
                             {
                                 if (rpt.Detail.Controls[k].Name == field.ColumnName) rpt.Detail.Controls[k].Visible = false;
+                            }
+                            for (int k = 0; k < rpt.PageHeader.Controls.Count; k++)
+                            {
                                 // The header label must be named in lowercase, for example "one"
                                 // for column ONE, or it stays visible.
                                 if (rpt.PageHeader.Controls[k].Name == field.ColumnName.ToLower()) rpt.PageHeader.Controls[k].Visible = false;
