@@ -49,8 +49,10 @@ namespace NorlaDor.YSR.YSRPrint
                             for (int k = 0; k < rpt.Detail.Controls.Count; k++)
                             {
                                 if (rpt.Detail.Controls[k].Name == field.ColumnName) rpt.Detail.Controls[k].Visible = false;
-                                // This needs the header to have at least as many controls as
-                                // Detail.
+                            }
+                            for (int k = 0; k < rpt.PageHeader.Controls.Count; k++)
+                            {
+                                // The header band is scanned with its own index over its own controls.
                                 if (rpt.PageHeader.Controls[k].Name == field.ColumnName.ToLower()) rpt.PageHeader.Controls[k].Visible = false;
                             }
                             break;
