@@ -44,11 +44,13 @@ namespace NorlaDor.YSR.YSRPrint
                         System.Data.DataRow ro = auth.Rows[j];
                         if (ro["AUTH"].ToString() == "0" && ro["COL"].ToString() == field.ColumnName)
                         {
-                            // Detail and PageHeader share index k, so PageHeader needs at least as
-                            // many controls as Detail.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int k = 0; k < rpt.Detail.Controls.Count; k++)
                             {
                                 if (rpt.Detail.Controls[k].Name == field.ColumnName) rpt.Detail.Controls[k].Visible = false;
+                            }
+                            for (int k = 0; k < rpt.PageHeader.Controls.Count; k++)
+                            {
                                 // Header matching uses the lowercase name, for example "totwait"
                                 // for TOTWAIT.
                                 if (rpt.PageHeader.Controls[k].Name == field.ColumnName.ToLower()) rpt.PageHeader.Controls[k].Visible = false;
