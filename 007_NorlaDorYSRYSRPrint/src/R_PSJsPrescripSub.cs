@@ -50,6 +50,9 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     ar.Detail.Controls[k].Visible = false;
                                 }
+                            }
+                            for (int k = 0; k < ar.PageHeader.Controls.Count; k++)
+                            {
                                 if (ar.PageHeader.Controls[k].Name == dc.ColumnName.ToLower())
                                 {
                                     ar.PageHeader.Controls[k].Visible = false;
