@@ -47,9 +47,9 @@ namespace NorlaDor.YSR.YSRPrint
                         {
                             for (int k = 0; k < ard.Detail.Controls.Count; k++)
                             {
-                                // Adding "lb" to both sides leaves this an exact name comparison.
+                                // Detail names carry the "lb" prefix and are compared ignoring case.
                                 // Header controls here match the column name without lowercasing.
-                                if ("lb" + ard.Detail.Controls[k].Name == "lb" + row.ColumnName)
+                                if (string.Equals(ard.Detail.Controls[k].Name, "lb" + row.ColumnName, System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     ard.Detail.Controls[k].Visible = false;
                                 }
