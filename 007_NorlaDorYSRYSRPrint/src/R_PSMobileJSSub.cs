@@ -49,9 +49,9 @@ namespace NorlaDor.YSR.YSRPrint
                         {
                             for (int k = 0; k < ard.Detail.Controls.Count; k++)
                             {
-                                // The "lb" prefix on both sides cancels out. Header names are
+                                // Detail names carry the "lb" prefix and are compared ignoring case. Header names are
                                 // compared without lowercasing, unlike the PS reports.
-                                if ("lb" + ard.Detail.Controls[k].Name == "lb" + row.ColumnName)
+                                if (string.Equals(ard.Detail.Controls[k].Name, "lb" + row.ColumnName, System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     ard.Detail.Controls[k].Visible = false;
                                 }
