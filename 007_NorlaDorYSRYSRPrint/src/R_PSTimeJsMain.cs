@@ -53,8 +53,11 @@ namespace NorlaDor.YSR.YSRPrint
                                 {
                                     ard.Detail.Controls[k].Visible = false;
                                 }
-                                // Header controls are compared with the lowercased column name and
-                                // indexed by the same k as the detail controls.
+                            }
+                            for (int k = 0; k < ard.PageHeader.Controls.Count; k++)
+                            {
+                                // Header controls are compared with the lowercased column name over
+                                // the header's own controls.
                                 if (ard.PageHeader.Controls[k].Name == row.ColumnName.ToLower())
                                 {
                                     ard.PageHeader.Controls[k].Visible = false;
