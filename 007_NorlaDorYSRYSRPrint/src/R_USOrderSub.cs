@@ -45,6 +45,9 @@ namespace NorlaDor.YSR.YSRPrint
                             {
                                 if (rep.Detail.Controls[j].Name == col.ColumnName)
                                     rep.Detail.Controls[j].Visible = false;
+                            }
+                            for (int j = 0; j < rep.PageHeader.Controls.Count; j++)
+                            {
                                 if (rep.PageHeader.Controls[j].Name == "lb" + col.ColumnName.ToLower())
                                     rep.PageHeader.Controls[j].Visible = false;
                             }
