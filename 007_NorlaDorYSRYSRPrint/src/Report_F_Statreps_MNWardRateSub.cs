@@ -52,7 +52,9 @@ namespace NorlaDor.YSR.YSRPrint
 								{
 									v_ar.Detail.Controls[h].Visible = false;
 								}
-
+							}
+							for(int h=0;h < v_ar.PageHeader.Controls.Count;h++)
+							{
 								if(v_ar.PageHeader.Controls[h].Name == dc.ColumnName.ToLower())
 								{
 									v_ar.PageHeader.Controls[h].Visible = false;
