@@ -79,15 +79,16 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == DtCol.ColumnName)
                         {
-                            // Detail and PageHeader are scanned with one index, so PageHeader must
-                            // be at least as long as Detail.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int aContCnt = 0; aContCnt < rpt.Detail.Controls.Count; aContCnt++)
                             {
                                 if (rpt.Detail.Controls[aContCnt].Name == DtCol.ColumnName)
                                 {
                                     rpt.Detail.Controls[aContCnt].Visible = false;
                                 }
-
+                            }
+                            for (int aContCnt = 0; aContCnt < rpt.PageHeader.Controls.Count; aContCnt++)
+                            {
                                 // Header captions are matched by the lower-case column name.
                                 if (rpt.PageHeader.Controls[aContCnt].Name == DtCol.ColumnName.ToLower())
                                 {
