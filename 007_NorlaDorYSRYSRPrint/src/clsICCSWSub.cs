@@ -88,15 +88,16 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == DtCol.ColumnName)
                         {
-                            // PageHeader is read at each Detail index, so it needs at least as
-                            // many controls.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int aContCnt = 0; aContCnt < rpt.Detail.Controls.Count; aContCnt++)
                             {
                                 if (rpt.Detail.Controls[aContCnt].Name == DtCol.ColumnName)
                                 {
                                     rpt.Detail.Controls[aContCnt].Visible = false;
                                 }
-
+                            }
+                            for (int aContCnt = 0; aContCnt < rpt.PageHeader.Controls.Count; aContCnt++)
+                            {
                                 if (rpt.PageHeader.Controls[aContCnt].Name == DtCol.ColumnName.ToLower())
                                 {
                                     rpt.PageHeader.Controls[aContCnt].Visible = false;
