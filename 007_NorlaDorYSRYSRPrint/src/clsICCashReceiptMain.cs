@@ -91,15 +91,16 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == DtCol.ColumnName)
                         {
-                            // Detail and PageHeader controls share the index aContCnt, so
-                            // PageHeader must hold at least as many controls as Detail.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int aContCnt = 0; aContCnt < rpt.Detail.Controls.Count; aContCnt++)
                             {
                                 if (rpt.Detail.Controls[aContCnt].Name == DtCol.ColumnName)
                                 {
                                     rpt.Detail.Controls[aContCnt].Visible = false;
                                 }
-
+                            }
+                            for (int aContCnt = 0; aContCnt < rpt.PageHeader.Controls.Count; aContCnt++)
+                            {
                                 // Header captions are matched by the lower-case column name,
                                 // detail fields by the exact column name.
                                 if (rpt.PageHeader.Controls[aContCnt].Name == DtCol.ColumnName.ToLower())
