@@ -82,15 +82,16 @@ namespace NorlaDor.YSR.YSRPrint
 
                         if (dr["AUTH"].ToString() == "0" && dr["COL"].ToString() == DtCol.ColumnName)
                         {
-                            // PageHeader is indexed with the Detail count, so it must hold no
-                            // fewer controls than Detail.
+                            // PageHeader is scanned with its own index over its own controls.
                             for (int aContCnt = 0; aContCnt < rpt.Detail.Controls.Count; aContCnt++)
                             {
                                 if (rpt.Detail.Controls[aContCnt].Name == DtCol.ColumnName)
                                 {
                                     rpt.Detail.Controls[aContCnt].Visible = false;
                                 }
-
+                            }
+                            for (int aContCnt = 0; aContCnt < rpt.PageHeader.Controls.Count; aContCnt++)
+                            {
                                 if (rpt.PageHeader.Controls[aContCnt].Name == DtCol.ColumnName.ToLower())
                                 {
                                     rpt.PageHeader.Controls[aContCnt].Visible = false;
