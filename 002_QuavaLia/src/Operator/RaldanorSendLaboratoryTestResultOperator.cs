@@ -204,7 +204,7 @@ namespace QuavaLia.Operator
                                     CgCode = oneTr.CgCode,
                                     RaldanorCode = PairCode.Item2,
                                     OrderDate = jso.JsDate.ToString("yyyyMMdd"),
-                                    Result = string.IsNullOrEmpty(oneTr.SRes1) ? oneTr.MRes : oneTr.SRes1
+                                    Result = string.IsNullOrWhiteSpace(oneTr.SRes1) ? oneTr.MRes : oneTr.SRes1
                                 });
                             }
                         }
