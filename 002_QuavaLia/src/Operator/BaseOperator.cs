@@ -29,16 +29,24 @@ namespace QuavaLia.Operator
         public abstract void Execute();
 
         /// <summary>
-        /// Safe to call before a socket is set; Shutdown throws if the peer has already reset the
-        /// connection.
+        /// Safe to call before a socket is set; the socket is closed even when the peer has
+        /// already reset the connection.
         /// </summary>
         public void Disconnect()
         {
             if(_clientSocket != null)
             {
-                _clientSocket.Shutdown(SocketShutdown.Both);
-                _clientSocket.Disconnect(true);
-                _clientSocket.Close();
+                try
+                {
+                    _clientSocket.Shutdown(SocketShutdown.Both);
+                    _clientSocket.Disconnect(true);
+                }
+                catch (SocketException) { }
+                catch (System.ObjectDisposedException) { }
+                finally
+                {
+                    _clientSocket.Close();
+                }
             }
         }
 
