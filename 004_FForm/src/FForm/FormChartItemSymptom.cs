@@ -30,9 +30,10 @@ namespace FForm
 		}
 		public override float CalcBounds()
 		{
-			Graphics g = Graphics.FromHwnd(Main.WndHandle);
-			Font font = new Font("맑은 고딕", 9);
-			SizeF szBounds = g.MeasureString(Data.phenom, font, (int)(rcBounds.Width - 35));
+			SizeF szBounds;
+			using (Graphics g = Graphics.FromHwnd(Main.WndHandle))
+			using (Font font = new Font("맑은 고딕", 9))
+				szBounds = g.MeasureString(Data.phenom, font, (int)(rcBounds.Width - 35));
 			// Unlike opinion rows there is no minimum height, only 10 pixels of padding on the
 			// measured text.
 			rcBounds.Height = szBounds.Height + 10;
