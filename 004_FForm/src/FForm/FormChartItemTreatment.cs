@@ -83,10 +83,10 @@ namespace FForm
             {
                 // Measures against the window's device context, wrapping at the name column width
                 // (entry width minus 85), and adds 20 for padding.
-                Graphics g = Graphics.FromHwnd(Cursor.Wnd.Handle);
-
-                Font ft = new Font("맑은 고딕", 9);
-                SizeF size = g.MeasureString(Result, ft, (int)(rcBounds.Width - 85));
+                SizeF size;
+                using (Graphics g = Graphics.FromHwnd(Cursor.Wnd.Handle))
+                using (Font ft = new Font("맑은 고딕", 9))
+                    size = g.MeasureString(Result, ft, (int)(rcBounds.Width - 85));
 
 
                 h += size.Height + 20;
