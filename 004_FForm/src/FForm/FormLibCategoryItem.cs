@@ -70,6 +70,7 @@ namespace FForm
       SolidBrush back = new SolidBrush(Report.BackColor);
       // The background stops one pixel short so the line below the row stays visible.
       g.FillRectangle(back, rc.X, rc.Y, rc.Width, rc.Height - 1);
+      back.Dispose();
 
       bool bSelect = false;
 
@@ -77,6 +78,7 @@ namespace FForm
       {
         SolidBrush brush1 = new SolidBrush(Report.ItemSelectColor);
         g.FillRectangle(brush1, rc.X, rc.Y, rc.Width, rc.Height);
+        brush1.Dispose();
         fontColor.Color = Report.ItemSelectTextColor;
         bSelect = true;
       }
@@ -84,6 +86,7 @@ namespace FForm
       {
         SolidBrush brush1 = new SolidBrush(Report.ItemOverColor);
         g.FillRectangle(brush1, rc.X, rc.Y, rc.Width, rc.Height);
+        brush1.Dispose();
       }
 
       float x = rc.X + 8;
@@ -112,6 +115,7 @@ namespace FForm
         }
 
         g.DrawString(GetCategory(), font, fontColor, rcCategory, format);
+        font.Dispose(); fontColor.Dispose(); format.Dispose();
         return;
       }
 
@@ -140,6 +144,7 @@ namespace FForm
 
         g.DrawString(Category.Name, font, fontColor, rcCategory, format);
       }
+      font.Dispose(); fontColor.Dispose(); format.Dispose();
     }
   }
 }
