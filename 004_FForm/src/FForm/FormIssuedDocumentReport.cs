@@ -438,9 +438,8 @@ public class FormIssuedDocumentReport : UBCtrlMultiDBReport
                         {
                             if (sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.ascending)
                             {
-                                // patient or title can come back null from the reader, and
-                                // CompareTo would then throw, so these comparisons assume both are
-                                // set.
+                                // patient can come back null from the reader, and CompareTo
+                                // would then throw, so this comparison assumes it is set.
                                 return ((FormIssuedDocumentReportItem)a).Data.patient.CompareTo(((FormIssuedDocumentReportItem)b).Data.patient);
                             }
                             else
@@ -456,11 +455,11 @@ public class FormIssuedDocumentReport : UBCtrlMultiDBReport
                         {
                             if (sortHeader.SortingMethod == UBCtrlReportSearcher.SortMethod.ascending)
                             {
-                                return ((FormIssuedDocumentReportItem)a).Data.title.CompareTo(((FormIssuedDocumentReportItem)b).Data.title);
+                                return string.Compare(((FormIssuedDocumentReportItem)a).Data.title, ((FormIssuedDocumentReportItem)b).Data.title);
                             }
                             else
                             {
-                                return ((FormIssuedDocumentReportItem)b).Data.title.CompareTo(((FormIssuedDocumentReportItem)a).Data.title);
+                                return string.Compare(((FormIssuedDocumentReportItem)b).Data.title, ((FormIssuedDocumentReportItem)a).Data.title);
                             }
                         });
                     break;
