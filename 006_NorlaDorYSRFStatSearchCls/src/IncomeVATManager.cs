@@ -12,22 +12,22 @@ namespace NorlaDor.YSR.FStatSearchCls
 {
     public class IncomeVATManager
     {
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "PerDayInfoSet";
 
         private IncomeVATInfoList m_IncomeVATInfoList;
         private DataSet m_DataSet;
 
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
 
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
-        private static string aSubYear;
-        private static string aDurationMain;
-        private static string aUDept;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
+        private string aSubYear;
+        private string aDurationMain;
+        private string aUDept;
 
         private string m_IniFile = string.Empty;
 
