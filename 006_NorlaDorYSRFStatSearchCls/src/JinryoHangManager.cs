@@ -17,15 +17,14 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private JinryoHangInfoList m_JinryoHangInfoList;
 		private DataSet			 m_DataSet;
 		/// <summary>
-		/// Grid and condition are static, so a second manager instance replaces them for every
-		/// instance.
+		/// Each manager keeps its own grid and condition.
 		/// </summary>
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 
-		private static int	aStartYear=0, aEndYear=0;
-		private static string	aDuration = string.Empty,aUDept=string.Empty, aSubCondi=string.Empty, aColdDis=string.Empty;
-		private static string	m_Filter = string.Empty;
+		private int	aStartYear=0, aEndYear=0;
+		private string	aDuration = string.Empty,aUDept=string.Empty, aSubCondi=string.Empty, aColdDis=string.Empty;
+		private string	m_Filter = string.Empty;
 		private static string	m_DataSetName = "CgJinryobiInfoSet";
 		
 		private string m_IniFile = string.Empty;
