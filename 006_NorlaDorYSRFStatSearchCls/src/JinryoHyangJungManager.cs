@@ -16,14 +16,14 @@ namespace NorlaDor.YSR.FStatSearchCls
         private DataSet m_DataSet; 
 
         private static string m_DataSetName = "HyangJungInfoSet";
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
-        private static int aStartYear, aEndYear;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
+        private int aStartYear, aEndYear;
 
-        private static string aSubCondi, aDuration, aUDept, aSetFACECode;
-        private static bool aIsExistFACECodeInBaseCode;
+        private string aSubCondi, aDuration, aUDept, aSetFACECode;
+        private bool aIsExistFACECodeInBaseCode;
         //추가08429
         private string m_IniFile = String.Empty;
         #endregion
