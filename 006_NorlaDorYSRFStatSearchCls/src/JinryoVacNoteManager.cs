@@ -11,15 +11,15 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private JinryoVacNoteInfoList m_JinryoVacNoteInfoList = null;
 		private DataSet               m_DataSet               = null;
 
-		private static string          m_Filter  = string.Empty;
+		private string          m_Filter  = string.Empty;
 		private static string          m_DataSetName = "VacNoteInfoSet";
 
-		private static C1FlexGrid      m_Grid    = null;
-		private static YSRStatSearchCondi m_Condi    = null;
-		private static int             aStartYear;
-		private static int             aEndYear;
-		private static string          aDuration;
-		private static string          aSubCondi;
+		private C1FlexGrid      m_Grid    = null;
+		private YSRStatSearchCondi m_Condi    = null;
+		private int             aStartYear;
+		private int             aEndYear;
+		private string          aDuration;
+		private string          aSubCondi;
 
 		private string m_IniFile = string.Empty;
 
