@@ -19,16 +19,16 @@ namespace NorlaDor.YSR.FStatSearchCls
 		//All Query(Patient, ...)
 		private JinryoVacStatInfoList m_JinryoVacStatInfoList;
         private DataSet m_DataSet;
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 		private static string m_DataSetName = "VacStatInfoSet";
-		private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 
 		//Start, End Date Year
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aDuration;
+		private int aStartYear;
+		private int aEndYear;
+		private string aDuration;
 		private string m_IniFile = string.Empty;
 
 		public JinryoVacStatManager(YSRStatSearchCondi aCondi, C1.Win.C1FlexGrid.C1FlexGrid aGrid, string aFilter)
