@@ -14,9 +14,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 {
     /// <summary>
     /// Builds the wait-time statistics for one search: a per-day summary (ExecuteLoad) or a
-    /// per-patient list for one day (ExecuteLoadSub), bound to the given FlexGrid. Query parts,
-    /// grid and conditions are held in static fields, so every new instance overwrites what an
-    /// earlier instance set.
+    /// per-patient list for one day (ExecuteLoadSub), bound to the given FlexGrid. Each instance
+    /// keeps its own query parts, grid and conditions.
     /// </summary>
     public class JinryoWaitTimeManager
     {
@@ -30,26 +29,26 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// JS.JSDATE = ..." clause, and LoadData switches to the per-patient query whenever this is
         /// not empty.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
-        private static string m_DetailQuery = string.Empty;
-        private static string m_AddVal1 = string.Empty;
-        private static string m_AddVal2 = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
+        private string m_DetailQuery = string.Empty;
+        private string m_AddVal1 = string.Empty;
+        private string m_AddVal2 = string.Empty;
 
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
         /// <summary>
         /// The first and last year of the range. LoadData queries one year-suffixed table pair per
         /// year in between, so a range of 2 Jan one year to 5 Mar the next unions two SELECTs.
         /// </summary>
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
         /// <summary>
         /// Opens the WHERE clause of the summary query; aSubCondi must follow it because it begins
         /// with AND.
         /// </summary>
-        private static string aDuration;
+        private string aDuration;
 
         private static string m_DataSetName = "JsDateOrderInfoSet";
 
