@@ -12,21 +12,19 @@ namespace NorlaDor.YSR.FStatSearchCls
     public class PersonADMGradeManager
     {
         /// <summary>
-        /// All of these fields except the instance ones are static and shared by every manager.
-        /// Constructing another instance overwrites the query mode, grid, condition and date
-        /// filters for all of them.
+        /// Each manager keeps its own query mode, grid, condition and date filters.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "ADMGRADE";
-        private static C1FlexGrid m_Grid = null;
+        private C1FlexGrid m_Grid = null;
         private PersonADMGradeInfoList m_PersonADMGradeInfoList = null;
-        private static string m_DetailQuery = string.Empty;
-        private static YSRStatSearchCondi m_Condi = null;
-        private static string aSubCondi = string.Empty;
-        private static string aDuration = string.Empty;
-        private static int aStartYear = 0;
-        private static int aEndYear = 0;
+        private string m_DetailQuery = string.Empty;
+        private YSRStatSearchCondi m_Condi = null;
+        private string aSubCondi = string.Empty;
+        private string aDuration = string.Empty;
+        private int aStartYear = 0;
+        private int aEndYear = 0;
         private string m_IniFile = string.Empty;
         private DataSet m_DataSet = null;
 
@@ -987,8 +985,8 @@ from AdmGradeManager
             }
 
 
-            // aSubCondi is static and shared, so it is reset here. Otherwise the period filter
-            // would carry into later queries until the next constructor runs.
+            // aSubCondi is reset here. Otherwise the period filter would carry into later queries
+            // of this manager.
             aSubCondi = string.Empty;
         }
         /// <summary>
