@@ -29,8 +29,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 		private PersonAgeJsInfoList m_PersonAgeJsInfoList = null;			// PersonAgeJsInfoList
 		private DataSet m_DataSet = null;
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 		#endregion
 
 		#region ----- Constructor & Destructor -----
@@ -73,17 +73,17 @@ namespace NorlaDor.YSR.FStatSearchCls
 		#endregion
 
 		#region ----- Variables -----
-		private static C1FlexGrid m_Grid = null;
-		private static YSRStatSearchCondi m_Condi;
-		private static int aStartYear = 0;
-		private static int aEndYear = 0;
-		private static string aSubCondi = string.Empty;
-		private static string aDuration = string.Empty;
-		private static string aUDept = string.Empty;
+		private C1FlexGrid m_Grid = null;
+		private YSRStatSearchCondi m_Condi;
+		private int aStartYear = 0;
+		private int aEndYear = 0;
+		private string aSubCondi = string.Empty;
+		private string aDuration = string.Empty;
+		private string aUDept = string.Empty;
 
-		private static string aAddVal1 = string.Empty;
-		private static int aSelectedAge = 0;
-		private static int aAgeRange = 0;
+		private string aAddVal1 = string.Empty;
+		private int aSelectedAge = 0;
+		private int aAgeRange = 0;
 		private static string m_DataSetName = "AgeJsInfoSet";
 		#endregion
 
