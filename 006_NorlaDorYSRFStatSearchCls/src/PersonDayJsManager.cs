@@ -16,14 +16,14 @@ namespace NorlaDor.YSR.FStatSearchCls
 		#region Member Variable
 		private PersonDayJsInfoList m_PersonDayJsInfoList;
 		private DataSet m_DataSet;
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
-		private static int aStartYear, aEndYear;
-		private static string aSubCondi, aDuration, aUDept;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
+		private int aStartYear, aEndYear;
+		private string aSubCondi, aDuration, aUDept;
 		private string m_IniFile = string.Empty;
         System.Text.StringBuilder result = null;
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 		private static string m_DataSetName = @"DayJsInfoSet";
 		#endregion
 
