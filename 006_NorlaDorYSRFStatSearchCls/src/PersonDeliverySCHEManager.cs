@@ -19,22 +19,21 @@ namespace NorlaDor.YSR.FStatSearchCls
         DataSet m_DataSet;
 
         /// <summary>
-        /// These fields are static, so every instance shares the last grid, the last conditions and
-        /// the last built SQL fragments. Creating a second manager changes what the first one uses.
+        /// Each manager keeps its own grid, conditions and built SQL fragments.
         /// </summary>
-        static string m_Filter = string.Empty;
+        string m_Filter = string.Empty;
         private string m_IniFile = string.Empty;
-        static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
-        static YSRComClass.YSRStatSearchCondi m_Condi;
+        C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+        YSRComClass.YSRStatSearchCondi m_Condi;
 
         static string m_DataSetName = "DeliverySCHEInfoSet";
 
-        static int aStartYear;
-        static int aEndYear;
+        int aStartYear;
+        int aEndYear;
 
-        static string aSubCondi;
-        static string aDuration;
-        static string aUDept;
+        string aSubCondi;
+        string aDuration;
+        string aUDept;
 
         public PersonDeliverySCHEManager(YSRComClass.YSRStatSearchCondi aCondi, C1.Win.C1FlexGrid.C1FlexGrid aGrid, string aFilter)
         {
