@@ -18,22 +18,21 @@ namespace NorlaDor.YSR.FStatSearchCls
         #region ========== Private field variables ==========
         
         /// <summary>
-        /// These fields are static, so a second manager overwrites the condition, grid and SQL
-        /// fragments that all instances share.
+        /// Each manager keeps its own condition, grid and SQL fragments.
         /// </summary>
-        private static  YSRStatSearchCondi      m_Condi             = null;
-        private static  C1FlexGrid              m_Grid              = null;
+        private YSRStatSearchCondi      m_Condi             = null;
+        private C1FlexGrid              m_Grid              = null;
 
         private PersonFUInfoList                m_PersonFUInfoList  = null;
 
-        private static int                      aStartYear;
-        private static int                      aEndYear;
+        private int                      aStartYear;
+        private int                      aEndYear;
 
-        private static string                   aSubCondi;
-        private static string                   aDuration;
-        private static string                   aUDept;
+        private string                   aSubCondi;
+        private string                   aDuration;
+        private string                   aUDept;
 
-        private static string                   m_Filter            = string.Empty;
+        private string                   m_Filter            = string.Empty;
         private static string                   m_DataSetName       = "FUfoSet";
 
         private DataSet                         m_DataSet           = null;
