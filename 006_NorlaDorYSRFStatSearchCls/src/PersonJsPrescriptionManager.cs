@@ -16,25 +16,23 @@ namespace NorlaDor.YSR.FStatSearchCls
     {
 
         /// <summary>
-        /// These fields are static, so every new manager overwrites the condition, grid, period,
-        /// filter and sub-query seen by all instances. Create and load one screen's manager before
-        /// constructing the next.
+        /// Each manager keeps its own condition, grid, period, filter and sub-query.
         /// </summary>
-        private static string m_SubQuery = string.Empty; // 2002.12.10 환자별 처방내역을 클릭(더블클릭)시 처방일자별 내역을 처리하기 위해서
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty; // 2002.12.10 환자별 처방내역을 클릭(더블클릭)시 처방일자별 내역을 처리하기 위해서
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "JsPrescriptionInfoSet";
 
         private string m_IniFile = string.Empty;
         private PersonJsPrescriptionInfoList m_PersonJsPrescriptionInfoList;
         private DataSet m_DataSet;
-        private static C1FlexGrid m_Grid;
+        private C1FlexGrid m_Grid;
 
-        private static YSRStatSearchCondi m_Condi;
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
+        private YSRStatSearchCondi m_Condi;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
 
         public PersonJsPrescriptionManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
         {
