@@ -16,29 +16,28 @@ namespace NorlaDor.YSR.FStatSearchCls
         #region // define
 
         /// <summary>
-        /// These fields are static, so every instance shares them, and the grid, condition and SQL
-        /// fragments of the most recent constructor call are used by all instances.
+        /// Each manager keeps its own grid, condition and SQL fragments.
         /// </summary>
-        private static string m_Filter = String.Empty;
+        private string m_Filter = String.Empty;
         private static string m_DataSetName = "LifeTurningInfoSet";
-        private static string m_AddVal1 = string.Empty;
-        private static string m_AddVal2 = string.Empty;
+        private string m_AddVal1 = string.Empty;
+        private string m_AddVal2 = string.Empty;
 
         // FlexGrid(사용자관리모듈)
-        private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+        private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
 
         // 조회조건
-        private static YSRComClass.YSRStatSearchCondi m_Condi;
+        private YSRComClass.YSRStatSearchCondi m_Condi;
 
         /// <summary>
         /// aStartYear, aEndYear and aSubCondi are never assigned or read here; only aUDept and
         /// aDuration feed the query.
         /// </summary>
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
 
         #endregion
 
