@@ -21,26 +21,24 @@ namespace NorlaDor.YSR.FStatSearchCls
     {
          #region 쿼리 관련 인스턴스 변수
         /// <summary>
-        /// These query and condition fields are static, so every constructor overwrites them for
-        /// all instances. The most recently built manager decides the filters that any existing
-        /// instance will use on its next load.
+        /// Each manager keeps its own query and condition fields.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static string m_DetailQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_DetailQuery = string.Empty;
+        private string m_Filter = string.Empty;
         #endregion
 
         private PersonMobileJsInfoList m_PersonMobileInfoList;
 
         private DataSet m_DataSet;
         private static string m_DataSetName = "MobileJSInfoSet";
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aAddVal1;
-        private static int aStartDate;
-        private static int aEndDate;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
+        private string aSubCondi;
+        private string aDuration;
+        private string aAddVal1;
+        private int aStartDate;
+        private int aEndDate;
 
         string m_IniFile = String.Empty;
 
