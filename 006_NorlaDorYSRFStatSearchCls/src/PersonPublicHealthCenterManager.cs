@@ -12,19 +12,18 @@ namespace NorlaDor.YSR.FStatSearchCls
     public class PersonPublicHealthCenterManager
     {
         /// <summary>
-        /// These fields are static, so a newer instance overwrites the condition, grid, filter and
-        /// year used by any earlier instance.
+        /// Each manager keeps its own condition, grid, filter and year.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private DataSet m_DataSet;
         private static string m_DataSetName = "TimeJsInfoSet";
         private DataTable m_DataTable;
-        private static C1FlexGrid m_Grid;
+        private C1FlexGrid m_Grid;
 
-        private static YSRStatSearchCondi m_Condi;
+        private YSRStatSearchCondi m_Condi;
 
-        private static string aDuration;
+        private string aDuration;
 
         public PersonPublicHealthCenterManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
         {
