@@ -15,22 +15,22 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 		private DataSet m_DataSet;
 		
-		private static C1FlexGrid m_Grid;
-		private static YSRStatSearchCondi m_Condi;
+		private C1FlexGrid m_Grid;
+		private YSRStatSearchCondi m_Condi;
 		
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 
-		private static int aStartYear;
-		private static int aEndYear;
-		private static string aSubCondi;
-		private static string aDuration;
-		private static string aUDept;
-		private static string aAddVal1;
+		private int aStartYear;
+		private int aEndYear;
+		private string aSubCondi;
+		private string aDuration;
+		private string aUDept;
+		private string aAddVal1;
 		
-		private static string m_DetailQuery  = string.Empty;
-		private static string aSetFACECode;  
-		private static bool aIsExistFACECodeInBaseCode;	
+		private string m_DetailQuery  = string.Empty;
+		private string aSetFACECode;  
+		private bool aIsExistFACECodeInBaseCode;	
 
 		private static string m_DataSetName = "JsDateOrderInfoSet";
 		private string m_IniFile = string.Empty;
