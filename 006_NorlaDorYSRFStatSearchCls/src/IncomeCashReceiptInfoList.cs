@@ -61,9 +61,8 @@ namespace NorlaDor.YSR.FStatSearchCls
         {
             m_Condi = aCondi;
             m_IniFile = _IniFile;
-            // Tables[string] returns null for an unknown name, so reading TableName on it throws
-            // rather than falling through.
-            if ((aDataSet != null) && (aDataSet.Tables[aTableName].TableName == TableName))
+            // Tables[string] returns null for an unknown name, so that case is skipped.
+            if ((aDataSet != null) && (aDataSet.Tables[aTableName] != null) && (aDataSet.Tables[aTableName].TableName == TableName))
                 m_DataTable = aDataSet.Tables[aTableName];
         }
         #endregion
