@@ -76,7 +76,7 @@ namespace NorlaDor.YSR.FStatSearchCls
         {
             this.m_Condi = aCondi;
             this.m_IniFile = _IniFile;
-            if ((aDataSet != null) && (aDataSet.Tables[aTableName].TableName == TableName))
+            if ((aDataSet != null) && (aDataSet.Tables[aTableName] != null) && (aDataSet.Tables[aTableName].TableName == TableName))
             {
                 this.m_DataTable = aDataSet.Tables[aTableName];
             }
