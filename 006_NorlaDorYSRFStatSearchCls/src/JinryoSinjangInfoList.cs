@@ -63,10 +63,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 			m_IniFile = _IniFile;
 			if (aDataSet != null)
 			{
-				// If no table has this name, Tables[aTableName] returns null and the TableName
-				// check throws a NullReferenceException, so a missing table is not skipped
-				// quietly.
-				if (aDataSet.Tables[aTableName].TableName == TableName)
+				// If no table has this name, Tables[aTableName] returns null and that case is skipped.
+				if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
 				{
 					m_DataTable = aDataSet.Tables[aTableName];
 				}
