@@ -110,7 +110,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             m_IniFile = _IniFile;
             if (aDataSet != null)
             {
-                if (aDataSet.Tables[aTableName].TableName == TableName)
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
                 {
                     m_DataTable = aDataSet.Tables[aTableName];
                 }
