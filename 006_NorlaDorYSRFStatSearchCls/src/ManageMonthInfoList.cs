@@ -51,8 +51,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                 // DataTableCollection looks the name up case-insensitively when there is no exact
                 // match, so a table named "patient" is found here. The == below is case-sensitive
                 // and then rejects it, leaving m_DataTable unassigned. An unknown name makes the
-                // indexer return null, and reading TableName then throws NullReferenceException.
-                if (aDataSet.Tables[aTableName].TableName == TableName)
+                // indexer return null, and that case is skipped as well.
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
                 {
                     m_DataTable = aDataSet.Tables[aTableName];
                 }
