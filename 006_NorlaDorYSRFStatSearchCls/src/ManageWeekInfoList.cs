@@ -108,10 +108,10 @@ namespace NorlaDor.YSR.FStatSearchCls
         public ManageWeekInfoList(DataSet aDataSet, string aTableName)
         {
             // The Tables indexer by name returns null for a missing table, so an unknown
-            // aTableName throws here instead of leaving the object unbound. A name that differs
+            // aTableName leaves the object unbound. A name that differs
             // only in case from TableName fails the ordinal check, even though the lookup itself
             // ignores case.
-            if ((aDataSet != null) && (aDataSet.Tables[aTableName].TableName == TableName))
+            if ((aDataSet != null) && (aDataSet.Tables[aTableName] != null) && (aDataSet.Tables[aTableName].TableName == TableName))
             {
                 this.m_DataTable = aDataSet.Tables[aTableName];
             }
