@@ -66,7 +66,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             this.m_IniFile = _IniFile;
             if (aDataSet != null)
             {
-                if (aDataSet.Tables[aTableName].TableName == TableName)
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
                 {
                     m_DataTable = aDataSet.Tables[aTableName];
                 }
