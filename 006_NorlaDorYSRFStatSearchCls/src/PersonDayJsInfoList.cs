@@ -91,9 +91,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			if(aDataSet != null)
 			{
-				// The same rule applies as in the index constructor. If no table has that name,
-				// Tables returns null and this line throws.
-				if(aDataSet.Tables[aTableName].TableName == TableName)
+				// If no table has that name, Tables returns null and that case is skipped.
+				if(aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
 				{
 					m_DataTable = aDataSet.Tables[aTableName];
 				}
