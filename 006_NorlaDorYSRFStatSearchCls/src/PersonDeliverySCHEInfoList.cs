@@ -99,7 +99,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             m_Condi = aCondi;
             m_IniFile = _IniFile;
 
-            if ((aDataSet != null) && (aDataSet.Tables[aTableName].TableName == TableName))
+            if ((aDataSet != null) && (aDataSet.Tables[aTableName] != null) && (aDataSet.Tables[aTableName].TableName == TableName))
             {
                 m_DataTable = aDataSet.Tables[aTableName];
             }
