@@ -93,7 +93,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             if (aDataSet != null)
             {
-                if (aDataSet.Tables[aTableName].TableName == TableName)
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
                 {
                     m_DataTable = aDataSet.Tables[aTableName];
                 }
