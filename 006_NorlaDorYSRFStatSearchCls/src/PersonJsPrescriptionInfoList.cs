@@ -58,7 +58,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             m_Condi = aCondi;
             m_IniFile = _IniFile;
             if (aDataSet != null &&
-                aDataSet.Tables[aTableName].TableName == PersonJsPrescriptionInfoList.TableName)
+                aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == PersonJsPrescriptionInfoList.TableName)
             {
                 m_DataTable = aDataSet.Tables[aTableName];
             }
