@@ -91,9 +91,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             if (aDataSet != null)
             {
-                // Indexing by a name that is not in the set returns null, which makes the
-                // TableName access throw.
-                if (aDataSet.Tables[aTableName].TableName == TableName)
+                // Indexing by a name that is not in the set returns null, so that case is skipped.
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
                     m_DataTable = aDataSet.Tables[aTableName];
             }
         }
