@@ -82,9 +82,8 @@ namespace NorlaDor.YSR.FStatSearchCls
             m_IniFile = _IniFile;
             if (aDataSet != null)
             {
-                // Tables[name] returns null for an unknown name, so reading its TableName here
-                // throws.
-                if (aDataSet.Tables[aTableName].TableName == TableName)
+                // Tables[name] returns null for an unknown name, so that case is skipped.
+                if (aDataSet.Tables[aTableName] != null && aDataSet.Tables[aTableName].TableName == TableName)
                     m_DataTable = aDataSet.Tables[aTableName];
             }
         }
