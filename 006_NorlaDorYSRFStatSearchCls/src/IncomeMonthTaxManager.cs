@@ -22,34 +22,33 @@ namespace NorlaDor.YSR.FStatSearchCls
         private DataSet m_DataSet;
 
         /// <summary>
-        /// These static fields are shared by every instance. Constructing a second manager
-        /// overwrites the condition, grid, year range and month filter that the first one reads.
+        /// Each manager keeps its own condition, grid, year range and month filter.
         /// </summary>
-        private static string m_Filter = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "MonthTaxInfoSet";
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
 
         /// <summary>
         /// This holds the number of days in the start month and is set by SetDataRow. CombineQuery
         /// reads it as the row index of the total row, so SetDataRow must run before that read.
         /// </summary>
-        private static int aDayCnt = 0;
+        private int aDayCnt = 0;
         /// <summary>
         /// Only aStartYear picks the year-suffixed tables in LoadData. aEndYear is used only to
         /// choose the form of the month filter.
         /// </summary>
-        private static int aStartYear;
-        private static int aEndYear;
+        private int aStartYear;
+        private int aEndYear;
         /// <summary>
         /// This is a SQL fragment that starts with "AND". LoadData appends it straight after a
         /// join's ON condition, so it narrows that join. For inpatient queries, JS.JSDATE in it is
         /// replaced with A.PAYDATE.
         /// </summary>
-        private static string aDuration;
+        private string aDuration;
 
         /// <summary>
-        /// The condition and grid are stored in static fields before InitDataValue runs, because
+        /// The condition and grid are stored before InitDataValue runs, because
         /// InitDataValue reads the start and end dates from m_Condi.
         /// </summary>
         public IncomeMonthTaxManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
@@ -463,15 +462,15 @@ namespace NorlaDor.YSR.FStatSearchCls
                     // Inpatient amounts come from TSUNABI joined to ADM, which supplies the
                     // department and doctor.
                     strQuery += "TSUNABI" + aStartYear.ToString() + " A ";
-                    // This derived table has one row per ADMNO and CNO pair, carrying that pair's
-                    // highest WNO. The join uses ADMNO only.
+                    // This derived table has one row per ADMNO, carrying its highest WNO. The join
+                    // uses ADMNO only.
                     strQuery += "INNER JOIN ( ";
                     strQuery += "SELECT ";
                     strQuery += "MAX(WNO) AS WNO, ";
                     strQuery += "ADMNO AS ADMNO ";
                     strQuery += "FROM ";
                     strQuery += "JSI" + aStartYear.ToString() + " ";
-                    strQuery += "GROUP BY ADMNO, CNO ";
+                    strQuery += "GROUP BY ADMNO ";
                     strQuery += ") B ";
                     strQuery += "ON A.ADMNO = B.ADMNO ";
                     strQuery += "INNER JOIN ADM C ";
@@ -525,7 +524,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     strQuery += "ADMNO AS ADMNO ";
                     strQuery += "FROM ";
                     strQuery += "JSI" + aStartYear.ToString() + " ";
-                    strQuery += "GROUP BY ADMNO,CNO ";
+                    strQuery += "GROUP BY ADMNO ";
                     strQuery += ") B ";
                     strQuery += "ON A.ADMNO = B.ADMNO ";
                     strQuery += "INNER JOIN ADM C ";
