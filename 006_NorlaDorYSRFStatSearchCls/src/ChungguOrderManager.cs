@@ -11,29 +11,28 @@ namespace NorlaDor.YSR.FStatSearchCls
 {
     /// <summary>
     /// Builds and runs the claim statistics query for one search condition, then binds the result
-    /// to the grid. Most state is static, so the most recently constructed instance sets the
-    /// condition, grid, sub-query and filters that every instance uses.
+    /// to the grid. Each manager keeps its own condition, grid, sub-query and filters.
     /// </summary>
     public class ChungguOrderManager
     {
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private ChungguOrderInfoList m_ChungguOrderInfoList;
         private static string m_DataSetName = "CgOrderInfoSet";
         private DataSet m_DataSet;
 
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
         private string m_IniFile = string.Empty;
 
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aDuration;
-        private static string aAddVal1;
-        private static string aAddVal2;
-        private static string aStr;
-        private static string aSetFACECode;
-        private static Boolean aIsExistFACECodeInBaseCode;
+        private int aStartYear;
+        private int aEndYear;
+        private string aDuration;
+        private string aAddVal1;
+        private string aAddVal2;
+        private string aStr;
+        private string aSetFACECode;
+        private Boolean aIsExistFACECodeInBaseCode;
 
         /// <summary>
         /// Order-list mode. The sub-query is always cleared and the aFilter argument is not used,
@@ -211,8 +210,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             } // if(m_Condi.AddVal1 == "진찰료") 이게 아닐때....
 
             // The value is the insurance-type table index (0 to 7) passed to YSRBohumTable. "8"
-            // means all eight tables joined with UNION ALL. Any unlisted value leaves the previous
-            // static value in place.
+            // means all eight tables joined with UNION ALL, as does any unlisted value.
             switch(m_Condi.AddVal2)
             {
                 case "보험외래":
@@ -240,6 +238,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     aAddVal2 = "7";
                     break;
                 case "전체":
+                default:
                     aAddVal2 = "8";
                     break;
             }
@@ -450,7 +449,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             return aTable;
         }
         /// <summary>
-        /// Builds one SQL string from the static filters and fills the list table. In detail mode
+        /// Builds one SQL string from the manager's filters and fills the list table. In detail mode
         /// the rows are read directly; in list mode CombineQuery1 reads them and adds a totals row.
         /// Returns false only when the data set is missing.
         /// </summary>
