@@ -22,17 +22,17 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 		private EvaluationDiaInfoList					m_EvaluationDiaInfoList;
 		private DataSet									m_DataSet;
-		private static C1FlexGrid						m_Grid;
-		private static YSRStatSearchCondi				m_Condi;
+		private C1FlexGrid						m_Grid;
+		private YSRStatSearchCondi				m_Condi;
 
-		private static string							m_SubQuery		=	string.Empty;
-		private static string							m_Filter		=	string.Empty;
-		private static int								aStartYear;
-		private static int								aEndYear;
-		private static string							aStartMonth;
-		private static string							aEndMonth;
+		private string							m_SubQuery		=	string.Empty;
+		private string							m_Filter		=	string.Empty;
+		private int								aStartYear;
+		private int								aEndYear;
+		private string							aStartMonth;
+		private string							aEndMonth;
 		private	string									m_IniFile					=	string.Empty;
-		private static string							m_DetailQuery	=	string.Empty;
+		private string							m_DetailQuery	=	string.Empty;
 		private int										aQTcnt;
 		private TimeSpan								EvaPeriod;
 		private string									exam1;
@@ -824,15 +824,15 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aQuery								+= "WHERE SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + " ";
 			aQuery								+= "   AND ADMOPD = 1 ";
 
-			// For a multi-year span, the first year is bounded by the start month. Every later
-			// year, including middle years, is bounded by the end month.
+			// For a multi-year span, the first year is bounded by the start month and the last
+			// year by the end month; middle years are taken whole.
 			if (aStartYear < aEndYear)
 			{
 				if (m_StartYear == aStartYear)
 				{
 					aQuery						+= GetDuration(true, aStartMonth);
 				}
-				else
+				else if (m_StartYear == aEndYear)
 				{
 					aQuery						+= GetDuration(false, aEndMonth);
 				}
@@ -1057,7 +1057,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				{
 					aQuery						+= GetDuration(true, aStartMonth);
 				}
-				else
+				else if (m_StartYear == aEndYear)
 				{
 					aQuery						+= GetDuration(false, aEndMonth);
 				}
@@ -1134,7 +1134,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				{
 					aQuery							+= GetDuration(true, aStartMonth);
 				}
-				else
+				else if (m_StartYear == aEndYear)
 				{
 					aQuery							+= GetDuration(false, aEndMonth);
 				}		
@@ -1167,7 +1167,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				{
 					aQuery						+= GetDuration(true, aStartMonth);
 				}
-				else
+				else if (m_StartYear == aEndYear)
 				{
 					aQuery						+= GetDuration(false, aEndMonth);
 				}		
@@ -1230,7 +1230,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				{
 					aQuery							+= GetDuration(true, aStartMonth);
 				}
-				else
+				else if (m_StartYear == aEndYear)
 				{
 					aQuery							+= GetDuration(false, aEndMonth);
 				}		
