@@ -21,12 +21,12 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private DataSet m_DataSet = null;
 		private string m_IniFile = string.Empty;
 
-		private static C1FlexGrid m_Grid = null;
-		private static YSRStatSearchCondi m_Condi = null;
-		private static string m_Filter = string.Empty;
+		private C1FlexGrid m_Grid = null;
+		private YSRStatSearchCondi m_Condi = null;
+		private string m_Filter = string.Empty;
 		private static string m_DataSetName = "CgEachWeekInfoSet";
-		private static int aStartYear;
-		private static int aEndYear;
+		private int aStartYear;
+		private int aEndYear;
 
 		public ChungguEachWeekManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
 		{
