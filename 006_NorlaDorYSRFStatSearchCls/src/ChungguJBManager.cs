@@ -21,13 +21,13 @@ namespace NorlaDor.YSR.FStatSearchCls
 		private DataSet m_DataSet = null;
 		private string m_IniFile = string.Empty;
 
-		private static C1FlexGrid m_Grid = null;
-		private static YSRStatSearchCondi m_Condi = null;
-		private static string m_SubQuery = string.Empty;
-		private static string m_Filter = string.Empty;
+		private C1FlexGrid m_Grid = null;
+		private YSRStatSearchCondi m_Condi = null;
+		private string m_SubQuery = string.Empty;
+		private string m_Filter = string.Empty;
 		private static string m_DataSetName = "CgJBInfoSet";
-		private static int aStartYear;
-		private static int aEndYear;
+		private int aStartYear;
+		private int aEndYear;
 
 		public ChungguJBManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
 		{
