@@ -12,21 +12,21 @@ namespace NorlaDor.YSR.FStatSearchCls
 
     /// <summary>
     /// Runs the amount-range query for one statistic, fills the table with a totals row followed by
-    /// one row per record, and lays out the grid. The grid, the condition and the year/period
-    /// fragments are static, so the most recently created instance decides them for every instance.
+    /// one row per record, and lays out the grid. Each manager keeps its own grid, condition and
+    /// year/period fragments.
     /// </summary>
     public class ChungguJinryobiManager
     {
         private ChungguJinryobiInfoList m_ChungguJinryobiInfoList;
         private DataSet m_DataSet;
-        private static C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi m_Condi;
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aDuration;
+        private C1FlexGrid m_Grid;
+        private YSRStatSearchCondi m_Condi;
+        private int aStartYear;
+        private int aEndYear;
+        private string aDuration;
         private string m_IniFile;
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
         private static string m_DataSetName = "CgJinryobiInfoSet";
 
         public ChungguJinryobiManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
