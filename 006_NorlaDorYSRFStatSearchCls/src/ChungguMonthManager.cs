@@ -9,9 +9,9 @@ namespace  NorlaDor.YSR.FStatSearchCls
 {
     public class ChungguMonthManager
     {
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
-        private static string m_DetailQuery = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
+        private string m_DetailQuery = string.Empty;
         private ChungguMonthInfoList m_ChungguMonthInfoList;
         private DataSet m_DataSet;
 
@@ -19,18 +19,17 @@ namespace  NorlaDor.YSR.FStatSearchCls
         private int m_publicPatient = 1;
         private int m_bohoPatient   = 1;
 
-        private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
-        private static YSRStatSearchCondi           m_Condi;
+        private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+        private YSRStatSearchCondi           m_Condi;
         private string                              m_IniFile = string.Empty;
         private static string                       m_DataSetName = "CgMonthInfoSet";
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aDuration;
+        private int aStartYear;
+        private int aEndYear;
+        private string aDuration;
         private int[,] aJinryo = new int[8, 5];
 
         /// <summary>
-        /// Most fields are static, so every new manager overwrites the grid, conditions, queries
-        /// and duration filter seen by all other instances.
+        /// Each manager keeps its own grid, conditions, queries and duration filter.
         /// </summary>
         public ChungguMonthManager(YSRStatSearchCondi aCondi, C1.Win.C1FlexGrid.C1FlexGrid aGrid, string aFilter)
         {
