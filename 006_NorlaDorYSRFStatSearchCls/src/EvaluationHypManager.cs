@@ -35,23 +35,22 @@ namespace NorlaDor.YSR.FStatSearchCls
         ///------------------------------------------------
         private DataSet m_DataSet = null;
         /// <summary>
-        /// These fields are static, so creating a new manager overwrites the grid, condition and
-        /// query mode for every existing instance.
+        /// Each manager keeps its own grid, condition and query mode.
         /// </summary>
-        private static string m_SubQuery = string.Empty;
-        private static string m_Filter = string.Empty;
-        private static string m_DetailQuery = string.Empty;
+        private string m_SubQuery = string.Empty;
+        private string m_Filter = string.Empty;
+        private string m_DetailQuery = string.Empty;
         private static string m_DataSetName = "HypInfoSet";
 
         ///------------------------------------------------
         /// 4.Spread 정보
         ///------------------------------------------------
-        private static C1FlexGrid m_Grid = null;
+        private C1FlexGrid m_Grid = null;
 
         ///-----------------------------------------------
         /// 5.데이터 검색조건 정보
         ///----------------------------------------------
-        private static YSRStatSearchCondi m_Condi = null;
+        private YSRStatSearchCondi m_Condi = null;
 
         ///-----------------------------------------------
         /// 6.환자처방조사 Parameter
@@ -59,8 +58,8 @@ namespace NorlaDor.YSR.FStatSearchCls
         private string trCode = string.Empty; //진료구분
 
         private string ViewName = string.Empty;
-        private static int aStartYear;
-        private static int aEndYear;
+        private int aStartYear;
+        private int aEndYear;
         private TimeSpan EvaPeriod;
 
         private string aPatientCNO = string.Empty;
