@@ -13,26 +13,26 @@ namespace NorlaDor.YSR.FStatSearchCls
         IncomeCSWInfoList m_IncomeCSWInfoList;
         private DataSet m_DataSet;
         // 대상 데이터를 가져올 쿼리문
-        private static string m_SubQuery = string.Empty;
+        private string m_SubQuery = string.Empty;
         // 대상 데이터의 환자 필터
-        private static string m_Filter = string.Empty;
+        private string m_Filter = string.Empty;
 
         private string m_IniFile = string.Empty;
 
         // 그리드
-        private static C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
+        private C1.Win.C1FlexGrid.C1FlexGrid m_Grid;
         // DataSet 명
         private static string m_DataSetName = "CSWInfoSet";
         // 조회전 설정한 조회 조건
-        private static YSRStatSearchCondi m_Condi;
+        private YSRStatSearchCondi m_Condi;
         // 시작 년도
-        static int aStartYear;
+        int aStartYear;
         // 종료 년도
-        static int aEndYear;
+        int aEndYear;
         // 대상 데이터의 환자 SubCondi
-        private static string aSubCondi;
+        private string aSubCondi;
         // 기간
-        private static string aDuration;
+        private string aDuration;
         #endregion
 
         #region ======== [ Class - Constructor Definition ] ========
