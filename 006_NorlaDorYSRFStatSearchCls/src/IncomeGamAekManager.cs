@@ -9,21 +9,21 @@ namespace NorlaDor.YSR.FStatSearchCls
 	
 	public class IncomeGamAekManager
 	{
-		private static	C1FlexGrid		m_Grid;
-		private static	YSRStatSearchCondi		m_Condi;
+		private C1FlexGrid		m_Grid;
+		private YSRStatSearchCondi		m_Condi;
 		private IncomeGamAekInfoList	m_IncomeGamAekInfoList;
 		private DataSet					m_DataSet;
 		private string					m_IniFile = string.Empty;
-		private static string			aSubCondi;
-		private static	string			m_SubQuery = string.Empty;
-		private static	string			m_Filter = string.Empty;
+		private string			aSubCondi;
+		private string			m_SubQuery = string.Empty;
+		private string			m_Filter = string.Empty;
 		private static	string			m_DataSetName = "GamAekInfoSet";
-		private static  string			aDuration;
-		private static	string			iDuration;
-		private static	string			aUDept;
-		private static	string			aBohun;
-		private static	int				aStartYear;
-		private static	int				aEndYear;
+		private string			aDuration;
+		private string			iDuration;
+		private string			aUDept;
+		private string			aBohun;
+		private int				aStartYear;
+		private int				aEndYear;
 
 		public IncomeGamAekManager(YSRStatSearchCondi aCondi, C1FlexGrid aGrid, string aFilter)
 		{
