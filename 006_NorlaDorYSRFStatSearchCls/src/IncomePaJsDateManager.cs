@@ -17,19 +17,19 @@ namespace NorlaDor.YSR.FStatSearchCls
     {
         private IncomePaJsDateInfoList m_IncomePaJsDateInfoList;
         private DataSet m_DataSet;
-        private static C1FlexGrid m_Grid;
-        private static NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi;
-        private static string m_SubQuery = String.Empty;
-        private static string m_Filter = String.Empty;
+        private C1FlexGrid m_Grid;
+        private NorlaDor.YSR.YSRComClass.YSRStatSearchCondi m_Condi;
+        private string m_SubQuery = String.Empty;
+        private string m_Filter = String.Empty;
         private static string m_DataSetName = "PaJsDateInfoSet";
 
-        private static int aStartYear;
-        private static int aEndYear;
-        private static string aSubCondi;
-        private static string aDuration;
-        private static string aUDept;
-        private static string m_AddSearch1;
-        private static string m_AddSearch2;
+        private int aStartYear;
+        private int aEndYear;
+        private string aSubCondi;
+        private string aDuration;
+        private string aUDept;
+        private string m_AddSearch1;
+        private string m_AddSearch2;
         private string m_IniFile = String.Empty;
 
         public IncomePaJsDateInfoList IncomePaJsDateInfoList
