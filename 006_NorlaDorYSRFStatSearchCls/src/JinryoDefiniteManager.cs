@@ -18,15 +18,15 @@ namespace NorlaDor.YSR.FStatSearchCls
 	{
 		private JinryoDefiniteInfoList	m_JinryoDefiniteInfoList;
 		private	DataSet					m_DataSet;
-		private static	C1FlexGrid 		m_Grid;
-		private static	YSRStatSearchCondi	m_Condi;
-		private	static int				aStartYear;
-		private	static int				aEndYear;
-		private static	string 			aSubCondi;
-		private static	string 			aDuration;
-		private	static	string 			aUDept;
-		private static	string			m_SubQuery = string.Empty;
-		private static	string			m_Filter = string.Empty;
+		private C1FlexGrid 		m_Grid;
+		private YSRStatSearchCondi	m_Condi;
+		private	int				aStartYear;
+		private	int				aEndYear;
+		private string 			aSubCondi;
+		private string 			aDuration;
+		private	string 			aUDept;
+		private string			m_SubQuery = string.Empty;
+		private string			m_Filter = string.Empty;
 		private	static	string			m_DataSetName = "DefiniteInfoSet";
 
 		private string m_IniFile = string.Empty;
