@@ -1,0 +1,44 @@
+// 월별세무통계 figures (issue 22), on their own year (2011) and patient prefix (HG).
+using System;
+using System.Data;
+using C1.Win.C1FlexGrid;
+using NUnit.Framework;
+using NorlaDor.YSR.FStatSearchCls;
+using NorlaDor.YSR.YSRComClass;
+
+[TestFixture, Apartment(System.Threading.ApartmentState.STA), SetCulture("ko-KR")]
+public class MonthTaxTests : StatFamilyTests
+{
+    [OneTimeSetUp]
+    public void Seed()
+    {
+        TestDatabase.Sql(@"
+SELECT dba.fstat_make_year(2011);
+DELETE FROM USERINFO WHERE USERID = 'hgdoc1';
+INSERT INTO USERINFO (USERID, UNAME, DOCTOR, YOYANGNUM) VALUES ('hgdoc1', '지의사', 1, 'HG0001');
+-- one 직장 admission whose inpatient records carry two CNO values, paid once on 3/10: 10,000 (8,000 + 2,000)
+DELETE FROM ADM WHERE CNO LIKE 'HG%'; DELETE FROM JSO2011; DELETE FROM TSUNABO2011; DELETE FROM JSI2011; DELETE FROM TSUNABI2011;
+INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, STATE, UDEPT, CHOJAE, DOCTORUID, SUBJECT, WARD, JINRYOSIL, FREGI) VALUES
+  (11001, 'HG1', '2011-03-09', '2011-03-10', 1, 1, '1', 'hgdoc1', '01', 'GW1', 'GR1', '');
+INSERT INTO JSI2011 (WNO, ADMNO, CNO, JSDATE, CHOJAE, DOCTORUID, JINRYOSIL, UDEPT, ISDISREG, BCG) VALUES
+  (1, 11001, 'HG1', '2011-03-09', '1', 'hgdoc1', 'GR1', 1, '', 0), (2, 11001, 'HG2', '2011-03-10', '2', 'hgdoc1', 'GR1', 1, '', 0);
+INSERT INTO TSUNABI2011 (ADMNO, PAYDATE, TOTJINRYOBI, CHUNGGU, BONGY, BONNGY, RECVMONEY, ALRDRCPT, DISCOUNTPRI, CUTPRICE, ORDERPRI1, ORDERPRI2, BILLPRI1, BILLPRI2, SECT, CARD, BILL, BANK) VALUES
+  (11001, '2011-03-10', 10000, 8000, 2000, 0, 2000, 0, 0, 0, 0, 0, 0, 0, 0, 0, 2000, 0);
+");
+    }
+
+    // 월별세무통계, all and inpatient: the one payment counts once, though the admission's records carry two CNO values.
+    [TestCase(enOutIn.All)]
+    [TestCase(enOutIn.입원)]
+    public void MonthTax_AdmissionOverTwoCnoCountsOnce(enOutIn outIn)
+    {
+        YSRStatSearchCondi c = StatSearchTests.Condi(enSubject.monthsm, "2011-03-01", "2011-03-31");
+        c.UserId = "hgdoc1";
+        c.OutIn = outIn;
+
+        DataTable t = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
+
+        DataRow r = StatSearchTests.Row(t, "DAY", "10일");
+        Assert.AreEqual(new[] { 1.0, 10000.0 }, new[] { Convert.ToDouble(r["BOHUMCNT"]), Convert.ToDouble(r["TOTJINRYOBI"]) });
+    }
+}
