@@ -1,5 +1,6 @@
-// Issue 18 (faults 1, 2, 6): a day picked in the work date's calendar drop-down, 날짜선택 on an opinion
-// field, and the caption bar's menu after 로그아웃, each through the mouse the user gives.
+// Issue 18 (faults 1, 2, 6): a day picked in the work date's calendar drop-down (and a year picked from
+// a leap day), 날짜선택 on an opinion field, and the caption bar's menu after 로그아웃, each through the
+// mouse the user gives.
 using System;
 using System.Drawing;
 using System.Linq;
@@ -59,6 +60,28 @@ public class CalendarPopupTests : FFormTestBase
         Assert.That(OpenPopup(), Is.Null);
         Assert.That(box.Date.Date, Is.EqualTo(day));
         Assert.That(main.Model.Mediator.WorkDate.Date, Is.EqualTo(day));
+    }
+
+    // 2024-02-29 in the work date's drop-down, the year clicked and 2023 picked.
+    [Test]
+    public void WorkDateDropDown_YearPickedFromALeapDay_ShowsTheLastDayOfFebruary()
+    {
+        Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+        UBDateTextBox box = Field<UBDateTextBox>(Field<object>(main, "workView"), "workDate");
+        box.Date = new DateTime(2024, 2, 29);
+        Call(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, box.Width - 17, box.Height / 2, 0));
+        Form popup = OpenPopup();
+        FormCalendar calendar = Field<FormCalendar>(Field<object>(main, "workView"), "calendar");
+        UBCtrlCalendar grid = Field<UBCtrlCalendar>(calendar, "calendar");
+        popup.Refresh();                                                  // the title (and its year) drawn
+
+        RectangleF year = Field<RectangleF>(calendar, "rcYear");
+        Click(popup, new PointF(year.X + year.Width / 2, year.Y + year.Height / 2));
+        Assert.That(grid.DisplayMode, Is.EqualTo(UBCtrlCalendar.CALENDAR_DISPLAY_MODE_YEAR));
+        PointF p = InWindow(grid);                                        // 2023: cell 11, column 1 of row 2
+        Click(popup, new PointF(p.X + 1.5f * Field<float>(grid, "cellYearWidth"), p.Y + 2.5f * Field<float>(grid, "cellYearHeight")));
+
+        Assert.That(grid.Date, Is.EqualTo(new DateTime(2023, 2, 28)));
     }
 
     [Test]

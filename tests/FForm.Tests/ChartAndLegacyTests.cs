@@ -74,14 +74,16 @@ INSERT INTO TRVIEWIDXO{Year} (WNO, ONO, VIEWIDX) VALUES (9301, 1, 1), (9301, 2, 
         }
     }
 
+    // The postal number and diagnosis code columns stay out of the name and diagnosis fields.
     [Test]
     public void LegacyDocument_IsListedInThePatientsHistoryAndOpensFromThere()
     {
         string did = File.ReadAllText(Path.Combine(TestDatabase.RepoRoot, "stubs", "StandInServer", "FormLibrary", "diagnosis.ubdoc")).Replace("'", "''");
         TestDatabase.Sql(@"
 DROP TABLE IF EXISTS JDSCLOLD;
-CREATE TABLE JDSCLOLD (JDSID varchar(20), BRKDATE timestamp, CHARTNO1 varchar(20), PATIENT1 varchar(50), DIAG1 text);
-INSERT INTO JDSCLOLD VALUES ('3', '2018-05-04 10:20', '100', '홍길동', '요추 염좌');
+CREATE TABLE JDSCLOLD (JDSID varchar(20), BRKDATE timestamp, CHARTNO1 varchar(20), PATIENT1 varchar(50), PATIENTPOSTNUM1 varchar(10),
+  DIAG1 text, DIAGCODE1 varchar(10));
+INSERT INTO JDSCLOLD VALUES ('3', '2018-05-04 10:20', '100', '홍길동', '03000', '요추 염좌', 'S33.5');
 DELETE FROM TEMPLATE WHERE FILENAME = 'CLOLD';
 INSERT INTO TEMPLATE (NAME, FILENAME, DID) VALUES ('옛진단서', 'CLOLD', '" + did + "');");
         try

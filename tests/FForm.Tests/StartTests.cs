@@ -54,6 +54,22 @@ public class StartTests : FFormTestBase
         Assert.That(model.Users.LoginUser, Is.Null);
     }
 
+    // A user whose STAMPIMG is NULL (a user the EMR added without a stamp) in the clinic.
+    [Test]
+    public void Login_WithAUserWithoutAStamp_LogsTheDoctorIn()
+    {
+        TestDatabase.Sql("DELETE FROM USERINFO WHERE USERID = 'nostamp'; INSERT INTO USERINFO (USERID, UNAME, DOCTOR, STAMPIMG) VALUES ('nostamp', '도장없음', 0, NULL);");
+        try
+        {
+            Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "1", "100");
+            Assert.That(main.Model.Users.LoginUser.userid, Is.EqualTo(Doctor));
+        }
+        finally
+        {
+            TestDatabase.Sql("DELETE FROM USERINFO WHERE USERID = 'nostamp';");
+        }
+    }
+
     [Test]
     public void Login_PasswordExpiringWithin15Days_WarnsAndStillLogsInWhenTheChangeIsDeclined()
     {

@@ -1,4 +1,4 @@
-// Symptoms appended one after another, the stamps after a settings save, the form list's search box
+// Symptoms appended one after another and ordered by name, the stamps after a settings save, the form list's search box
 // and the library's new and update lists.
 using System;
 using System.Drawing;
@@ -65,6 +65,38 @@ public class SymptomStampFormListTests : FFormTestBase
         main.Command((int)FClient.ToolBar.symptom);
 
         Assert.That(FieldValue(main, 403001), Is.EqualTo("복통\n어지러움"));
+    }
+
+    [Test]
+    public void SymptomLookup_NameHeaderClicked_OrdersTheFoundSymptomsByName()
+    {
+        TestDatabase.Sql("DELETE FROM SYMPTOMCODE WHERE UCODE IN ('S91','S92','S93'); INSERT INTO SYMPTOMCODE (UCODE, SYMPTOM, USERID) VALUES ('S91', '나른함', ''), ('S92', '다리저림', ''), ('S93', '가려움', '');");
+        try
+        {
+            Main main = StartMain(Doctor, DoctorPassword, "LoadCert", "3", "100");
+            Call(main.Editor, "SetCurrent", main.Editor.GetFieldIndexWithID(403001, 0));
+            string[] found = null;
+            OnDialog<FormPanelDlg>(dlg =>
+            {
+                UBControl panel = Field<UBControl>(dlg, "panel");
+                UBCtrlReport list = Field<UBCtrlReport>(panel, "lstSymptom");
+                Field<UBComboBox>(panel, "cmbSearch").SelectedIndex = 0;   // by code
+                Field<UBBorderTextBox>(panel, "txtSearch").Text = "S9";
+                panel.Command(10, 0, dlg.PanelCursor);
+                Call(list, "Header_OnColumnClickEvent", list, 1, new UBReportColumn { id = 20 });   // the 명칭 header
+                found = list.Records.Cast<FormSearchSymptomReportItem>().Select(r => r.Symptom.symptom).ToArray();
+                panel.Command(25, 0, dlg.PanelCursor);                    // 닫기
+            });
+
+            main.Command((int)FClient.ToolBar.symptom);
+
+            string[] byName = { "가려움", "나른함", "다리저림" };
+            Assert.That(found, Is.EqualTo(byName).Or.EqualTo(Enumerable.Reverse(byName).ToArray()));
+        }
+        finally
+        {
+            TestDatabase.Sql("DELETE FROM SYMPTOMCODE WHERE UCODE IN ('S91','S92','S93');");
+        }
     }
 
     [Test]
@@ -181,9 +213,9 @@ public class SymptomStampFormListTests : FFormTestBase
         }
     }
 
-    // A PC with nothing saved yet: the library tree offers 신규등록.
+    // A PC with nothing saved yet: the library tree offers 신규등록 until it has been opened once.
     [Test]
-    public void FormLibrary_OnAFreshConfig_NewRowListsTheNewForms()
+    public void FormLibrary_OnAFreshConfig_NewRowListsTheNewFormsUntilOpened()
     {
         TestDatabase.Sql("DELETE FROM UBE_DocumentsKeywords WHERE DocumentID IN (SELECT DocumentID FROM UBE_Documents WHERE DocumentLibID = '1004'); DELETE FROM UBE_Documents WHERE DocumentLibID = '1004';");
         File.Delete(Path.Combine(UBYsrFolder.GetFolder(), "exe", "FForm.Config"));
@@ -199,5 +231,8 @@ public class SymptomStampFormListTests : FFormTestBase
         Click(main, RowAt(main, tree, row));
 
         Assert.That(Titles(Field<FormDocList>(select, "grdSelectForm")), Has.Member("입퇴원확인서"));
+
+        select.Command(110, 0, Field<UBCursor>(main, "cursor"));            // the tab again: no form is newer than that look
+        Assert.That(tree.Records.OfType<FormLibCategoryItem>().Select(r => r.GetCategory()), Has.No.Member("신규등록"));
     }
 }
