@@ -20,7 +20,9 @@ namespace QuavaLia.Tests
     public class Agent
     {
         public static readonly DateTime Today = DateTime.Today;
-        static string D(DateTime d) => d.ToString("yyyy-MM-dd");
+        /// <summary>The try's clinic, whose users and patients LoadTestData writes.</summary>
+        public const string Hospital = "11100011";
+        public static string Day(DateTime d) => d.ToString("yyyy-MM-dd");
 
         [OneTimeSetUp]
         public void Start()
@@ -76,26 +78,26 @@ INSERT INTO PATIENT (CNO, PATIENT, GENDER, BIRTHDAY, PREGI, TEL) VALUES
  ('QC006','정수진','F','1965-06-06','6506062234567',''), ('QC007','삭제됨','M','1966-06-06','6606061234567','');
 INSERT INTO PATIENT1 (CNO, TEL2) VALUES ('QC001','010-1234-5678'), ('QC002','010-2222-3333'), ('QC006','010-6666-7777');
 INSERT INTO CHRONICCNTRLMNGTHIST (CNO, PARTICIPDATE, PLANDATE, REDSTARTDATE, REDENDDATE, EXCLD) VALUES
- ('QC001','{D(Today.AddDays(-30))}','{D(Today.AddDays(-30))}','{D(Today.AddDays(-30))}','{D(Today.AddDays(300))}',0),
- ('QC004','{D(Today.AddDays(-30))}','{D(Today.AddDays(-30))}','{D(Today.AddDays(-30))}','{D(Today.AddDays(300))}',1),
- ('QC005','{D(Today.AddDays(-400))}','{D(Today.AddDays(-400))}','{D(Today.AddDays(-400))}','{D(Today.AddDays(-1))}',0);
+ ('QC001','{Day(Today.AddDays(-30))}','{Day(Today.AddDays(-30))}','{Day(Today.AddDays(-30))}','{Day(Today.AddDays(300))}',0),
+ ('QC004','{Day(Today.AddDays(-30))}','{Day(Today.AddDays(-30))}','{Day(Today.AddDays(-30))}','{Day(Today.AddDays(300))}',1),
+ ('QC005','{Day(Today.AddDays(-400))}','{Day(Today.AddDays(-400))}','{Day(Today.AddDays(-400))}','{Day(Today.AddDays(-1))}',0);
 INSERT INTO raldanor_hospital (hospital_no, hospital_id) VALUES ('11100011','H0001');
 INSERT INTO raldanor_user (ysr_user_id, hospital_id, user_id, status) VALUES ('ysr01','H0001','ysr01',0);
 -- Visit 9001 of QC001 today: hypertension (main) and gastritis, the care fee and a drug.
-INSERT INTO JSO{y} (WNO, CNO, JSDATE) VALUES (9001,'QC001','{D(Today)}'), (9003,'QC003','{D(Today)}'), (9009,'QC006','{D(Today)}');
+INSERT INTO JSO{y} (WNO, CNO, JSDATE) VALUES (9001,'QC001','{Day(Today)}'), (9003,'QC003','{Day(Today)}'), (9009,'QC006','{Day(Today)}');
 INSERT INTO DISO{y} VALUES (9001,0,'I109'), (9001,1,'K297'), (9003,0,'K297');
 INSERT INTO TRO{y} (WNO, ONO, CGCODE, KNAME, ITEM, BCG, TRDOSE, TRDAY, ONETWO) VALUES
  (9001,1,'AA254','만성질환관리료','01',1,1,1,1), (9001,2,'642102570','아모디핀정','03',1,1,30,1), (9009,1,'AH510','교육상담료','01',1,1,1,1);
 INSERT INTO TRETCO{y} (WNO, ONO, CGCODE) VALUES (9001,1,'AA254'), (9001,2,'642102570'), (9009,1,'AH510');
 INSERT INTO SUTAKCODEO{y} VALUES (9001,1,0,0,0), (9001,2,1,1,0), (9009,1,0,0,0);
-INSERT INTO BST (BSTNO, CNO, INDATE, INTIME, MEMO, READINGVALUE) VALUES (1,'QC001','{D(Today.AddDays(-10))}','0800','공복','130');
-INSERT INTO VITAL VALUES ('QC001','{D(Today.AddDays(-10))}','0800',170,70,130,85);
+INSERT INTO BST (BSTNO, CNO, INDATE, INTIME, MEMO, READINGVALUE) VALUES (1,'QC001','{Day(Today.AddDays(-10))}','0800','공복','130');
+INSERT INTO VITAL VALUES ('QC001','{Day(Today.AddDays(-10))}','0800',170,70,130,85);
 ");
             // Visit 9002 of QC006 twenty days ago, with the care fee.
             var y2 = Today.AddDays(-20).Year;
             TestDatabase.Sql($@"
 DELETE FROM TRO{y2} WHERE WNO = 9002; DELETE FROM TRETCO{y2} WHERE WNO = 9002; DELETE FROM SUTAKCODEO{y2} WHERE WNO = 9002;
-INSERT INTO JSO{y2} (WNO, CNO, JSDATE) VALUES (9002,'QC006','{D(Today.AddDays(-20))}');
+INSERT INTO JSO{y2} (WNO, CNO, JSDATE) VALUES (9002,'QC006','{Day(Today.AddDays(-20))}');
 INSERT INTO TRO{y2} (WNO, ONO, CGCODE, KNAME, ITEM, BCG, TRDOSE, TRDAY, ONETWO) VALUES (9002,1,'AA254','만성질환관리료','01',1,1,1,1);
 INSERT INTO TRETCO{y2} (WNO, ONO, CGCODE) VALUES (9002,1,'AA254');
 INSERT INTO SUTAKCODEO{y2} VALUES (9002,1,0,0,0);");
@@ -144,6 +146,10 @@ INSERT INTO SUTAKCODEO{y2} VALUES (9002,1,0,0,0);");
             (JObject)Platform()["patients"].First(p => (string)p["id"] == patientId);
 
         public static string Scalar(string sql) => TestDatabase.Sql(sql);
+
+        /// <summary>The platform patient the chart is linked to.</summary>
+        public static string LinkedPatientId(string chartNo) =>
+            Scalar($"SELECT patient_id FROM raldanor_patient WHERE chart_no = '{chartNo}' ORDER BY id LIMIT 1");
 
         public static void Eventually(Func<bool> condition, int seconds = 15)
         {

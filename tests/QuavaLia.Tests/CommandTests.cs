@@ -9,18 +9,12 @@ namespace QuavaLia.Tests
     [TestFixture]
     public class CommandTests
     {
-        const string Hospital = "11100011";
-        static string Day(DateTime d) => d.ToString("yyyy-MM-dd");
-
         /// <summary>The one line a stand-in program recorded since <paramref name="before"/> lines.</summary>
         static string NewLine(string program, int before)
         {
             Eventually(() => Recorded(program).Count > before);
             return Recorded(program).Skip(before).Single();
         }
-
-        static string LinkedPatientId(string chartNo) =>
-            Scalar($"SELECT patient_id FROM raldanor_patient WHERE chart_no = '{chartNo}' ORDER BY id LIMIT 1");
 
         [Test]
         public void Start_LogsSettingsAndRegistersTheValidChronicCarePatients()

@@ -10,11 +10,6 @@ namespace QuavaLia.Tests
     [TestFixture]
     public class PlainInputTests
     {
-        const string Hospital = "11100011";
-        static string Day(DateTime d) => d.ToString("yyyy-MM-dd");
-        static string PatientId(string chartNo) =>
-            Scalar($"SELECT patient_id FROM raldanor_patient WHERE chart_no = '{chartNo}' ORDER BY id LIMIT 1");
-
         /// <summary>QC001's visit <paramref name="wno"/> today with one lab order (D3061) whose SRES1 is blank and MRES holds the value.</summary>
         static void LabVisit(int wno)
         {
@@ -38,7 +33,7 @@ INSERT INTO SUTAKCODEO{y} VALUES ({wno},1,0,0,0);");
         [Test]
         public void OpenPatientPage_SendsTheLabResultOfTheSecondFieldWhenTheFirstIsBlank()
         {
-            var patientId = PatientId("QC001");
+            var patientId = LinkedPatientId("QC001");
             var before = PlatformPatient(patientId)["clinicalTests"].Count();
             LabVisit(9051);
             try
@@ -53,7 +48,7 @@ INSERT INTO SUTAKCODEO{y} VALUES ({wno},1,0,0,0);");
         [Test]
         public void SendLaboratoryTestResult_SendsTheSecondFieldWhenTheFirstIsBlank()
         {
-            var patientId = PatientId("QC001");
+            var patientId = LinkedPatientId("QC001");
             LabVisit(9052);
             try
             {

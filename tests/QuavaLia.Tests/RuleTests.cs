@@ -13,9 +13,6 @@ namespace QuavaLia.Tests
     [TestFixture]
     public class RuleTests
     {
-        const string Hospital = "11100011";
-        static string Day(DateTime d) => d.ToString("yyyy-MM-dd");
-
         static string Login(string userId) =>
             Ask(new { command = "RaldanorLoginUser", HospitalNo = Hospital, UserId = userId, NeedResponse = true }).ToString(Newtonsoft.Json.Formatting.None);
 
