@@ -88,12 +88,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
 ");
     }
 
-    private static YSRStatSearchCondi Condi(enSubject id, string start, string end)
-    {
-        YSRStatSearchCondi c = StatSearchTests.Condi(id, start, end);
-        c.UserId = "cadoc1";
-        return c;
-    }
+    private static YSRStatSearchCondi Condi(enSubject id, string start, string end) { return StatSearchTests.Condi(id, start, end, "cadoc1"); }
 
     private static double Num(DataRow r, string col) { return Convert.ToDouble(r[col]); }
 

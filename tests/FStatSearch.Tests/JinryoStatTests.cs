@@ -79,12 +79,7 @@ INSERT INTO SUTAKCODEI2022 (WNO, ONO, BUNUPGUBUN) VALUES (5, 1, 0), (5, 2, 0), (
 INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNGY, RECVMONEY) VALUES (22001, 22001, '2022-03-06', 20000, 4000, 16000, 0, 4000);");
     }
 
-    static YSRStatSearchCondi Condi(enSubject id)
-    {
-        YSRStatSearchCondi c = StatSearchTests.Condi(id, "2022-03-01", "2022-03-31");
-        c.UserId = "jadoc1";
-        return c;
-    }
+    static YSRStatSearchCondi Condi(enSubject id) { return StatSearchTests.Condi(id, "2022-03-01", "2022-03-31", "jadoc1"); }
 
     static DataTable M(YSRStatSearchCondi c) { return StatQueryCom.MakeQuery(c, new C1FlexGrid(), ""); }
     static DataTable S(YSRStatSearchCondi c, string key) { return StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), key, ""); }

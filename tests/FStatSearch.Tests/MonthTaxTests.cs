@@ -32,8 +32,7 @@ INSERT INTO TSUNABI2011 (ADMNO, PAYDATE, TOTJINRYOBI, CHUNGGU, BONGY, BONNGY, RE
     [TestCase(enOutIn.입원)]
     public void MonthTax_AdmissionOverTwoCnoCountsOnce(enOutIn outIn)
     {
-        YSRStatSearchCondi c = StatSearchTests.Condi(enSubject.monthsm, "2011-03-01", "2011-03-31");
-        c.UserId = "hgdoc1";
+        YSRStatSearchCondi c = StatSearchTests.Condi(enSubject.monthsm, "2011-03-01", "2011-03-31", "hgdoc1");
         c.OutIn = outIn;
 
         DataTable t = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");

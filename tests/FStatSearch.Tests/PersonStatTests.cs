@@ -79,12 +79,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
         TestDatabase.Sql("DELETE FROM ADM WHERE CNO LIKE 'PA%' AND TWDATE IS NULL");
     }
 
-    private static YSRStatSearchCondi Condi(enSubject id, string start, string end)
-    {
-        YSRStatSearchCondi c = StatSearchTests.Condi(id, start, end);
-        c.UserId = "padoc1";
-        return c;
-    }
+    private static YSRStatSearchCondi Condi(enSubject id, string start, string end) { return StatSearchTests.Condi(id, start, end, "padoc1"); }
 
     private static string[] Col(DataTable t, string col)
     {

@@ -64,11 +64,12 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
 ");
     }
 
-    internal static YSRStatSearchCondi Condi(enSubject id, string start, string end)
+    /// <summary>A search as frmMain's 검색 fills it for the statistic, by <paramref name="userId"/> (whose clinic's doctors it counts).</summary>
+    internal static YSRStatSearchCondi Condi(enSubject id, string start, string end, string userId = "fsdoc1")
     {
         YSRStatSearchCondi c = new YSRStatSearchCondi();
         c.StatId = id;
-        c.UserId = "fsdoc1";
+        c.UserId = userId;
         c.StartDate = start;
         c.EndDate = end;
         Search_Condi preset = c.FindStatId(id);

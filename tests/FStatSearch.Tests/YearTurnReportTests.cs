@@ -41,12 +41,7 @@ INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, UDEPT, DOCTORUID, JINRYOSIL, WARD, 
         TestDatabase.Sql("DELETE FROM ADM WHERE CNO LIKE 'ME_'; DELETE FROM TSUNABO2025 WHERE WNO IN (9851, 9852); DELETE FROM JSO2025 WHERE CNO LIKE 'ME_';");
     }
 
-    private static YSRStatSearchCondi Condi(enSubject id, string start, string end)
-    {
-        YSRStatSearchCondi c = StatSearchTests.Condi(id, start, end);
-        c.UserId = "medoc1";
-        return c;
-    }
+    private static YSRStatSearchCondi Condi(enSubject id, string start, string end) { return StatSearchTests.Condi(id, start, end, "medoc1"); }
 
     private static double N(DataTable t, string col)
     {
