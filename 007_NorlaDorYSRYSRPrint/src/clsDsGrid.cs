@@ -27,12 +27,13 @@ namespace NorlaDor.YSR.YSRPrint
 
             for (int Col = 0; Col < _fg.Cols.Count; Col++)
             {
-                // Visible columns 10 pixels wide or narrower are left out of the total, so the
+                // Visible columns 10 pixels wide or narrower, other than those at the default width
+                // of -1, are left out of the total, so the
                 // wRate values of the exported columns sum to 1; with no such column the total
                 // stays 0 and every wRate becomes Infinity or NaN.
-                if (_fg.Cols[Col].Visible == true && _fg.Cols[Col].Width > 10)
+                if (_fg.Cols[Col].Visible == true && (_fg.Cols[Col].Width > 10 || _fg.Cols[Col].Width == -1))
                 {
-                    Total = Total + Convert.ToDouble(_fg.Cols[Col].Width);
+                    Total = Total + Convert.ToDouble(_fg.Cols[Col].Width == -1 ? _fg.Cols.DefaultSize : _fg.Cols[Col].Width);
                 }
             }
             for (int Col = 0; Col < _fg.Cols.Count; Col++)
@@ -40,12 +41,11 @@ namespace NorlaDor.YSR.YSRPrint
                 if (_fg.Cols[Col].Visible == true)
                 {
                     // A width of -1 takes the grid's default width; such a column is exported and
-                    // gets a negative share, because -1 is divided by the total and never counted
-                    // in it.
+                    // its share uses that default width, which is also counted in the total.
                     if (_fg.Cols[Col].Width > 10 || _fg.Cols[Col].Width == -1)
                     {
                         Row = DataSetMain.Tables["ColsProp"].NewRow();
-                        Row["wRate"] = Convert.ToDouble(_fg.Cols[Col].Width) / Total;
+                        Row["wRate"] = Convert.ToDouble(_fg.Cols[Col].Width == -1 ? _fg.Cols.DefaultSize : _fg.Cols[Col].Width) / Total;
                         Row["Caption"] = _fg.Cols[Col].Caption;
                         Row["format"] = _fg.Cols[Col].Format;
 

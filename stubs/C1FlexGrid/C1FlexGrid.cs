@@ -107,6 +107,8 @@ namespace C1.Win.C1FlexGrid
             }
         }
         public int Fixed { get { return 0; } set { } }
+        /// <summary>The width a column of width -1 takes.</summary>
+        public int DefaultSize { get { return m_Grid.DefaultColumnWidth; } }
         public int IndexOf(Column c) { return m_List.IndexOf(c); }
         public bool Contains(string name) { return this[name] != null; }
     }
