@@ -154,9 +154,13 @@ namespace NorlaDor.YSR.YSRPrint
                 lblPublicationNum.Text = "[ 발행번호 : " + pubNum + " ]";
 
                 picWatermark.Visible = true;
-                // Same path GenerateMarkAnyImage writes to; Image.FromFile keeps the file locked
-                // while the image is in use.
-                Image image = Image.FromFile(UBString.GetYSRPath() + "\\Temp\\WImage.bmp");
+                // Same path GenerateMarkAnyImage writes to; the bitmap is copied into memory so
+                // the file is not kept locked while the image is in use.
+                Image image;
+                using (Image fileImage = Image.FromFile(UBString.GetYSRPath() + "\\Temp\\WImage.bmp"))
+                {
+                    image = new Bitmap(fileImage);
+                }
                 picWatermark.Image = image;
             }
             else
