@@ -70,9 +70,9 @@ namespace NorlaDor.YSR.YSRPrint
             this.dusecnt = ((DataDynamics.ActiveReports.Label)(this.PageHeader.Controls[5]));
             this.duseday = ((DataDynamics.ActiveReports.Label)(this.PageHeader.Controls[6]));
             this.duseamt = ((DataDynamics.ActiveReports.Label)(this.PageHeader.Controls[7]));
-            // duseamt and dusetotamt are both bound to PageHeader.Controls[7], so they refer to
-            // the same label.
-            this.dusetotamt = ((DataDynamics.ActiveReports.Label)(this.PageHeader.Controls[7]));
+            // duseamt is bound to PageHeader.Controls[7] and dusetotamt to PageHeader.Controls[8],
+            // following the declaration order of the header labels.
+            this.dusetotamt = ((DataDynamics.ActiveReports.Label)(this.PageHeader.Controls[8]));
             this.CNO = ((DataDynamics.ActiveReports.Label)(this.Detail.Controls[0]));
             this.PATIENT = ((DataDynamics.ActiveReports.Label)(this.Detail.Controls[1]));
             // DJSDATE and DUSETOTAMT are TextBoxes, not Labels, and the casts must keep those
