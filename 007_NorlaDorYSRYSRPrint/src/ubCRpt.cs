@@ -36,14 +36,15 @@ namespace NorlaDor.YSR.YSRPrint
         static enViewLarge GridOrder;
         ActiveReport userRpt;
         /// <summary>
-        /// The DataSet constructors store the data in Ds_use and leave userData null.
-        /// GetReportManager passes userData to the report, so those reports receive null data.
+        /// The DataSet constructors store the data in Ds_use and in userData.
+        /// GetReportManager passes userData to the report.
         /// </summary>
         public ubCRpt(DataSet _inDs, string _position, string _printer)
         {
             this.usePrinter = _printer;
             this.s_Position = _position;
             this.Ds_use = _inDs;
+            this.userData = _inDs;
         }
 
         public ubCRpt(DataSet _inDs, string _position, string _printer, Boolean _preview)
@@ -52,6 +53,7 @@ namespace NorlaDor.YSR.YSRPrint
             this.isPreview = _preview;
             this.s_Position = _position;
             this.Ds_use = _inDs;
+            this.userData = _inDs;
         }
         /// <summary>
         /// The data object is passed unchanged to the report manager chosen by _position, so its
