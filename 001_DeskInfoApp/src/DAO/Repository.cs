@@ -681,8 +681,7 @@ AND CreateDate >= '{today}'";
             {
                 try
                 {
-                    var connection = new Npgsql.NpgsqlConnection(connectionString);
-                    return connection;
+                    return new Npgsql.NpgsqlConnection(connectionString);
                 }
                 catch (Exception ex)
                 {

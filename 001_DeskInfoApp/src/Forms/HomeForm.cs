@@ -291,8 +291,7 @@ namespace DeskInfo.App.Forms
 			// escape characters left in it.
 			if (!string.IsNullOrEmpty(p) && p.Contains(@"\"))
 			{
-				string result = p.Replace(@"\", "");
-				p = result;
+				p = p.Replace(@"\", "");
 			}
 
 			LogHelper.Log(p);

@@ -139,7 +139,7 @@ namespace DeskInfo.App.Commons.Helpers
                 shaOsinfo = Globals.Instance.OsInfo
 			};
 	     
-	        string resp = HttpHelper.Post(Globals.Instance.ApiServiceDomain + "/fu/error/log", JsonHelper.ToJson(param), "application/json", false);
+	        HttpHelper.Post(Globals.Instance.ApiServiceDomain + "/fu/error/log", JsonHelper.ToJson(param), "application/json", false);
         }
 
         /// <summary>
@@ -156,7 +156,6 @@ namespace DeskInfo.App.Commons.Helpers
                 return;
             }
             var thread = Thread.CurrentThread.ManagedThreadId;
-            var taskname = Thread.CurrentThread.Name;
             
             LogHelper.Log($"[DEBUG : (thread: {thread}) {callerName}] {s}");
         }
@@ -174,7 +173,6 @@ namespace DeskInfo.App.Commons.Helpers
                 return;
             }
             var thread = Thread.CurrentThread.ManagedThreadId;
-            var taskname = Thread.CurrentThread.Name;
 
             // The handle is printed both in decimal and hex, for example 0x1A2B, to match tools
             // that show either form.

@@ -27,9 +27,7 @@ namespace DeskInfo.App.Commons.Helpers
             var physicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.VERTRES);
             var logicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
 
-            var scalingFactor = (float)logicalScreenHeight / (float)physicalScreenHeight;
-
-            return scalingFactor;
+            return (float)logicalScreenHeight / (float)physicalScreenHeight;
         }
     }
 }
