@@ -201,7 +201,7 @@ namespace DeskInfo.App.Models
                 .Where(d => d.ContentType == Commons.Codes.DeskInfoContentType.Webinar && d.IsNpuUse && d.WatchLinkUrl != null
                     && now <= d.WatchStartDate.Value.Date && (d.WatchEndDate.HasValue ? now <= d.WatchEndDate.Value.Date : true))
                 .SelectMany(d => d.Npus
-                    .Where(dn => d.WatchStartDate.Value.AddMinutes((double)-dn.NoticeBeforeMinute).Date == now)
+                    .Where(dn => d.WatchStartDate.Value.AddMinutes(-dn.NoticeBeforeMinute).Date == now)
                     .Select(dnpu => new DeskInfoPopup
                     {
                         PopupType = PopupType.Alert_시청팝업,
@@ -211,7 +211,7 @@ namespace DeskInfo.App.Models
                         ReferenceCode = d.Contract.EntryCode,
                         PopupHtml = d.NpuContent.Replace("dr-seminar-time-label", dnpu.NoticeBeforeMinute < 60 ? $"{dnpu.NoticeBeforeMinute}분" : dnpu.NoticeBeforeMinute < 1440 ? $"{dnpu.NoticeBeforeMinute / 60}시간" : $"{dnpu.NoticeBeforeMinute / 1440}일"),
                         LinkUrl = d.WatchLinkUrl,
-                        PopupTime = d.WatchStartDate.Value.AddMinutes((double)-dnpu.NoticeBeforeMinute).TimeOfDay,
+                        PopupTime = d.WatchStartDate.Value.AddMinutes(-dnpu.NoticeBeforeMinute).TimeOfDay,
                         Duration = dnpu.Duration
                     })).ToList();
 

@@ -27,7 +27,7 @@ namespace DeskInfo.App.Commons.Helpers
             var physicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.VERTRES);
             var logicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
 
-            return (float)logicalScreenHeight / (float)physicalScreenHeight;
+            return (float)logicalScreenHeight / physicalScreenHeight;
         }
     }
 }
