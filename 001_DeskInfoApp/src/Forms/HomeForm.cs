@@ -60,10 +60,10 @@ namespace DeskInfo.App.Forms
 
 			// All three timers are System.Timers.Timer, so their handlers run on thread-pool
 			// threads. Any UI work from them has to go through BeginInvoke or Invoke on this form.
-			System.Timers.Timer myTimer = new System.Timers.Timer();
-			myTimer.Interval = 10 * 1000;
-			myTimer.Start();
-			myTimer.Elapsed += Elapsed;
+			System.Timers.Timer refreshTimer = new System.Timers.Timer();
+			refreshTimer.Interval = 10 * 1000;
+			refreshTimer.Start();
+			refreshTimer.Elapsed += Elapsed;
 
 			System.Timers.Timer tSchedultNoti = new System.Timers.Timer();
 			// 61200 ms is 61.2 seconds. The popup checks open a popup when 0 to 60 seconds have
@@ -265,8 +265,8 @@ namespace DeskInfo.App.Forms
 						// The sender passes a COPYDATASTRUCT, and its lpData field is the text
 						// payload. Any failure in parsing or processing is logged with the payload
 						// and swallowed, so a bad message never escapes the window procedure.
-						COPYDATASTRUCT mystr = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
-						payload = mystr.lpData;
+						COPYDATASTRUCT copyData = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
+						payload = copyData.lpData;
 						Refresh(payload);
 					}
 					catch (Exception ex)
