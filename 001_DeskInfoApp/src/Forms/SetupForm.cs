@@ -247,7 +247,7 @@ namespace DeskInfo.App.Forms
                                 {
                                     // Each store and statistic call is made only when the state
                                     // actually changes, so repeating the same option records
-                                    // nothing. In the statistic, isUsed true means the popup was
+                                    // nothing. In the statistic, statValue true means the popup was
                                     // stopped, and false means it was turned back on.
                                     if (Globals.Instance.IsDailyPopupStop)
                                     {
