@@ -267,7 +267,7 @@ namespace DeskInfo.App.Forms
 						// and swallowed, so a bad message never escapes the window procedure.
 						COPYDATASTRUCT copyData = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
 						payload = copyData.lpData;
-						Refresh(payload);
+						MsgProcessing(payload);
 					}
 					catch (Exception ex)
 					{
@@ -279,7 +279,7 @@ namespace DeskInfo.App.Forms
 			base.WndProc(ref m);
 		}
 
-		private void Refresh(string p)
+		private void MsgProcessing(string p)
 		{
 			// A payload is expected to begin with the WMCOPYFISRTSTRING marker. A payload without
 			// it is logged but still processed.
