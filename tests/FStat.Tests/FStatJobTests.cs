@@ -1,4 +1,4 @@
-// FStat jobs (issue 5) through frmMain as Main builds it: new frmMain(userId), shown, its handlers driven.
+// FStat jobs through frmMain as Main builds it: new frmMain(userId), shown, its handlers driven.
 using System;
 using System.Data;
 using System.IO;
@@ -70,7 +70,7 @@ namespace NorlaDor.YSR.FStat
 
         YSRStatSearchCondi Condi { get { return Get<YSRStatSearchCondi>("m_Condi"); } }
 
-        // ---- job 1: start and login ----
+        // ---- start and login ----
 
         [Test]
         public void Start_ShowsHospitalInTitle_AndKeepsLayoutInIni()
@@ -124,7 +124,7 @@ namespace NorlaDor.YSR.FStat
             Assert.IsFalse(fm.IsDisposed);
         }
 
-        // ---- job 2: categories ----
+        // ---- categories ----
 
         [Test]
         public void Categories_FillTheTreeWithTheGroupsStatistics()
@@ -170,7 +170,7 @@ namespace NorlaDor.YSR.FStat
             finally { TestDatabase.Sql("DELETE FROM FOPTION WHERE SETUPSECT = 'Use Checkup Payment';"); }
         }
 
-        // ---- job 3: choosing a statistic opens its form ----
+        // ---- choosing a statistic opens its form ----
 
         [Test]
         public void Choosing_EveryStatistic_OpensItsFormWithItsPanel()
@@ -342,7 +342,7 @@ namespace NorlaDor.YSR.FStat
             Assert.AreEqual(new[] { "달", "년" }, Get<ComboBox>("cbxDura").Items.Cast<string>().ToArray());
         }
 
-        // ---- job 4: period navigation and the clinic sub-filter ----
+        // ---- period navigation and the clinic sub-filter ----
 
         [Test]
         public void Period_PreviousAndNextMoveByTheChosenUnit()
@@ -380,7 +380,7 @@ namespace NorlaDor.YSR.FStat
             Assert.IsFalse(sub.Enabled);
         }
 
-        // ---- job 5: favourites ----
+        // ---- favourites ----
 
         [Test]
         public void Favourites_RegisterRenameRestoreDelete()
@@ -420,7 +420,7 @@ namespace NorlaDor.YSR.FStat
 
         static string Sql(string sql) { return TestDatabase.Sql(sql); }
 
-        // ---- job 6: finding a statistic ----
+        // ---- finding a statistic ----
 
         [Test]
         public void Find_ByStatisticNameAndByColumnName()
@@ -442,7 +442,7 @@ namespace NorlaDor.YSR.FStat
             Assert.AreEqual(enSubject.wait, Condi.StatId);
         }
 
-        // ---- job 7: user-defined statistics ----
+        // ---- user-defined statistics ----
 
         [Test]
         public void UserStatistics_AddModifyDelete()
@@ -487,7 +487,7 @@ namespace NorlaDor.YSR.FStat
             Assert.IsNull(Node(tree.Nodes, "고친 약품"));
         }
 
-        // ---- job 8: settings, evaluation list, hour options, about, exit ----
+        // ---- settings, evaluation list, hour options, about, exit ----
 
         [Test]
         public void Settings_SaveTheGroupsColumnRight()
