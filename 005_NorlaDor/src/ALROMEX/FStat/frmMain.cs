@@ -2508,7 +2508,7 @@ namespace NorlaDor.ALROMEX.FStat
 					string[] getTag = UBString.SplitterByChar(Convert.ToString(CheckNode.Tag), '&');
 					
 					string filter = string.Empty;
-					filter = "STATID = " + getTag[0].ToString();
+					filter = "STATID = " + getTag[0];
 
 					if (sender.Equals(this.trView))
 					{
