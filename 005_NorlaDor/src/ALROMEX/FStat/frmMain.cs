@@ -3158,9 +3158,8 @@ namespace NorlaDor.ALROMEX.FStat
 			{
 				fmSearch = new NorlaDor.ALROMEX.FStatCtrl.frmSearch();
 				//frmSearch에 자식폼의 위치를 가져온다.
-				frmMain uBStatMain = this;
-				fmSearch.Left = uBStatMain.Left + (uBStatMain.Width - fmSearch.Width) / 2;
-				fmSearch.Top = uBStatMain.Top + (uBStatMain.Height - fmSearch.Height) / 2;
+				fmSearch.Left = this.Left + (this.Width - fmSearch.Width) / 2;
+				fmSearch.Top = this.Top + (this.Height - fmSearch.Height) / 2;
 				fmSearch.Show(this);
 				fmSearch.Refresh();
 			}
@@ -3579,10 +3578,8 @@ namespace NorlaDor.ALROMEX.FStat
 
 		public string GetWardCnt()
 		{
-			string wardcnt = string.Empty;
 			string saQuery = "SELECT COUNT(*) FROM WARDINFO ";
-			wardcnt = ALROMEXConnect.YSRExecuteScalar(saQuery);
-			return wardcnt;
+			return ALROMEXConnect.YSRExecuteScalar(saQuery);
 		}
 
 		private void SetcbxAddInfo(enSubject aStatId)
