@@ -24,9 +24,9 @@ namespace ALROMEXLoginCtrl
                 fm.StartPosition = FormStartPosition.CenterScreen;
                 fm.ClientSize = new Size(280, 130);
 
-                Label l1 = new Label { Text = "사용자 ID", Bounds = new Rectangle(16, 18, 70, 20) };
+                Label lblUserId = new Label { Text = "사용자 ID", Bounds = new Rectangle(16, 18, 70, 20) };
                 TextBox tbId = new TextBox { Name = "tbUserId", Bounds = new Rectangle(96, 16, 164, 21), Text = aUserId ?? string.Empty };
-                Label l2 = new Label { Text = "비밀번호", Bounds = new Rectangle(16, 48, 70, 20) };
+                Label lblPassword = new Label { Text = "비밀번호", Bounds = new Rectangle(16, 48, 70, 20) };
                 TextBox tbPw = new TextBox { Name = "tbPassword", Bounds = new Rectangle(96, 46, 164, 21), UseSystemPasswordChar = true };
                 Button ok = new Button { Name = "btnOk", Text = "확인", Bounds = new Rectangle(104, 88, 74, 26) };
                 Button cancel = new Button { Name = "btnCancel", Text = "취소", Bounds = new Rectangle(186, 88, 74, 26), DialogResult = DialogResult.Cancel };
@@ -44,7 +44,7 @@ namespace ALROMEXLoginCtrl
                         tbPw.Focus();
                     }
                 };
-                fm.Controls.AddRange(new Control[] { l1, tbId, l2, tbPw, ok, cancel });
+                fm.Controls.AddRange(new Control[] { lblUserId, tbId, lblPassword, tbPw, ok, cancel });
                 fm.AcceptButton = ok;
                 fm.CancelButton = cancel;
                 return fm.ShowDialog() == DialogResult.OK;
