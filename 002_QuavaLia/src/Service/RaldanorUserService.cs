@@ -49,7 +49,7 @@ namespace QuavaLia.Service
                 return newInsertedId > 0;
             }
 
-            _raldanorUserDao.Update((RaldanorUser)user);
+            _raldanorUserDao.Update(user);
             return true;
         }
 

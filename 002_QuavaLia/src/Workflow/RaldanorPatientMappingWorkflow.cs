@@ -346,7 +346,7 @@ namespace QuavaLia.Workflow
                         Gender = _raldanorKmsService.Encrypt(credentials, patient.Gender),
                         Birthday = _raldanorKmsService.Encrypt(credentials, patient.BirthDay.Value.ToString("yyyyMMdd")),
                         MobilePhoneNo = _raldanorKmsService.Encrypt(credentials, mobilePhoneNo),
-                        RegistrationNumber = (int)serviceType == (int)RaldanorServiceType.Hira ? _raldanorKmsService.Encrypt(credentials, patient.PRegi.Replace("-", "").Replace(" ", "")) : null,
+                        RegistrationNumber = serviceType == RaldanorServiceType.Hira ? _raldanorKmsService.Encrypt(credentials, patient.PRegi.Replace("-", "").Replace(" ", "")) : null,
                         //RaldanorPatientApiRegisterPatientRequest
                         ServiceType = serviceType
                     };
@@ -459,7 +459,7 @@ namespace QuavaLia.Workflow
                     Gender = kmsApiService.Encrypt(kmsCredential, patient.Gender),
                     Birthday = kmsApiService.Encrypt(kmsCredential, patient.BirthDay?.ToString("yyyyMMdd") ?? string.Empty),
                     MobilePhoneNo = kmsApiService.Encrypt(kmsCredential, mobilePhoneNo),
-                    RegistrationNumber = (int)serviceType == (int)RaldanorServiceType.Hira ? _raldanorKmsService.Encrypt(kmsCredential, patient.PRegi.Replace("-", "").Replace(" ", "")) : null,
+                    RegistrationNumber = serviceType == RaldanorServiceType.Hira ? _raldanorKmsService.Encrypt(kmsCredential, patient.PRegi.Replace("-", "").Replace(" ", "")) : null,
                     //RaldanorPatientApiRegisterPatientRequest
                     ServiceType = serviceType
                 };
