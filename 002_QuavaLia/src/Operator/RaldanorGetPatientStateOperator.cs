@@ -116,9 +116,9 @@ namespace QuavaLia.Operator
                     }
                     else
                     {
-                        if (raldanorPatients.Any(x => x.ServiceType == 0))
+                        if (raldanorPatients.Any(x => x.ServiceType == (int)RaldanorServiceType.Hira))
                         {
-                            if (raldanorPatients.Any(x => x.ServiceType == 1))
+                            if (raldanorPatients.Any(x => x.ServiceType == (int)RaldanorServiceType.Raldanor))
                             {
                                 _response.IsRegistered = true;
                                 _response.RegisteredServices = new[]
@@ -134,7 +134,7 @@ namespace QuavaLia.Operator
                                     { EnumUtil<RaldanorServiceType>.GetEnumDescription(RaldanorServiceType.Hira) };
                             }
                         }
-                        else if (raldanorPatients.Any(x => x.ServiceType == 1))
+                        else if (raldanorPatients.Any(x => x.ServiceType == (int)RaldanorServiceType.Raldanor))
                         {
                             _response.IsRegistered = true;
                             _response.RegisteredServices = new[]

@@ -143,7 +143,7 @@ namespace QuavaLia.Operator
                     raldanorPatient.PatientId = raldanorApiRegisterPatientResponse.RaldanorPatientId;
                     raldanorPatient.ChartNo = patient.CNo;
                     raldanorPatient.HospitalId = targetHospital.HospitalId;
-                    raldanorPatient.ServiceType = 0;
+                    raldanorPatient.ServiceType = (int)RaldanorServiceType.Hira;
 
                     _raldanorPatientService.SavePatient(raldanorPatient);
 

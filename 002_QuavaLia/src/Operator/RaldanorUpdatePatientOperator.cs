@@ -135,7 +135,7 @@ namespace QuavaLia.Operator
                         PatientId = raldanorSelectedPatient.PatientId,
                         Name = kmsService.Encrypt(credential, selectedPatient.Name),
                         MobilePhoneNo = kmsService.Encrypt(credential, phoneNumber),
-                        RegistrationNumber = raldanorSelectedPatient.ServiceType == 0 ? kmsService.Encrypt(credential, selectedPatient.PRegi.Replace("-", "").Replace(" ", "")) : null,
+                        RegistrationNumber = raldanorSelectedPatient.ServiceType == (int)Const.Enums.RaldanorServiceType.Hira ? kmsService.Encrypt(credential, selectedPatient.PRegi.Replace("-", "").Replace(" ", "")) : null,
                         ServiceType = (Const.Enums.RaldanorServiceType)raldanorSelectedPatient.ServiceType
                     };
 
