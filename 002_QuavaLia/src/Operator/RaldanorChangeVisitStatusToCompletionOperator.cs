@@ -82,8 +82,8 @@ namespace QuavaLia.Operator
                     _response.Result = false;
                     _response.ErrorMessage = "RaldanorVisit not exists. "
                         + "ChartNo:" + _request.ChartNo + ", "
-                        + $"{"VisitDate"}:{_request.VisitDate ?? DateTime.Today}, "
-                        + $"{"VisitNo"}:{_request.VisitNo}";
+                        + $"{nameof(_request.VisitDate)}:{_request.VisitDate ?? DateTime.Today}, "
+                        + $"{nameof(_request.VisitNo)}:{_request.VisitNo}";
                     LogService.Instance.WriteLog(_response.ErrorMessage ?? string.Empty);
                     return;
                 }

@@ -155,7 +155,7 @@ namespace QuavaLia.Operator
                         //get respose
                         response = raldanorApi.GetRegistrationNumberOmittedPatient(request);
                         RaldanorApiGetRegistrationNumberOmittedPatientResponse raldanorApiGetRegistrationNumberOmittedPatientResponse = JsonConvert.DeserializeObject<RaldanorApiGetRegistrationNumberOmittedPatientResponse>(response.ToString());
-                        LogService.Instance.WriteLog($"{"Raldanor API Response : Success"}{Environment.NewLine}{response.ToString(Formatting.Indented)}");
+                        LogService.Instance.WriteLog($"Raldanor API Response : Success{Environment.NewLine}{response.ToString(Formatting.Indented)}");
 
                         if (object.Equals(raldanorApiGetRegistrationNumberOmittedPatientResponse, null) || raldanorApiGetRegistrationNumberOmittedPatientResponse.Patients == null || !raldanorApiGetRegistrationNumberOmittedPatientResponse.Patients.Any())
                         {
@@ -257,7 +257,7 @@ namespace QuavaLia.Operator
                         try
                         {
                             response = raldanorApi.BulkUpdatePatientRegistrationNumber(raldanorApiBulkUpdateRegistrationNumberRequest);
-                            LogService.Instance.WriteLog($"{"Raldanor API Response : Success"}{Environment.NewLine}{response.ToString(Formatting.Indented)}");
+                            LogService.Instance.WriteLog($"Raldanor API Response : Success{Environment.NewLine}{response.ToString(Formatting.Indented)}");
                         }
                         catch (Exception ex)
                         {

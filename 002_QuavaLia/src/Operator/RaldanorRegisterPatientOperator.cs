@@ -136,7 +136,7 @@ namespace QuavaLia.Operator
                     //get respose
                     JObject response = raldanorApi.RegisterPatient(raldanorApiRegisterPatientRequest);
                     RaldanorApiRegisterPatientResponse raldanorApiRegisterPatientResponse = JsonConvert.DeserializeObject<RaldanorApiRegisterPatientResponse>(response.ToString());
-                    LogService.Instance.WriteLog($"{"Raldanor API Response : Success"}{Environment.NewLine}{response.ToString(Formatting.Indented)}");
+                    LogService.Instance.WriteLog($"Raldanor API Response : Success{Environment.NewLine}{response.ToString(Formatting.Indented)}");
 
                     //set response
                     var raldanorPatient = _raldanorPatientService.CreateRaldanorPatient();

@@ -99,9 +99,9 @@ namespace QuavaLia.Workflow
                 LogService.Instance.WriteLog(string.Empty +
                     "RaldanorVisit not exists. hospitalNo : " + hospitalNo + ", " +
                     "chartNo : " + chartNo + ", " +
-                    string.Format("{0} : {1:yyyy-MM-dd}, ", "visitDate", visitDate) +
-                    string.Format("{0} : {1}", "visitNo", visitNo) +
-                    string.Format("{0} : {1}", "serviceType", serviceType)
+                    string.Format("{0} : {1:yyyy-MM-dd}, ", nameof(visitDate), visitDate) +
+                    string.Format("{0} : {1}", nameof(visitNo), visitNo) +
+                    string.Format("{0} : {1}", nameof(serviceType), serviceType)
                 );
                 return null;
             }
@@ -118,9 +118,9 @@ namespace QuavaLia.Workflow
                     LogService.Instance.WriteLog(string.Empty +
                         "RaldanorVisit found. hospitalNo : " + hospitalNo + ", " +
                         "chartNo : " + chartNo + ", " +
-                        string.Format("{0} : {1:yyyy-MM-dd}, ", "visitDate", visitDate) +
-                        string.Format("{0} : {1}", "visitNo", visitNo) +
-                        string.Format("{0} : {1}", "serviceType", serviceType)
+                        string.Format("{0} : {1:yyyy-MM-dd}, ", nameof(visitDate), visitDate) +
+                        string.Format("{0} : {1}", nameof(visitNo), visitNo) +
+                        string.Format("{0} : {1}", nameof(serviceType), serviceType)
                     );
 
                     return visit;
@@ -130,9 +130,9 @@ namespace QuavaLia.Workflow
             LogService.Instance.WriteLog(string.Empty +
                 "RaldanorVisit not found. hospitalNo : " + hospitalNo + ", " +
                 "chartNo : " + chartNo + ", " +
-                string.Format("{0} : {1:yyyy-MM-dd}, ", "visitDate", visitDate) +
-                string.Format("{0} : {1}", "visitNo", visitNo) +
-                string.Format("{0} : {1}", "serviceType", serviceType)
+                string.Format("{0} : {1:yyyy-MM-dd}, ", nameof(visitDate), visitDate) +
+                string.Format("{0} : {1}", nameof(visitNo), visitNo) +
+                string.Format("{0} : {1}", nameof(serviceType), serviceType)
             );
 
             // Visits exist but none has a patient in this hospital for the service type.
@@ -151,8 +151,8 @@ namespace QuavaLia.Workflow
             {
                 LogService.Instance.WriteLog(string.Format("Jso not exists. ") +
                     "ChartNo:" + visit.ChartNo + ", " +
-                    string.Format("{0}:{1:yyyy-MM-dd}, ", "VisitDate", visit.VisitDate.GetValueOrDefault(DateTime.Today)) +
-                    string.Format("{0}:{1}", "VisitNo", visit.VisitNo)
+                    string.Format("{0}:{1:yyyy-MM-dd}, ", nameof(visit.VisitDate), visit.VisitDate.GetValueOrDefault(DateTime.Today)) +
+                    string.Format("{0}:{1}", nameof(visit.VisitNo), visit.VisitNo)
                 );
                 return false;
             }
