@@ -195,14 +195,14 @@ namespace QuavaLia.Operator
                         // An exam result is added once for every code pair whose prefix starts its
                         // CgCode, so codes that overlap send duplicates; a blank CgCode matches
                         // none.
-                        foreach (Tuple<string, string> PairCode in ExamCode.RaldanorCodeMatching.Where(x => !string.IsNullOrWhiteSpace(oneTr.CgCode) && oneTr.CgCode.StartsWith(x.Item1)))
+                        foreach (Tuple<string, string> pairCode in ExamCode.RaldanorCodeMatching.Where(x => !string.IsNullOrWhiteSpace(oneTr.CgCode) && oneTr.CgCode.StartsWith(x.Item1)))
                         {
                             if (!string.IsNullOrWhiteSpace(oneTr.SRes1) || !string.IsNullOrWhiteSpace(oneTr.MRes))
                             {
                                 apiRequest.LabTestResultList.Add(new RaldanorLabTestResult
                                 {
                                     CgCode = oneTr.CgCode,
-                                    RaldanorCode = PairCode.Item2,
+                                    RaldanorCode = pairCode.Item2,
                                     OrderDate = jso.JsDate.ToString("yyyyMMdd"),
                                     Result = string.IsNullOrWhiteSpace(oneTr.SRes1) ? oneTr.MRes : oneTr.SRes1
                                 });

@@ -22,14 +22,14 @@ namespace QuavaLia.Operator
         private RaldanorCommonResponse _response;
 
         private HosInfoService _hosInfoService;
-        private UserInfoService _userInfoSevice;
+        private UserInfoService _userInfoService;
 
         public TelnoNixOperator()
         {
             _needResponse = false;
 
             _hosInfoService = new HosInfoService();
-            _userInfoSevice = new UserInfoService();
+            _userInfoService = new UserInfoService();
         }
 
         public override void Execute()
@@ -62,7 +62,7 @@ namespace QuavaLia.Operator
                     return;
                 }
 
-                UserInfo userInfo = _userInfoSevice.GetUserInfo(_request.UserId);
+                UserInfo userInfo = _userInfoService.GetUserInfo(_request.UserId);
                 if (userInfo == null)
                 {
                     _response.Result = false;

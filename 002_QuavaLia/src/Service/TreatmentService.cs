@@ -25,12 +25,12 @@ namespace QuavaLia.Service
         public IEnumerable<Treatment> GetTreatmentList(int year, int receiptNo)
         {
             IEnumerable<Tr> tros = _troDao.GetTrList(year, receiptNo);
-            IEnumerable<TrEtc> tretccs = _tretcoDao.GetTrEtcList(year, receiptNo);
+            IEnumerable<TrEtc> tretcos = _tretcoDao.GetTrEtcList(year, receiptNo);
             IEnumerable<SutakCode> sutakcodes = _sutakcodeoDao.GetSutakList(year, receiptNo);
 
             // These are inner joins: a key that repeats in one table repeats the result, so two
             // TrEtc rows for one Tr give two Treatments.
-            return tros.Join(tretccs,
+            return tros.Join(tretcos,
                 tro => new { tro.WNo, tro.ONo },
                 tretco => new { tretco.WNo, tretco.ONo },
                 (tro, tretco) => new { tro, tretco })

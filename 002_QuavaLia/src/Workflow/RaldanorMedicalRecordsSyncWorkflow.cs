@@ -20,7 +20,7 @@ namespace QuavaLia.Workflow
 
         public readonly RaldanorHospitalService _raldanorHospitalService = new RaldanorHospitalService();
         public readonly RaldanorUserService _raldanorUserService = new RaldanorUserService();
-        public readonly RaldanorPatientService _RaldanorPatientService = new RaldanorPatientService();
+        public readonly RaldanorPatientService _raldanorPatientService = new RaldanorPatientService();
         public readonly RaldanorVisitService _raldanorVisitService = new RaldanorVisitService();
 
         public readonly JsoService _jsService = new JsoService();
@@ -47,7 +47,7 @@ namespace QuavaLia.Workflow
 
                 // A chart number can map to one patient per service type, so only the one for the
                 // requested service is used.
-                var raldanorPatient = _RaldanorPatientService.GetPatientsByChartNo(raldanorHospital.HospitalId, chartNo).FirstOrDefault(x => x.ServiceType == (int)serviceType);
+                var raldanorPatient = _raldanorPatientService.GetPatientsByChartNo(raldanorHospital.HospitalId, chartNo).FirstOrDefault(x => x.ServiceType == (int)serviceType);
                 if (Equals(raldanorPatient, null))
                 {
                     LogService.Instance.WriteLog(string.Format("RaldanorPatient not exists. hospitalNo : {0}, chartNo : {1}", hospitalNo, chartNo));
@@ -112,7 +112,7 @@ namespace QuavaLia.Workflow
             {
                 // 서비스 종류별로 다를 수 있으므로 병원 ID와 서비스로 환자조회 후
                 // 방문 번호가 있는것을 저장후 리턴한다.
-                var existsPatient = _RaldanorPatientService.GetPatientsByPatientId(raldanorHospital.HospitalId, visit.PatientId).Any(x => x.ServiceType == visit.ServiceType);
+                var existsPatient = _raldanorPatientService.GetPatientsByPatientId(raldanorHospital.HospitalId, visit.PatientId).Any(x => x.ServiceType == visit.ServiceType);
                 if (existsPatient)
                 {
                     LogService.Instance.WriteLog(string.Empty +

@@ -132,14 +132,14 @@ namespace QuavaLia.Workflow
                 var bstList = _bstService.GetBst(chartNo, beginDate, endDate);
                 // The outer loop runs over the code mapping, so one reading matched under several
                 // codes is sent once per code.
-                foreach (var dic in BloodSugarTest.RaldanorCodeMatching)
+                foreach (var bstCode in BloodSugarTest.RaldanorCodeMatching)
                 {
-                    foreach (var bst in _bstService.GetMatchedBst(bstList, dic.Value))
+                    foreach (var bst in _bstService.GetMatchedBst(bstList, bstCode.Value))
                     {
                         result.Add(new RaldanorLabTestResult
                         {
                             CgCode = null,
-                            RaldanorCode = dic.Key,
+                            RaldanorCode = bstCode.Key,
                             OrderDate = Convert.ToDateTime(bst.InDate).ToString("yyyyMMdd"),
                             Result = bst.ReadingValue
                         });
@@ -242,7 +242,7 @@ namespace QuavaLia.Workflow
                     {
                         // Matches by prefix, so one CgCode can match several mapping entries and
                         // add one result for each.
-                        foreach (var dccd in ExamCode.RaldanorCodeMatching
+                        foreach (var pairCode in ExamCode.RaldanorCodeMatching
                             .Where(x =>
                                 !string.IsNullOrWhiteSpace(oneTr.CgCode) &&
                                 oneTr.CgCode.StartsWith(x.Item1)))
@@ -253,7 +253,7 @@ namespace QuavaLia.Workflow
                                 result.Add(new RaldanorLabTestResult
                                 {
                                     CgCode = oneTr.CgCode,
-                                    RaldanorCode = dccd.Item2,
+                                    RaldanorCode = pairCode.Item2,
                                     OrderDate = jso.JsDate.ToString("yyyyMMdd"),
                                     Result = string.IsNullOrWhiteSpace(oneTr.SRes1) ? oneTr.MRes : oneTr.SRes1
                                 });

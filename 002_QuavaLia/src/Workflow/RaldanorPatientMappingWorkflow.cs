@@ -695,11 +695,11 @@ namespace QuavaLia.Workflow
             var patientList = _patientService.GetPatients(patient.Name, patient.PRegi)
                 .Where(x => x.CNo.Equals(patient.CNo) == false && alreadyMappedChartNoList.Contains(x.CNo) == false).ToList();
             
-            foreach (var patient2 in patientList)
+            foreach (var samePatient in patientList)
             {
                 try
                 {
-                    if (_raldanorPatientService.GetPatientsByChartNo(raldanorPatient.HospitalId, patient2.CNo)
+                    if (_raldanorPatientService.GetPatientsByChartNo(raldanorPatient.HospitalId, samePatient.CNo)
                         .Any(x => x.ServiceType == raldanorPatient.ServiceType))
                     {
                         continue;
@@ -708,7 +708,7 @@ namespace QuavaLia.Workflow
                     //ALROMEX DB Save
                     var raldanorPatientMap = _raldanorPatientService.CreateRaldanorPatient();
                     raldanorPatientMap.PatientId = raldanorPatient.PatientId;
-                    raldanorPatientMap.ChartNo = patient2.CNo;
+                    raldanorPatientMap.ChartNo = samePatient.CNo;
                     raldanorPatientMap.HospitalId = raldanorPatient.HospitalId;
                     raldanorPatientMap.ServiceType = raldanorPatient.ServiceType;
                     // A failed save is logged, but the success line below is still written for the
@@ -722,7 +722,7 @@ namespace QuavaLia.Workflow
                 }
                 catch
                 {
-                    LogService.Instance.WriteLog($"Save RaldanorPatient : Fail. ChartNo : {patient2.CNo}, PatientId : {raldanorPatient.PatientId}");
+                    LogService.Instance.WriteLog($"Save RaldanorPatient : Fail. ChartNo : {samePatient.CNo}, PatientId : {raldanorPatient.PatientId}");
                 }
             }
         }
