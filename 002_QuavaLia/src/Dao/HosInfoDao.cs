@@ -32,8 +32,7 @@ WHERE
 
         public IEnumerable<HosInfo> GetAll()
         {
-            var result =
-                QueryFactory.Get<HosInfo>(
+            return QueryFactory.Get<HosInfo>(
 @"
 SELECT
     yoyangnum
@@ -44,7 +43,6 @@ SELECT
 FROM
     " + _tableName + @"
 ");
-            return result;
         }
     }
 }

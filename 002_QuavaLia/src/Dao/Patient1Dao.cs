@@ -26,12 +26,9 @@ WHERE
     CNO = " + FormatUtil.QuotedString(chartNo) + @"
 ;";
 
-            var patient =
-                QueryFactory
+            return QueryFactory
                 .Get<Patient1>(query)
                 .SingleOrDefault();
-
-            return patient;
         }
 
         public IEnumerable<Patient1> GetByMobileNo(string mobileNo)
@@ -53,10 +50,8 @@ WHERE
     OR TEL2 = " + FormatUtil.QuotedString(FormatUtil.GetMobileNumberWithSeperator(mobileNoWithoutDigit, '/')) + @"
 ;";
 
-            var patient =
-                QueryFactory
+            return QueryFactory
                 .Get<Patient1>(query);
-            return patient;
         }
     }
 }

@@ -11,8 +11,7 @@ namespace QuavaLia.Dao
         private readonly string _tableName = "raldanor_hospital";
         public IEnumerable<RaldanorHospital> GetAll()
         {
-            var result =
-                QueryFactory.Get<RaldanorHospital>(@"
+            return QueryFactory.Get<RaldanorHospital>(@"
 SELECT
     *
 FROM
@@ -21,13 +20,11 @@ ORDER BY Id DESC
 ;
 "
 );
-            return result;
         }
 
         public IEnumerable<RaldanorHospital> Get(long id)
         {
-            var result =
-                QueryFactory.Get<RaldanorHospital>(
+            return QueryFactory.Get<RaldanorHospital>(
 @"
 SELECT
     *
@@ -36,13 +33,11 @@ FROM
 WHERE
     id = " + FormatUtil.QuotedString(id) + @"
 ;");
-            return result;
         }
 
         public IEnumerable<RaldanorHospital> Get(string hospitalNo)
         {
-            var result =
-                QueryFactory.Get<RaldanorHospital>(
+            return QueryFactory.Get<RaldanorHospital>(
 @"
 SELECT
     *
@@ -51,7 +46,6 @@ FROM
 WHERE
     hospital_no = " + FormatUtil.QuotedString(hospitalNo) + @"
 ;");
-            return result;
         }
 
         public long Insert(RaldanorHospital entity)

@@ -28,8 +28,7 @@ WHERE
 
         public IEnumerable<RaldanorPatient> GetAll(string hospitalId)
         {
-            var result =
-                QueryFactory.Get<RaldanorPatient>(
+            return QueryFactory.Get<RaldanorPatient>(
 @"
 SELECT
     *
@@ -38,13 +37,11 @@ FROM
 WHERE
     hospital_id = " + FormatUtil.QuotedString(hospitalId) + @"
 ;");
-            return result;
         }
 
         public IEnumerable<RaldanorPatient> GetAllByChartNo(string hospitalId, string chartNo)
         {
-            var result =
-                QueryFactory.Get<RaldanorPatient>(
+            return QueryFactory.Get<RaldanorPatient>(
 @"
 SELECT
     *
@@ -54,13 +51,11 @@ WHERE
     hospital_id = " + FormatUtil.QuotedString(hospitalId) + @"
     AND chart_no = " + FormatUtil.QuotedString(chartNo) + @"
 ;");
-            return result;
         }
 
         public IEnumerable<RaldanorPatient> GetAllByPatientId(string hospitalId, string patientId)
         {
-            var result =
-                QueryFactory.Get<RaldanorPatient>(
+            return QueryFactory.Get<RaldanorPatient>(
 @"
 SELECT
     *
@@ -70,7 +65,6 @@ WHERE
     hospital_id = " + FormatUtil.QuotedString(hospitalId) + @"
     AND patient_id = " + FormatUtil.QuotedString(patientId) + @"
 ");
-            return result;
         }
 
         public long Insert(RaldanorPatient entity)

@@ -12,8 +12,7 @@ namespace QuavaLia.Dao
 
         public IEnumerable<RaldanorUser> Get(long id)
         {
-            var result =
-                QueryFactory.Get<RaldanorUser>(
+            return QueryFactory.Get<RaldanorUser>(
 @"
 SELECT
     *
@@ -22,13 +21,11 @@ FROM
 WHERE
     id = " + FormatUtil.QuotedString(id) + @"
 ;");
-            return result;
         }
 
         public IEnumerable<RaldanorUser> GetAll(string hospitalId)
         {
-            var result =
-                QueryFactory.Get<RaldanorUser>(
+            return QueryFactory.Get<RaldanorUser>(
 @"
 SELECT
     *
@@ -38,13 +35,11 @@ WHERE
     hospital_id = " + FormatUtil.QuotedString(hospitalId) + @"
 "
 );
-            return result;
         }
 
         public IEnumerable<RaldanorUser> Get(string hospitalId, string ysrUserId)
         {
-            var result =
-                QueryFactory.Get<RaldanorUser>(
+            return QueryFactory.Get<RaldanorUser>(
 @"
 SELECT
     *
@@ -54,7 +49,6 @@ WHERE
     ysr_user_id = " + FormatUtil.QuotedString(ysrUserId) + @"
     AND hospital_id = " + FormatUtil.QuotedString(hospitalId) + @"
 ;");
-            return result;
         }
 
         public long Insert(RaldanorUser entity)

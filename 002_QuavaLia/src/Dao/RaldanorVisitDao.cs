@@ -29,8 +29,7 @@ WHERE
 
         public IEnumerable<RaldanorVisit> GetAll(string chartNo, DateTime visitDate, int visitNo)
         {
-            var result =
-                QueryFactory.Get<RaldanorVisit>(
+            return QueryFactory.Get<RaldanorVisit>(
 string.Format(@"
 SELECT
     *
@@ -44,7 +43,6 @@ WHERE
     , FormatUtil.QuotedString(chartNo)
     , FormatUtil.QuotedString(visitDate, false)
     , visitNo));
-            return result;
         }
 
         public long Insert(RaldanorVisit entity)

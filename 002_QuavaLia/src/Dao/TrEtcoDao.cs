@@ -24,15 +24,13 @@ WHERE
 ORDER BY ONO ASC
 ;", _tableName, year, receiptNo);
 
-            var data =
-                QueryFactory
+            return QueryFactory
                 .Get<TrEtc>(query)
                 .Select((x) =>
                 {
                     x.Year = year;
                     return x;
                 });
-            return data;
         }
     }
 }

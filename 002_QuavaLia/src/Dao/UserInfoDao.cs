@@ -24,11 +24,8 @@ WHERE
     userid = " + FormatUtil.QuotedString(userId) + @"
 ;";
 
-            var results =
-                QueryFactory
+            return QueryFactory
                 .Get<UserInfo>(query);
-
-            return results;
         }
     }
 }

@@ -90,7 +90,7 @@ namespace QuavaLia.Operator
 
                 // The sync is started and never awaited: its result and any exception stay on that
                 // task, and the connection closes before it finishes.
-                Task<bool> SyncRecords = Task.Run(() =>
+                Task.Run(() =>
                 {
                     return _medicalRecordsSyncWorkflow.SyncMedicalRecords(raldanorUser, visit);
                 });
