@@ -136,7 +136,7 @@ namespace QuavaLia.Operator
                                 break;
                         }
                     }
-                    LogService.Instance.WriteLog(string.Format($"RaldanorPatient's Service Type : {Enum.Parse(typeof(RaldanorServiceType), targetRaldanorPatient.ServiceType.ToString())}"));
+                    LogService.Instance.WriteLog($"RaldanorPatient's Service Type : {Enum.Parse(typeof(RaldanorServiceType), targetRaldanorPatient.ServiceType.ToString())}");
                     LogService.Instance.WriteLog($"Patient Page Url : {url}");
                     
                     _raldanorUserService.UpdateUserToken(targetUser);

@@ -149,7 +149,7 @@ namespace QuavaLia.Workflow
             // With no matching Jso there is nothing to send, so the API is not called.
             if (Equals(jso, null))
             {
-                LogService.Instance.WriteLog(string.Format("Jso not exists. ") +
+                LogService.Instance.WriteLog("Jso not exists. " +
                     "ChartNo:" + visit.ChartNo + ", " +
                     string.Format("{0}:{1:yyyy-MM-dd}, ", nameof(visit.VisitDate), visit.VisitDate.GetValueOrDefault(DateTime.Today)) +
                     string.Format("{0}:{1}", nameof(visit.VisitNo), visit.VisitNo)

@@ -81,7 +81,7 @@ namespace QuavaLia.Workflow
             // 반환할 나의 검사결과가 없다면 종료
             if (!labTestResults.Any())
             {
-                LogService.Instance.WriteLog(string.Format("Medical Test Results not exists. ") +
+                LogService.Instance.WriteLog("Medical Test Results not exists. " +
                                              $"{nameof(chartNo)}" + $" : {chartNo}, " +
                                              $"{nameof(beginDate)}" + $" : {beginDate:yyyyMMdd}, " +
                                              $"{nameof(endDate)}" + $" : {endDate:yyyyMMdd}");
@@ -90,7 +90,7 @@ namespace QuavaLia.Workflow
                 return true;
             }
 
-            LogService.Instance.WriteLog(string.Format($"Medical Test Results Total Count : {labTestResults.Count}"));
+            LogService.Instance.WriteLog($"Medical Test Results Total Count : {labTestResults.Count}");
 
             // 닥터바이스 연동
             _raldanorUserService.UpdateUserToken(raldanorUser);
@@ -114,7 +114,7 @@ namespace QuavaLia.Workflow
             }
             catch (Exception ex)
             {
-                LogService.Instance.WriteLog(string.Format("Raldanor API Response : Error"), ex);
+                LogService.Instance.WriteLog("Raldanor API Response : Error", ex);
 
                 return false;
             }
@@ -153,7 +153,7 @@ namespace QuavaLia.Workflow
                 LogService.Instance.WriteLog(string.Empty, ex);
             }
 
-            LogService.Instance.WriteLog(string.Format($"Bst Result Count : {result.Count}"));
+            LogService.Instance.WriteLog($"Bst Result Count : {result.Count}");
             return result;
         }
 
@@ -221,7 +221,7 @@ namespace QuavaLia.Workflow
                 LogService.Instance.WriteLog(string.Empty, ex);
             }
 
-            LogService.Instance.WriteLog(string.Format($"Vital Sign Result Count : {result.Count}"));
+            LogService.Instance.WriteLog($"Vital Sign Result Count : {result.Count}");
             return result;
         }
 
@@ -267,7 +267,7 @@ namespace QuavaLia.Workflow
                 LogService.Instance.WriteLog(string.Empty, ex);
             }
 
-            LogService.Instance.WriteLog(string.Format($"Lab Test Result Count : {result.Count}"));
+            LogService.Instance.WriteLog($"Lab Test Result Count : {result.Count}");
             return result;
         }
     }
