@@ -111,7 +111,7 @@ namespace QuavaLia.Tests
             var line = NewLine("YSRChrome", before);
             StringAssert.StartsWith("\"2\" \"https://dev-web-clinic-admin-signup.service.example?postNo=06000&", line);
             StringAssert.Contains("&emr=elsatec&", line);
-            StringAssert.Contains("&ykihoNo=11100011&", line);
+            StringAssert.Contains("&ykihoNo=" + Hospital + "&", line);
             StringAssert.EndsWith("&loginId=ysr01&userName=%ea%b9%80%ec%9d%98%ec%82%ac\" \"닥터바이스 회원가입\" \"Raldanor\"", line);
         }
 
@@ -151,7 +151,7 @@ namespace QuavaLia.Tests
         {
             var before = Recorded("TPatientVerification").Count;
             Send(new { command = "RaldanorExecutePatientVerification", HospitalNo = Hospital, UserId = "ysr01", ChartNo = "QC001", NextProcess = "RaldanorOpenPatientPage", VisitDate = Day(Today), VisitNo = 9001 });
-            Assert.That(NewLine("TPatientVerification", before), Is.EqualTo($"\"11100011\" \"ysr01\" \"QC001\" \"1\" \"RaldanorOpenPatientPage\" \"{Day(Today)}\" \"9001\""));
+            Assert.That(NewLine("TPatientVerification", before), Is.EqualTo($"\"{Hospital}\" \"ysr01\" \"QC001\" \"1\" \"RaldanorOpenPatientPage\" \"{Day(Today)}\" \"9001\""));
         }
 
         [Test]

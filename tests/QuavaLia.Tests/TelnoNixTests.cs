@@ -11,7 +11,7 @@ namespace QuavaLia.Tests
         [Test]
         public void UserInfoDao_GetAll_ListsTheUsersNotDeniedByName()
         {
-            var ours = new UserInfoDao().GetAll().Where(u => u.YoyangNum == "11100011").ToList();
+            var ours = new UserInfoDao().GetAll().Where(u => u.YoyangNum == Agent.Hospital).ToList();
             Assert.That(ours.Select(u => u.UserId), Is.EqualTo(new[] { "ysr01", "ysr05", "ysr02" }));   // 김의사, 박간호, 이휴면; 최차단 is denied
             Assert.That(ours[0].UName, Is.EqualTo("김의사"));
             Assert.That(ours[0].Doctor, Is.EqualTo(1));
