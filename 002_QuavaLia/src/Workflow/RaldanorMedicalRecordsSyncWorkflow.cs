@@ -23,8 +23,8 @@ namespace QuavaLia.Workflow
         public readonly RaldanorPatientService _raldanorPatientService = new RaldanorPatientService();
         public readonly RaldanorVisitService _raldanorVisitService = new RaldanorVisitService();
 
-        public readonly JsoService _jsService = new JsoService();
-        public readonly DisoService _disService = new DisoService();
+        public readonly JsoService _jsoService = new JsoService();
+        public readonly DisoService _disoService = new DisoService();
         public readonly TreatmentService _treatmentService = new TreatmentService();
 
         #endregion
@@ -145,7 +145,7 @@ namespace QuavaLia.Workflow
         public bool SyncMedicalRecords(RaldanorUser user, RaldanorVisit visit)
         {
             // JSO 조회
-            var jso = _jsService.GetJso(visit.ChartNo, visit.VisitDate.GetValueOrDefault(DateTime.Today), visit.VisitNo);
+            var jso = _jsoService.GetJso(visit.ChartNo, visit.VisitDate.GetValueOrDefault(DateTime.Today), visit.VisitNo);
             // With no matching Jso there is nothing to send, so the API is not called.
             if (Equals(jso, null))
             {
@@ -196,7 +196,7 @@ namespace QuavaLia.Workflow
         private RaldanorMedicalRecordDto GetRaldanorMedicalRecord(Jso js)
         {
             // Diagnoses and treatments are keyed by the Jso's Year and WNo, not by chart number.
-            var diso = _disService.GetDiso(js.Year, js.WNo);
+            var diso = _disoService.GetDiso(js.Year, js.WNo);
             var treatments = _treatmentService.GetTreatmentList(js.Year, js.WNo);
             var dto = new RaldanorMedicalRecordDto
             {
