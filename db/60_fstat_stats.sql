@@ -1,4 +1,4 @@
--- FStat statistics (issue 6, 006 FStatSearchCls): the tables the statistics' SQL reads, the per-year
+-- FStat statistics (006 FStatSearchCls): the tables the statistics' SQL reads, the per-year
 -- tables (made by dba.fstat_make_year(y) for a given year), and PostgreSQL forms of the SQL Anywhere
 -- functions and the clinic's own functions that the given SQL calls in PostgreSQL mode.
 SET search_path = dba, public;
