@@ -1,4 +1,4 @@
-// 퇴원환자수입통계 figures (issue 22), on their own year (2018) and patient prefix (HD).
+// 퇴원환자수입통계 figures, on their own year (2018) and patient prefix (HD).
 using System;
 using System.Data;
 using System.Linq;

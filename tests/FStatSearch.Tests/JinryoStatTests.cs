@@ -1,4 +1,4 @@
-// FStat 진료통계 (survey §2.3 rows 17–32) as the FStatCtrl forms run them: StatQueryCom.MakeQuery /
+// FStat 진료통계 as the FStatCtrl forms run them: StatQueryCom.MakeQuery /
 // MakeQuerySub1 / MakeQuerySub2 with the drill-down keys the managers expect, over visits of 2022 and
 // patients JA… whose totals the tests know.
 using System;

@@ -1,4 +1,4 @@
-// 월별세무통계 figures (issue 22), on their own year (2011) and patient prefix (HG).
+// 월별세무통계 figures, on their own year (2011) and patient prefix (HG).
 using System;
 using System.Data;
 using C1.Win.C1FlexGrid;

@@ -136,7 +136,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         CollectionAssert.AreEquivalent(new[] { "FS1", "FS2" }, d.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["CNO"])).Where(x => x != "합계" && x != "").ToArray());
     }
 
-    // M + S of a manager written for this issue: DRG 통계 by DRG number, then the statements of one DRG.
+    // M + S of ChungguDRGManager: DRG 통계 by DRG number, then the statements of one DRG.
     [Test]
     public void DrgClaims_ByDrgNumberThenStatements()
     {

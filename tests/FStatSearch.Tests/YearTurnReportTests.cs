@@ -1,4 +1,4 @@
-// Issue 22's mends of the 경영보고서 (ManageDay/ManageWeek) and 보건소통계 (PersonNewPublicHealthCenter) managers, as
+// The 경영보고서 (ManageDay/ManageWeek) and 보건소통계 (PersonNewPublicHealthCenter) managers, as
 // FStat runs them (StatQueryCom.MakeRep / MakeQuery), over visits and stays of doctor medoc1 around a year's turn.
 using System;
 using System.Data;
