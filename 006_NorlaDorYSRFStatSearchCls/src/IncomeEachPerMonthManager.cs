@@ -696,8 +696,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                     try
                     {
                         aTsunabo.SetValue(IncomeEachPerMonthInfoList.CHUNGGU,
-                           Convert.ToString(Convert.ToDouble(Convert.ToDouble(aTsunabo.GetValue(IncomeEachPerMonthInfoList.CHUNGGU)) +
-                           Convert.ToDouble(aItem["CHUNGGU"]))));
+                           Convert.ToString(Convert.ToDouble(aTsunabo.GetValue(IncomeEachPerMonthInfoList.CHUNGGU)) +
+                           Convert.ToDouble(aItem["CHUNGGU"])));
                     }
                     catch (Exception)
                     {

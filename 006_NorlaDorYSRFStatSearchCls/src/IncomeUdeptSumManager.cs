@@ -141,7 +141,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				{
 					for(int i = 0 ; i < aReturn.Columns.Count ; i++)
 					{
-						DataColumn aColumn = (DataColumn)aReturn.Columns[i];
+						DataColumn aColumn = aReturn.Columns[i];
 						m_Grid.Cols[i].AllowEditing = false;
 						m_Grid.Cols[i].Visible = false;
 
@@ -178,7 +178,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						{
 							for(int j = 0 ; j < aColumnAuth.Rows.Count ; j++)
 							{
-								DataRow aRow = (DataRow)aColumnAuth.Rows[j];
+								DataRow aRow = aColumnAuth.Rows[j];
 
 								if(aRow["AUTH"].ToString() == "1" && aRow["COL"].ToString() == aColumn.ColumnName)
 								{

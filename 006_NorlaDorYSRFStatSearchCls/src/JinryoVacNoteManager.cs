@@ -117,7 +117,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 				{
 					for (int i = 0; i < table.Columns.Count; i++)
 					{
-						DataColumn dc = (DataColumn)table.Columns[i];
+						DataColumn dc = table.Columns[i];
 
 						m_Grid.Cols[i].AllowEditing = false;
 						m_Grid.Cols[i].Caption = dc.Caption;
@@ -139,7 +139,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						{
 							for (int j = 0; j < dtAuth.Rows.Count; j++)
 							{
-								DataRow dr = (DataRow)dtAuth.Rows[j];
+								DataRow dr = dtAuth.Rows[j];
 
 								if (dr["AUTH"].ToString() == "1" && dr["COL"].ToString()== dc.ColumnName)
 								{

@@ -419,12 +419,12 @@ namespace NorlaDor.YSR.FStatSearchCls
                     m_PersonJsPrescriptionInfoList.DataTable.Rows.Add(dtNewRow);
                     // arrIndex tracks the number of day rows added so far, so arrIndex - 1 is the
                     // current day's row.
-                    info = (UBDataRowInfo)m_PersonJsPrescriptionInfoList.GetItem(arrIndex);
+                    info = m_PersonJsPrescriptionInfoList.GetItem(arrIndex);
                     arrIndex++;
                 }
                 else
                 {
-                    info = (UBDataRowInfo)m_PersonJsPrescriptionInfoList.GetItem(arrIndex - 1);
+                    info = m_PersonJsPrescriptionInfoList.GetItem(arrIndex - 1);
                     xTOTJINRYOBI += Convert.ToInt32(dr["TOTJINRYOBI"]);
                     xCHUNGGU += Convert.ToInt32(dr["CHUNGGU"]);
                     xBONGY += Convert.ToInt32(dr["BONGY"]);
@@ -444,7 +444,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             //합계 
             for (int i = 0; i < m_PersonJsPrescriptionInfoList.DataTable.Rows.Count; i++)
             {
-                UBDataRowInfo info = (UBDataRowInfo)m_PersonJsPrescriptionInfoList.GetItem(i);
+                UBDataRowInfo info = m_PersonJsPrescriptionInfoList.GetItem(i);
                 sumCNT += Convert.ToDouble( info.GetValue(PersonJsPrescriptionInfoList.CNT));
                 sumTOTJINRYOBI += Convert.ToDouble(info.GetValue(PersonJsPrescriptionInfoList.TOTJINRYOBI));
                 sumBONGY += Convert.ToDouble(info.GetValue(PersonJsPrescriptionInfoList.BONGY));
