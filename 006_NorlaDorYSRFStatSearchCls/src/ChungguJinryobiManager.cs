@@ -41,9 +41,9 @@ namespace NorlaDor.YSR.FStatSearchCls
 
         private void CombineQuery(string aQuery)
         {
-            double num = 0.0;
-            double num2 = 0.0;
-            double num3 = 0.0;
+            double jinryobiSum = 0.0;
+            double chungguSum = 0.0;
+            double boninSum = 0.0;
             DataRowCollection rows = YSRConnect.YSRExecuteFill(aQuery, "PATIENT").Rows;
             // The totals row is always added first so that GetItem(0) can update it after the
             // loop. The "0" strings are converted to Double by the typed columns.
@@ -93,17 +93,17 @@ namespace NorlaDor.YSR.FStatSearchCls
                         row3[ChungguJinryobiInfoList.ADMEDATE.ColumnName] = Convert.ToDateTime(row2["ADMEDATE"]).ToString("yyyy-MM-dd");
                     }
                 }
-                num += Convert.ToDouble(row2["JINRYOBI"]);
-                num2 += Convert.ToDouble(row2["CHUNGGU"]);
-                num3 += Convert.ToDouble(row2["BONIN"]);
+                jinryobiSum += Convert.ToDouble(row2["JINRYOBI"]);
+                chungguSum += Convert.ToDouble(row2["CHUNGGU"]);
+                boninSum += Convert.ToDouble(row2["BONIN"]);
                 this.m_ChungguJinryobiInfoList.DataTable.Rows.Add(row3);
             }
             // Overwrites the placeholder zeros in row 0 with the accumulated sums. For example,
             // two rows with JINRYOBI 12000 and 8000 give a total of 20000.
             UBDataRowInfo item = this.m_ChungguJinryobiInfoList.GetItem(0);
-            item.SetValue(ChungguJinryobiInfoList.JINRYOBI, Convert.ToString(num));
-            item.SetValue(ChungguJinryobiInfoList.CHUNGGU, Convert.ToString(num2));
-            item.SetValue(ChungguJinryobiInfoList.BONGY, Convert.ToString(num3));
+            item.SetValue(ChungguJinryobiInfoList.JINRYOBI, Convert.ToString(jinryobiSum));
+            item.SetValue(ChungguJinryobiInfoList.CHUNGGU, Convert.ToString(chungguSum));
+            item.SetValue(ChungguJinryobiInfoList.BONGY, Convert.ToString(boninSum));
         }
 
         private void InitDataValue()
