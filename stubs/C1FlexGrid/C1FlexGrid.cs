@@ -229,7 +229,7 @@ namespace C1.Win.C1FlexGrid
         }
 
         public ColumnCollection Cols { get; private set; }
-        public new RowCollection Rows { get; private set; }
+        public RowCollection Rows { get; private set; }
         public AllowMergingEnum AllowMerging { get; set; }
         public bool AllowEditing { get; set; }
         public int DefaultColumnWidth { get; set; }
