@@ -445,7 +445,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                     // The loop runs once, unless the type is protection and isPsy is true. Then
                     // the first pass switches the table to the CGJ table, adds UNION ALL and
                     // raises the bound to 2, so a second, identical SELECT reads that table.
-                    int aCntxxxx = 1;
+                    int aSelectCount = 1;
                     
                     // The sub-query code is mapped to a table kind: "1" becomes 2, "2" becomes
                     // BOHUM, and any other code is used as its own number.
@@ -456,7 +456,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                     else  //  보험 and  보호
                         aCgNormalTable = YSRBohumTable.CGNormalTable(aStartYear.ToString(), Convert.ToInt32(m_SubQuery), m_Condi.UserId);
 
-                    for (int i = 1; i <= aCntxxxx; i++)
+                    for (int i = 1; i <= aSelectCount; i++)
                     {
                         // An empty UCODE is shown as ' ', which InitDataValue turns back into
                         // UCODE = '' when drilling down.
@@ -495,7 +495,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                                 if (i == 1)
                                 {
                                     aQuery += "UNION ALL ";
-                                    aCntxxxx++;
+                                    aSelectCount++;
                                 }
                             }
                         }
@@ -617,7 +617,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                 {
                     // The detail query uses the same table mapping and CGJ union loop as the
                     // per-code query above.
-                    int    aCntxx       = 1;
+                    int    aSelectCount = 1;
                     int    aSubQueryNum = 0;
 
                     if (m_SubQuery == "1")
@@ -630,7 +630,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                     aCgNormalTable = YSRBohumTable.CGNormalTable(aStartYear.ToString(), aSubQueryNum, m_Condi.UserId);
 
 
-                    for (int k = 1; k <= aCntxx; k++)
+                    for (int k = 1; k <= aSelectCount; k++)
                     {
 
                         aQuery += "SELECT CNO, UCODE, SERIAL, CARDNUM, PATIENT, (JINRYOBI + TOTUNDER100) AS JINRYOBI, (BONIN + BONINUNDER100)  AS BONIN, (CHUNGGU + CHUNGGUUNDER100) AS CHUNGGU ";
@@ -669,7 +669,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                                 if (k == 1)
                                 {
                                     aQuery += "UNION ALL ";
-                                    aCntxx++;
+                                    aSelectCount++;
                                 }
                             }
                         }
