@@ -51,7 +51,7 @@ namespace NorlaDor.YSR.FStat
             // JS.UDEPT code = value - 1
             Assert.AreEqual(3, UBString.ConvEnumToInt(enUDept.의료급여) - 1);
 
-            Assert.AreEqual(enOutIn.In, enOutIn.Start);        // FChungguEachMonth: Start = ADMOPD 0 (입원 in the claim tables)
+            Assert.AreEqual(enOutIn.In, enOutIn.Start);        // ChungguEachMonthManager: Start = ADMOPD 0 (입원 in the claim tables)
             Assert.AreEqual(enOutIn.In, enOutIn.IPTW);
         }
 
