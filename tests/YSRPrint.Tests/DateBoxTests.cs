@@ -16,7 +16,7 @@ using Doc = DataDynamics.ActiveReports.Document;
 
 namespace YSRPrint.Tests
 {
-    /// <summary>A yyyy-MM-dd date prints whole in its box (issue 19, item 1): the box holds it in the report's font as the page prints (100 dots an inch).</summary>
+    /// <summary>A yyyy-MM-dd date prints whole in its box: the box holds it in the report's font as the page prints (100 dots an inch).</summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA), SetCulture("ko-KR")]
     public class DateBoxTests
     {
