@@ -14,7 +14,7 @@ namespace YSRPrint.Tests
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class ColumnRightsTests
     {
-        const string User = "MENDUSER";
+        const string User = "RIGHTSUSER";
         const int Group = 9801;
 
         [SetUp]
@@ -28,7 +28,7 @@ namespace YSRPrint.Tests
         public void Clean()
         {
             TestDatabase.Sql($"DELETE FROM STATAUTH WHERE GROUPID = {Group}; DELETE FROM STATCOLS WHERE COLID BETWEEN 9801 AND 9809;" +
-                $"DELETE FROM GROUPUSER WHERE USERID = '{User}'; DELETE FROM BASECODE WHERE UCODE = 'MEND1';");
+                $"DELETE FROM GROUPUSER WHERE USERID = '{User}'; DELETE FROM BASECODE WHERE UCODE = 'RIGHTS1';");
         }
 
         /// <summary>The group's rights on the statistic's columns, in this order: (column, AUTH).</summary>
@@ -60,7 +60,7 @@ namespace YSRPrint.Tests
         [Test]
         public void UserStat_DeniedAmountStaysHiddenAfterTheCodeRight()
         {
-            TestDatabase.Sql("DELETE FROM BASECODE WHERE UCODE = 'MEND1'; INSERT INTO BASECODE (UCODE, FACECODE) VALUES ('MEND1', 'F1');");
+            TestDatabase.Sql("DELETE FROM BASECODE WHERE UCODE = 'RIGHTS1'; INSERT INTO BASECODE (UCODE, FACECODE) VALUES ('RIGHTS1', 'F1');");
             Grant(enSubject.UsOrderManual, ("YCODE", 1), ("TOTAMT", 0));
             DataTable rows = Harness.Rows(2);
             List<string> texts = Preview(typeof(clsUSOrderMain), "통계-사용자통계", enSubject.UsOrderManual, rows);
