@@ -29,7 +29,7 @@ namespace NorlaDor.YSR.YSRPrint
             
             // IsRowChangeNecessary is checked before any column is hidden, and its result later
             // decides whether Detail rows are made taller.
-            bool flag1 = IsRowChangeNecessary("ADDRESS",r.ADDRESS.Font.Size, 2, r);
+            bool rowChange = IsRowChangeNecessary("ADDRESS",r.ADDRESS.Font.Size, 2, r);
 
             DataTable dt_colauth = new DataTable();
             dt_colauth = YSRComClass.YSRQueryCom.GetColumnAuth(mds.m_Condi);
@@ -87,7 +87,7 @@ namespace NorlaDor.YSR.YSRPrint
                 r.lblSearchDate.Text = "[조 회 일] " + mds.m_SubCap.Substring(0, 10);
             }
 
-            if (flag1)
+            if (rowChange)
             {
                 // Every Detail control gets the same height, so the row stays aligned when the
                 // address wraps.

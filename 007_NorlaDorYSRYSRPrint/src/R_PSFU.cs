@@ -28,7 +28,7 @@ namespace NorlaDor.YSR.YSRPrint
             r.DataSource = mds.P_Ds;
             // With the argument 1 here, rather than 2 as in the daily visit detail report, the
             // check decides whether address rows are made taller.
-            bool flag1 = IsRowChangeNecessary("ADDRESS", r.ADDRESS.Font.Size, 1, r);
+            bool rowChange = IsRowChangeNecessary("ADDRESS", r.ADDRESS.Font.Size, 1, r);
 
             DataTable dt_colauth = new DataTable();
             // A permission row with AUTH "0" hides the matching column.
@@ -77,7 +77,7 @@ namespace NorlaDor.YSR.YSRPrint
             r.lblSearchDate.Text = "[조 회 일] " + mds.m_Condi.StartDate + "~" + mds.m_Condi.EndDate;
 
 
-            if (flag1)
+            if (rowChange)
             {
                 // All Detail controls get the same height so the row stays even when the address
                 // wraps.
