@@ -1190,7 +1190,7 @@ using System.Data;
             _rep.DataSource = aclsdt.P_Ds;
             // This check runs before any column is hidden. Its result decides whether the detail
             // row gets the taller, wrapping layout applied further down.
-            bool useRowChanage = IsRowChangeNecessary("ADDRESS", _rep.ADDRESS.Font.Size, 2, _rep);
+            bool useRowChange = IsRowChangeNecessary("ADDRESS", _rep.ADDRESS.Font.Size, 2, _rep);
 
             System.Data.DataTable authTable = new System.Data.DataTable();
             authTable = YSRComClass.YSRQueryCom.GetColumnAuth(aclsdt.m_Condi);
@@ -1247,7 +1247,7 @@ using System.Data;
             // When the check is true, every detail control is set to 0.45 in height, not just the
             // address. This keeps the row's cells level with each other. Only the address box is
             // switched to wrapping 8pt left-aligned text.
-            if (useRowChanage)
+            if (useRowChange)
             {
                 for (int i = 0; i < _rep.Detail.Controls.Count; i++)
                 {
