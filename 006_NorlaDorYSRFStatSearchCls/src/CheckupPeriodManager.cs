@@ -72,7 +72,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             string tmpQuery = null;
 
             //기간 조회 SELECT 문구를 만듬
-            var tmpChartOptionQuery = _aDurationOption == enDuration.Daily || _aDurationOption == enDuration.Weekly || _aDurationOption == enDuration.Monthly ?
+            var tmpChartOptionQuery = _aDurationOption == enDuration.일 || _aDurationOption == enDuration.주 || _aDurationOption == enDuration.달 ?
                                      "SELECT C.CheckupDate AS " + CheckupConstants.CheckupPeriodInfo.ColumnName.CheckupDate + ", " :
                                      "SELECT cast(C.CheckupDate as VARCHAR(7)) AS " + CheckupConstants.CheckupPeriodInfo.ColumnName.CheckupDate + ", ";
 
@@ -135,7 +135,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                 // Grouping uses the same date expression as the SELECT, so the grid gets one row
                 // per distinct date, or per year-month, within each year block.
-                tmpQuery += _aDurationOption == enDuration.Daily || _aDurationOption == enDuration.Weekly || _aDurationOption == enDuration.Monthly ?
+                tmpQuery += _aDurationOption == enDuration.일 || _aDurationOption == enDuration.주 || _aDurationOption == enDuration.달 ?
                             "GROUP BY CheckupDate " :
                             "GROUP BY cast(C.CheckupDate as VARCHAR(7)) ";
 
@@ -188,7 +188,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 tmpRow = CheckupPeriodInfoList.DataTable.NewRow();
 
                 //체크 일자
-                if (_aDurationOption == enDuration.Daily || _aDurationOption == enDuration.Weekly || _aDurationOption == enDuration.Monthly)
+                if (_aDurationOption == enDuration.일 || _aDurationOption == enDuration.주 || _aDurationOption == enDuration.달)
                 {
                     tmpRow[CheckupPeriodInfoList.CheckupDate.ColumnName] = String.Format("{0:yyyy-MM-dd}", Convert.ToDateTime(tmpDataRow[CheckupPeriodInfoList.CheckupDate.ColumnName]));
                 }

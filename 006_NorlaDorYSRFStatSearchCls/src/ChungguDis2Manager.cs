@@ -119,7 +119,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			// Month mode matches all twelve JRMM values, so it covers the whole year of StartDate.
 			// Other durations match only StartDate's month, e.g. 2023-05-10 gives JRMM = '5'.
-			if (m_Condi.Duration == enDuration.Month)
+			if (m_Condi.Duration == enDuration.달)
 			{
 				aDuration = "WHERE BMNOR.JRMM IN (1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12) ";
 			}

@@ -74,7 +74,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			// Year mode lists all twelve months. Otherwise only the start date's month is matched,
 			// quoted as a string.
-			if ( m_Condi.Duration == enDuration.Year )
+			if ( m_Condi.Duration == enDuration.년 )
 			{
 				m_isYear = true;
 				aDuration = "AND JRMM IN (1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12) ";

@@ -275,10 +275,10 @@ namespace NorlaDor.YSR.FStatSearchCls
 			else
 				aUDept = " ";
 
-			// enOutIn.Start maps to ADMOPD '0' and any other non-All value to '1'.
+			// enOutIn.In maps to ADMOPD '0' and any other non-All value to '1'.
 			if      (m_Condi.OutIn == enOutIn.All)
 			    aOutIn = "";
-			else if (m_Condi.OutIn == enOutIn.Start)
+			else if (m_Condi.OutIn == enOutIn.In)
 			    aOutIn = "AND ADMOPD = '0' ";
 			else
 			    aOutIn = "AND ADMOPD = '1' ";

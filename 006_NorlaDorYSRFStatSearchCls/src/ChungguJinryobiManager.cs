@@ -122,7 +122,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aEndYear = Convert.ToDateTime(m_Condi.EndDate).Year;
             // A monthly period lists all twelve months. Any other period filters on the start
             // date's month, quoted as text, for example '3' for March.
-            if (m_Condi.Duration == enDuration.enMonth)
+            if (m_Condi.Duration == enDuration.달)
             {
                 aDuration = "AND JRMM IN (1,2,3,4,5,6,7,8,9,10,11,12) ";
             }

@@ -215,7 +215,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     m_CGTable = YSRBohumTable.CGNormalTable(i.ToString(), 0, m_Condi.UserId);
                     // The outpatient and inpatient branches differ from the "all" branch only by
                     // ADMOPD = 0 or 1. That filter appears in both halves of each pair.
-                    if (m_Condi.OutIn == enOutIn.전체)
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         m_Query += "SELECT ADMOPD, UDEPT, JJGUBUN, 'il' as JR FROM " + m_CGTable + " ";
                         m_Query += aDuration;
@@ -226,7 +226,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         m_Query += aDuration;
                         m_Query += "AND (JJGUBUN BETWEEN 3 AND 4)) ";
                     }
-                    else if (m_Condi.OutIn == enOutIn.입원)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         m_Query += "SELECT ADMOPD, UDEPT, JJGUBUN, 'il' as JR FROM " + m_CGTable + " ";
                         m_Query += aDuration;
@@ -238,7 +238,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         m_Query += aDuration;
                         m_Query += "AND (JJGUBUN BETWEEN 3 AND 4)) ";
                     }
-                    else if (m_Condi.OutIn == enOutIn.외래)
+                    else if (m_Condi.OutIn == enOutIn.Out)
                     {
                         m_Query += "SELECT ADMOPD, UDEPT, JJGUBUN, 'il' as JR FROM " + m_CGTable + " ";
                         m_Query += aDuration;

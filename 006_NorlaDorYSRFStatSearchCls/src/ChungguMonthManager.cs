@@ -100,7 +100,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
 
             // For the Future duration, any row with a JRMM value is accepted and the month is not
             // checked.
-            if (m_Condi.Duration == enDuration.Future)
+            if (m_Condi.Duration == enDuration.잔여폭)
             {
                 aDuration = "WHERE JRMM IS NOT NULL ";
             }
@@ -546,7 +546,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                     
                     //  데이터 가져오기                    
 
-                    if (m_Condi.OutIn == enOutIn.ALLON)
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         // ALLON reads both admission states. 입원 keeps ADMOPD = 0, and every other
                         // value keeps ADMOPD = 1. All branches must return the same eight columns
@@ -570,7 +570,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
                         }
 
                     }
-                    else if (m_Condi.OutIn == enOutIn.입원)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         aQuery = "SELECT UDEPT, ADMOPD, OPDCNT, ONO, (JINRYOBI+TOTUNDER100) AS JINRYOBI, (BONIN + BONINUNDER100) AS BONIN, JANGAE, (CHUNGGU + CHUNGGUUNDER100) AS CHUNGGU ";
                         aQuery += "FROM " + aCgNormalTable + " ";
@@ -809,7 +809,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
             CalcDataRow();
             UBDataRowInfo aRowInfo = ChungguMonthInfoList.GetItem(7);
 
-            if (m_Condi.OutIn == enOutIn.외래)
+            if (m_Condi.OutIn == enOutIn.Out)
             {
                 for (int j = 0; j < 5; j++)
                 {

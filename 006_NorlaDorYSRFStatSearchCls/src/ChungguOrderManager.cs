@@ -96,7 +96,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             // With daily duration every month is allowed, because the day range is not applied
             // here. Otherwise only the start date's month is queried. The text starts with "AND"
             // so LoadData can swap it for "WHERE" as the first condition.
-            if(m_Condi.Duration == enDuration.Day )
+            if(m_Condi.Duration == enDuration.일 )
                 aDuration = "AND N.JRMM in ('1', '2', '3', '4', '5', '6', '7', '8', '9', '10', '11', '12') ";
             else
                 aDuration = "AND N.JRMM = " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).Month.ToString()) + " ";
@@ -133,7 +133,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 string aAdd2 = "AND T.ITEM SIMILAR TO " + UBString.QuotedStr("0[1|2]%");
                 // aStr is not used in the query for this category, but it keeps the same padded
                 // item code as the other categories.
-                aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.ExamFee), 2);
+                aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.JinCal), 2);
 
                 if(YSRConnect.UsingPostgreSql)
                     aAddVal1 = aAdd2;
@@ -156,31 +156,31 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.CheoBangFee), 2);
                         break;
                     case "주사료":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.JuSaFee), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Inject), 2);
                         break;
                     case "마취료":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.MaChuiFee), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Anesthesia), 2);
                         break;
                     case "이학요법":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.IhakFee), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Physical), 2);
                         break;
                     case "정신요법":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.JeongSinYoBub), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Psycho), 2);
                         break;
                     case "처치수술":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.ChuChiSuSul), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Operation), 2);
                         break;
                     case "검사":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Experiment), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Exam), 2);
                         break;
                     case "방사선":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.EndoScope), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.X_Ray), 2);
                         break;
                     case "CT, MRI":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.CT), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.CT_Mri), 2);
                         break;
                     case "산재":
-                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.SaJae), 2);
+                        aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Industrial), 2);
                         break;
                     case "전체":
                         aStr = "";

@@ -95,18 +95,18 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aDuration2 = aDuration2 + "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
             }
 
-            if (m_Condi.Cli == enCli.PreventBD)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi = aSubCondi + "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi = aSubCondi + "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.DontCareJin)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.DontCare)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

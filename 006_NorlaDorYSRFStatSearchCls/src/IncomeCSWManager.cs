@@ -90,7 +90,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration = aDuration + "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-            if (m_Condi.Cli == enCli.Use)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 // 진료설정
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
@@ -98,12 +98,12 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.Pc)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 // 진료실
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.Dector)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 // 의사
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
@@ -348,7 +348,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                
                 for (int ct = aStartYear; ct <= aEndYear; ct++)
                 {
-                    if (m_Condi.OutIn == enOutIn.Both)
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         if (m_SubQuery != string.Empty)
                         {
@@ -598,7 +598,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         }
 
                     }
-                    else if (m_Condi.OutIn == enOutIn.Ipd) //입원
+                    else if (m_Condi.OutIn == enOutIn.In) //입원
                     {
                         if (m_SubQuery != string.Empty)
                         {

@@ -92,7 +92,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             else
                 aUDept = string.Empty;
 
-            if (m_Condi.Cli == enCli.Query)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN ( ";
                 aSubCondi = aSubCondi + "SELECT ";
@@ -111,11 +111,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi = aSubCondi + ") ";
                 aSubCondi = aSubCondi + ") ";
             }
-            else if (m_Condi.Cli == enCli.Dept)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
             }
-            else if (m_Condi.Cli == enCli.Doctor)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
             }
@@ -448,7 +448,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         }
                     }
 
-                    else if (m_Condi.OutIn == enOutIn.입원)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         if (m_SubQuery != string.Empty)
                         {

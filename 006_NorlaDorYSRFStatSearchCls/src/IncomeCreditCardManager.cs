@@ -120,7 +120,7 @@ namespace NorlaDor.YSR.FStatSearchCls
          aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
          aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-         if (m_Condi.UDept != enUDept.FRM_ALL)
+         if (m_Condi.UDept != enUDept.All)
          {
             aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
          }
@@ -129,7 +129,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aUDept = string.Empty;
          }
 
-         if (m_Condi.Cli == enCli.YOYANG)
+         if (m_Condi.Cli == enCli.진료과별)
          {
             aSubCondi = "AND JS.JINRYOSIL IN ( ";
             aSubCondi += "SELECT ";
@@ -148,11 +148,11 @@ namespace NorlaDor.YSR.FStatSearchCls
             aSubCondi += ") ";
             aSubCondi += ") ";
          }
-         else if (m_Condi.Cli == enCli.JINRYO_SIL)
+         else if (m_Condi.Cli == enCli.진료실별)
          {
             aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
          }
-         else if (m_Condi.Cli == enCli.DOCTOR)
+         else if (m_Condi.Cli == enCli.담당의별)
          {
             aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
          }
@@ -423,7 +423,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             for (int i = aStartYear; i <= aEndYear; i++)
             {
 
-               if (m_Condi.OutIn == enOutIn.FRM_ALL)
+               if (m_Condi.OutIn == enOutIn.All)
                {
                   //외래, 입퇴원을 합친 카드 통계용 Query
 
@@ -657,7 +657,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                   }
                }
 
-               else if (m_Condi.OutIn == enOutIn.IPTW)
+               else if (m_Condi.OutIn == enOutIn.In)
                {
                   //입퇴원 카드인 Query
 
@@ -938,7 +938,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                   }
                   else
                   {
-                     if (m_Condi.OutIn == enOutIn.FRM_ALL)
+                     if (m_Condi.OutIn == enOutIn.All)
                      {
                         aQuery += "SELECT ";
                         aQuery += "P.CNO, ";
@@ -1019,7 +1019,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += m_SubQuery.Replace("JS.JSDATE", "B.PAYDATE");
 
                      }
-                     else if (m_Condi.OutIn == enOutIn.IPTW)
+                     else if (m_Condi.OutIn == enOutIn.In)
                      {
                         aQuery += "SELECT ";
                         aQuery += "P.CNO, ";
@@ -1132,7 +1132,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                   }
                   else
                   {
-                     if (m_Condi.OutIn == enOutIn.FRM_ALL)
+                     if (m_Condi.OutIn == enOutIn.All)
                      {
                         aQuery += "SELECT ";
                         aQuery += "DAY(B.PAYDATE) AS DAY, ";
@@ -1199,7 +1199,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                         aQuery += "GROUP BY PAYDATE, CARDTYPE, BONGY, BONNGY ";
                      }
-                     else if (m_Condi.OutIn == enOutIn.IPTW)
+                     else if (m_Condi.OutIn == enOutIn.In)
                      {
                         aQuery += "SELECT ";
                         aQuery += "DAY(B.PAYDATE) AS DAY, ";

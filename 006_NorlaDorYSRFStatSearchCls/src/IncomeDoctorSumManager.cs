@@ -55,7 +55,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration = "AND JS.JSDATE >= " + NorlaDor.YSR.YSRComClass.UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration += "AND JS.JSDATE <= " + NorlaDor.YSR.YSRComClass.UBString.QuotedStr(m_Condi.EndDate) + " ";
 			
-			if(m_Condi.UDept != NorlaDor.YSR.YSRComClass.enUDept.None)
+			if(m_Condi.UDept != NorlaDor.YSR.YSRComClass.enUDept.All)
 			{
 				aUDept = "AND JS.UDEPT = " + System.Convert.ToString(NorlaDor.YSR.YSRComClass.UBString.ConvEnumToInt(m_Condi.UDept)-1) + " ";
 			}
@@ -71,11 +71,11 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aSubCondi += "WHERE USERID = " + NorlaDor.YSR.YSRComClass.UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + NorlaDor.YSR.YSRComClass.UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if(m_Condi.Cli == NorlaDor.YSR.YSRComClass.enCli.Pc)
+			else if(m_Condi.Cli == NorlaDor.YSR.YSRComClass.enCli.진료실별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL = " + NorlaDor.YSR.YSRComClass.UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if(m_Condi.Cli == NorlaDor.YSR.YSRComClass.enCli.Doct)
+			else if(m_Condi.Cli == NorlaDor.YSR.YSRComClass.enCli.담당의별)
 			{
 				aSubCondi = "AND JS.DOCTORUID = " + NorlaDor.YSR.YSRComClass.UBString.QuotedStr(m_Condi.SubValue);
 			}
@@ -234,7 +234,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						sQuery += aUDept.Replace("JS", "A");
 						sQuery += m_Filter;
 					}
-					else if(m_Condi.OutIn == NorlaDor.YSR.YSRComClass.enOutIn.입원)
+					else if(m_Condi.OutIn == NorlaDor.YSR.YSRComClass.enOutIn.In)
 					{
 						sQuery += "SELECT A.DOCTORUID, U.UNAME AS ITEM, A.UDEPT, (T.BONGY+T.CHUNGGU) AS TOTJINRYOBI, T.BONNGY ";
 						sQuery += "FROM ADM A, TSUNABI" + i.ToString() + " T, USERINFO U ";

@@ -90,7 +90,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aEndYear = Convert.ToDateTime(m_Condi.EndDate).Year;
             aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
-            if (m_Condi.UDept != enUDept.전체)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept = "AND JS.UDEPT = " +
                     Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
@@ -100,7 +100,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept = string.Empty;
             }
             // 추출조건값.처방검사구분이 "진료과" 일 경우에만
-            if (m_Condi.Cli == enCli.의료진)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN ( ";
                 aSubCondi += "SELECT ";
@@ -120,12 +120,12 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi += ") ";
             }
             // 추출조건값.처방검사구분이 "접수실" 일 경우에만
-            else if (m_Condi.Cli == enCli.접수실)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
             // 추출조건값.처방검사구분이 "의사" 일 경우에만
-            else if (m_Condi.Cli == enCli.의사)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

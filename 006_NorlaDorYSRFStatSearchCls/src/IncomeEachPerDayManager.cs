@@ -61,7 +61,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-			if (m_Condi.UDept != enUDept.ucNone)
+			if (m_Condi.UDept != enUDept.All)
 			{
 				aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + 
 							" ";	
@@ -71,18 +71,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aUDept = string.Empty;
 			}  
 
-			if (m_Condi.Cli == enCli.ubPatientID)
+			if (m_Condi.Cli == enCli.진료과별)
 			{													
 				aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + "))";
 			}													
-			else if (m_Condi.Cli == enCli.ubWorkID)						
+			else if (m_Condi.Cli == enCli.진료실별)						
 			{													
 				aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}													
-			else if (m_Condi.Cli == enCli.ubDoctorUID)					
+			else if (m_Condi.Cli == enCli.담당의별)					
 			{													
 				aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
@@ -418,7 +418,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						aSB.Append(m_Filter);
 						aSB.Append("GROUP BY YEAR, MONTH, DAY, A.CHOJAE, A.ADMNO ");
 					}
-					else if (m_Condi.OutIn == enOutIn.ubIn)     //입원만 선택하었을때
+					else if (m_Condi.OutIn == enOutIn.In)     //입원만 선택하었을때
 					{
 						///////////////////////////////////////////////////////////////////////////////
 						// 입원

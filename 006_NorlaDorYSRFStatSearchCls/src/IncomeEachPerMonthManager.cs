@@ -65,7 +65,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aDuration = "AND MONTH(JS.JSDATE) >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).Month.ToString()) + " ";
             }
 
-            if (m_Condi.UDept != enUDept.NONE)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
@@ -74,18 +74,18 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept = string.Empty;
             }
 
-            if (m_Condi.Cli == enCli.BUNYA)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.OLDJINRYO)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.DOCGN)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }
@@ -238,7 +238,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             {
                 for (int i = aStartYear; i <= aEndYear; i++)
                 {
-                    if (m_Condi.OutIn == enOutIn.NONE)
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         aQuery += "SELECT ";
                         aQuery += "YEAR(JS.JSDATE) AS YEAR, ";
@@ -435,7 +435,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += m_Filter;
                         aQuery += "GROUP BY YEAR, MONTH, A.CHOJAE, A.ADMNO ";
                     }
-                    else if (m_Condi.OutIn == enOutIn.입원)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         aQuery += "SELECT ";
                         aQuery += "YEAR(T.PAYDATE) AS YEAR, ";

@@ -62,7 +62,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			iDuration = "AND T.PAYDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			iDuration = iDuration + "AND T.PAYDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-			if(m_Condi.UDept != enUDept.None)
+			if(m_Condi.UDept != enUDept.All)
 			{
 				aUDept = "AND P.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 			}
@@ -80,18 +80,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aBohun = string.Empty;
 			}
 
-			if(m_Condi.Cli == enCli.YoYang)
+			if(m_Condi.Cli == enCli.진료과별)
 			{
 				aSubCondi = "AND J.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi = aSubCondi + "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi = aSubCondi + "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi = aSubCondi + "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if(m_Condi.Cli == enCli.Pc)
+			else if(m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND J.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}			
-			else if(m_Condi.Cli == enCli.Doctor)
+			else if(m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND J.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
@@ -213,7 +213,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				for(int i = aStartYear; i <= aEndYear; i++)
 				{
-					if(m_Condi.OutIn == enOutIn.전체)
+					if(m_Condi.OutIn == enOutIn.All)
 					{
 						sQueryYoyang	+= "SELECT ";
 						sQueryYoyang	+= "J.JSDATE, ";
@@ -322,7 +322,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						sQueryYoyang	+= m_Filter;
 						sQueryYoyang	+= "GROUP BY T.PAYDATE, P.CNO, P.PATIENT, P.UDEPT, P1.ITEMP ";
 					}
-					else if(m_Condi.OutIn == enOutIn.입원)
+					else if(m_Condi.OutIn == enOutIn.In)
 					{
 						sQueryYoyang	+= "SELECT ";
 						sQueryYoyang	+= "T.PAYDATE AS JSDATE, ";

@@ -287,7 +287,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aTemp = "BMNOR" + aYear.ToString();
                     }
 
-                    if (m_Condi.OutIn == enOutIn.Total)
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         if (m_Condi.AddVal1 == "1")
                         {
@@ -422,7 +422,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             aUnion += "GROUP BY A.UDEPT ";
                         }
                     }
-                    else if (m_Condi.OutIn == enOutIn.Inpatient)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         if (m_Condi.AddVal1 == "1")
                         {

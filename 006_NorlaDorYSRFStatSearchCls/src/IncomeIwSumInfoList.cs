@@ -289,18 +289,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration = "AND A.IWDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration = aDuration + "AND A.IWDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-			if(m_Condi.Cli == enCli.PC)
+			if(m_Condi.Cli == enCli.진료과별)
 			{
 				aSubCondi = "AND A.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi = aSubCondi + "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi = aSubCondi + "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if(m_Condi.Cli == enCli.DEPT)
+			else if(m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND A.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if(m_Condi.Cli == enCli.DOCTOR)
+			else if(m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND A.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}

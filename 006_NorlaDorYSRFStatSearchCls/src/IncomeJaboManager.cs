@@ -78,11 +78,11 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if (m_Condi.Cli == enCli.PCDoctor)
+			else if (m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi  = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if (m_Condi.Cli == enCli.Resident)
+			else if (m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi  = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
@@ -282,7 +282,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			if(this.m_DataSet != null)
 			{
-				if (m_Condi.OutIn == enOutIn.Total)
+				if (m_Condi.OutIn == enOutIn.All)
 				{
 					if (m_SubQuery != string.Empty)
 					{

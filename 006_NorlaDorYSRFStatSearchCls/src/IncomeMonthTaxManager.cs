@@ -495,7 +495,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     strQuery += ") ";
                     strQuery += "GROUP BY A.PAYDATE, C.UDEPT ";
                 }
-                else if (m_Condi.OutIn == enOutIn.입원)
+                else if (m_Condi.OutIn == enOutIn.In)
                 {
                     strQuery += "SELECT ";
                     strQuery += "DAY(A.PAYDATE) AS DAY, ";

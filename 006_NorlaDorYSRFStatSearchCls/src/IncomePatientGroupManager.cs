@@ -64,7 +64,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration = aDuration + "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-            if (m_Condi.UDept != enUDept.ALL)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
@@ -80,11 +80,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi = aSubCondi + "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi = aSubCondi + "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.DEPT)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.DOCT)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }
@@ -333,7 +333,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             {
                 for (int i = aStartYear; i <= aEndYear; i++)
                 {
-                    if (m_Condi.OutIn == enOutIn.ALL)
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         OutQuery(i, ref sQuery);
 
@@ -342,7 +342,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         InQuery(i, ref sQuery);
 
                     }
-                    else if (m_Condi.OutIn == enOutIn.OUT)
+                    else if (m_Condi.OutIn == enOutIn.Out)
                     {
                         OutQuery(i, ref sQuery);
                     }

@@ -74,7 +74,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-            if (m_Condi.UDept != enUDept.None)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
@@ -84,18 +84,18 @@ namespace NorlaDor.YSR.FStatSearchCls
             }
 
             #region 진료 처방 의사 선택시
-            if (m_Condi.Cli == enCli.Hospital)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.Partmen)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.Doctor)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }
@@ -449,11 +449,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 for (int i = aStartYear;
                     i <= aEndYear; i++)
                 {
-                    if (m_Condi.OutIn == enOutIn.OutPatient)
+                    if (m_Condi.OutIn == enOutIn.Out)
                     {
                         this.OutQuery(i, ref aQuery);
                     }
-                    else if (m_Condi.OutIn == enOutIn.InPatient)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         this.InQuery(i, ref aQuery);
                     }

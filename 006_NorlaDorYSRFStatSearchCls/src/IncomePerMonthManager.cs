@@ -99,7 +99,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 }
             }
 
-            if (m_Condi.UDept != enUDept.ALL)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
@@ -108,18 +108,18 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept = string.Empty;
             }
 
-            if (m_Condi.Cli == enCli.Id)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.JinId)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue) + "";
             }
-            else if (m_Condi.Cli == enCli.UId)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue) + "";
             }
@@ -265,7 +265,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 for (int a = aStartYear; a < aEndYear + 1; a++)
                 {
                     #region 입원 쿼리...
-                    if (m_Condi.OutIn == enOutIn.전체)
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         if (m_Condi.SubCkb == true)
                         {
@@ -503,7 +503,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                     #region 외래 쿼리...
 
-                    else if (m_Condi.OutIn == enOutIn.입원)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         if (m_Condi.SubCkb == true)
                         {

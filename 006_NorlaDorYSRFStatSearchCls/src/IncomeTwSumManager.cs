@@ -59,18 +59,18 @@ namespace NorlaDor.YSR.FStatSearchCls
             aEndYear = Convert.ToDateTime(m_Condi.EndDate).Year;
             aDuration = "AND A.TWDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration = aDuration + "AND A.TWDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
-            if (m_Condi.Cli == enCli.CLI1)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND A.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi = aSubCondi + "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi = aSubCondi + "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.CLI2)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND A.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.CLI3)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND A.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

@@ -61,7 +61,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration = aDuration + "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-			if(m_Condi.UDept != enUDept.Default)
+			if(m_Condi.UDept != enUDept.All)
 			{
 				aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 			}
@@ -81,7 +81,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if(m_Condi.Cli == enCli.User)
+			else if(m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
@@ -270,7 +270,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						aQuery += m_Filter;
 						///////////////////////////////////////////////////////////////////////////////////
 					}
-					else if(m_Condi.OutIn == enOutIn.Add)
+					else if(m_Condi.OutIn == enOutIn.In)
 					{
 						///////////////////////////////////////////////////////////////////////////////////
 						//입원

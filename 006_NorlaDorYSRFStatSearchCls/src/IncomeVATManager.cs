@@ -93,11 +93,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.PCID)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.Doctor)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }
@@ -816,7 +816,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         SQLStatement += "GROUP BY MONTH ";
                     }
                 }
-                else if (m_Condi.OutIn == enOutIn.Ipdae)
+                else if (m_Condi.OutIn == enOutIn.In)
                 {
                     if (m_SubQuery != string.Empty)
                     {

@@ -317,7 +317,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     // (TSUNABI/JSI/ADM) with UNION ALL. The same UDEPT and CHOJAE pair can
                     // therefore come back twice, and CombineQuery adds the two rows together
                     // rather than overwriting.
-                    if (m_Condi.OutIn == enOutIn.BOTH)
+                    if (m_Condi.OutIn == enOutIn.All)
                     {
                         aQuery = "SELECT COUNT(JS.UDEPT) AS JSCNT, ";
                         // When BigubCkb is set, BONNGY is added to the received amount. This is
@@ -367,7 +367,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "WHERE YOYANGNUM= (SELECT YOYANGNUM FROM USERINFO WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + ")) ";
                         aQuery += "GROUP BY C.UDEPT, C.CHOJAE ";
                     }
-                    else if (m_Condi.OutIn == enOutIn.IN)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         aQuery = "SELECT COUNT(C.UDEPT) AS JSCNT, ";
                         if (m_Condi.BigubCkb == true)

@@ -79,7 +79,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration	= "AND J.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration	= aDuration + "AND J.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-			if (m_Condi.UDept != enUDept.Null)
+			if (m_Condi.UDept != enUDept.All)
 			{
 				aUDept = "AND J.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept)-1) + " ";
 			}
@@ -88,18 +88,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aUDept = string.Empty;
 			}
 
-			if (m_Condi.Cli == enCli.UserId) 
+			if (m_Condi.Cli == enCli.진료과별) 
 			{
 				aSubCondi = "AND J.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi = aSubCondi + "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi = aSubCondi + "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if (m_Condi.Cli == enCli.JinryoSil)
+			else if (m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND J.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if (m_Condi.Cli == enCli.DoctorUId)
+			else if (m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND J.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
@@ -281,7 +281,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 				for (int i = aStartYear; i <= aEndYear; i++) 
 				{	
-					if (m_Condi.OutIn == enOutIn.Outpatient) 
+					if (m_Condi.OutIn == enOutIn.Out) 
 					{
 						aQuery = aQuery + "SELECT DATEFORMAT (J.JSDATE, 'yyyy-MM-dd') AS JSDATE, P.CNO, P.PATIENT, P.FATHER, ";
 						aQuery = aQuery + (YSRQueryCom.UsingRegiMasking() ? "GetRegiMasking(1, " + YSRConnect.GetSearchField("P.PREGI") + ") AS PREGI, " : "P.PREGI AS PREGI, ");
@@ -328,7 +328,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						aQuery = aQuery + m_Filter;
 					}
 						//입원 확정자만 조회
-					else if (m_Condi.OutIn == enOutIn.Hospitalization) 
+					else if (m_Condi.OutIn == enOutIn.In) 
 					{
 						aQuery = aQuery + "SELECT DATEFORMAT (J.JSDATE, 'yyyy-MM-dd') AS JSDATE, P.CNO, P.PATIENT, P.FATHER, ";
 						aQuery = aQuery + (YSRQueryCom.UsingRegiMasking() ? "GetRegiMasking(1, " + YSRConnect.GetSearchField("P.PREGI") + ") AS PREGI, " : "P.PREGI AS PREGI, ");

@@ -83,16 +83,16 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aInDuration += "OR ((YEAR(A.TWDATE) > " + aStartYear.ToString() + ") ";
 			aInDuration += "OR ((YEAR(A.TWDATE) = " + aStartYear.ToString() + ") ";
 			aInDuration += "AND (MONTH(A.TWDATE) >= MONTH ( " + UBString.QuotedStr(m_Condi.StartDate) + " )))))";
-			if(m_Condi.UDept != enUDept.empTY) aUDept = "AND J.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
+			if(m_Condi.UDept != enUDept.All) aUDept = "AND J.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 			else aUDept = string.Empty;
-			if(m_Condi.Cli == enCli.Act) {
+			if(m_Condi.Cli == enCli.진료과별) {
 				aSubCondi = "AND JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
-			} else if(m_Condi.Cli == enCli.Jin) {
+			} else if(m_Condi.Cli == enCli.진료실별) {
 				aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
-			} else if(m_Condi.Cli == enCli.Doc) {
+			} else if(m_Condi.Cli == enCli.담당의별) {
 				aSubCondi = "AND DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			} else {
 				aSubCondi = string.Empty;
@@ -375,12 +375,12 @@ DELETE FROM DISITEMP;";
 		{
 			string  aQuery		= null;
 			if(m_DataSet != null) {
-				if(m_Condi.OutIn == enOutIn.전체 && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
+				if(m_Condi.OutIn == enOutIn.All && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
 					aQuery = "SELECT SCODE, KNAME, SUM(PCNT) AS PCNT, SUM(cast(TOTJINRYOBI as BIGINT)) AS TOTJINRYOBI, SUM(cast(CHUNGGU as BIGINT)) AS CHUNGGU, SUM(cast(BONGY as BIGINT)) AS BONGY ";
 					aQuery += "FROM ( ";
 				}
 				for(int i = aStartYear; i <= aEndYear; i++) {
-					if(m_Condi.OutIn == enOutIn.전체) {
+					if(m_Condi.OutIn == enOutIn.All) {
 						if(i == aEndYear) {
 							QueryIn(ref aQuery);
 							aQuery += "UNION ALL ";
@@ -393,12 +393,12 @@ DELETE FROM DISITEMP;";
 					}
 					if(i < aEndYear && m_Condi.OutIn != enOutIn.In) aQuery += "UNION ALL ";
 				}
-				if(m_Condi.OutIn == enOutIn.전체 && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
+				if(m_Condi.OutIn == enOutIn.All && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
 					aQuery += ") B ";
 					aQuery += "GROUP BY SCODE, KNAME ";
 					aQuery += "ORDER BY SCODE ";
 				}
-				else if(m_Condi.OutIn != enOutIn.전체 && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
+				else if(m_Condi.OutIn != enOutIn.All && m_SubQuery == string.Empty && m_DetailQuery == string.Empty) {
 					aQuery += "ORDER BY SCODE ";
 				}
 				m_DataSet.Clear();

@@ -81,31 +81,31 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 			switch (m_Condi.UDept)
 			{
-				case enUDept.nothing:
+				case enUDept.All:
 					aUDept = string.Empty;
 					break;
 				default:
 					// The enum value is shifted down by one to match the stored UDEPT code;
-					// enUDept.nothing adds no department filter.
+					// enUDept.All adds no department filter.
 					aUDept = "AND JS.UDEPT = " + System.Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 					break;
 			}
 
 			switch(m_Condi.Cli)
 			{
-				case enCli.nothing:
+				case enCli.All:
                     aSubCondi = string.Empty;
 					break;
-                case enCli.YoyangNum:
+                case enCli.진료과별:
 					aSubCondi  = "AND JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 					aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 					aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 					aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 					break;
-				case enCli.ClinicCd:
+				case enCli.진료실별:
 					aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
 					break;
-				case enCli.Gwa:
+				case enCli.담당의별:
 					aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
 					break;
 				default:

@@ -94,18 +94,18 @@ namespace NorlaDor.YSR.FStatSearchCls
             }
 
             //Client SubConditions
-            if (m_Condi.Cli == enCli.Self)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += @"WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi += @"WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += @"AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.Part)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = @"AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.Doct)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = @"AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

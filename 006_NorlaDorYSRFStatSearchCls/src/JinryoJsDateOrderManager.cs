@@ -114,7 +114,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aEndYear = Convert.ToDateTime(m_Condi.EndDate).Year;
 			aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
-			if (m_Condi.UDept != enUDept.ALL)
+			if (m_Condi.UDept != enUDept.All)
 			{
 				aOpdUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 				aAdmUDept = "AND ADM.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
@@ -125,18 +125,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aAdmUDept = String.Empty;
 			}
 
-			if (m_Condi.Cli == enCli.PCGROUP)
+			if (m_Condi.Cli == enCli.진료과별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if (m_Condi.Cli == enCli.PCROOM)
+			else if (m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if (m_Condi.Cli == enCli.DOCTOR)
+			else if (m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
@@ -200,8 +200,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 				switch (m_Condi.AddVal1)
 				{
-					case "입원료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Rating), 2); break;
-					case "처방료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.duo), 2); break;
+					case "입원료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.IpwonFee), 2); break;
+					case "처방료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.CheoBangFee), 2); break;
 					case "주사료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Inject), 2); break;
 					case "마취료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Anesthesia), 2); break;
 					case "이학요법": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Physical), 2); break;
@@ -248,8 +248,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 				switch (m_Condi.AddVal1)
 				{
-					case "입원료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Rating), 2); break;
-					case "처방료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.duo), 2); break;
+					case "입원료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.IpwonFee), 2); break;
+					case "처방료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.CheoBangFee), 2); break;
 					case "주사료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Inject), 2); break;
 					case "마취료": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Anesthesia), 2); break;
 					case "이학요법": aStr = UBString.IntToStr(UBString.ConvEnumToInt(enItem.Physical), 2); break;
@@ -552,7 +552,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				for (int year = aStartYear; year <= aEndYear; year++)
 				{
-					if (m_Condi.OutIn == enOutIn.BOTH)
+					if (m_Condi.OutIn == enOutIn.All)
 					{
 						if (m_SubQuery != String.Empty && m_DetailQuery != String.Empty)
 						{
@@ -715,7 +715,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						{
 							#region
 							aQuery += "SELECT ";
-							aQuery += YSRTrTable.SetFACECODE(aSetFACECode, enOutIn.OUT, year.ToString());
+							aQuery += YSRTrTable.SetFACECODE(aSetFACECode, enOutIn.Out, year.ToString());
 							aQuery += "TR.TRCODE AS YCODE, TR.CGCODE, TR.WNO, TR.ONO, TR.KNAME AS YNAME, TR.USERID, ";
 							aQuery += "SUTAK.BUNUPGUBUN, JS.JSDATE, TR.TRCODE, ";
 							aQuery += "TR.TRDOSE, TR.TRDAY, TR.SMETHOD,";
@@ -752,7 +752,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 
 							aQuery += "SELECT ";
-							aQuery += YSRTrTable.SetFACECODE(aSetFACECode, enOutIn.IN, year.ToString());
+							aQuery += YSRTrTable.SetFACECODE(aSetFACECode, enOutIn.In, year.ToString());
 							aQuery += "TR.TRCODE AS YCODE, TR.CGCODE, TR.WNO, TR.ONO, TR.KNAME AS YNAME, TR.USERID, ";
 							aQuery += "SUTAK.BUNUPGUBUN, JS.JSDATE, TR.TRCODE, ";
 							aQuery += "TR.TRDOSE, TR.TRDAY, TR.SMETHOD, ";
@@ -790,7 +790,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							#endregion
 						}
 					}
-					else if (m_Condi.OutIn == enOutIn.IN)
+					else if (m_Condi.OutIn == enOutIn.In)
 					{
 						if (m_SubQuery != String.Empty && m_DetailQuery != String.Empty)
 						{
@@ -879,7 +879,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 						{
 							#region
 							aQuery += "SELECT ";
-							aQuery += YSRTrTable.SetFACECODE(aSetFACECode, enOutIn.IN, year.ToString());
+							aQuery += YSRTrTable.SetFACECODE(aSetFACECode, enOutIn.In, year.ToString());
 							aQuery += "TR.TRCODE AS YCODE, TR.CGCODE, TR.WNO, TR.ONO, TR.KNAME AS YNAME, TR.USERID, ";
 							aQuery += "SUTAK.BUNUPGUBUN, JS.JSDATE, TR.TRCODE, ";
 							aQuery += "TR.TRDOSE, TR.TRDAY, TR.SMETHOD, ";
@@ -999,7 +999,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 					{						
 						#region
 						aQuery += "SELECT ";
-						aQuery += YSRTrTable.SetFACECODE(aSetFACECode, enOutIn.OUT, year.ToString());
+						aQuery += YSRTrTable.SetFACECODE(aSetFACECode, enOutIn.Out, year.ToString());
 						aQuery += "TR.TRCODE AS YCODE, TR.CGCODE, TR.WNO, TR.ONO, TR.KNAME AS YNAME, TR.USERID, ";
 						aQuery += "SUTAK.BUNUPGUBUN, JS.JSDATE, TR.TRCODE, ";
 						aQuery += "TR.TRDOSE, TR.TRDAY, TR.SMETHOD, ";

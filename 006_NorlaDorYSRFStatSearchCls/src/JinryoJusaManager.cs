@@ -74,7 +74,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 		    aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate).ToString() + " ";
             aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate).ToString() + " ";
 
-            if (m_Condi.UDept != enUDept.Unknown)
+            if (m_Condi.UDept != enUDept.All)
             {
                 // The department filter uses the enum's integer value minus one.
                 aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
@@ -86,7 +86,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             // Each fragment starts with AND so it can be appended after any WHERE clause; an
             // unmatched clinic kind adds no filter.
-            if (m_Condi.Cli == enCli.JOGRP)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JINRYOSIL IN (SELECT PCID FROM PCINFO " ;
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO " ;
@@ -98,7 +98,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             {
                 aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
             }
-		    else if (m_Condi.Cli == enCli.DOCTOR)
+		    else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue) + " ";
             }

@@ -100,23 +100,23 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 			// The enum's integer value minus 1 gives the stored UDEPT code. For example, an enum
 			// value of 2 produces UDEPT = 1.
-			if (m_Condi.UDept != enUDept.None)
+			if (m_Condi.UDept != enUDept.All)
 				aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 			else
 				aUDept = "";
 			
-			if(m_Condi.Cli == enCli.Yoyang)
+			if(m_Condi.Cli == enCli.진료과별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if(m_Condi.Cli == enCli.Jinryo)
+			else if(m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if(m_Condi.Cli == enCli.ByDoc)
+			else if(m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
@@ -352,7 +352,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 							MainQuery(i, "I", ref aQuery);
 						}
 					}
-					else if(m_Condi.OutIn == enOutIn.Inpatient)
+					else if(m_Condi.OutIn == enOutIn.In)
 					{
 						if(m_SubQuery != string.Empty)
 						{

@@ -75,16 +75,16 @@ namespace NorlaDor.YSR.FStatSearchCls
             else
                 aUDept = string.Empty;
 
-            if (m_Condi.Cli == enCli.ProCli)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi =       "AND J.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi = aSubCondi + "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi = aSubCondi + "WHERE USERID = "    + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi = aSubCondi + "AND SUBJECT = "     + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.GbnCli)
+            else if (m_Condi.Cli == enCli.진료실별)
                 aSubCondi = "AND J.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
-            else if (m_Condi.Cli == enCli.JunCli)
+            else if (m_Condi.Cli == enCli.담당의별)
                 aSubCondi = "AND J.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             else
                 aSubCondi = string.Empty;

@@ -223,7 +223,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			{
 				// ALL unions outpatient detail rows with inpatient sums grouped by UDEPT; the
 				// inpatient part returns WNO 0, which CombineQuery uses to tell the two apart.
-				if(m_Condi.OutIn == enOutIn.ALL)
+				if(m_Condi.OutIn == enOutIn.All)
 				{
 					aQuery = "SELECT ";
 					aQuery += "JS.WNO, ";
@@ -377,7 +377,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			}
 
 			// Case counts come from separate queries, not from the amount rows above.
-			if(m_Condi.OutIn == enOutIn.ALL)
+			if(m_Condi.OutIn == enOutIn.All)
 			{
 				GunsuIn(); //건수	
 				GunsuOut(); //건수							

@@ -298,7 +298,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration  = "AND J.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration += "AND J.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate)   + " ";
 
-            if (m_Condi.UDept != enUDept.None)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept  = "AND J.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
@@ -307,18 +307,18 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept  = string.Empty;
             }
 
-            if (m_Condi.Cli == enCli.ALLClinic)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi  = "AND J.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi += "WHERE USERID = "  + UBString.QuotedStr(m_Condi.UserId)   + " ";
                 aSubCondi += "AND SUBJECT = "   + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.PCID)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi  = "AND J.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.DoctorId)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi  = "AND J.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }
@@ -500,7 +500,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             {
                 for (int i=aStartYear; i<=aEndYear; i++)
 			    {
-                    if (m_Condi.OutIn == enOutIn.OutPatient)
+                    if (m_Condi.OutIn == enOutIn.Out)
                     {
                         lpQuery += "SELECT J.JSDATE, P.CNO, P.PATIENT, P.FATHER, ";
                         lpQuery += YSRQueryCom.UsingRegiMasking()? "GetRegiMasking(1, " + YSRConnect.GetSearchField("P.PREGI") + ") AS PREGI, " : "P.PREGI AS PREGI, ";
@@ -529,7 +529,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         lpQuery += m_SubQuery;
                         lpQuery += m_Filter;
                     }
-                    else if (m_Condi.OutIn == enOutIn.InPatient)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         lpQuery += "SELECT J.JSDATE, P.CNO, P.PATIENT, P.FATHER, ";
                         lpQuery += YSRQueryCom.UsingRegiMasking()? "GetRegiMasking(1, " + YSRConnect.GetSearchField("P.PREGI") + ") AS PREGI, " : "P.PREGI AS PREGI, ";

@@ -102,18 +102,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aUDept = string.Empty;
 			}
 
-			if (m_Condi.Cli == enCli.BuCho)
+			if (m_Condi.Cli == enCli.진료과별)
 			{
 				aSubCondi = "AND J.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if (m_Condi.Cli == enCli.JinRyoSil)
+			else if (m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND J.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if (m_Condi.Cli == enCli.DocterNo)
+			else if (m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND J.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}

@@ -86,11 +86,11 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aSubCondi = aSubCondi + "     WHERE UI.USERID = " + UBString.QuotedStr(m_Condi.UserId);
 				aSubCondi = aSubCondi + "   AND PI.SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ") ";
 			}
-			else if (m_Condi.Cli == enCli.Subject)
+			else if (m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND REALJINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if (m_Condi.Cli == enCli.Both)
+			else if (m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND " + (YSRConnect.UsingPostgreSql ? "coalesce(JO.DOCTORUID, ADM.DOCTORUID)" : "DOCTORUID") + " = " + UBString.QuotedStr(m_Condi.SubValue);
 			}

@@ -147,11 +147,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi = aSubCondi + "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi = aSubCondi + "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.Jinryosil)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.Doctor)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

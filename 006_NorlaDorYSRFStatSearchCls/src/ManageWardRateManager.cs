@@ -227,18 +227,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration = "AND J.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration += "AND J.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-			if(m_Condi.UDept != enUDept.UNKNOWN)	{	aUDept = "AND A.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";	}
+			if(m_Condi.UDept != enUDept.All)	{	aUDept = "AND A.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";	}
 			else									{	aUDept = string.Empty;	}
 
-			if(m_Condi.Cli == enCli.PERSON)			
+			if(m_Condi.Cli == enCli.진료과별)			
 			{
 				aSubCondi = "AND A.JINRYOSIL IN (SELECT PCID FROM dba.PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM dba.USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if(m_Condi.Cli == enCli.CLINIC)	{	aSubCondi = "AND A.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);	}
-			else if(m_Condi.Cli == enCli.DOCTOR)	{	aSubCondi = "AND A.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);	}
+			else if(m_Condi.Cli == enCli.진료실별)	{	aSubCondi = "AND A.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);	}
+			else if(m_Condi.Cli == enCli.담당의별)	{	aSubCondi = "AND A.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);	}
 			else									{	aSubCondi = string.Empty;	}
 
 			if(m_SubQuery != "")	

@@ -101,7 +101,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration = "YYYYMM >= '" + aStartYYYYMM + "' ";
             aDuration += "AND YYYYMM <= '" + aEndYYYYMM + "' ";
 
-            if (m_Condi.UDept == YSRComClass.enUDept.ALL)
+            if (m_Condi.UDept == YSRComClass.enUDept.All)
             {
                 aUDept = string.Empty;
             }
@@ -113,7 +113,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             }
 
             //진료실 해당 부서
-            if (m_Condi.Cli == YSRComClass.enCli.IN_DEPARTMENT)
+            if (m_Condi.Cli == YSRComClass.enCli.진료과별)
             {
                 // Restricts results to rooms whose PCINFO entry shares YOYANGNUM with the user's
                 // record for the chosen subject. Both values go through QuotedStr.
@@ -124,13 +124,13 @@ namespace NorlaDor.YSR.FStatSearchCls
             }
             else
             {
-                if (m_Condi.Cli == YSRComClass.enCli.PCID)
+                if (m_Condi.Cli == YSRComClass.enCli.진료실별)
                 {
                     aSubCondi = "ADM.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
                 }
                 else
                 {
-                    if (m_Condi.Cli == YSRComClass.enCli.DOCTOR)
+                    if (m_Condi.Cli == YSRComClass.enCli.담당의별)
                     {
                         aSubCondi = "ADM.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
                     }

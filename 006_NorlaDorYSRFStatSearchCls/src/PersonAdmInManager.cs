@@ -82,7 +82,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration  = "AND A.IWDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration += "AND A.IWDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-            if (m_Condi.UDept != enUDept.NONE)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept = "AND A.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
@@ -91,18 +91,18 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept = string.Empty;
             }
 
-            if (m_Condi.Cli == enCli.YOYANG)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = @"AND A.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += @"WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi += @"WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += @"AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.JINRYO)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = @"AND A.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.DOCTOR)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = @"AND A.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

@@ -305,7 +305,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration = "AND A.TWDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration += "AND A.TWDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-            if (m_Condi.UDept != enUDept.None)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept = "AND A.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
@@ -314,18 +314,18 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept = string.Empty;
             }
 
-            if (m_Condi.Cli == enCli.DeptDoctor)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND A.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.Dept)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND A.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.Doctor)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND A.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

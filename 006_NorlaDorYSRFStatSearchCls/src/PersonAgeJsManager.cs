@@ -107,14 +107,14 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aUDept = string.Empty;
 			}
 
-			if (m_Condi.Cli == enCli.Login) {
+			if (m_Condi.Cli == enCli.진료과별) {
 				aSubCondi = "AND JINRYOSIL IN (SELECT PCID FROM dba.PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM dba.USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
-			}else if(m_Condi.Cli == enCli.JinRyoSil){
+			}else if(m_Condi.Cli == enCli.진료실별){
 				aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
-			}else if (m_Condi.Cli == enCli.Doctor) {
+			}else if (m_Condi.Cli == enCli.담당의별) {
 				aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}else {
 				aSubCondi = string.Empty;

@@ -70,24 +70,24 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration += @"AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + @" ";
 			
 			//구분
-			if(m_Condi.UDept != enUDept.결과전체)
+			if(m_Condi.UDept != enUDept.All)
 				aUDept = @"AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + @" ";
 			else
 				aUDept = string.Empty;
 
 			// 조건대상 ex)진료과별, 의사별, 의료급여 승인번호, 개별 번호
-			if(m_Condi.Cli == enCli.진료과)	// 내과, 외과, 소아과..
+			if(m_Condi.Cli == enCli.진료과별)	// 내과, 외과, 소아과..
 			{
 				aSubCondi = @"AND JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += @"WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi += @"WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + @" ";
 				aSubCondi += @"AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + @")) ";
 			}
-			else if(m_Condi.Cli == enCli._의사)
+			else if(m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = @"AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if(m_Condi.Cli == enCli._의사ID)
+			else if(m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = @"AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}

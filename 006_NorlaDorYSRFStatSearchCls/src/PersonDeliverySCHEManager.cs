@@ -114,7 +114,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 }
             }
 
-            if (m_Condi.UDept != enUDept.UNKNOWN)
+            if (m_Condi.UDept != enUDept.All)
             {
                 // The enum value minus one gives the stored UDEPT code. This assumes UNKNOWN is
                 // excluded, so the numbering starts one above the database code.
@@ -125,7 +125,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             switch (m_Condi.Cli)
             {
-                case enCli.JSRoom: aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue); break;
+                case enCli.진료과별: aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue); break;
                 case enCli.진료실별: aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue); break;
                 default: aSubCondi = string.Empty; break;
             }            

@@ -107,7 +107,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept              = "AND P.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
 
-            if (m_Condi.Cli == enCli.Yayang)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 // Limits rows to the rooms whose YOYANGNUM matches that of the given user and
                 // subject. The inner SELECT must return no more than one row, or the query fails.
@@ -116,13 +116,13 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi               += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi               += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.Contents)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 // This fragment and the writer one below end without a trailing space. They rely
                 // on aDuration, appended after them, to start with "AND".
                 aSubCondi               = "AND F.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.Writer)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi               = "AND F.WRITERUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

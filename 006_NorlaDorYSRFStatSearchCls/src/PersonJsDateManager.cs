@@ -92,7 +92,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-            if (m_Condi.UDept != enUDept.None)
+            if (m_Condi.UDept != enUDept.All)
             {
                 // The enum is one higher than the stored column value; enum value 2 filters UDEPT
                 // = 1.
@@ -114,11 +114,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.Cli)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.JinryoDoc)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }
@@ -462,7 +462,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += m_SubQuery;
                         aQuery += m_Filter;
                     }
-                    else if (m_Condi.OutIn == enOutIn.Ipwon)
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
                         aQuery += "SELECT '입원' AS GUBUN, JS.JSDATE, P.CNO, P.PATIENT, GetUDeptToHan(A.UDEPT) AS UDEPT, ";
                         aQuery += "A.JINRYOSIL, ";

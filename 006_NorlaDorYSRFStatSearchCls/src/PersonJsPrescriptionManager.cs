@@ -82,18 +82,18 @@ namespace NorlaDor.YSR.FStatSearchCls
             else aUDept = string.Empty;
             // Exactly one of these clauses narrows the visits by care unit, room or doctor. Any
             // other choice adds nothing.
-            if (m_Condi.Cli == enCli.YoyangId)
+            if (m_Condi.Cli == enCli.진료과별)
             {
                 aSubCondi = "AND JINRYOSIL IN (SELECT PCID FROM PCINFO ";
                 aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
                 aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
                 aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
             }
-            else if (m_Condi.Cli == enCli.Cli)
+            else if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }
-            else if (m_Condi.Cli == enCli.Doctor)
+            else if (m_Condi.Cli == enCli.담당의별)
             {
                 aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
             }

@@ -219,7 +219,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			m_IniFile = System.Windows.Forms.Application.StartupPath.Remove(fInd + 1, System.Windows.Forms.Application.StartupPath.Length - fInd - 1);
 			m_IniFile += @"windows\FStat_C.ini";
 			int sDay;
-			string sTerm = m_Condi.Duration == enDuration.duWeek ? "duWeek" : m_Condi.Duration == enDuration.달 ? "duDay" : System.Convert.ToString(m_Condi.Duration);
+			string sTerm = m_Condi.Duration == enDuration.년 ? "duWeek" : m_Condi.Duration == enDuration.달 ? "duDay" : System.Convert.ToString(m_Condi.Duration);
 			
 			m_DataSet = new DataSet(m_DataSetName);
 			m_PersonNewPublicHealthCenterInfoList = new PersonNewPublicHealthCenterInfoList(m_DataSet, m_Condi, m_IniFile);	

@@ -86,7 +86,7 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDuration = "AND S.SDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
             aDuration = aDuration + "AND S.SDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 
-            if (m_Condi.UDept != enUDept.None)
+            if (m_Condi.UDept != enUDept.All)
             {
                 aUDept = "AND P.UDEPT = " + System.Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
             }
@@ -95,7 +95,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 aUDept = string.Empty;
             }
 
-            if (m_Condi.Cli == enCli.byClinicRoom)
+            if (m_Condi.Cli == enCli.진료실별)
             {
                 aSubCondi = "AND S.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
             }

@@ -119,7 +119,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " "; 
 			aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " "; 
 
-			if (m_Condi.UDept != enUDept.Null_) 
+			if (m_Condi.UDept != enUDept.All) 
 			{
 				aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 			}
@@ -135,11 +135,11 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " "; 
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) "; 
 			}
-			else if (m_Condi.Cli == enCli.Dept) 
+			else if (m_Condi.Cli == enCli.진료실별) 
 			{
 				aSubCondi = "AND JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if (m_Condi.Cli == enCli.Doctor) 
+			else if (m_Condi.Cli == enCli.담당의별) 
 			{
 				aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}

@@ -58,77 +58,77 @@ namespace NorlaDor.YSR.FStatSearchCls {
 							case YSRComClass.enSubject.StaticMonth:
 								break;
 
-							case YSRComClass.enSubject.ViewTot:
+							case YSRComClass.enSubject.AgeJsManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat1vOne();
 								break;
-							case YSRComClass.enSubject.ViewDate:
+							case YSRComClass.enSubject.PsTimeJsManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat1vOne();
 								break;
-							case YSRComClass.enSubject.ViewInsBorrower:
+							case YSRComClass.enSubject.PsJsDateManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat3vOne();
 								break;
-							case YSRComClass.enSubject.ViewDay:
+							case YSRComClass.enSubject.PsDayJsManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat1vOne();
 								break;
 
-							case YSRComClass.enSubject.ViewInHospital:
-							case YSRComClass.enSubject.ViewOutHospital:
+							case YSRComClass.enSubject.PsIwDateManual:
+							case YSRComClass.enSubject.PsTwDateManual:
 								Stat5vOne();
 								break;
-							case YSRComClass.enSubject.Reservation4:
+							case YSRComClass.enSubject.PsSchedManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat7vOne();
 								break;
-							case YSRComClass.enSubject.ResultBunNap:
+							case YSRComClass.enSubject.JrOrderManual:
 								// This one draws only in the radio view, unlike the table-view
 								// cases around it.
 								if (m_View == YSRComClass.enViewLarge.sel_Radio)
 									Stat9vTwo();
 								break;
-							case YSRComClass.enSubject.ResultLimit:
+							case YSRComClass.enSubject.JrMnameManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat10vOne();
 								break;
-							case YSRComClass.enSubject.MoneyMonth:
+							case YSRComClass.enSubject.JrDisManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat16vOne();
 								else if (m_View == YSRComClass.enViewLarge.sel_Radio)
 									Stat1vOne();
 								break;
-							case YSRComClass.enSubject.MoneyDept:
+							case YSRComClass.enSubject.IcPerDayManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat19vOne();
 								break;
-							case YSRComClass.enSubject.MoneyDoct:
+							case YSRComClass.enSubject.IcPerMonthManual:
 								Stat19vOne();
 								break;
-							case YSRComClass.enSubject.MoneyDayNoSugBun:
+							case YSRComClass.enSubject.IcEachPerDayManual:
 								Stat21vOne();
 								break;
-							case YSRComClass.enSubject.MoneyMonthNoSugBun:
+							case YSRComClass.enSubject.IcEachPerMonthManual:
 								Stat21vOne();
 								break;
-							case YSRComClass.enSubject.MoneyCard:
+							case YSRComClass.enSubject.IcCreditCardManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat27vOne();
 								break;
-							case YSRComClass.enSubject.MoneyReceipt:
+							case YSRComClass.enSubject.IcCashReceiptManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat28vOne();
 								break;
-							case YSRComClass.enSubject.MoneySale:
+							case YSRComClass.enSubject.IcJaboSumManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat32vOne();
 								break;
-							case YSRComClass.enSubject.MoneyInsMiss:
+							case YSRComClass.enSubject.CgMonthManual:
 								if (m_View == YSRComClass.enViewLarge.sel_Table)
 									Stat33vOne();
 								break;
-							case YSRComClass.enSubject.StaticInsMonth:
+							case YSRComClass.enSubject.CgEachMonthManual:
 								Stat34vOne();
 								break;
 							case YSRComClass.enSubject.MedicName:
@@ -163,7 +163,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 
 			m_Chart.Gallery = Gallery.Curve;
 			foreach (DataRow dr in dt.Rows) {
-				if (m_Condi.StatId == YSRComClass.enSubject.ViewTot | m_Condi.StatId == YSRComClass.enSubject.MoneyMonth) {
+				if (m_Condi.StatId == YSRComClass.enSubject.AgeJsManual | m_Condi.StatId == YSRComClass.enSubject.JrDisManual) {
 					// A row whose label is the total keeps its column slot (col still advances)
 					// but gets no label. The value pass drops the last row by position, not by
 					// this label.
@@ -171,12 +171,12 @@ namespace NorlaDor.YSR.FStatSearchCls {
 						xAxis.Label[col] = Convert.ToString(dr["AGE"]);
 					}
 				}
-				else if (m_Condi.StatId == YSRComClass.enSubject.ViewDate) {
+				else if (m_Condi.StatId == YSRComClass.enSubject.PsTimeJsManual) {
 					if (Convert.ToString(dr["JSTIME"]) != "합계") {
 						xAxis.Label[col] = Convert.ToString(dr["JSTIME"]);
 					}
 				}
-				else if (m_Condi.StatId == YSRComClass.enSubject.ViewDay) {
+				else if (m_Condi.StatId == YSRComClass.enSubject.PsDayJsManual) {
 					if (Convert.ToString(dr["DAY"]) != "합계") {
 						xAxis.Label[col] = Convert.ToString(dr["DAY"]);
 					}
@@ -305,7 +305,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 
 			m_Chart.Gallery = Gallery.Curve;
 			foreach (DataRow dr in dt.Rows) {
-				if (m_Condi.StatId == YSRComClass.enSubject.ViewInHospital) {
+				if (m_Condi.StatId == YSRComClass.enSubject.PsIwDateManual) {
 					// Only the column matching the statistic is read: IWDATE for admissions,
 					// TWDATE for discharges. Any other StatId leaves col at zero.
 					if (lv_Date != Convert.ToString(dr["IWDATE"]).Substring(0, 10)) {
@@ -313,7 +313,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 					}
 					lv_Date = Convert.ToString(dr["IWDATE"]).Substring(0, 10);
 				}
-				else if (m_Condi.StatId == YSRComClass.enSubject.ViewOutHospital) {
+				else if (m_Condi.StatId == YSRComClass.enSubject.PsTwDateManual) {
 					if (lv_Date != Convert.ToString(dr["TWDATE"]).Substring(0, 10)) {
 						col++;
 					}
@@ -323,7 +323,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 			m_Chart.OpenData(COD.Values, 1, col - 1);
 			col = 0; lv_Date = string.Empty;
 			foreach (DataRow dr in dt.Rows) {
-				if (m_Condi.StatId == YSRComClass.enSubject.ViewInHospital) {
+				if (m_Condi.StatId == YSRComClass.enSubject.PsIwDateManual) {
 					// Same per-date run counting as Stat1vTwo, so each bar is the number of
 					// consecutive rows falling on one admission or discharge date.
 					if (lv_Date == Convert.ToString(dr["IWDATE"]).Substring(0, 10)) {
@@ -338,7 +338,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 					}
 					lv_Date = Convert.ToString(dr["IWDATE"]).Substring(0, 10);
 				}
-				else if (m_Condi.StatId == YSRComClass.enSubject.ViewOutHospital) {
+				else if (m_Condi.StatId == YSRComClass.enSubject.PsTwDateManual) {
 					if (lv_Date == Convert.ToString(dr["TWDATE"]).Substring(0, 10)) {
 						col++;
 						m_Chart.Value[0, lv_Count - 1] = col;
@@ -352,7 +352,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 					lv_Date = Convert.ToString(dr["TWDATE"]).Substring(0, 10);
 				}
 			}
-			if (m_Condi.StatId == YSRComClass.enSubject.ViewInHospital) m_Chart.Series[0].Legend = "입원일자";
+			if (m_Condi.StatId == YSRComClass.enSubject.PsIwDateManual) m_Chart.Series[0].Legend = "입원일자";
 			else m_Chart.Series[0].Legend = "퇴원일자";
 			m_Chart.SerLegBox = true;
 			((LegendBoxBase)m_Chart.SerLegBoxObj).Alignment = ToolAlignment.Near;
@@ -544,7 +544,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 
 			m_Chart.Gallery = Gallery.Curve;
 			foreach (DataRow dr in dt.Rows) {
-				if (m_Condi.StatId == YSRComClass.enSubject.MoneyDoct | m_Condi.StatId == YSRComClass.enSubject.MoneyDayNoSugBun) {
+				if (m_Condi.StatId == YSRComClass.enSubject.IcPerMonthManual | m_Condi.StatId == YSRComClass.enSubject.IcEachPerDayManual) {
 					// MoneyDoct is tested here, but MakeGraph sends MoneyDoct to Stat19vOne, so
 					// from MakeGraph this branch is reached only by MoneyDayNoSugBun.
 					// MoneyMonthNoSugBun reads MONTH.
@@ -560,7 +560,7 @@ namespace NorlaDor.YSR.FStatSearchCls {
 			m_Chart.OpenData(COD.Values, 1, col - 1);
 
 			foreach (DataRow dr in dt.Rows) {
-				if (m_Condi.StatId == YSRComClass.enSubject.MoneyDoct | m_Condi.StatId == YSRComClass.enSubject.MoneyDayNoSugBun) {
+				if (m_Condi.StatId == YSRComClass.enSubject.IcPerMonthManual | m_Condi.StatId == YSRComClass.enSubject.IcEachPerDayManual) {
 					if (Convert.ToString(dr["DAY"]) != "합계") {
 						m_Chart.Value[0, lv_Count] = Convert.ToInt32(dr["TOTJINRYOBI"]);
 						m_Chart.Value[1, lv_Count] = Convert.ToInt32(dr["BONGY"]);

@@ -980,10 +980,10 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                     // Claim and bill-detail statistics have no export layout, so the user only
                     // gets a notice and no file is written.
-                    case enSubject.InsureClaim:
-                    case enSubject.AutoClaim:
-                    case enSubject.IndustClaim:
-                    case enSubject.BillDetailStat:
+                    case enSubject.evalhyp:
+                    case enSubject.evalhyp_month:
+                    case enSubject.evaldia:
+                    case enSubject.evaldia_month:
                         MessageBox.Show(YSRMsgStr.Not_Assist_Excel, YSRMsgStr.Excel, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         break;
 
@@ -2037,10 +2037,10 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                     // Claim and bill-detail statistics have no print layout, so the user only gets
                     // a notice and nothing is sent to the printer.
-                    case enSubject.InsureClaim:
-                    case enSubject.AutoClaim:
-                    case enSubject.IndustClaim:
-                    case enSubject.BillDetailStat:
+                    case enSubject.evalhyp:
+                    case enSubject.evalhyp_month:
+                    case enSubject.evaldia:
+                    case enSubject.evaldia_month:
                         MessageBox.Show(YSRMsgStr.Not_Assist_Print, YSRMsgStr.Print, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                         break;

@@ -48,19 +48,19 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// query runs. A type missing from this list still runs its manager, but the shared
         /// condition keeps whatever the previous query left there.
         /// </summary>
-        static enSubject[] enOneGridArr = { enSubject.admin, enSubject.retire, enSubject.lifetime, enSubject.vaccinate_note, enSubject.manson};
+        static enSubject[] enOneGridArr = { enSubject.PsIwDateManual, enSubject.PsTwDateManual, enSubject.LifeTurningManual, enSubject.JrVacNoteManual, enSubject.JrMansungManual};
         /// <summary>
         /// Report types whose condition is published to YSRConnect.YSRCondi before the sub-grid
         /// query in MakeQuerySub1.
         /// </summary>
-        static enSubject[] enTwoGridArr = { enSubject.pa_hang, enSubject.ja_cob, enSubject.vat, enSubject.VMT, enSubject.csw, enSubject.jsage, enSubject.jstime, enSubject.jsday, enSubject.dayjs,
-                                              enSubject.schedule, enSubject.jlmed, enSubject.presprint, enSubject.joza, enSubject.load, enSubject.sinjang, enSubject.hyangjung
+        static enSubject[] enTwoGridArr = { enSubject.MnWardRateManual, enSubject.IcJaboSumManual, enSubject.IcVatMonthManual, enSubject.JrNgyManual, enSubject.IcCswManual, enSubject.AgeJsManual, enSubject.PsTimeJsManual, enSubject.PsJsDateManual, enSubject.PsDayJsManual,
+                                              enSubject.PsSchedManual, enSubject.JrDefiniteStat, enSubject.PsJsPrescripManual, enSubject.JrVacStatManual, enSubject.JrSanjungManual, enSubject.JrSinjangManual, enSubject.JrHyangJungManual
                                           };
         /// <summary>
         /// Report types whose condition is published to YSRConnect.YSRCondi before the detail-grid
         /// query in MakeQuerySub2.
         /// </summary>
-        static enSubject[] enThreeGridArr = { enSubject.month_old, enSubject.disage };
+        static enSubject[] enThreeGridArr = { enSubject.UsOrderManual, enSubject.JrDisManual };
 
         #endregion
 
@@ -107,151 +107,151 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                     switch (m_Condi.StatId)
                     {
-                        case enSubject.jsage:   //진료 > 회원 나이별 내역
+                        case enSubject.AgeJsManual:   //진료 > 회원 나이별 내역
 
                             PersonAgeJsManager personAgeJsManager = new PersonAgeJsManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personAgeJsManager.ExecuteLoad();
                             break;
 
-                        case enSubject.jstime:   //진료 > 회원 시간별 내역
+                        case enSubject.PsTimeJsManual:   //진료 > 회원 시간별 내역
 
                             PersonTimeJsManager personTimeJsManager = new PersonTimeJsManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personTimeJsManager.ExecuteLoad();
                             break;
 
-                        case enSubject.jsday:   //진료 > 회원 일별 내역
+                        case enSubject.PsJsDateManual:   //진료 > 회원 일별 내역
 
                             PersonJsDateManager personJsDateManager = new PersonJsDateManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personJsDateManager.ExecuteLoad();
                             break;
 
-                        case enSubject.dayjs:   //진료 > 회원 일자별 입원현황
+                        case enSubject.PsDayJsManual:   //진료 > 회원 일자별 입원현황
 
                             PersonDayJsManager personDayJsManager = new PersonDayJsManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personDayJsManager.ExecuteLoad();
                             break;
 
-                        case enSubject.admin:   //진료 > 회원 재원환자조회
+                        case enSubject.PsIwDateManual:   //진료 > 회원 재원환자조회
 
                             PersonAdmInManager personAdmInManager = new PersonAdmInManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personAdmInManager.ExecuteLoad();
                             break;
 
-                        case enSubject.retire:  //진료 > 회원 퇴원환자조회
+                        case enSubject.PsTwDateManual:  //진료 > 회원 퇴원환자조회
 
                             PersonAdmOutManager personAdmOutManager = new PersonAdmOutManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personAdmOutManager.ExecuteLoad();
                             break;
 
-                        case enSubject.schedule:    //진료 > 회원 예약내역
+                        case enSubject.PsSchedManual:    //진료 > 회원 예약내역
 
                             PersonSchedManager personSchedManager = new PersonSchedManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personSchedManager.ExecuteLoad();
                             break;
 
-                        case enSubject.newphoulist:    //진료 > 회원 보건소별 신환현황
+                        case enSubject.PsNewPuHeCenManual:    //진료 > 회원 보건소별 신환현황
 
                             PersonNewPublicHealthCenterManager personNewPublicHealthCenterManager = new PersonNewPublicHealthCenterManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personNewPublicHealthCenterManager.ExecuteLoad();
                             break;
 
-                        case enSubject.phouproper:    //진료 > 회원 보건소관리내역
+                        case enSubject.PsPuHeCenManual:    //진료 > 회원 보건소관리내역
 
                             PersonPublicHealthCenterManager personPublicHealthCenterManager = new PersonPublicHealthCenterManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personPublicHealthCenterManager.ExecuteLoad();
                             break;
 
-                        case enSubject.jsorder:   //진료 > 회원 일별지시내역
+                        case enSubject.JrOrderManual:   //진료 > 회원 일별지시내역
 
                             JinryoJsDateOrderManager jinryoJsDateOrderManager = new JinryoJsDateOrderManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoJsDateOrderManager.ExecuteLoad();
                             break;
 
-                        case enSubject.doctmeno:    //진료 > 회원 담당의별 지시내역
+                        case enSubject.JrMnameManual:    //진료 > 회원 담당의별 지시내역
 
                             JinryoMNameManager jinryoMNameManager = new JinryoMNameManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoMNameManager.ExecuteLoad();
                             break;
 
-                        case enSubject.joza:    //진료 > 회원 외래진료 권고현황
+                        case enSubject.JrVacStatManual:    //진료 > 회원 외래진료 권고현황
 
                             JinryoVacStatManager jinryoVacStatManager = new JinryoVacStatManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoVacStatManager.ExecuteLoad();
                             break;
 
-                        case enSubject.vaccinate_note:    //진료 > 회원 예방접종권고내역
+                        case enSubject.JrVacNoteManual:    //진료 > 회원 예방접종권고내역
 
                             JinryoVacNoteManager jinryoVacNoteManager = new JinryoVacNoteManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoVacNoteManager.ExecuteLoad();
                             break;
 
-                        case enSubject.manson:    //진료 > 회원 만성질환자 관리내역
+                        case enSubject.JrMansungManual:    //진료 > 회원 만성질환자 관리내역
 
                             JinryoMansungManager jinryoMansungManager = new JinryoMansungManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoMansungManager.ExecuteLoad();
                             break;
 
-                        case enSubject.load:    //진료 > 회원 산정특례환자현황
+                        case enSubject.JrSanjungManual:    //진료 > 회원 산정특례환자현황
 
                             JinryoSanjungManager jinryoSanjungManager = new JinryoSanjungManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoSanjungManager.ExecuteLoad();
                             break;
 
-                        case enSubject.sinjang:    //진료 > 회원 신장투석환자현황
+                        case enSubject.JrSinjangManual:    //진료 > 회원 신장투석환자현황
 
                             JinryoSinjangManager jinryoSinjangManager = new JinryoSinjangManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoSinjangManager.ExecuteLoad();
                             break;
 
-                        case enSubject.disage:    //진료 > 회원 상병별 연령별신환현황
+                        case enSubject.JrDisManual:    //진료 > 회원 상병별 연령별신환현황
 
                             JinryoDisAgeManager jinryoDisAgeManager = new JinryoDisAgeManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoDisAgeManager.ExecuteLoad();
                             break;
 
-                        case enSubject.hyangjung:    //진료 > 회원 향정/마약/중추신경 처방자 관리내역
+                        case enSubject.JrHyangJungManual:    //진료 > 회원 향정/마약/중추신경 처방자 관리내역
 
                             JinryoHyangJungManager jinryoHyangJungManager = new JinryoHyangJungManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoHyangJungManager.ExecuteLoad();
                             break;
 
-                        case enSubject.jsmongu:    //진료 > 회원 월별 건수별 의사별 통계
+                        case enSubject.JrMonthGun:    //진료 > 회원 월별 건수별 의사별 통계
 
                             JinryoMonthGunManager jinryoMonthGunManager = new JinryoMonthGunManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoMonthGunManager.ExecuteLoad();
                             break;
 
-                        case enSubject.incomeday:   //수납 > 수익 일 수입금집계 내역
+                        case enSubject.IcPaJsDateManual:   //수납 > 수익 일 수입금집계 내역
 
                             IncomePaJsDateManager incomePaJsDateManager = new IncomePaJsDateManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomePaJsDateManager.ExecuteLoad();
                             break;
 
-                        case enSubject.incomeperday:    //수납 > 수익 환자별 수납일자 집계 내역
+                        case enSubject.IcPerDayManual:    //수납 > 수익 환자별 수납일자 집계 내역
 
                             IncomePerDayManager incomePerDayManager = new IncomePerDayManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomePerDayManager.ExecuteLoad();
                             break;
 
-                        case enSubject.incomepermonth:    //수납 > 수익 환자별 수납월별 집계 내역
+                        case enSubject.IcPerMonthManual:    //수납 > 수익 환자별 수납월별 집계 내역
 
                             IncomePerMonthManager incomePerMonthManager = new IncomePerMonthManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomePerMonthManager.ExecuteLoad();
                             break;
 
-                        case enSubject.income:    //수납 > 수익 행위별 수납일별 집계 내역
+                        case enSubject.IcEachPerDayManual:    //수납 > 수익 행위별 수납일별 집계 내역
 
                             IncomeEachPerDayManager incomeEachPerDayManager = new IncomeEachPerDayManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeEachPerDayManager.ExecuteLoad();
                             break;
 
-                        case enSubject.incomemonth:    //수납 > 수익 행위별 수납월별 집계 내역
+                        case enSubject.IcEachPerMonthManual:    //수납 > 수익 행위별 수납월별 집계 내역
 
                             IncomeEachPerMonthManager incomeEachPerMonthManager = new IncomeEachPerMonthManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeEachPerMonthManager.ExecuteLoad();
                             break;
 
-                        case enSubject.incomesum:  //수납 > 수익 환자별 수납일자별 집계 내역
+                        case enSubject.IcUdeptSumManual:  //수납 > 수익 환자별 수납일자별 집계 내역
 
                             // AddVal1 picks the grouping: "1" groups by department and "2" groups
                             // by doctor. Any other value runs no manager and returns the empty
@@ -272,215 +272,215 @@ namespace NorlaDor.YSR.FStatSearchCls
                             }
                             break;
 
-                        case enSubject.income_it:    //수납 > 수익 항목별 수납 집계 내역
+                        case enSubject.IcItemManual:    //수납 > 수익 항목별 수납 집계 내역
 
                             IncomeItemManager incomeItemManager = new IncomeItemManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeItemManager.ExecuteLoad();
                             break;
 
-                        case enSubject.tw:    //수납 > 수익 창원 진료비 환수금 집계 내역
+                        case enSubject.IcTwSumManual:    //수납 > 수익 창원 진료비 환수금 집계 내역
 
                             IncomeTwSumManager incomeTwSumManager = new IncomeTwSumManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeTwSumManager.ExecuteLoad();
                             break;
 
-                        case enSubject.iw:    //수납 > 수익 환자처리 내역(환자,상병관련 테이블)
+                        case enSubject.IcIwSumManual:    //수납 > 수익 환자처리 내역(환자,상병관련 테이블)
 
                             IncomeIwSumManager incomeIwSumManager = new IncomeIwSumManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeIwSumManager.ExecuteLoad();
                             break;
 
-                        case enSubject.incomeci:    //수납 > 수익 카드사 집계 내역 
+                        case enSubject.IcCreditCardManual:    //수납 > 수익 카드사 집계 내역 
 
                             IncomeCreditCardManager incomeCreditCardManager = new IncomeCreditCardManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeCreditCardManager.ExecuteLoad();
                             break;
 
-                        case enSubject.cash:    //수납 > 수익 현금영수증 집계 내역 
+                        case enSubject.IcCashReceiptManual:    //수납 > 수익 현금영수증 집계 내역 
 
                             IncomeCashReceiptManager incomeCashReceiptManager = new IncomeCashReceiptManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeCashReceiptManager.ExecuteLoad();
                             break;
 
-                        case enSubject.dong:    //수납 > 수익 동별 집계 내역
+                        case enSubject.IcDongManual:    //수납 > 수익 동별 집계 내역
 
                             IncomeDongManager incomeDongManager = new IncomeDongManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeDongManager.ExecuteLoad();
                             break;
 
-                        case enSubject.monthsm:    //수납 > 수익 월별 소득세 처리내역 
+                        case enSubject.IcMonthTaxManual:    //수납 > 수익 월별 소득세 처리내역 
 
                             IncomeMonthTaxManager incomeMonthTaxManager = new IncomeMonthTaxManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeMonthTaxManager.ExecuteLoad();
                             break;
 
-                        case enSubject.yearsm:    //수납 > 수익 연별 소득세 처리내역 
+                        case enSubject.IcYearTaxManual:    //수납 > 수익 연별 소득세 처리내역 
 
                             IncomeYearTaxManager incomeYearTaxManager = new IncomeYearTaxManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeYearTaxManager.ExecuteLoad();
                             break;
 
-                        case enSubject.ja_cob:    //수납 > 수익 자보관련 집계 내역 
+                        case enSubject.IcJaboSumManual:    //수납 > 수익 자보관련 집계 내역 
 
                             IncomeJaboManager incomeJaboManager = new IncomeJaboManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeJaboManager.ExecuteLoad();
                             break;
 
-                        case enSubject.chetic:  //청구 > 청구 월별 청구내역
+                        case enSubject.CgMonthManual:  //청구 > 청구 월별 청구내역
 
                             ChungguMonthManager chungguMonthManager = new ChungguMonthManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguMonthManager.ExecuteLoad();
                             break;
 
-                        case enSubject.chetic_month:  //청구 > 청구 결제월별 청구내역
+                        case enSubject.CgEachMonthManual:  //청구 > 청구 결제월별 청구내역
 
                             ChungguEachMonthManager chungguEachMonthManager = new ChungguEachMonthManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguEachMonthManager.ExecuteLoad();
                             break;
 
-                        case enSubject.chetic_disease:    //청구 > 청구 상병별 청구내역
+                        case enSubject.CgDisManual:    //청구 > 청구 상병별 청구내역
 
                             ChungguDisManager chungguDisManager = new ChungguDisManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguDisManager.ExecuteLoad();
                             break;
 
-                        case enSubject.chetic_jin:  //청구 > 보험 심사현황 내역
+                        case enSubject.CgJinryoManual:  //청구 > 보험 심사현황 내역
 
                             ChungguJinryobiManager chungguJinryobiManager = new ChungguJinryobiManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguJinryobiManager.ExecuteLoad();
                             break;
 
-                        case enSubject.chetic_order:   //청구 > 오더형태별 분석내역 
+                        case enSubject.CgOrderManual:   //청구 > 오더형태별 분석내역 
 
                             ChungguOrderManager chungguOrderManager = new ChungguOrderManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguOrderManager.ExecuteLoad();
                             break;
 
-                        case enSubject.pa_hang:   //관리 > 병동 병상 가동율 통계
+                        case enSubject.MnWardRateManual:   //관리 > 병동 병상 가동율 통계
 
                             ManageWardRateManager manageWardRateManager = new ManageWardRateManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = manageWardRateManager.ExecuteLoad();
                             break;
 
-                        case enSubject.month_old:   //사용자 정의 통계
+                        case enSubject.UsOrderManual:   //사용자 정의 통계
 
                             UserDefineManager userDefineManager = new UserDefineManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = userDefineManager.ExecuteLoad();
                             break;
 
-                        case enSubject.chetic_payres:   //청구 > 청구 보험사별 지급률 내역
+                        case enSubject.CgJungAekManual:   //청구 > 청구 보험사별 지급률 내역
 
                             ChungguJungAekManager chungguJungAekManager = new ChungguJungAekManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguJungAekManager.ExecuteLoad();
                             break;
-                        case enSubject.jusa:    //진료 > 주사 현황
+                        case enSubject.JrJusaManual:    //진료 > 주사 현황
 
                             JinryoJusaManager jinryoJusaManager = new JinryoJusaManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoJusaManager.ExecuteLoad();
                             break;
 
-                        case enSubject.hangmok:    //진료 > 항목별 건수
+                        case enSubject.JrHangManual:    //진료 > 항목별 건수
 
                             JinryoHangManager jinryoHangManager = new JinryoHangManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoHangManager.ExecuteLoad();
                             break;
 
-                        case enSubject.incomegam:    //수납 > 수익 수납감면
+                        case enSubject.IcGamAekManual:    //수납 > 수익 수납감면
                             IncomeGamAekManager incomeGamAekManager = new IncomeGamAekManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeGamAekManager.ExecuteLoad();
                             break;
 
-                        case enSubject.chetic_day:  //청구 > 청구 진료주별 청구내역
+                        case enSubject.CgEachWeekManual:  //청구 > 청구 진료주별 청구내역
 
                             ChungguEachWeekManager chungguEachWeekManager = new ChungguEachWeekManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguEachWeekManager.ExecuteLoad();
                             break;
 
-                        case enSubject.presprint:    //진료 > 회원 진료별 처방전 건수 조회
+                        case enSubject.PsJsPrescripManual:    //진료 > 회원 진료별 처방전 건수 조회
 
                             PersonJsPrescriptionManager personJsPrescriptionManager = new PersonJsPrescriptionManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personJsPrescriptionManager.ExecuteLoad();
                             break;
 
-                        case enSubject.lifetime:    //진료 > 회원 나이별 생애전환기 대상자 내역
+                        case enSubject.LifeTurningManual:    //진료 > 회원 나이별 생애전환기 대상자 내역
 
                             PersonLifeTurningManager personLifeTurningManager = new PersonLifeTurningManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personLifeTurningManager.ExecuteLoad();
                             break;
 
-                        case enSubject.admgrade:    //진료 > 회원 입원등급별 조회
+                        case enSubject.PsAdmGradeManual:    //진료 > 회원 입원등급별 조회
 
                             PersonADMGradeManager personADMGradeManager = new PersonADMGradeManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personADMGradeManager.ExecuteLoad();
                             break;
 
-                        case enSubject.wait:    //진료 > 회원 진료대기 시간별 조회
+                        case enSubject.JrWaitManual:    //진료 > 회원 진료대기 시간별 조회
 
                             JinryoWaitTimeManager jinryoWaitTimeManager = new JinryoWaitTimeManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoWaitTimeManager.ExecuteLoad();
                             break;
 
-                        case enSubject.chetic_drg:    //청구 > 청구 진료기간별 DRG 집계
+                        case enSubject.CgDrgManual:    //청구 > 청구 진료기간별 DRG 집계
 
                             ChungguDRGManager chungguDRGManager = new ChungguDRGManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguDRGManager.ExecuteLoad();
                             break;
 
-                        case enSubject.adrg:    //진료 > 회원 환자별 DRG 내역
+                        case enSubject.PsAdrgManual:    //진료 > 회원 환자별 DRG 내역
 
                             PersonADRGManager personADRGManager = new PersonADRGManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personADRGManager.ExecuteLoad();
                             break;
 
-                        case enSubject.vat:    //수납 > 수익 VAT 대상 내역
+                        case enSubject.IcVatMonthManual:    //수납 > 수익 VAT 대상 내역
 
                             IncomeVATManager incomeVATManager = new IncomeVATManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeVATManager.ExecuteLoad();
                             break;
 
-                        case enSubject.cjb_tuit:    //청구 > 청구 수납 부담금 내역
+                        case enSubject.CgJbManual:    //청구 > 청구 수납 부담금 내역
 
                             ChungguJBManager chungguJBManager = new ChungguJBManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguJBManager.ExecuteLoad();
                             break;
 
-                        case enSubject.bcg:    //수납 > 수익 BCG 관련 진료내역
+                        case enSubject.IcNoclaimDate:    //수납 > 수익 BCG 관련 진료내역
 
                             IncomeBCGManager incomeBCGManager = new IncomeBCGManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeBCGManager.ExecuteLoad();
                             break;
 
-                        case enSubject.NGY:    //진료 > 회원 진단서 내역
+                        case enSubject.JrJindanseoManual:    //진료 > 회원 진단서 내역
 
                             JinryoJindanseoManager jinryoJindanseoManager = new JinryoJindanseoManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoJindanseoManager.ExecuteLoad();
                             break;
 
-                        case enSubject.VMT:    //진료 > 회원 검사/검체 형태별 현황
+                        case enSubject.JrNgyManual:    //진료 > 회원 검사/검체 형태별 현황
 
                             JinryoNGYManager jinryoNGYManager = new JinryoNGYManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoNGYManager.ExecuteLoad();
                             break;
 
-                        case enSubject.csw:    //수납 > 수익 이동급여 지급결과 분석내역
+                        case enSubject.IcCswManual:    //수납 > 수익 이동급여 지급결과 분석내역
 
                             IncomeCSWManager incomeCSWManager = new IncomeCSWManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomeCSWManager.ExecuteLoad();
                             break;
 
-                        case enSubject.dischetic:    //청구 > 상병/수술별 다빈도 청구내역
+                        case enSubject.CgDis2Manual:    //청구 > 상병/수술별 다빈도 청구내역
 
                             ChungguDis2Manager chungguDis2Manager = new ChungguDis2Manager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = chungguDis2Manager.ExecuteLoad();
                             break;
 
-                        case enSubject.fu:
+                        case enSubject.PsFollowUp:
 
                             PersonFUManager personFUManager = new PersonFUManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personFUManager.ExecuteLoad();
                             break;
 
-                        case enSubject.incomeper:    //수납 > 수익 대상자별 수납내역
+                        case enSubject.IcPtGroupManual:    //수납 > 수익 대상자별 수납내역
 
                             IncomePatientGroupManager incomePatientGroupManager = new IncomePatientGroupManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = incomePatientGroupManager.ExecuteLoad();
@@ -510,32 +510,32 @@ namespace NorlaDor.YSR.FStatSearchCls
                             m_DataTable = evaluationDia2Manager.ExecuteLoad();
                             break;
 
-                        case enSubject.mobile:    //진료 > 회원 출산지원금 대상자 조회
+                        case enSubject.PSMobileJSManual:    //진료 > 회원 출산지원금 대상자 조회
 
                             PersonMobileJsManager personMobileJsManager = new PersonMobileJsManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personMobileJsManager.ExecuteLoad();
                             break;
 
-                        case enSubject.jlmed:    //진료 > 회원 확정검사현황
+                        case enSubject.JrDefiniteStat:    //진료 > 회원 확정검사현황
 
                             JinryoDefiniteManager jinryoDefiniteManager = new JinryoDefiniteManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = jinryoDefiniteManager.ExecuteLoad();
                             break;
 
-                        case enSubject.gbm:    //진료 > 회원 분만회원 관리대상자 조회
+                        case enSubject.DeliverySCHE:    //진료 > 회원 분만회원 관리대상자 조회
 
                             PersonDeliverySCHEManager personDeliverySCHEManager = new PersonDeliverySCHEManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = personDeliverySCHEManager.ExecuteLoad();
                             
                             break;
                             
-                        case enSubject.checkup:    //검진접수
+                        case enSubject.Checkup:    //검진접수
 
                             CheckupManager checkupManager = new CheckupManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = checkupManager.ExecuteLoad();
                             break;
 
-                        case enSubject.checkup_period:    //검진 기간별 조회
+                        case enSubject.CheckupPeriod:    //검진 기간별 조회
 
                             CheckupPeriodManager checkupPeriodManager = new CheckupPeriodManager(m_Condi, m_Grid, m_Filter);
                             m_DataTable = checkupPeriodManager.ExecuteLoad();
@@ -608,211 +608,211 @@ namespace NorlaDor.YSR.FStatSearchCls
 
                 switch (m_Condi.StatId)
                 {
-                    case enSubject.jsage:   //진료 > 회원 나이별 내역
+                    case enSubject.AgeJsManual:   //진료 > 회원 나이별 내역
 
                         PersonAgeJsManager personAgeJsManager = new PersonAgeJsManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personAgeJsManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.jstime:   //진료 > 회원 시간별 내역
+                    case enSubject.PsTimeJsManual:   //진료 > 회원 시간별 내역
 
                         PersonTimeJsManager personTimeJsManager = new PersonTimeJsManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personTimeJsManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.jsday:   //진료 > 회원 일별 내역
+                    case enSubject.PsJsDateManual:   //진료 > 회원 일별 내역
 
                         PersonJsDateManager personJsDateManager = new PersonJsDateManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personJsDateManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.dayjs:   //진료 > 회원 일자별 입원현황
+                    case enSubject.PsDayJsManual:   //진료 > 회원 일자별 입원현황
 
                         PersonDayJsManager personDayJsManager = new PersonDayJsManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personDayJsManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.schedule:    //진료 > 회원 예약내역
+                    case enSubject.PsSchedManual:    //진료 > 회원 예약내역
 
                         PersonSchedManager personSchedManager = new PersonSchedManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personSchedManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.jsorder:   //진료 > 회원 일별지시내역
+                    case enSubject.JrOrderManual:   //진료 > 회원 일별지시내역
 
                         JinryoJsDateOrderManager jinryoJsDateOrderManager = new JinryoJsDateOrderManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoJsDateOrderManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.doctmeno:    //진료 > 회원 담당의별 지시내역
+                    case enSubject.JrMnameManual:    //진료 > 회원 담당의별 지시내역
 
                         JinryoMNameManager jinryoMNameManager = new JinryoMNameManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoMNameManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.joza:    //진료 > 회원 외래진료 권고현황
+                    case enSubject.JrVacStatManual:    //진료 > 회원 외래진료 권고현황
 
                         JinryoVacStatManager jinryoVacStatManager = new JinryoVacStatManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoVacStatManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.load:    //진료 > 회원 산정특례환자현황
+                    case enSubject.JrSanjungManual:    //진료 > 회원 산정특례환자현황
 
                         JinryoSanjungManager jinryoSanjungManager = new JinryoSanjungManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoSanjungManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.sinjang:    //진료 > 회원 신장투석환자현황
+                    case enSubject.JrSinjangManual:    //진료 > 회원 신장투석환자현황
 
                         JinryoSinjangManager jinryoSinjangManager = new JinryoSinjangManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoSinjangManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.disage:    //진료 > 회원 상병별 연령별신환현황
+                    case enSubject.JrDisManual:    //진료 > 회원 상병별 연령별신환현황
 
                         JinryoDisAgeManager jinryoDisAgeManager = new JinryoDisAgeManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoDisAgeManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.hyangjung:    //진료 > 회원 향정/마약/중추신경 처방자 관리내역
+                    case enSubject.JrHyangJungManual:    //진료 > 회원 향정/마약/중추신경 처방자 관리내역
 
                         JinryoHyangJungManager jinryoHyangJungManager = new JinryoHyangJungManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoHyangJungManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.incomeperday:    //수납 > 수익 환자별 수납일자 집계 내역
+                    case enSubject.IcPerDayManual:    //수납 > 수익 환자별 수납일자 집계 내역
 
                         IncomePerDayManager incomePerDayManager = new IncomePerDayManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomePerDayManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.incomeci:    //수납 > 수익 카드사 조회 내역 
+                    case enSubject.IcCreditCardManual:    //수납 > 수익 카드사 조회 내역 
                         
                         IncomeCreditCardManager incomeCreditCardManager = new IncomeCreditCardManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomeCreditCardManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.cash:    //수납 > 수익 현금영수증 집계 내역 
+                    case enSubject.IcCashReceiptManual:    //수납 > 수익 현금영수증 집계 내역 
                         
                         IncomeCashReceiptManager incomeCashReceiptManager = new IncomeCashReceiptManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomeCashReceiptManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.dong:    //수납 > 수익 동별 집계 내역
+                    case enSubject.IcDongManual:    //수납 > 수익 동별 집계 내역
 
                         IncomeDongManager incomeDongManager = new IncomeDongManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomeDongManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.ja_cob:    //수납 > 수익 자보관련 집계 내역 
+                    case enSubject.IcJaboSumManual:    //수납 > 수익 자보관련 집계 내역 
                         
                         IncomeJaboManager incomeJaboManager = new IncomeJaboManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomeJaboManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.chetic:  //청구 > 청구 월별 청구내역
+                    case enSubject.CgMonthManual:  //청구 > 청구 월별 청구내역
                        
                         ChungguMonthManager chungguMonthManager = new ChungguMonthManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = chungguMonthManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.chetic_disease:    //청구 > 청구 상병별 청구내역
+                    case enSubject.CgDisManual:    //청구 > 청구 상병별 청구내역
                         
                         ChungguDisManager chungguDisManager = new ChungguDisManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = chungguDisManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.chetic_order:   //청구 > 오더형태별 분석내역 
+                    case enSubject.CgOrderManual:   //청구 > 오더형태별 분석내역 
                         
                         ChungguOrderManager chungguOrderManager = new ChungguOrderManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = chungguOrderManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.pa_hang:   //관리 > 병동 병상 가동율 통계
+                    case enSubject.MnWardRateManual:   //관리 > 병동 병상 가동율 통계
                         
                         ManageWardRateManager manageWardRateManager = new ManageWardRateManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = manageWardRateManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.month_old:   //사용자 정의 통계
+                    case enSubject.UsOrderManual:   //사용자 정의 통계
                         
                         UserDefineManager userDefineManager = new UserDefineManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = userDefineManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.presprint:    //진료 > 회원 진료별 처방전 건수 조회
+                    case enSubject.PsJsPrescripManual:    //진료 > 회원 진료별 처방전 건수 조회
 
                         PersonJsPrescriptionManager personJsPrescriptionManager = new PersonJsPrescriptionManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personJsPrescriptionManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.admgrade:    //진료 > 회원 입원등급별 조회
+                    case enSubject.PsAdmGradeManual:    //진료 > 회원 입원등급별 조회
                         
                         PersonADMGradeManager personADMGradeManager = new PersonADMGradeManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personADMGradeManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.wait:    //진료 > 회원 진료대기 시간별 조회
+                    case enSubject.JrWaitManual:    //진료 > 회원 진료대기 시간별 조회
                        
                             JinryoWaitTimeManager jinryoWaitTimeManager = new JinryoWaitTimeManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                             m_DataTable = jinryoWaitTimeManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.chetic_drg:    //청구 > 청구 진료기간별 DRG 집계
+                    case enSubject.CgDrgManual:    //청구 > 청구 진료기간별 DRG 집계
                         
                         ChungguDRGManager chungguDRGManager = new ChungguDRGManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = chungguDRGManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.adrg:    //진료 > 회원 환자별 DRG 내역
+                    case enSubject.PsAdrgManual:    //진료 > 회원 환자별 DRG 내역
 
                         PersonADRGManager personADRGManager = new PersonADRGManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personADRGManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.vat:    //수납 > 수익 VAT 대상 내역
+                    case enSubject.IcVatMonthManual:    //수납 > 수익 VAT 대상 내역
 
                         IncomeVATManager incomeVATManager = new IncomeVATManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomeVATManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.cjb_tuit:    //청구 > 청구 수납 부담금 내역
+                    case enSubject.CgJbManual:    //청구 > 청구 수납 부담금 내역
 
                         ChungguJBManager chungguJBManager = new ChungguJBManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = chungguJBManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.bcg:    //수납 > 수익 BCG 관련 진료내역
+                    case enSubject.IcNoclaimDate:    //수납 > 수익 BCG 관련 진료내역
 
                         IncomeBCGManager incomeBCGManager = new IncomeBCGManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomeBCGManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.NGY:    //진료 > 회원 진단서 내역
+                    case enSubject.JrJindanseoManual:    //진료 > 회원 진단서 내역
                         
                         JinryoJindanseoManager jinryoJindanseoManager = new JinryoJindanseoManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoJindanseoManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.VMT:    //진료 > 회원 검사/검체 형태별 현황
+                    case enSubject.JrNgyManual:    //진료 > 회원 검사/검체 형태별 현황
 
                         JinryoNGYManager jinryoNGYManager = new JinryoNGYManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoNGYManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.csw:    //수납 > 수익 이동급여 지급결과 분석내역
+                    case enSubject.IcCswManual:    //수납 > 수익 이동급여 지급결과 분석내역
 
                         IncomeCSWManager incomeCSWManager = new IncomeCSWManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomeCSWManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.dischetic:    //청구 > 상병/수술별 다빈도 청구내역
+                    case enSubject.CgDis2Manual:    //청구 > 상병/수술별 다빈도 청구내역
 
                         ChungguDis2Manager chungguDis2Manager = new ChungguDis2Manager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = chungguDis2Manager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.incomeper:    //수납 > 수익 대상자별 수납내역
+                    case enSubject.IcPtGroupManual:    //수납 > 수익 대상자별 수납내역
 
                         IncomePatientGroupManager incomePatientGroupManager = new IncomePatientGroupManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = incomePatientGroupManager.ExecuteLoadSub();
@@ -842,19 +842,19 @@ namespace NorlaDor.YSR.FStatSearchCls
                         m_DataTable = evaluationDia2Manager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.mobile:    //진료 > 회원 출산지원금 대상자 조회
+                    case enSubject.PSMobileJSManual:    //진료 > 회원 출산지원금 대상자 조회
 
                         PersonMobileJsManager personMobileJsManager = new PersonMobileJsManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = personMobileJsManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.jlmed:    //진료 > 회원 확정검사현황
+                    case enSubject.JrDefiniteStat:    //진료 > 회원 확정검사현황
 
                         JinryoDefiniteManager jinryoDefiniteManager = new JinryoDefiniteManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = jinryoDefiniteManager.ExecuteLoadSub();
                         break;
 
-                    case enSubject.checkup:    //검진접수
+                    case enSubject.Checkup:    //검진접수
 
                         CheckupManager checkupManager = new CheckupManager(m_Condi, m_Grid, m_SubQuery, m_Filter);
                         m_DataTable = checkupManager.ExecuteLoadSub();
@@ -917,37 +917,37 @@ namespace NorlaDor.YSR.FStatSearchCls
                 
                 switch (m_Condi.StatId)
                 {
-                    case enSubject.jsorder:
+                    case enSubject.JrOrderManual:
                         
                         JinryoJsDateOrderManager jinryoJsDateOrderManager = new JinryoJsDateOrderManager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = jinryoJsDateOrderManager.ExecuteLoadDetail();
                         break;
 
-                    case enSubject.disage:    //진료 > 회원 상병별 연령별신환현황
+                    case enSubject.JrDisManual:    //진료 > 회원 상병별 연령별신환현황
                         
                         JinryoDisAgeManager jinryoDisAgeManager = new JinryoDisAgeManager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = jinryoDisAgeManager.ExecuteLoadDetail();
                         break;
 
-                    case enSubject.chetic:    //청구 > 청구 월별 청구내역
+                    case enSubject.CgMonthManual:    //청구 > 청구 월별 청구내역
                         
                         ChungguMonthManager chungguMonthManager = new ChungguMonthManager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = chungguMonthManager.ExecuteLoadDetail();
                         break;
 
-                    case enSubject.month_old:   //사용자 정의 통계
+                    case enSubject.UsOrderManual:   //사용자 정의 통계
                         
                         UserDefineManager userDefineManager = new UserDefineManager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = userDefineManager.ExecuteLoadDetail();
                         break;
 
-                    case enSubject.admgrade:   //입원등급별 조회
+                    case enSubject.PsAdmGradeManual:   //입원등급별 조회
                         
                         PersonADMGradeManager personADMGradeManager = new PersonADMGradeManager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = personADMGradeManager.ExecuteLoadDetail();
                         break;
 
-                    case enSubject.VMT:    //진료 > 회원 검사/검체 형태별 현황
+                    case enSubject.JrNgyManual:    //진료 > 회원 검사/검체 형태별 현황
 
                         JinryoNGYManager jinryoNGYManager = new JinryoNGYManager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = jinryoNGYManager.ExecuteLoadDetail();
@@ -965,7 +965,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         m_DataTable = evaluationDia2Manager.ExecuteLoadDetail();
                         break;
 
-                    case enSubject.mobile:   //진료 > 회원 출산지원금 대상자 조회
+                    case enSubject.PSMobileJSManual:   //진료 > 회원 출산지원금 대상자 조회
                         
                         PersonMobileJsManager personMobileJsManager = new PersonMobileJsManager(m_Condi, m_Grid, m_SubQuery, m_DetailQuery, m_Filter);
                         m_DataTable = personMobileJsManager.ExecuteLoadDetail();
@@ -1015,28 +1015,28 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     switch (m_Condi.StatId)
                     {
-                        case enSubject.day:
+                        case enSubject.MnDayManual:
                             //병동 병상 가동율 통계
 
                             ManageDayManager manageDayManager = new ManageDayManager(m_Condi, m_View);
                             m_DataTable = manageDayManager.ExecuteLoad();
                             break;
 
-                        case enSubject.week:
+                        case enSubject.MnWeekManual:
                             //병동 병상 가동율 통계
 
                             ManageWeekManager manageWeekManager = new ManageWeekManager(m_Condi, m_View);
                             m_DataTable = manageWeekManager.ExecuteLoad();
                             break;
 
-                        case enSubject.month:
+                        case enSubject.MnMonthManual:
                             //병동 병상 가동율 통계
 
                             ManageMonthManager manageMonthManager = new ManageMonthManager(m_Condi, m_View);
                             m_DataTable = manageMonthManager.ExecuteLoad();
                             break;
 
-                        case enSubject.year:
+                        case enSubject.MnYearManual:
                             //병동 병상 가동율 통계
 
                             ManageYearManager manageYearManager = new ManageYearManager(m_Condi, m_View);

@@ -336,7 +336,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 				for(int aYear = aStartYear; aYear <= aEndYear; aYear++)
 				{
-					if(m_Condi.OutIn == enOutIn.IO)
+					if(m_Condi.OutIn == enOutIn.All)
 					{
 						if(m_SubQuery != string.Empty & m_DetailQuery != string.Empty)
 						{
@@ -846,7 +846,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aDuration = "AND JS.JSDATE >= " + UBString.QuotedStr(m_Condi.StartDate) + " ";
 			aDuration += "AND JS.JSDATE <= " + UBString.QuotedStr(m_Condi.EndDate) + " ";
 			
-			if (m_Condi.UDept != enUDept.None)
+			if (m_Condi.UDept != enUDept.All)
 			{
 				aUDept = "AND JS.UDEPT = " + Convert.ToString(UBString.ConvEnumToInt(m_Condi.UDept) - 1) + " ";
 			}
@@ -855,18 +855,18 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aUDept = string.Empty;
 			}
 
-			if (m_Condi.Cli == enCli.Ward)
+			if (m_Condi.Cli == enCli.진료과별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL IN (SELECT PCID FROM PCINFO ";
 				aSubCondi += "WHERE YOYANGNUM = (SELECT YOYANGNUM FROM USERINFO ";
 				aSubCondi += "WHERE USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
 				aSubCondi += "AND SUBJECT = " + UBString.QuotedStr(m_Condi.SubValue) + ")) ";
 			}
-			else if (m_Condi.Cli == enCli.Dept)
+			else if (m_Condi.Cli == enCli.진료실별)
 			{
 				aSubCondi = "AND JS.JINRYOSIL = " + UBString.QuotedStr(m_Condi.SubValue);
 			}
-			else if (m_Condi.Cli == enCli.Doctor)
+			else if (m_Condi.Cli == enCli.담당의별)
 			{
 				aSubCondi = "AND JS.DOCTORUID = " + UBString.QuotedStr(m_Condi.SubValue);
 			}

@@ -117,12 +117,12 @@ namespace NorlaDor.YSR.YSRPrint
             ar.lbStandardDate.Text = ids.m_Condi.StandDate;
             ar.lbUdept.Text = UBString.GetEnumDesc(ids.m_Condi.UDept);
             // For Total, both labels are blanked and no clinic-group caption shows.
-            if (ids.m_Condi.Cli == enCli.Total)
+            if (ids.m_Condi.Cli == enCli.All)
             {
                 ar.lbJinryosilGubunTxt.Text = "";
                 ar.lbJinryosilGubun.Text = "";
             }
-            else if(((int)ids.m_Condi.Cli + 1) == (int)enCli.User)
+            else if(((int)ids.m_Condi.Cli + 1) == (int)enCli.담당의별)
             {
                 ar.lbJinryosilGubunTxt.Text = UBString.GetEnumDesc((enCli)((int)ids.m_Condi.Cli + 1)) + ":";
                 ar.lbJinryosilGubun.Text = ids.m_Condi.UserName;

@@ -77,7 +77,7 @@ namespace NorlaDor.YSR.YSRPrint
             
 
             // Yearly searches start with "yyyy" and other searches start with "yyyy-MM".
-            if (cls.m_Condi.Duration == YSRCommon.enDuration.Year)
+            if (cls.m_Condi.Duration == YSRCommon.enDuration.년)
             {
                 r_report.lblSearchDate.Text = "[조 회 년] " + System.Convert.ToDateTime(cls.m_Condi.StartDate).ToString("yyyy");
             }

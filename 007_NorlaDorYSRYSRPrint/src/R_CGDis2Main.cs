@@ -87,7 +87,7 @@ namespace NorlaDor.YSR.YSRPrint
 
             // A yearly search shows only the year, for example "2023"; any other duration shows
             // year and month, such as "2023-04".
-            if (cls.m_Condi.Duration == YSRCommon.enDuration.Year)
+            if (cls.m_Condi.Duration == YSRCommon.enDuration.년)
             {
                 r_report.lblSearchDate.Text  = "[조 회 년] " + System.Convert.ToDateTime(cls.m_Condi.StartDate).ToString("yyyy");
             }

@@ -81,7 +81,7 @@ namespace NorlaDor.YSR.YSRPrint
             r_report.AVGJRBJSCNT.DataField  = "AVGJRBJSCNT";
 
             // A yearly search shows "yyyy" and any other duration shows "yyyy-MM".
-            if (cls.m_Condi.Duration == YSRCommon.enDuration.Year)
+            if (cls.m_Condi.Duration == YSRCommon.enDuration.년)
             {
                 r_report.lblSearchDate.Text  = "[조 회 년] " + System.Convert.ToDateTime(cls.m_Condi.StartDate).ToString("yyyy");
             }

@@ -77,7 +77,7 @@ namespace NorlaDor.YSR.YSRPrint
             r_report.SCODE.DataField          = "SCODE";
 
             // A yearly search shows only the year, and any other duration shows year and month.
-            if (cls.m_Condi.Duration == YSRCommon.enDuration.Year)
+            if (cls.m_Condi.Duration == YSRCommon.enDuration.년)
             {
                 r_report.lblSearchDate.Text  = "[조 회 년] " + System.Convert.ToDateTime(cls.m_Condi.StartDate).ToString("yyyy");
             }

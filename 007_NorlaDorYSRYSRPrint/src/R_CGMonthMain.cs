@@ -68,11 +68,11 @@ namespace NorlaDor.YSR.YSRPrint
             RepDocument.lblSearchDate.Text = "[조 회 월] " + System.Convert.ToDateTime(objList.m_Condi.StartDate).ToString("yyyy-MM");
             // Outpatient or inpatient scope goes in the condition line; an enOutIn value outside
             // the three handled leaves it empty.
-            if (objList.m_Condi.OutIn == enOutIn.ALL)
+            if (objList.m_Condi.OutIn == enOutIn.All)
             {
                 RepDocument.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (objList.m_Condi.OutIn == enOutIn.OutSide)
+            else if (objList.m_Condi.OutIn == enOutIn.Out)
             {
                 RepDocument.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }

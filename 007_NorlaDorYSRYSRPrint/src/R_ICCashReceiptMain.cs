@@ -60,15 +60,15 @@ namespace NorlaDor.YSR.YSRPrint
             // FormatException.
             rep.lblSearchDate.Text = "[조 회 월] " + Convert.ToDateTime(ds.m_Condi.StartDate).ToString("yyyy-MM");
             // Any OutIn value other than the three listed leaves the condition line empty.
-            if (ds.m_Condi.OutIn == YSRComClass.enOutIn.ALLOUTIN)
+            if (ds.m_Condi.OutIn == YSRComClass.enOutIn.All)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.OUT)
+            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.Out)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.IN)
+            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.In)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }

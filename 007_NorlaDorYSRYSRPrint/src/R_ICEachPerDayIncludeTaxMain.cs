@@ -98,11 +98,11 @@ namespace NorlaDor.YSR.YSRPrint
 			
 			// Any OutIn value other than all, outpatient or inpatient leaves the condition label
 			// empty.
-			if( _Param.m_Condi.OutIn == enOutIn.enAll )
+			if( _Param.m_Condi.OutIn == enOutIn.All )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  전체 ";
-			else if( _Param.m_Condi.OutIn == enOutIn.enOut )
+			else if( _Param.m_Condi.OutIn == enOutIn.Out )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  외래 ";
-			else if( _Param.m_Condi.OutIn == enOutIn.enIn )
+			else if( _Param.m_Condi.OutIn == enOutIn.In )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  입원 ";
 			else
 				rpt.lblSearchCondi.Text = "";

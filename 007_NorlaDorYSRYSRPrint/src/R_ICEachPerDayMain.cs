@@ -90,11 +90,11 @@ namespace NorlaDor.YSR.YSRPrint
 			rpt.lblSearchDate.Text = "[조 회 일] " + _Param.m_Condi.StartDate + "~" + _Param.m_Condi.EndDate;
 			
 			// An unknown OutIn value prints an empty condition label.
-			if( _Param.m_Condi.OutIn == enOutIn.enAll )
+			if( _Param.m_Condi.OutIn == enOutIn.All )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  전체 ";
-			else if( _Param.m_Condi.OutIn == enOutIn.enOut )
+			else if( _Param.m_Condi.OutIn == enOutIn.Out )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  외래 ";
-			else if( _Param.m_Condi.OutIn == enOutIn.enIn )
+			else if( _Param.m_Condi.OutIn == enOutIn.In )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  입원 ";
 			else
 				rpt.lblSearchCondi.Text = "";

@@ -85,11 +85,11 @@ namespace NorlaDor.YSR.YSRPrint
 			rpt.lblSearchDate.Text = "[조 회 월] " + Convert.ToDateTime(_Param.m_Condi.StartDate).ToString("yyyy-MM") + "~" + Convert.ToDateTime(_Param.m_Condi.EndDate).ToString("yyyy-MM");
 			
 			// Any OutIn value outside the three known ones leaves the label blank.
-			if( _Param.m_Condi.OutIn == enOutIn.enAll )
+			if( _Param.m_Condi.OutIn == enOutIn.All )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  전체 ";
-			else if( _Param.m_Condi.OutIn == enOutIn.enOut )
+			else if( _Param.m_Condi.OutIn == enOutIn.Out )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  외래 ";
-			else if( _Param.m_Condi.OutIn == enOutIn.enIn )
+			else if( _Param.m_Condi.OutIn == enOutIn.In )
 				rpt.lblSearchCondi.Text = "[외/입 구분]  입원 ";
 			else
 				rpt.lblSearchCondi.Text = "";

@@ -73,7 +73,7 @@ namespace NorlaDor.YSR.YSRPrint
             // StartDate and EndDate are joined as raw text, with no date parsing.
             rpt.lblSearchDate.Text = "[조 회 일] " + clsDs.m_Condi.StartDate + "~" + clsDs.m_Condi.EndDate;
 
-            if (clsDs.m_Condi.OutIn == enOutIn.Total)
+            if (clsDs.m_Condi.OutIn == enOutIn.All)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
@@ -81,7 +81,7 @@ namespace NorlaDor.YSR.YSRPrint
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (clsDs.m_Condi.OutIn == enOutIn.IPD)
+            else if (clsDs.m_Condi.OutIn == enOutIn.In)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }

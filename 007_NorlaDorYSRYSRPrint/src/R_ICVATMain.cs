@@ -74,7 +74,7 @@ namespace NorlaDor.YSR.YSRPrint
             // Only StartDate is shown, as raw text. EndDate does not appear on this report.
             rpt.lblSearchDate.Text = "[조 회 일] " + clsDs.m_Condi.StartDate;
 
-            if (clsDs.m_Condi.OutIn == enOutIn.Total)
+            if (clsDs.m_Condi.OutIn == enOutIn.All)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
@@ -82,7 +82,7 @@ namespace NorlaDor.YSR.YSRPrint
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (clsDs.m_Condi.OutIn == enOutIn.IPD)
+            else if (clsDs.m_Condi.OutIn == enOutIn.In)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }

@@ -77,7 +77,7 @@ namespace NorlaDor.YSR.YSRPrint
             // StartDate must be parseable as a date.
             rpt.lblSearchDate.Text = "[조 회 월] " + Convert.ToDateTime(clsDs.m_Condi.StartDate).ToString("yyyy-MM");
 
-            if (clsDs.m_Condi.OutIn == enOutIn.Total)
+            if (clsDs.m_Condi.OutIn == enOutIn.All)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
@@ -85,7 +85,7 @@ namespace NorlaDor.YSR.YSRPrint
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (clsDs.m_Condi.OutIn == enOutIn.IPD)
+            else if (clsDs.m_Condi.OutIn == enOutIn.In)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }

@@ -82,7 +82,7 @@ namespace NorlaDor.YSR.YSRPrint
 			if(ds_obj.m_SubCap != ", ")
 			{
 				string outin=string.Empty;
-				if(ds_obj.m_Condi.OutIn != enOutIn.ALL)
+				if(ds_obj.m_Condi.OutIn != enOutIn.All)
 				{
 					outin=ds_obj.m_Condi.OutIn.ToString();
 				}

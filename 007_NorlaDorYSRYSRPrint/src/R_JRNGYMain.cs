@@ -111,7 +111,7 @@ namespace NorlaDor.YSR.YSRPrint
 
             rep.lblSearchDate.Text = "[조 회 일] " + cls.m_Condi.StartDate + "~" + cls.m_Condi.EndDate;
             // Any OutIn value outside the three handled leaves the filter label blank.
-            if (cls.m_Condi.OutIn == enOutIn.Etc)
+            if (cls.m_Condi.OutIn == enOutIn.All)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }

@@ -101,7 +101,7 @@ namespace NorlaDor.YSR.YSRPrint
             }
 
 
-            if (cls.m_Condi.OutIn == enOutIn.Etc)
+            if (cls.m_Condi.OutIn == enOutIn.All)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }

@@ -91,7 +91,7 @@ namespace NorlaDor.YSR.YSRPrint
                 //----------------------------------------------------------
 
                 rep.lblSearchDate.Text = "[조 회 일] " + cls.m_Condi.StartDate + "~" + cls.m_Condi.EndDate;
-                if (cls.m_Condi.OutIn == enOutIn.Etc)
+                if (cls.m_Condi.OutIn == enOutIn.All)
                 {
                     rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
                 }

@@ -70,11 +70,11 @@ namespace NorlaDor.YSR.YSRPrint
             // The label shows the start and end strings exactly as stored in the condition.
             ar.lblSearchDate.Text = "[조 회 일] " + ds.m_Condi.StartDate + "~" + ds.m_Condi.EndDate;
             // An unknown OutIn value leaves the condition label empty.
-            if (ds.m_Condi.OutIn == enOutIn.etOutIn)
+            if (ds.m_Condi.OutIn == enOutIn.All)
                 ar.lblSearchCondi.Text = "[외/입 구분]  전체 ";
-            else if (ds.m_Condi.OutIn == enOutIn.etOuter)
+            else if (ds.m_Condi.OutIn == enOutIn.Out)
                 ar.lblSearchCondi.Text = "[외/입 구분]  외래 ";
-            else if (ds.m_Condi.OutIn == enOutIn.etInner)
+            else if (ds.m_Condi.OutIn == enOutIn.In)
                 ar.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             else ar.lblSearchCondi.Text = "";
             return ar;

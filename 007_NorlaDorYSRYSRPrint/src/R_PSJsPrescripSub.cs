@@ -83,11 +83,11 @@ namespace NorlaDor.YSR.YSRPrint
                 ar.lblSearchDate.Text = "[조 회 일] " + ds.m_SubCap.Substring(0, 10);
             }
             // An unknown OutIn value leaves the condition label empty.
-            if (ds.m_Condi.OutIn == enOutIn.etOutIn)
+            if (ds.m_Condi.OutIn == enOutIn.All)
                 ar.lblSearchCondi.Text = "[외/입 구분]  전체 ";
-            else if (ds.m_Condi.OutIn == enOutIn.etOuter)
+            else if (ds.m_Condi.OutIn == enOutIn.Out)
                 ar.lblSearchCondi.Text = "[외/입 구분]  외래 ";
-            else if (ds.m_Condi.OutIn == enOutIn.etInner)
+            else if (ds.m_Condi.OutIn == enOutIn.In)
                 ar.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             else ar.lblSearchCondi.Text = "";
             // Every detail control gets the same 0.45 height so the row stays aligned. Only

@@ -61,7 +61,7 @@ namespace NorlaDor.YSR.YSRPrint
             ar.IWDURING.DataField = "IWDURING";
             // Duration duWeek prints only the year, and every
             // other value prints year and month.
-            if (ds.m_Condi.Duration == enDuration.duWeek)
+            if (ds.m_Condi.Duration == enDuration.년)
             {
                 // StartDate must parse as a date, or Convert throws.
                 ar.lblSearchDate.Text = "조회년도 : " + System.Convert.ToDateTime(ds.m_Condi.StartDate).ToString("yyyy");

@@ -72,7 +72,7 @@ namespace NorlaDor.YSR.YSRPrint
             if (ds.m_SubCap != ", ")
             {
                 string strGubun = string.Empty;
-                if (ds.m_Condi.OutIn == YSRComClass.enOutIn.ALLOUTIN)
+                if (ds.m_Condi.OutIn == YSRComClass.enOutIn.All)
                 {
 
                 }
@@ -112,15 +112,15 @@ namespace NorlaDor.YSR.YSRPrint
                 // If the title id cannot be parsed, the title shows only the fixed suffix.
                 rep.lblTitle.Text = GetTitleName(ds.m_Condi.TagId) + "-내원일별-사용자";
                 // Any OutIn value other than the three listed leaves the condition line empty.
-                if (ds.m_Condi.OutIn == YSRComClass.enOutIn.ALLOUTIN)
+                if (ds.m_Condi.OutIn == YSRComClass.enOutIn.All)
                 {
                     rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
                 }
-                else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.OUT)
+                else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.Out)
                 {
                     rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
                 }
-                else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.IN)
+                else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.In)
                 {
                     rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
                 }

@@ -82,15 +82,15 @@ namespace NorlaDor.YSR.YSRPrint
             // StartDate and EndDate are printed as stored, with no date formatting.
             rep.lblSearchDate.Text = "[조 회 일] " + ds.m_Condi.StartDate + "~" + ds.m_Condi.EndDate;
             rep.lblTitle.Text = GetTitleName(ds.m_Condi.TagId);
-            if (ds.m_Condi.OutIn == YSRComClass.enOutIn.ALLOUTIN)
+            if (ds.m_Condi.OutIn == YSRComClass.enOutIn.All)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.OUT)
+            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.Out)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.IN)
+            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.In)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }

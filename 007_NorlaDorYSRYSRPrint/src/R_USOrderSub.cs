@@ -67,7 +67,7 @@ namespace NorlaDor.YSR.YSRPrint
             if (ds.m_SubCap != String.Empty)
             {
                 string strGubun = string.Empty;
-                if (ds.m_Condi.OutIn == YSRComClass.enOutIn.ALLOUTIN)
+                if (ds.m_Condi.OutIn == YSRComClass.enOutIn.All)
                 {
 
                 }
@@ -95,15 +95,15 @@ namespace NorlaDor.YSR.YSRPrint
             // The title is the looked-up name plus a fixed suffix. It is empty apart from the
             // suffix when the id cannot be parsed.
             rep.lblTitle.Text = GetTitleName(ds.m_Condi.TagId) + "-내원일별";
-            if (ds.m_Condi.OutIn == YSRComClass.enOutIn.ALLOUTIN)
+            if (ds.m_Condi.OutIn == YSRComClass.enOutIn.All)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
-            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.OUT)
+            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.Out)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
-            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.IN)
+            else if (ds.m_Condi.OutIn == YSRComClass.enOutIn.In)
             {
                 rep.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }

@@ -130,17 +130,17 @@ namespace NorlaDor.YSR.YSRPrint
 
             rpt.lblSearchDate.Text = "[조 회 기 간] " + OutData.m_Condi.StartDate + "~" + OutData.m_Condi.EndDate;
 
-            if (OutData.m_Condi.OutIn == enOutIn.ALL)
+            if (OutData.m_Condi.OutIn == enOutIn.All)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  전체 ";
             }
             else if (
-                OutData.m_Condi.OutIn == enOutIn.OUT)
+                OutData.m_Condi.OutIn == enOutIn.Out)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  외래 ";
             }
             else if (
- OutData.m_Condi.OutIn == enOutIn.IN)
+ OutData.m_Condi.OutIn == enOutIn.In)
             {
                 rpt.lblSearchCondi.Text = "[외/입 구분]  입원 ";
             }

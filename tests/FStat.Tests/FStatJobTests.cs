@@ -439,7 +439,7 @@ namespace NorlaDor.YSR.FStat
             Assert.IsNotNull(Node(ser.Nodes, "진료대기시간"));
 
             Choose(ser, Node(ser.Nodes, "진료대기시간"));
-            Assert.AreEqual(enSubject.wait, Condi.StatId);
+            Assert.AreEqual(enSubject.JrWaitManual, Condi.StatId);
         }
 
         // ---- user-defined statistics ----
@@ -470,7 +470,7 @@ namespace NorlaDor.YSR.FStat
             Assert.AreEqual("44&" + titleId, Convert.ToString(node.Tag));
 
             Choose(tree, node);
-            Assert.AreEqual(enSubject.month_old, Condi.StatId);
+            Assert.AreEqual(enSubject.UsOrderManual, Condi.StatId);
             FStatFixture.Answers.Enqueue(f =>
             {
                 if (f.Name != "frmUserStat") return false;

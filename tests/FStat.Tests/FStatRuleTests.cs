@@ -25,17 +25,12 @@ namespace NorlaDor.YSR.FStat
                 if (Convert.ToString(r["DESCRIPTION"]).EndsWith("적정성평가")) continue;
                 Assert.AreEqual(Convert.ToString(r["ITEMNAME"]), UBString.GetEnumDesc(id));
             }
-            // the ids the code fixes: user statistics 44, evaluation groups 66/68, 입원진료과별/환자유입분포 23/24
-            Assert.AreEqual(44, (int)enSubject.month_old);
-            Assert.AreEqual(66, (int)enSubject.고혈압적정성);
-            Assert.AreEqual(68, (int)enSubject.당뇨적정성);
-            Assert.AreEqual(23, (int)enSubject.입원진료과별);
-            Assert.AreEqual(24, (int)enSubject.환자유입분포);
-            // the five name sets of one statistic (query, print, description, graph, main window)
-            Assert.AreEqual(enSubject.jstime, enSubject.PsTimeJsManual);
-            Assert.AreEqual(enSubject.jstime, enSubject.atime);
-            Assert.AreEqual(enSubject.jstime, enSubject.ViewDate);
-            Assert.AreEqual(enSubject.jstime, enSubject.입원진료율);
+            // the ids the code fixes: user statistics 44, evaluation groups 66/68, 보험구분별/항목별진료실적 23/24
+            Assert.AreEqual(44, (int)enSubject.UsOrderManual);
+            Assert.AreEqual(66, (int)enSubject.evalhyp);
+            Assert.AreEqual(68, (int)enSubject.evaldia);
+            Assert.AreEqual(23, (int)enSubject.IcUdeptSumManual);
+            Assert.AreEqual(24, (int)enSubject.IcItemManual);
         }
 
         [Test]
@@ -43,16 +38,13 @@ namespace NorlaDor.YSR.FStat
         {
             // the duration combo is cast by index, also when it holds only 달 and 년
             Assert.AreEqual(new[] { "달", "년", "일", "주", "분기", "잔여폭" },
-                Enum.GetValues(typeof(enDuration)).Cast<enDuration>().Distinct().Select(e => UBString.GetEnumDesc(e)).ToArray());
+                Enum.GetValues(typeof(enDuration)).Cast<enDuration>().Select(e => UBString.GetEnumDesc(e)).ToArray());
             Assert.AreEqual(new[] { "전체", "외래", "입원" },
-                Enum.GetValues(typeof(enOutIn)).Cast<enOutIn>().Distinct().Select(e => UBString.GetEnumDesc(e)).ToArray());
+                Enum.GetValues(typeof(enOutIn)).Cast<enOutIn>().Select(e => UBString.GetEnumDesc(e)).ToArray());
             Assert.AreEqual(new[] { "전체", "진료과별", "진료실별", "담당의별" },
-                Enum.GetValues(typeof(enCli)).Cast<enCli>().Distinct().Select(e => UBString.GetEnumDesc(e)).ToArray());
+                Enum.GetValues(typeof(enCli)).Cast<enCli>().Select(e => UBString.GetEnumDesc(e)).ToArray());
             // JS.UDEPT code = value - 1
             Assert.AreEqual(3, UBString.ConvEnumToInt(enUDept.의료급여) - 1);
-
-            Assert.AreEqual(enOutIn.In, enOutIn.Start);        // ChungguEachMonthManager: Start = ADMOPD 0 (입원 in the claim tables)
-            Assert.AreEqual(enOutIn.In, enOutIn.IPTW);
         }
 
         [Test]
@@ -67,13 +59,13 @@ namespace NorlaDor.YSR.FStat
                 Assert.AreEqual(id, p.StatId);
             }
             Assert.IsNull(condi.FindStatId(enSubject.재진율));   // a main-window name with no statistic
-            Search_Condi age = condi.FindStatId(enSubject.jsage);
+            Search_Condi age = condi.FindStatId(enSubject.AgeJsManual);
             Assert.AreEqual("JS.AGE", age.SubCol1);
             Assert.IsTrue(age.EtcAdd1 && age.UDept && age.Clinic && !age.OutIn);
-            Search_Condi yearTax = condi.FindStatId(enSubject.yearsm);
+            Search_Condi yearTax = condi.FindStatId(enSubject.IcYearTaxManual);
             Assert.AreEqual(enPeriod.년, yearTax.Period);
             Assert.IsTrue(yearTax.SubCkb && yearTax.BigubCkb);
-            Assert.IsTrue(condi.FindStatId(enSubject.lifetime).CheckupBeginYear);
+            Assert.IsTrue(condi.FindStatId(enSubject.LifeTurningManual).CheckupBeginYear);
         }
 
         [Test]
@@ -106,7 +98,7 @@ namespace NorlaDor.YSR.FStat
         public void ColumnRights_AreTheUsersGroupsColumns()
         {
             FStatFixture.LoadSample();
-            YSRStatSearchCondi condi = new YSRStatSearchCondi { StatId = enSubject.wait, UserId = "doctor" };
+            YSRStatSearchCondi condi = new YSRStatSearchCondi { StatId = enSubject.JrWaitManual, UserId = "doctor" };
             DataTable auth = YSRQueryCom.GetColumnAuth(condi);
             Assert.Greater(auth.Rows.Count, 0);
             Assert.IsTrue(auth.Rows.Cast<DataRow>().All(r => Convert.ToString(r["AUTH"]) == "1"));

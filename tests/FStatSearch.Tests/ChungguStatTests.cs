@@ -99,7 +99,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void MonthlyClaims_MainGridByInsuranceColumn()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgMonthManual, "2024-03-01", "2024-03-31");
 
         DataTable m = M(c);
 
@@ -116,7 +116,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [TestCase("2", "CAB1", 1, 5000.0, new[] { "CA003" })]
     public void MonthlyClaims_KindThenUnionThenStatements(string kind, string ucode, int cases, double fee, string[] cnos)
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgMonthManual, "2024-03-01", "2024-03-31");
         M(c);
 
         DataTable s = S(c, kind);
@@ -131,7 +131,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void MonthlyClaimTotals_MonthRowsAndTotal()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic_month, "2024-02-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgEachMonthManual, "2024-02-01", "2024-03-31");
 
         DataTable m = M(c);
 
@@ -145,7 +145,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void DiseaseClaims_ByMainDiseaseThenStatements()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic_disease, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgDisManual, "2024-03-01", "2024-03-31");
         c.AddVal1 = "주상병"; c.AddVal2 = "보험외래";
 
         DataTable m = M(c);
@@ -162,7 +162,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void DiseaseClaims2_PatientsPerDiseaseThenPatientSums()
     {
-        YSRStatSearchCondi c = Condi(enSubject.dischetic, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgDis2Manual, "2024-03-01", "2024-03-31");
         c.AddVal1 = "상병"; c.AddVal2 = "보험외래";
 
         DataTable m = M(c);
@@ -179,7 +179,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void FeeRangeClaims_StatementsInTheRange()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic_jin, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgJinryoManual, "2024-03-01", "2024-03-31");
         c.AddVal1 = "진료비"; c.AddVal2 = "보험외래"; c.AddVal3 = "5000/15000";
 
         DataTable m = M(c);
@@ -193,7 +193,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void OrderClaims_ByCodeThenStatements()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic_order, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgOrderManual, "2024-03-01", "2024-03-31");
         c.AddVal1 = "전체"; c.AddVal2 = "보험외래";
 
         DataTable m = M(c);
@@ -210,8 +210,8 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void RateOrFixedClaims_CountsPerInsuranceRow()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic_payres, "2024-03-01", "2024-03-31");
-        c.OutIn = enOutIn.전체;
+        YSRStatSearchCondi c = Condi(enSubject.CgJungAekManual, "2024-03-01", "2024-03-31");
+        c.OutIn = enOutIn.All;
 
         DataTable m = M(c);
 
@@ -225,7 +225,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void WardRate_InpatientsPerDayThenThatDaysPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.pa_hang, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.MnWardRateManual, "2024-03-01", "2024-03-31");
         double wards = Convert.ToDouble(TestDatabase.Sql("SELECT COUNT(*) FROM WARDINFO"));
 
         DataTable m = M(c);
@@ -242,7 +242,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void Checkups_ByYearAndAreaThenPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.checkup, "2024-01-01", "2024-12-31");
+        YSRStatSearchCondi c = Condi(enSubject.Checkup, "2024-01-01", "2024-12-31");
         c.CheckupSearchOption = new CheckupSearchOption { DoctorId = "-1", WorkplaceAreaCodeId = "0", StatusCodeId = "0" };
 
         DataTable m = M(c);
@@ -258,7 +258,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void CheckupPeriod_PerDay()
     {
-        YSRStatSearchCondi c = Condi(enSubject.checkup_period, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CheckupPeriod, "2024-03-01", "2024-03-31");
         c.CheckupSearchOption = new CheckupSearchOption { DoctorId = "-1", WorkplaceAreaCodeId = "0", StatusCodeId = "0" };
 
         DataTable m = M(c);
@@ -271,7 +271,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void UserDefined_ItemThenDaysThenPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.month_old, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.UsOrderManual, "2024-03-01", "2024-03-31");
         c.TagId = "44&24044";
 
         DataTable m = M(c);
@@ -362,7 +362,7 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
     [Test]
     public void Rule_MonthlyClaims_AllStatementsWhenTicked()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic, "2024-03-01", "2024-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgMonthManual, "2024-03-01", "2024-03-31");
         c.SubCkb = true;
 
         DataTable m = M(c);
@@ -373,10 +373,10 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
 
     // Graphs (table view): 월별청구서 → rows 총진료비…청구액 by 보험구분 (series 1 = 공단), 월별청구통계 → 총진료비 per month,
     // 입원환자현황 → admissions per day, 예약환자통계 → per day 예약/이행/부도 (series 2 = 부도).
-    [TestCase(enSubject.chetic, "2024-03-01", "2024-03-31", "총진료비", 1, 21000.0)]
-    [TestCase(enSubject.chetic_month, "2024-02-01", "2024-03-31", "3", 0, 138000.0)]
-    [TestCase(enSubject.admin, "2024-03-01", "2024-03-31", "2024-03-05", 0, 2.0)]
-    [TestCase(enSubject.schedule, "2024-03-01", "2024-03-31", "2024-03-04", 2, 2.0)]
+    [TestCase(enSubject.CgMonthManual, "2024-03-01", "2024-03-31", "총진료비", 1, 21000.0)]
+    [TestCase(enSubject.CgEachMonthManual, "2024-02-01", "2024-03-31", "3", 0, 138000.0)]
+    [TestCase(enSubject.PsIwDateManual, "2024-03-01", "2024-03-31", "2024-03-05", 0, 2.0)]
+    [TestCase(enSubject.PsSchedManual, "2024-03-01", "2024-03-31", "2024-03-04", 2, 2.0)]
     public void Graph_PointOfTheTable(enSubject id, string start, string end, string label, int series, double value)
     {
         YSRStatSearchCondi c = Condi(id, start, end);

@@ -39,7 +39,7 @@ INSERT INTO TSUNABI2018 (ADMNO, PAYDATE, TOTJINRYOBI, CHUNGGU, BONGY, BONNGY, RE
     [Test]
     public void DischargedIncome_DailyIncomeOverAllStayDays()
     {
-        YSRStatSearchCondi c = StatSearchTests.Condi(enSubject.tw, "2018-03-01", "2018-03-31", "hddoc1");
+        YSRStatSearchCondi c = StatSearchTests.Condi(enSubject.IcTwSumManual, "2018-03-01", "2018-03-31", "hddoc1");
         c.AddVal1 = "전체";
 
         DataTable t = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");

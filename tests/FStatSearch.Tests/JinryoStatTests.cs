@@ -91,7 +91,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void JsOrder_CodeThenDaysThenPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsorder);
+        YSRStatSearchCondi c = Condi(enSubject.JrOrderManual);
 
         DataTable m = M(c);
         DataTable s = S(c, "JAD01¿JAC01¿2022-03-02/2022-03-09¿진료정");
@@ -113,7 +113,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void MName_MakerThenCodes()
     {
-        YSRStatSearchCondi c = Condi(enSubject.doctmeno);
+        YSRStatSearchCondi c = Condi(enSubject.JrMnameManual);
 
         DataTable m = M(c);
         DataTable s = S(c, "가제약");
@@ -128,7 +128,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void VacStat_DosesPerVaccineThenPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.joza);
+        YSRStatSearchCondi c = Condi(enSubject.JrVacStatManual);
 
         DataRow jav = StatSearchTests.Row(M(c), "VCODE", "JAV");
         DataTable s = S(c, "JAV");
@@ -141,7 +141,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void VacNote_OneLinePerShot()
     {
-        DataTable m = M(Condi(enSubject.vaccinate_note));
+        DataTable m = M(Condi(enSubject.JrVacNoteManual));
 
         DataRow[] mine = m.Rows.Cast<DataRow>().Where(r => new[] { "홍진료", "김진료", "박아기" }.Contains(Convert.ToString(r["PATIENT"]))).ToArray();
         Assert.AreEqual(3, mine.Length);
@@ -153,16 +153,16 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void Mansung_ChronicCareVisits()
     {
-        DataTable m = M(Condi(enSubject.manson));
+        DataTable m = M(Condi(enSubject.JrMansungManual));
 
         CollectionAssert.AreEqual(new[] { "JA002" }, Col(m, "CNO"));
         Assert.AreEqual("JA10", StatSearchTests.Row(m, "CNO", "JA002")["SCODE"]);
     }
 
     // 산정특례 / 신장투석 / 확진검사: visits per day → the day's patients (key: the day as the main grid shows it).
-    [TestCase(enSubject.load, "2022-03-02", "JA001", "진료병1")]
-    [TestCase(enSubject.sinjang, "2022-03-09", "JA001", "진료병2")]
-    [TestCase(enSubject.jlmed, "2022-03-02", "JA001", "진료병1")]
+    [TestCase(enSubject.JrSanjungManual, "2022-03-02", "JA001", "진료병1")]
+    [TestCase(enSubject.JrSinjangManual, "2022-03-09", "JA001", "진료병2")]
+    [TestCase(enSubject.JrDefiniteStat, "2022-03-02", "JA001", "진료병1")]
     public void DayCount_ThenPatientsOfTheDay(enSubject id, string day, string cno, string disease)
     {
         YSRStatSearchCondi c = Condi(id);
@@ -181,7 +181,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void Sinjang_PatientLineHasThePayment()
     {
-        DataRow r = StatSearchTests.Row(S(Condi(enSubject.sinjang), "2022-03-09"), "CNO", "JA001");
+        DataRow r = StatSearchTests.Row(S(Condi(enSubject.JrSinjangManual), "2022-03-09"), "CNO", "JA001");
 
         Assert.AreEqual(new[] { 8000.0, 5600.0, 2400.0, 1000.0 }, new[] { "TOTJINRYOBI", "CHUNGGU", "BONGY", "BONNGY" }.Select(x => N(r, x)).ToArray());
     }
@@ -191,7 +191,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void DisAge_DiagnosisThenAgeBandsThenPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.disage);
+        YSRStatSearchCondi c = Condi(enSubject.JrDisManual);
 
         DataTable m = M(c);
         string disease = StatSubKey.Make(c, 1, StatSearchTests.Row(m, "SCODE", "JA10"));
@@ -209,7 +209,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void HyangJung_DrugThenUses()
     {
-        YSRStatSearchCondi c = Condi(enSubject.hyangjung);
+        YSRStatSearchCondi c = Condi(enSubject.JrHyangJungManual);
 
         DataRow jad = StatSearchTests.Row(M(c), "UCODE", "JAD01");
         DataTable s = S(c, "JAD01|2022-03-01/2022-03-31|진료정");
@@ -222,7 +222,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void MonthGun_MoneyPerInsuranceKind()
     {
-        DataTable m = M(Condi(enSubject.jsmongu));
+        DataTable m = M(Condi(enSubject.JrMonthGun));
 
         Func<string, string, double> cell = (gubun, col) => N(StatSearchTests.Row(m, "GUBUN", gubun), col);
         Assert.AreEqual(new[] { 23000.0, 16100.0, 8400.0, 6900.0, 1500.0, 2.0, 11500.0 },
@@ -232,8 +232,8 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     }
 
     // 주사제처방률 / 항생제처방률: per day the visits and those with an injection (ITEM 04…) / antibiotic (EFFECT 611…).
-    [TestCase(enSubject.jusa, "JUSACNT", "JUSARATE", 1.0, 1.0, 2.0, 50.0)]
-    [TestCase(enSubject.hangmok, "HANGCNT", "HANGRATE", 1.0, 0.0, 1.0, 25.0)]
+    [TestCase(enSubject.JrJusaManual, "JUSACNT", "JUSARATE", 1.0, 1.0, 2.0, 50.0)]
+    [TestCase(enSubject.JrHangManual, "HANGCNT", "HANGRATE", 1.0, 0.0, 1.0, 25.0)]
     public void PrescriptionRate_PerDay(enSubject id, string cnt, string rate, double march2, double march9, double total, double totalRate)
     {
         DataTable m = M(Condi(id));
@@ -249,7 +249,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void WaitTime_DayThenPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.wait);
+        YSRStatSearchCondi c = Condi(enSubject.JrWaitManual);
         c.OutIn = enOutIn.Out;
 
         DataRow d2 = StatSearchTests.Row(M(c), "JSDATE", "2022-03-02");
@@ -265,7 +265,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void Jindanseo_TemplateThenCertificates()
     {
-        YSRStatSearchCondi c = Condi(enSubject.NGY);
+        YSRStatSearchCondi c = Condi(enSubject.JrJindanseoManual);
 
         DataRow t = StatSearchTests.Row(M(c), "JDSNAME", "JA진단서");
         DataTable s = S(c, "JA진단서");
@@ -278,7 +278,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void Ngy_NonInsuredCodeThenDaysThenPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.VMT);
+        YSRStatSearchCondi c = Condi(enSubject.JrNgyManual);
 
         DataRow jan = StatSearchTests.Row(M(c), "YCODE", "JAN01");
         DataTable s = S(c, "JAN01|2022-03-02/2022-03-06|비급여검사");
@@ -290,8 +290,8 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     }
 
     // Graph (table view): 제약사별 → total doses per maker, 연령별상병 → 총진료비 per diagnosis.
-    [TestCase(enSubject.doctmeno, "MNAME", "가제약", 13.0)]
-    [TestCase(enSubject.disage, "SCODE", "JA10", 50000.0)]
+    [TestCase(enSubject.JrMnameManual, "MNAME", "가제약", 13.0)]
+    [TestCase(enSubject.JrDisManual, "SCODE", "JA10", 50000.0)]
     public void Graph_OnePointPerRow(enSubject id, string labelColumn, string key, double value)
     {
         YSRStatSearchCondi c = Condi(id);
@@ -306,9 +306,9 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
 
     // Rule: the clinic filter names the visit's or the stay's column (예방접종관리대장: the doctor/subject of that
     // day's order or stay; 신장투석: the room in the outpatient and the inpatient part).
-    [TestCase(enSubject.vaccinate_note, enCli.담당의별, "jadoc1", "PATIENT", "박아기")]
-    [TestCase(enSubject.vaccinate_note, enCli.진료과별, "01", "PATIENT", "박아기")]
-    [TestCase(enSubject.sinjang, enCli.진료실별, "JAR1", "JSDATE", "2022-03-06,2022-03-09")]
+    [TestCase(enSubject.JrVacNoteManual, enCli.담당의별, "jadoc1", "PATIENT", "박아기")]
+    [TestCase(enSubject.JrVacNoteManual, enCli.진료과별, "01", "PATIENT", "박아기")]
+    [TestCase(enSubject.JrSinjangManual, enCli.진료실별, "JAR1", "JSDATE", "2022-03-06,2022-03-09")]
     public void Rule_ClinicFilter(enSubject id, enCli cli, string value, string column, string expected)
     {
         YSRStatSearchCondi c = Condi(id);
@@ -322,7 +322,7 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
     [Test]
     public void Rule_InsideOutsidePharmacyFilter()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsorder);
+        YSRStatSearchCondi c = Condi(enSubject.JrOrderManual);
         c.AddVal3 = "원외";
         double outside = N(StatSearchTests.Row(M(c), "YCODE", "JAD01"), "TOTCNT");
         c.AddVal3 = "원내";

@@ -29,10 +29,10 @@ INSERT INTO TSUNABI2011 (ADMNO, PAYDATE, TOTJINRYOBI, CHUNGGU, BONGY, BONNGY, RE
 
     // 월별세무통계, all and inpatient: the one payment counts once, though the admission's records carry two CNO values.
     [TestCase(enOutIn.All)]
-    [TestCase(enOutIn.입원)]
+    [TestCase(enOutIn.In)]
     public void MonthTax_AdmissionOverTwoCnoCountsOnce(enOutIn outIn)
     {
-        YSRStatSearchCondi c = StatSearchTests.Condi(enSubject.monthsm, "2011-03-01", "2011-03-31", "hgdoc1");
+        YSRStatSearchCondi c = StatSearchTests.Condi(enSubject.IcMonthTaxManual, "2011-03-01", "2011-03-31", "hgdoc1");
         c.OutIn = outIn;
 
         DataTable t = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");

@@ -95,7 +95,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void JsTime_VisitsPerHour_ThenThatHoursPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jstime, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsTimeJsManual, "2021-03-01", "2021-03-31");
         c.AddVal1 = "09 시"; c.AddVal2 = "14 시";
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
@@ -111,11 +111,11 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void Graph_HoursDaysAndDischarges()
     {
-        YSRStatSearchCondi time = Condi(enSubject.jstime, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi time = Condi(enSubject.PsTimeJsManual, "2021-03-01", "2021-03-31");
         time.AddVal1 = "09 시"; time.AddVal2 = "14 시";
         SoftwareFX.ChartFX.Chart byHour = Chart(time);
-        SoftwareFX.ChartFX.Chart byDay = Chart(Condi(enSubject.jsday, "2021-03-01", "2021-03-10"));
-        SoftwareFX.ChartFX.Chart byDischarge = Chart(Condi(enSubject.retire, "2021-03-01", "2021-03-31"));
+        SoftwareFX.ChartFX.Chart byDay = Chart(Condi(enSubject.PsJsDateManual, "2021-03-01", "2021-03-10"));
+        SoftwareFX.ChartFX.Chart byDischarge = Chart(Condi(enSubject.PsTwDateManual, "2021-03-01", "2021-03-31"));
 
         Assert.AreEqual(new object[] { "14:00", 0.0, 2.0, 2.0 }, new object[] { byHour.AxisX.Label[5], byHour.Value[0, 5], byHour.Value[1, 5], byHour.Value[4, 5] });
         Assert.AreEqual(new object[] { "2021-03-02", 2.0, "2021-03-10", 1.0 }, new object[] { byDay.AxisX.Label[0], byDay.Value[0, 0], byDay.AxisX.Label[2], byDay.Value[0, 2] });
@@ -135,7 +135,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [TestCase(enOutIn.In, 8, 0)]
     public void JsDate_PatientsPerDay_ByOutIn(enOutIn outIn, int visits, int newPatients)
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsday, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsJsDateManual, "2021-03-01", "2021-03-31");
         c.OutIn = outIn;
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
@@ -150,7 +150,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void JsDate_OutpatientDay_CountsNewPatient()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsday, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsJsDateManual, "2021-03-01", "2021-03-31");
         c.OutIn = enOutIn.Out;
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
@@ -166,7 +166,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void DayJs_VisitsPerWeekday_ThenThatWeekdaysVisits()
     {
-        YSRStatSearchCondi c = Condi(enSubject.dayjs, "2021-03-01", "2021-03-10");
+        YSRStatSearchCondi c = Condi(enSubject.PsDayJsManual, "2021-03-01", "2021-03-10");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         DataRow tuesday = StatSearchTests.Row(m, "DAY", "화");
@@ -183,7 +183,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void Rule_DayJs_WeekdayDrillCoversThePeriod()
     {
-        YSRStatSearchCondi c = Condi(enSubject.dayjs, "2021-04-01", "2021-05-03");
+        YSRStatSearchCondi c = Condi(enSubject.PsDayJsManual, "2021-04-01", "2021-05-03");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         DataRow thursday = StatSearchTests.Row(m, "DAY", "목");
@@ -197,7 +197,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void AdmIn_AdmissionsOfThePeriod()
     {
-        YSRStatSearchCondi c = Condi(enSubject.admin, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsIwDateManual, "2021-03-01", "2021-03-31");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
 
@@ -211,7 +211,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void AdmIn_StillAdmitted_ListsOpenAdmissions()
     {
-        YSRStatSearchCondi c = Condi(enSubject.admin, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsIwDateManual, "2021-03-01", "2021-03-31");
         c.SubCkb = true;
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
@@ -224,7 +224,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void AdmOut_DischargesWithTheirInpatientDays()
     {
-        YSRStatSearchCondi c = Condi(enSubject.retire, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsTwDateManual, "2021-03-01", "2021-03-31");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
 
@@ -237,7 +237,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void NewPublicHealthCenter_YearByInsurance()
     {
-        YSRStatSearchCondi c = Condi(enSubject.newphoulist, "2021-01-01", "2021-12-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsNewPuHeCenManual, "2021-01-01", "2021-12-31");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
 
@@ -250,7 +250,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void PublicHealthCenter_YearFigures()
     {
-        YSRStatSearchCondi c = Condi(enSubject.phouproper, "2021-01-01", "2021-12-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsPuHeCenManual, "2021-01-01", "2021-12-31");
         C1FlexGrid grid = new C1FlexGrid();
 
         DataTable m = StatQueryCom.MakeQuery(c, grid, "");
@@ -265,7 +265,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void Prescription_PerDay_ThenThatDaysPrescriptions()
     {
-        YSRStatSearchCondi c = Condi(enSubject.presprint, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsJsPrescripManual, "2021-03-01", "2021-03-31");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         DataTable s = StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), "2021-03-02", "");
@@ -282,7 +282,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [TestCase("짝수년도", new[] { "PA2" })]
     public void LifeTurning_PatientsOf40AndOver(string parity, string[] expected)
     {
-        YSRStatSearchCondi c = Condi(enSubject.lifetime, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.LifeTurningManual, "2021-03-01", "2021-03-31");
         c.AddVal1 = parity; c.AddVal2 = "40"; c.intCheckupBeginYear = 2021;
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
@@ -298,7 +298,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void AdmGrade_PeriodsThenDaysThenPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.admgrade, "2021-03-01", "2021-03-16");
+        YSRStatSearchCondi c = Condi(enSubject.PsAdmGradeManual, "2021-03-01", "2021-03-16");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         DataTable s = StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), "2021-03-15~2021-03-16", "");
@@ -316,7 +316,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void Adrg_CountsPerAdrgThenItsAdmissions()
     {
-        YSRStatSearchCondi c = Condi(enSubject.adrg, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsAdrgManual, "2021-03-01", "2021-03-31");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         DataTable s = StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), "PA11", "");
@@ -332,7 +332,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void FollowUp_ActiveFollowUpsOfThePeriod()
     {
-        YSRStatSearchCondi c = Condi(enSubject.fu, "2021-03-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsFollowUp, "2021-03-01", "2021-03-31");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
 
@@ -344,7 +344,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [Test]
     public void Rule_FollowUpPeriodAcrossYearsListsEachOnce()
     {
-        YSRStatSearchCondi c = Condi(enSubject.fu, "2019-12-01", "2021-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PsFollowUp, "2019-12-01", "2021-03-31");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
 
@@ -359,7 +359,7 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
     [TestCase(false, 27, new[] { "PA2" })]
     public void DeliverySchedule_WeeksOnTheStandardDate(bool byEdc, int week, string[] expected)
     {
-        YSRStatSearchCondi c = Condi(enSubject.gbm, "2021-06-01", "2021-06-30");
+        YSRStatSearchCondi c = Condi(enSubject.DeliverySCHE, "2021-06-01", "2021-06-30");
         c.StandDate = "2021-03-15";
         c.rbStandEdc = byEdc;
         c.cbxPgWeek = week;
@@ -375,11 +375,11 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
 
     // Rule: 분만일정's clinic combo is [전체, 진료실별, 담당의별] cast by index, so its value 1 (JSRoom) filters the last
     // visit's room and value 2 its doctor.
-    [TestCase(enCli.JSRoom, "R1", "PA3")]
+    [TestCase(enCli.진료과별, "R1", "PA3")]
     [TestCase(enCli.진료실별, "padoc2", "PA2")]
     public void Rule_DeliverySchedule_RoomAndDoctorOfTheLastVisit(enCli cli, string value, string expected)
     {
-        YSRStatSearchCondi c = Condi(enSubject.gbm, "2021-06-01", "2021-06-30");
+        YSRStatSearchCondi c = Condi(enSubject.DeliverySCHE, "2021-06-01", "2021-06-30");
         c.StandDate = "2021-03-15";
         c.Cli = cli; c.SubValue = value;
 

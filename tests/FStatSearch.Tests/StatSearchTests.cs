@@ -88,7 +88,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void MainGrid_AgeBands_CountsTheSeededVisits()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsage, "2026-03-01", "2026-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.AgeJsManual, "2026-03-01", "2026-03-31");
         c.AddVal1 = "전체";
         C1FlexGrid grid = new C1FlexGrid();
 
@@ -109,7 +109,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void SubGrid_AgeBandKey_ListsThatBandsVisits()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsage, "2026-03-01", "2026-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.AgeJsManual, "2026-03-01", "2026-03-31");
         c.AddVal1 = "전체";
         StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         C1FlexGrid sub = new C1FlexGrid();
@@ -124,7 +124,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void DetailGrid_MobileReception_MonthDayPatients()
     {
-        YSRStatSearchCondi c = Condi(enSubject.mobile, "2026-03-01", "2026-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.PSMobileJSManual, "2026-03-01", "2026-03-31");
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         DataTable s = StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), "3", "");
@@ -140,7 +140,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void DrgClaims_ByDrgNumberThenStatements()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic_drg, "2026-01-01", "2026-12-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgDrgManual, "2026-01-01", "2026-12-31");
         C1FlexGrid grid = new C1FlexGrid();
 
         DataTable m = StatQueryCom.MakeQuery(c, grid, "");
@@ -159,7 +159,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void Graph_AgeBands_ChartHoldsTheTablesSeries()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsage, "2026-03-01", "2026-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.AgeJsManual, "2026-03-01", "2026-03-31");
         c.AddVal1 = "전체";
         DataTable t = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         SoftwareFX.ChartFX.Chart chart = new SoftwareFX.ChartFX.Chart();
@@ -176,7 +176,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void OutLayer_WritesTheResultFile()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic_drg, "2026-01-01", "2026-12-31");
+        YSRStatSearchCondi c = Condi(enSubject.CgDrgManual, "2026-01-01", "2026-12-31");
         DataTable t = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
         string file = new frmProgress(t, c).FileName;
         if (File.Exists(file)) File.Delete(file);
@@ -197,7 +197,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void Rule_PeriodAcrossYearsReadsEachYearsTable()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsage, "2025-12-01", "2026-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.AgeJsManual, "2025-12-01", "2026-03-31");
         c.AddVal1 = "전체";
 
         DataTable t = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
@@ -210,7 +210,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void Rule_ClinicFilterByRoomAndDoctor()
     {
-        YSRStatSearchCondi c = Condi(enSubject.jsage, "2026-03-01", "2026-03-31");
+        YSRStatSearchCondi c = Condi(enSubject.AgeJsManual, "2026-03-01", "2026-03-31");
         c.AddVal1 = "전체";
         c.Cli = enCli.진료실별; c.SubValue = "R1";
         long room = Convert.ToInt64(Row(StatQueryCom.MakeQuery(c, new C1FlexGrid(), ""), "AGE", "합계")["SUM"]);
@@ -224,10 +224,10 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
     [Test]
     public void Rule_WeeklyClaims_OutInFilterAndWeeks()
     {
-        YSRStatSearchCondi c = Condi(enSubject.chetic_day, "2026-03-01", "2026-03-15");
+        YSRStatSearchCondi c = Condi(enSubject.CgEachWeekManual, "2026-03-01", "2026-03-15");
         c.OutIn = enOutIn.All;
         DataTable all = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
-        c.OutIn = enOutIn.입원;
+        c.OutIn = enOutIn.In;
         DataTable inpatient = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
 
         CollectionAssert.AreEqual(new[] { "2026-03-02 ~ 2026-03-08", "2026-03-09 ~ 2026-03-15", "합계" },
@@ -243,7 +243,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         TestDatabase.Sql("UPDATE STATAUTH SET AUTH = 0 WHERE GROUPID = 1 AND COLID IN (SELECT COLID FROM STATCOLS WHERE STATID = 58 AND COL = 'SUMBONIN')");
         try
         {
-            YSRStatSearchCondi c = Condi(enSubject.cjb_tuit, "2026-03-01", "2026-03-31");
+            YSRStatSearchCondi c = Condi(enSubject.CgJbManual, "2026-03-01", "2026-03-31");
             C1FlexGrid grid = new C1FlexGrid();
             DataTable m = StatQueryCom.MakeQuery(c, grid, "");
             DataTable s = StatQueryCom.MakeQuerySub1(c, new C1FlexGrid(), "A1", "");

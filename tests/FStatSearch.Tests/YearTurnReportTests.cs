@@ -54,7 +54,7 @@ INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, UDEPT, DOCTORUID, JINRYOSIL, WARD, 
     {
         using (DataDynamics.ActiveReports.Viewer.Viewer viewer = new DataDynamics.ActiveReports.Viewer.Viewer())
         {
-            DataTable t = StatQueryCom.MakeRep(Condi(enSubject.day, "2026-01-01", "2026-01-01"), viewer);
+            DataTable t = StatQueryCom.MakeRep(Condi(enSubject.MnDayManual, "2026-01-01", "2026-01-01"), viewer);
 
             Assert.AreEqual(1.0, N(t, "YEOUTCNT"), "12/31");
             Assert.AreEqual(2.0 / 90, N(t, "TMOUTCNT"), 1e-9, "10/20 and 12/31 over 90 days");
@@ -67,7 +67,7 @@ INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, UDEPT, DOCTORUID, JINRYOSIL, WARD, 
     {
         using (DataDynamics.ActiveReports.Viewer.Viewer viewer = new DataDynamics.ActiveReports.Viewer.Viewer())
         {
-            DataTable t = StatQueryCom.MakeRep(Condi(enSubject.week, "2026-01-05", "2026-01-11"), viewer);
+            DataTable t = StatQueryCom.MakeRep(Condi(enSubject.MnWeekManual, "2026-01-05", "2026-01-11"), viewer);
 
             Assert.AreEqual(1.0, N(t, "YEOUTCNT"), "12/31");
             Assert.AreEqual(2.0 / 12, N(t, "TMOUTCNT"), 1e-9, "10/20 and 12/31 over 12 weeks");
@@ -78,7 +78,7 @@ INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, UDEPT, DOCTORUID, JINRYOSIL, WARD, 
     [Test]
     public void PublicHealthCenter_Month_CountsAStayAcrossTheMonth()
     {
-        YSRStatSearchCondi c = Condi(enSubject.newphoulist, "2021-04-01", "2021-04-30");
+        YSRStatSearchCondi c = Condi(enSubject.PsNewPuHeCenManual, "2021-04-01", "2021-04-30");
         c.Duration = enDuration.달;
 
         DataTable m = StatQueryCom.MakeQuery(c, new C1FlexGrid(), "");
@@ -90,7 +90,7 @@ INSERT INTO ADM (ADMNO, CNO, IWDATE, TWDATE, UDEPT, DOCTORUID, JINRYOSIL, WARD, 
     [Test]
     public void PublicHealthCenter_Year_CountsAStayAcrossTheYear()
     {
-        DataTable m = StatQueryCom.MakeQuery(Condi(enSubject.newphoulist, "2021-01-01", "2021-12-31"), new C1FlexGrid(), "");
+        DataTable m = StatQueryCom.MakeQuery(Condi(enSubject.PsNewPuHeCenManual, "2021-01-01", "2021-12-31"), new C1FlexGrid(), "");
 
         Assert.AreEqual(364m, Convert.ToDecimal(StatSearchTests.Row(m, "UDEPT", "의료급여")["IWDURING"]), "1/1 to 12/31");
     }

@@ -49,7 +49,7 @@ INSERT INTO TSUNABO2013 (WNO, TOTJINRYOBI, CHUNGGU, BONGY, BONNGY, RECVMONEY) VA
 INSERT INTO TRO2013 (WNO, ONO, TRCODE, CGCODE, KNAME, ITEM, CGSUGA, ILSUGA, JBSUGA, TRDOSE, TRDAY, SMETHOD, CDGUBUN, USERID) VALUES
   (13481, 1, 'HDD01', 'HDC01', '날짜정', '0301', '100', 0, 0, 1, 3, 1, 3, 'hDdoc');
 INSERT INTO SUTAKCODEO2013 (WNO, ONO, BUNUPGUBUN) VALUES (13481, 1, 0);");
-            using (Form form = Harness.Search(enSubject.jsorder, 3, "hDdoc", "2013-03-01", "2013-03-31", "44&0"))
+            using (Form form = Harness.Search(enSubject.JrOrderManual, 3, "hDdoc", "2013-03-01", "2013-03-31", "44&0"))
             {
                 Harness.DoubleClick(form, 1, "YCODE", "HDD01");
                 Doc.PageItem[] days = Harness.Preview(form).Pages.SelectMany(pg => pg.Items).Where(i => i.Text == "2013-03-28").ToArray();

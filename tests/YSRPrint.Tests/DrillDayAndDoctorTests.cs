@@ -57,7 +57,7 @@ INSERT INTO JSI2016 (WNO, ADMNO, CNO, JSDATE, DOCTORUID, UDEPT) VALUES (16511, 1
 
         void Search(enSubject stat)
         {
-            form = Harness.Search(stat, stat == enSubject.month_old ? 3 : 2, User, "2016-09-01", "2016-09-30", "44&16044");
+            form = Harness.Search(stat, stat == enSubject.UsOrderManual ? 3 : 2, User, "2016-09-01", "2016-09-30", "44&16044");
         }
 
         C1FlexGrid DoubleClick(int level, string column, string value)
@@ -74,7 +74,7 @@ INSERT INTO JSI2016 (WNO, ADMNO, CNO, JSDATE, DOCTORUID, UDEPT) VALUES (16511, 1
         [Test]
         public void UserStat_DetailReportShowsTheDrilledDay()
         {
-            Search(enSubject.month_old);
+            Search(enSubject.UsOrderManual);
             DoubleClick(1, "YCODE", "HE901");
             DoubleClick(2, "JSDATE", "2016-09-04");
             StringAssert.Contains("[처방] 구삼정, 2016-09-04", Preview());
@@ -84,7 +84,7 @@ INSERT INTO JSI2016 (WNO, ADMNO, CNO, JSDATE, DOCTORUID, UDEPT) VALUES (16511, 1
         [Test]
         public void WardRate_DaysPatientsShowTheirDoctor()
         {
-            Search(enSubject.pa_hang);
+            Search(enSubject.MnWardRateManual);
             C1FlexGrid patients = DoubleClick(1, "JSDATE", "2016-09-05");
             Column doctor = Enumerable.Range(0, patients.Cols.Count).Select(i => patients.Cols[i]).Single(c => c.Caption == "담당의");
             Assert.IsTrue(doctor.Visible, "담당의 hidden");

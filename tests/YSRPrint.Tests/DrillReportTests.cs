@@ -119,7 +119,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         [Test]
         public void JsOrder_SubReportShowsTheItemsDays()
         {
-            Search(enSubject.jsorder, 3);
+            Search(enSubject.JrOrderManual, 3);
             DoubleClick(1, "YCODE", "H4D01");
             string preview, sheet;
             PrintAndExcel(out preview, out sheet);
@@ -131,7 +131,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         [Test]
         public void JsOrder_DetailReportShowsTheDaysPatients()
         {
-            Search(enSubject.jsorder, 3);
+            Search(enSubject.JrOrderManual, 3);
             DoubleClick(1, "YCODE", "H4D01");
             DoubleClick(2, "JSDATE", "2013-03-04");
             string preview, sheet;
@@ -145,7 +145,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         [Test]
         public void Ngy_SubReportShowsTheItemsDays()
         {
-            Search(enSubject.VMT, 3);
+            Search(enSubject.JrNgyManual, 3);
             DoubleClick(1, "YCODE", "H4N01");
             string preview, sheet;
             PrintAndExcel(out preview, out sheet);
@@ -157,7 +157,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         [Test]
         public void Ngy_DetailReportShowsTheDaysPatients()
         {
-            Search(enSubject.VMT, 3);
+            Search(enSubject.JrNgyManual, 3);
             DoubleClick(1, "YCODE", "H4N01");
             DoubleClick(2, "JSDATE", "2013-03-11");
             string preview, sheet;
@@ -171,7 +171,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         [Test]
         public void UserStat_SubReportShowsTheItemsDays()
         {
-            Search(enSubject.month_old, 3);
+            Search(enSubject.UsOrderManual, 3);
             DoubleClick(1, "YCODE", "H4D01");
             string preview, sheet;
             PrintAndExcel(out preview, out sheet);
@@ -183,7 +183,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         [Test]
         public void UserStat_DetailReportShowsTheItemsName()
         {
-            Search(enSubject.month_old, 3);
+            Search(enSubject.UsOrderManual, 3);
             DoubleClick(1, "YCODE", "H4D01");
             DoubleClick(2, "JSDATE", "2013-03-11");
             string preview, sheet;
@@ -196,7 +196,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         [Test]
         public void HyangJung_SubReportShowsTheDrugsUses()
         {
-            Search(enSubject.hyangjung, 2);
+            Search(enSubject.JrHyangJungManual, 2);
             DoubleClick(1, "UCODE", "H4D01");
             string preview, sheet;
             PrintAndExcel(out preview, out sheet);
@@ -208,7 +208,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
         [Test]
         public void Mobile_DetailReportShowsTheDaysPatients()
         {
-            Search(enSubject.mobile, 3);
+            Search(enSubject.PSMobileJSManual, 3);
             DoubleClick(1, "REALMONTH", "3");
             DoubleClick(2, "JSDATE", "2013-03-04");
             string preview, sheet;

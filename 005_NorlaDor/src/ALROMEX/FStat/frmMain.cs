@@ -2170,7 +2170,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxDura.Items.Clear();
 
-			foreach (enDuration element in Enum.GetValues(typeof(enDuration)).Cast<enDuration>().Distinct())
+			foreach (enDuration element in Enum.GetValues(typeof(enDuration)))
 			{
 				cbxDura.Items.Add(UBString.GetEnumDesc(element));
 			}
@@ -2182,7 +2182,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxOI.Items.Clear();
 
-			foreach (enOutIn element in Enum.GetValues(typeof(enOutIn)).Cast<enOutIn>().Distinct())
+			foreach (enOutIn element in Enum.GetValues(typeof(enOutIn)))
 			{
 				cbxOI.Items.Add(UBString.GetEnumDesc(element));
 			}
@@ -2206,7 +2206,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxCli.Items.Clear();
 
-			foreach (enCli element in Enum.GetValues(typeof(enCli)).Cast<enCli>().Distinct())
+			foreach (enCli element in Enum.GetValues(typeof(enCli)))
 			{
 				cbxCli.Items.Add(UBString.GetEnumDesc(element));
 			}
@@ -2625,7 +2625,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			cbxDura.SelectedItem = UBString.GetEnumDesc(aSearch_Condi.Duration);
 
-			cbxOI.SelectedItem = UBString.GetEnumDesc(enOutIn.OutPatient);
+			cbxOI.SelectedItem = UBString.GetEnumDesc(enOutIn.Out);
 			cbxUdept.SelectedItem = UBString.GetEnumDesc(enUDept.All);
 			cbxCli.SelectedItem = UBString.GetEnumDesc(enCli.All);
 
@@ -2652,8 +2652,8 @@ namespace NorlaDor.ALROMEX.FStat
 			dateTimePicker2.Enabled = true;
 			this.btnEvaList.Visible = false;
 
-			if (sid == enSubject.고혈압적정성 || sid == enSubject.고혈압지속성 ||
-				sid == enSubject.당뇨적정성 || sid == enSubject.당뇨지속성)
+			if (sid == enSubject.evalhyp || sid == enSubject.evalhyp_month ||
+				sid == enSubject.evaldia || sid == enSubject.evaldia_month)
 			{
 				this.btnEvaList.Visible = true;
             }
@@ -2912,7 +2912,7 @@ namespace NorlaDor.ALROMEX.FStat
 		{
 			try
 			{
-				if (sid == enSubject.병동진료분석)
+				if (sid == enSubject.PsIwDateManual)
 				{
 					if (ckbAdd.Checked)
 					{
@@ -3040,7 +3040,7 @@ namespace NorlaDor.ALROMEX.FStat
                         m_Condi.BigubCkb = ckbBigubAdd.Checked;
                     }
 
-					if(m_Condi.StatId == enSubject.입원진료과별 | m_Condi.StatId == enSubject.환자유입분포) //23, 24
+					if(m_Condi.StatId == enSubject.IcUdeptSumManual | m_Condi.StatId == enSubject.IcItemManual) //23, 24
 					{
 						if(rbtn1.Checked)
 						{
@@ -3056,7 +3056,7 @@ namespace NorlaDor.ALROMEX.FStat
 						}
 					}
 
-                    if (m_Condi.StatId == enSubject.진도율별환자)
+                    if (m_Condi.StatId == enSubject.CgJinryoManual)
                     {
                         m_Condi.AddVal3 = Convert.ToString(nu1.Value) + "/" + Convert.ToString(nu2.Value);
                     }
@@ -3072,7 +3072,7 @@ namespace NorlaDor.ALROMEX.FStat
 							m_Condi.TagId = Convert.ToString(saNode.Tag);
 						}
 					}
-                    if (m_Condi.StatId == enSubject.사용약품청구내역)
+                    if (m_Condi.StatId == enSubject.IcPaJsDateManual)
                     {
                         m_Condi.cbAddSear1 = this.cbAddSear1.Checked;
                         m_Condi.cbAddSear2 = this.cbAddSear2.Checked;
@@ -3085,7 +3085,7 @@ namespace NorlaDor.ALROMEX.FStat
                         m_Condi.tbAddSear2 = this.tbAddSear2.Text;
                     }
 
-                    if (m_Condi.StatId == enSubject.분만스케쥴)
+                    if (m_Condi.StatId == enSubject.DeliverySCHE)
                     {
                         m_Condi.StandDate = this.dtpStandDate.Value.ToShortDateString();
                         m_Condi.rbStandEdc = this.rbSearchStandEDC.Checked;
@@ -3094,12 +3094,12 @@ namespace NorlaDor.ALROMEX.FStat
                         m_Condi.UserName = this.cbxClisub.Text;
                     }
 
-                    if (m_Condi.StatId == enSubject.외래진료증명서발급)
+                    if (m_Condi.StatId == enSubject.IcGamAekManual)
                     {
                         m_Condi.Bohun = this.cbBohun.Checked;
                     }
 
-                    if (m_Condi.StatId == enSubject.의사랑검진결과)
+                    if (m_Condi.StatId == enSubject.Checkup)
                     {
                         m_Condi.CheckupSearchOption = new CheckupSearchOption()
                         {
@@ -3108,7 +3108,7 @@ namespace NorlaDor.ALROMEX.FStat
                             DoctorId = this.cmbCheckupDoctor.SelectedValue.ToString()
                         };
                     }
-                    else if (m_Condi.StatId == enSubject.검진결과분포도)
+                    else if (m_Condi.StatId == enSubject.CheckupPeriod)
                     {
                         m_Condi.CheckupSearchOption = new CheckupSearchOption()
                         {
@@ -3517,8 +3517,8 @@ namespace NorlaDor.ALROMEX.FStat
                 dateTimePicker1.CustomFormat = "yyyy년 MM월";
                 dateTimePicker2.CustomFormat = "yyyy년 MM월";
 
-                if (sid == enSubject.고혈압적정성 || sid == enSubject.고혈압지속성 ||
-					sid == enSubject.당뇨적정성 || sid == enSubject.당뇨지속성)
+                if (sid == enSubject.evalhyp || sid == enSubject.evalhyp_month ||
+					sid == enSubject.evaldia || sid == enSubject.evaldia_month)
 				{
 					dateTimePicker1.Value = dateTimePicker2.Value.AddYears(-1).AddMonths(1);
 				}
@@ -3591,7 +3591,7 @@ namespace NorlaDor.ALROMEX.FStat
             cbxDura.SetBounds(77, 17, 85, 20);
             this.label1.Text = "검색기간";
 
-			if (aStatId == enSubject.진도율별환자)
+			if (aStatId == enSubject.CgJinryoManual)
 			{
 				pnl35.Visible = true;
 			}
@@ -3599,17 +3599,17 @@ namespace NorlaDor.ALROMEX.FStat
 			{
 				pnl35.Visible = false;
 			}
-			if(aStatId == enSubject.다빈도상병통계 | aStatId == enSubject.입원진료율 | 
+			if(aStatId == enSubject.AgeJsManual | aStatId == enSubject.PsTimeJsManual | 
 				aStatId == enSubject.항목별종합점검 | aStatId == enSubject.상병별내원일수 | 
-				aStatId == enSubject.보훈통계 | aStatId == enSubject.소아그룹별분석 | 
-				aStatId == enSubject.응급실진료통계 | aStatId == enSubject.항목별점검 | 
+				aStatId == enSubject.보훈통계 | aStatId == enSubject.JrHangManual | 
+				aStatId == enSubject.응급실진료통계 | aStatId == enSubject.CgMonthManual | 
 				aStatId == enSubject.장애현황 | aStatId == enSubject.다빈도상병분기동향분석)
 			{
 				
 				cbxOI.Text = "외래";
 			}
 
-			if(aStatId == enSubject.병상수 | aStatId == enSubject.입원통원비율)
+			if(aStatId == enSubject.MnWardRateManual | aStatId == enSubject.입원통원비율)
 			{
 				cbxOI.Text = "입원";
 				lblWardCnt.Visible = true;
@@ -3619,7 +3619,7 @@ namespace NorlaDor.ALROMEX.FStat
 			{
 				lblWardCnt.Visible = false;
 			}
-			if(aStatId == enSubject.항목별사용량분포)
+			if(aStatId == enSubject.JrMnameManual)
 			{
 				pnlMName.Visible = true;
 				tbMName.Visible = true;
@@ -3633,7 +3633,7 @@ namespace NorlaDor.ALROMEX.FStat
 				pnlMName.Visible = false;
 			}
 
-			if(aStatId == enSubject.내원주기 || aStatId == enSubject.입퇴원현황)
+			if(aStatId == enSubject.IcJaboSumManual || aStatId == enSubject.IcCswManual)
 			{
 				pnlIT.Visible = true;
 			}
@@ -3642,7 +3642,7 @@ namespace NorlaDor.ALROMEX.FStat
 				pnlIT.Visible = false;
 			}
 
-			if(aStatId == enSubject.입원진료과별 | aStatId == enSubject.환자유입분포) //23, 24
+			if(aStatId == enSubject.IcUdeptSumManual | aStatId == enSubject.IcItemManual) //23, 24
 			{
 				cbxUdept.Visible = false;
 				cbxCli.Visible = false;
@@ -3657,14 +3657,14 @@ namespace NorlaDor.ALROMEX.FStat
 				pnl2223.Visible = false;
 			}
 
-            if (aStatId == enSubject.재진율 || aStatId == enSubject.진료건별분석
-                || aStatId == enSubject.진도율별환자 || aStatId == enSubject.개인별검진기록
-                || aStatId == enSubject.고혈압적정성 || aStatId == enSubject.고혈압지속성
-                || aStatId == enSubject.당뇨적정성 || aStatId == enSubject.당뇨지속성)
+            if (aStatId == enSubject.재진율 || aStatId == enSubject.CgDisManual
+                || aStatId == enSubject.CgJinryoManual || aStatId == enSubject.CgDis2Manual
+                || aStatId == enSubject.evalhyp || aStatId == enSubject.evalhyp_month
+                || aStatId == enSubject.evaldia || aStatId == enSubject.evaldia_month)
 			{
                 cbxDura.Items.Clear();
 
-                foreach (enDuration element in Enum.GetValues(typeof(enDuration)).Cast<enDuration>().Distinct())
+                foreach (enDuration element in Enum.GetValues(typeof(enDuration)))
                 {
                     if (element == enDuration.달 || element == enDuration.년)
                     {
@@ -3674,13 +3674,13 @@ namespace NorlaDor.ALROMEX.FStat
                 cbxDura.SelectedIndex = 0;
             }
 
-            if(aStatId == enSubject.사용약품청구내역)
+            if(aStatId == enSubject.IcPaJsDateManual)
             {
                 gbAddSear.Visible = true;
                 cbxOI.Text = "외래";
             }
 
-            if (aStatId == enSubject.분만스케쥴)
+            if (aStatId == enSubject.DeliverySCHE)
             {
                 this.label1.Text = "EDC";
 
@@ -3693,7 +3693,7 @@ namespace NorlaDor.ALROMEX.FStat
                 this.pnDeliverySCHE.Visible = false;
             }
 
-            if (aStatId == enSubject.외래진료증명서발급)
+            if (aStatId == enSubject.IcGamAekManual)
             {
                 this.cbBohun.Visible = true;    
             }
@@ -3729,10 +3729,10 @@ namespace NorlaDor.ALROMEX.FStat
 		
 			switch(aStatId)
 			{
-				case enSubject.다빈도상병통계:
+				case enSubject.AgeJsManual:
 					cbxAdd1.Items.Clear();
 
-					foreach (enAgeDetail element in Enum.GetValues(typeof(enAgeDetail)).Cast<enAgeDetail>().Distinct())
+					foreach (enAgeDetail element in Enum.GetValues(typeof(enAgeDetail)))
 					{
 						cbxAdd1.Items.Add(UBString.GetEnumDesc(element));
 					}
@@ -3740,7 +3740,7 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd1.SelectedIndex = 0;
 					break;
 
-				case enSubject.입원진료율 :
+				case enSubject.PsTimeJsManual :
 					cbxAdd1.Items.Clear();
 					cbxAdd2.Items.Clear();
 
@@ -3757,35 +3757,35 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd2.Text = cnt;
 					break;
 
-				case enSubject.항목별사용량분포:
+				case enSubject.JrMnameManual:
 					cbxOI.SelectedIndex = 1;
 					cbxAdd1.Items.Clear();
 
-					foreach (enBunup element in Enum.GetValues(typeof(enBunup)).Cast<enBunup>().Distinct())
+					foreach (enBunup element in Enum.GetValues(typeof(enBunup)))
 					{
 						cbxAdd1.Items.Add(UBString.GetEnumDesc(element));
 					}
 					cbxAdd1.SelectedIndex = 1;
 					break;
 
-				case enSubject.항목별수입분석:
+				case enSubject.JrOrderManual:
 					cbxAdd1.Items.Clear();
 					cbxAdd2.Items.Clear();
 					cbxAdd3.Items.Clear();
 
-					foreach (enItem element in Enum.GetValues(typeof(enItem)).Cast<enItem>().Distinct())
+					foreach (enItem element in Enum.GetValues(typeof(enItem)))
 					{
 						cbxAdd1.Items.Add(UBString.GetEnumDesc(element));
 					}
 					cbxAdd1.SelectedIndex = 0;
 
-					foreach (enMukk element in Enum.GetValues(typeof(enMukk)).Cast<enMukk>().Distinct())
+					foreach (enMukk element in Enum.GetValues(typeof(enMukk)))
 					{
 						cbxAdd2.Items.Add(UBString.GetEnumDesc(element));
 					}
 					cbxAdd2.SelectedIndex = 0;
 
-					foreach (enBunup element in Enum.GetValues(typeof(enBunup)).Cast<enBunup>().Distinct())
+					foreach (enBunup element in Enum.GetValues(typeof(enBunup)))
 					{
 						cbxAdd3.Items.Add(UBString.GetEnumDesc(element));
 					}
@@ -3793,39 +3793,39 @@ namespace NorlaDor.ALROMEX.FStat
 
 					break;
 
-				case enSubject.산재통계:
+				case enSubject.JrHyangJungManual:
 					cbxAdd1.Items.Clear();
 
-					foreach (enBunup element in Enum.GetValues(typeof(enBunup)).Cast<enBunup>().Distinct())
+					foreach (enBunup element in Enum.GetValues(typeof(enBunup)))
 					{
 						cbxAdd1.Items.Add(UBString.GetEnumDesc(element));
 					}	
 					cbxAdd1.SelectedIndex = 0;
 					break;
 
-				case enSubject.상병코드별통계:
+				case enSubject.JrDisManual:
 					ckbAdd.Text = "주상병만";
 					break;
 
-				case enSubject.입원진료과별:
+				case enSubject.IcUdeptSumManual:
 					this.rbtn3.Visible = false;
 					break;
 
-				case enSubject.환자유입분포:
+				case enSubject.IcItemManual:
 					this.rbtn3.Visible = true;
 					break;
 
-				case enSubject.당일응급현황:
-				case enSubject.당일입원현황:
-				case enSubject.당일입원퇴원현황:
+				case enSubject.IcPerDayManual:
+				case enSubject.IcPerMonthManual:
+				case enSubject.IcEachPerDayManual:
 					ckbAdd.Text = "과세포함";
 					break;
 
-				case enSubject.당일병동현황:
+				case enSubject.IcEachPerMonthManual:
 					ckbAdd.Text = "과세포함";
 					break;
 
-				case enSubject.다빈도처방조회 :
+				case enSubject.IcIwSumManual :
 					cbxAdd1.Items.Clear();
 					cbxAdd1.Items.Add("전체");
 
@@ -3839,24 +3839,24 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd1.SelectedIndex = 0;
 					break;
 
-				case enSubject.병동진료분석 :
+				case enSubject.PsIwDateManual :
 					ckbAdd.Text = "현재 입원중인 환자 검색";
 					break;
 
-				case enSubject.입원환자현황 :
+				case enSubject.IcMonthTaxManual :
 					ckbAdd.Text = "자보/산재/재해포함";
                     ckbBigubAdd.Text = "비급여포함";
 					break;
-				case enSubject.진료형태별수납분석 :
+				case enSubject.IcYearTaxManual :
                     ckbAdd.Text = "자보/산재/재해포함";
                     ckbBigubAdd.Text = "비급여포함";
 					break;
-				case enSubject.항목별점검 :
+				case enSubject.CgMonthManual :
 					ckbAdd.Text = "수술포함";
 					ckbAdd.Checked = true;
 					break;
 
-				case enSubject.전일병원내원객 :
+				case enSubject.JrNgyManual :
 					cbxAdd1.Items.Clear();
 					cbxAdd1.Items.Add("원내");
 					cbxAdd1.Items.Add("원외");
@@ -3865,8 +3865,8 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd1.SelectedIndex = 2;
 					break;
 
-				case enSubject.진료건별분석 :
-				case enSubject.개인별검진기록 :
+				case enSubject.CgDisManual :
+				case enSubject.CgDis2Manual :
 					cbxAdd1.Items.Clear();
 					cbxAdd2.Items.Clear();
 
@@ -3886,7 +3886,7 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd2.SelectedIndex = 0;
 					break;
 
-				case enSubject.진도율별환자 :
+				case enSubject.CgJinryoManual :
 					cbxAdd1.Items.Clear();
 					cbxAdd2.Items.Clear();
 
@@ -3907,7 +3907,7 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd2.SelectedIndex = 0;
 					break;
 
-				case enSubject.처방일수별분석 :
+				case enSubject.CgOrderManual :
 					cbxAdd1.Items.Clear();
 					cbxAdd2.Items.Clear();
 
@@ -3939,7 +3939,7 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxAdd2.SelectedIndex = 0;
 					break;
 
-				case enSubject.연령성별분석 :
+				case enSubject.PSMobileJSManual :
 					cbxAdd1.Items.Clear();
 
 					cbxAdd1.Items.Add("전체");
@@ -3961,11 +3961,11 @@ namespace NorlaDor.ALROMEX.FStat
 
 					break;
 
-				case enSubject.소아그룹별분석 :
+				case enSubject.JrHangManual :
 					ckbAdd.Text = "급성상기도염";
 					break;
 
-				case enSubject.수퍼시급진료증명 :
+				case enSubject.LifeTurningManual :
 					this.label1.Text = "최근진료일";
 					cbxDura.SetBounds(85, 17, 77, 20);
 					pnlMName.Visible = true;
@@ -3986,7 +3986,7 @@ namespace NorlaDor.ALROMEX.FStat
 					cbxDura.Enabled = false;
 					break;
 
-				case enSubject.환자그룹분류 :
+				case enSubject.IcPtGroupManual :
 					cbxAdd1.Items.Clear();
 
                     OdbcDataReader rd = ALROMEXConnect.YSRExecuteReader("SELECT CATEGORYCODE FROM PATIENTGROUPCATEGORY ORDER BY CATEGORYNO ");
@@ -4000,7 +4000,7 @@ namespace NorlaDor.ALROMEX.FStat
 
 					break;
 
-                case enSubject.분만스케쥴:
+                case enSubject.DeliverySCHE:
                     this.cbxCli.Items.Clear();
                     this.cbxCli.Items.Add("전체");
                     this.cbxCli.Items.Add("진료실별");
@@ -4019,16 +4019,16 @@ namespace NorlaDor.ALROMEX.FStat
 
                 }//switch end
 
-            if (aStatId == enSubject.의사랑검진결과 || aStatId == enSubject.검진결과분포도)
+            if (aStatId == enSubject.Checkup || aStatId == enSubject.CheckupPeriod)
             {
                 switch (aStatId)
                 {
-                    case enSubject.의사랑검진결과:
+                    case enSubject.Checkup:
                         this.pnlCheckupWorkplaceArea.Visible = true;
                         this.pnlCheckupStatus.Visible = true;
                         this.pnlCheckupDoctor.Visible = true;
                         break;
-                    case enSubject.검진결과분포도:
+                    case enSubject.CheckupPeriod:
                         this.pnlCheckupWorkplaceArea.Visible = false;
                         this.pnlCheckupStatus.Visible = false;
                         this.pnlCheckupDoctor.Visible = true;
@@ -4072,7 +4072,7 @@ namespace NorlaDor.ALROMEX.FStat
 
 		private void cbxAdd1SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (m_Condi.StatId == enSubject.입원진료율)
+			if (m_Condi.StatId == enSubject.PsTimeJsManual)
 			{
 				m_OptMng.WriteString("StatTimeStart", cbxAdd1.Text);
 				m_OptMng.SaveOptions();
@@ -4081,7 +4081,7 @@ namespace NorlaDor.ALROMEX.FStat
 
 		private void cbxAdd2SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (m_Condi.StatId == enSubject.입원진료율)
+			if (m_Condi.StatId == enSubject.PsTimeJsManual)
 			{
 				m_OptMng.WriteString("StatTimeEnd", cbxAdd2.Text);
 				m_OptMng.SaveOptions();

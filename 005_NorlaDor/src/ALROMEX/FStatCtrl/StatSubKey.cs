@@ -16,40 +16,40 @@ namespace NorlaDor.ALROMEX.FStatCtrl
         {
             switch (aCondi.StatId)
             {
-                case enSubject.chetic:
+                case enSubject.CgMonthManual:
                     // 월별청구서: 열(보호 BOHO, 그 밖은 보험)과 외래/입원 조건 → 0 외래보험, 1 입원보험, 2 외래보호, 3 입원보호;
                     // 세부는 청구코드 (빈 코드는 ' ', 조회 클래스가 UCODE = '' 로 되돌린다)
                     if (aLevel == 1) return ((aColumn == "BOHO" ? 2 : 0) + (aCondi.OutIn == enOutIn.In ? 1 : 0)).ToString();
                     string code = Join(aRow, "", "UCODE");
                     return code.Length == 0 ? " " : code;
-                case enSubject.disage:
+                case enSubject.JrDisManual:
                     if (aLevel == 1) return Join(aRow, ",", "SCODE", "KNAME");
                     return Join(aRow, "", "AGE");
-                case enSubject.chetic_order:
+                case enSubject.CgOrderManual:
                     return Join(aRow, ",", "UCODE", "CGC", "CGNAME");
-                case enSubject.chetic_disease:
-                case enSubject.dischetic:
+                case enSubject.CgDisManual:
+                case enSubject.CgDis2Manual:
                     return Join(aRow, "|", "SCODE", "KNAME");
-                case enSubject.hyangjung:
+                case enSubject.JrHyangJungManual:
                     return Join(aRow, "|", "UCODE") + "|" + aCondi.StartDate + "/" + aCondi.EndDate + "|" + Join(aRow, "|", "KNAME");
                 case enSubject.evalhyp:
                 case enSubject.evaldia:
                     return Join(aRow, "|", "INDEXNAME");
-                case enSubject.dayjs:
+                case enSubject.PsDayJsManual:
                     return Join(aRow, "|", "JSDATE");
-                case enSubject.VMT:
+                case enSubject.JrNgyManual:
                     return aLevel == 1 ? Join(aRow, "|", "YCODE", "BEGINDATE", "YNAME") : Join(aRow, "|", "JSDATE");
-                case enSubject.jsorder:
+                case enSubject.JrOrderManual:
                     return aLevel == 1 ? Join(aRow, "¿", "YCODE", "CGCODE", "BEGINDATE", "YNAME") : Join(aRow, "|", "JSDATE");
-                case enSubject.NGY:
+                case enSubject.JrJindanseoManual:
                     return Join(aRow, "|", "JDSNAME");
-                case enSubject.jlmed:
+                case enSubject.JrDefiniteStat:
                     return Join(aRow, "|", "JSDATE");
-                case enSubject.checkup:
+                case enSubject.Checkup:
                     return Join(aRow, "|", "CHECKUPDATE", "WORKPLACEAREATYPE");
-                case enSubject.month_old:
+                case enSubject.UsOrderManual:
                     return aLevel == 1 ? Join(aRow, "|", "YCODE", "BEGINDATE", "YNAME", "CGCODE") : Join(aRow, "|", "JSDATE");
-                case enSubject.mobile:
+                case enSubject.PSMobileJSManual:
                     if (aLevel == 2) return Join(aRow, "|", "JSDATE");
                     break;
             }
@@ -65,11 +65,11 @@ namespace NorlaDor.ALROMEX.FStatCtrl
         {
             switch (aCondi.StatId)
             {
-                case enSubject.month_old:
+                case enSubject.UsOrderManual:
                     return aUpperKey.Substring(0, aUpperKey.LastIndexOf('|')) + ", " + aKey;
-                case enSubject.jsorder:
-                case enSubject.VMT:
-                case enSubject.disage:
+                case enSubject.JrOrderManual:
+                case enSubject.JrNgyManual:
+                case enSubject.JrDisManual:
                     return aUpperKey + ", " + aKey;
             }
             return aKey;
