@@ -1,4 +1,4 @@
-// Issue 18 (faults 1, 2, 6): a day picked in the work date's calendar drop-down (and a year picked from
+// A day picked in the work date's calendar drop-down (and a year picked from
 // a leap day), 날짜선택 on an opinion field, and the caption bar's menu after 로그아웃, each through the
 // mouse the user gives.
 using System;

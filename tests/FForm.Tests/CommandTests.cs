@@ -1,4 +1,4 @@
-// Issue 9: the main window's jobs, run through Main.Command as the toolbar and shortcuts send them.
+// The main window's jobs, run through Main.Command as the toolbar and shortcuts send them.
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
 // The jobs that rest on the document editor, the form library and the file server: library
-// download (5), issue (16), reprint/export without opening (24), print from the preview (25),
-// editor field interaction (29) and legacy documents (30), run from the main window.
+// download, issue, reprint/export without opening, print from the preview,
+// editor field interaction and legacy documents, run from the main window.
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -1,4 +1,4 @@
-// Issue 8 job 4: the form picker (category tree, list with search, favourites) and opening a form.
+// The form picker (category tree, list with search, favourites) and opening a form.
 using System.IO;
 using System.Linq;
 using FForm;

@@ -1,4 +1,4 @@
-// Issue 15 (faults 1, 3, 4, 7): the popup menus, reprint/export from the issued-documents lookup, the
+// The popup menus, reprint/export from the issued-documents lookup, the
 // size the preview and settings open at, and the hospital choice from the stamp field's menu, each
 // through the mouse or command the user gives.
 using System;

@@ -1,4 +1,4 @@
-// Issue 8: launch, login, lock screen, form management, as Program.Main builds the program.
+// Launch, login, lock screen, form management, as Program.Main builds the program.
 using System;
 using System.Drawing;
 using System.IO;
