@@ -69,17 +69,17 @@ namespace FForm
             stringFormat.Trimming = StringTrimming.EllipsisCharacter;
             // Running x offset of the current column. After the loop it equals the summed column
             // widths, which is where the bottom separator ends.
-            float num = 0f;
+            float offset = 0f;
             RectangleF r2 = r;
             // Columns are laid out in header order, so reordering or resizing the header moves the
             // cells with it. An id that no case handles still advances the offset, leaving an
             // empty cell.
             for (int i = 0; i < Report.Header.Columns.Count; i++)
             {
-                float num2 = Report.Header.Columns[i].width;
+                float colWidth = Report.Header.Columns[i].width;
                 r2 = r;
-                r2.X = r.X + num;
-                r2.Width = num2;
+                r2.X = r.X + offset;
+                r2.Width = colWidth;
                 // Ids 10, 20 and 30 must match the ids registered in FormHospitalsReport.Model.
                 // Only the name column in 10 uses the bold font.
                 switch (Report.Header.Columns[i].id)
@@ -98,10 +98,10 @@ namespace FForm
                         break;
                 }
 
-                num += num2;
+                offset += colWidth;
             }
             Pen pen = new Pen(Color.FromArgb(230, 230, 230));
-            g.DrawLine(pen, r.X, r.Bottom, r.X + num, r.Bottom);
+            g.DrawLine(pen, r.X, r.Bottom, r.X + offset, r.Bottom);
         }
     }
     /// <summary>

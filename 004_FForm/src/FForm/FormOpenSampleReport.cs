@@ -166,15 +166,15 @@ namespace FForm
                 SolidBrush solidBrush4 = new SolidBrush(Report.ItemOverColor);
                 g.FillRectangle(solidBrush4, r.X, r.Y, r.Width, r.Height);
             }
-            float num = 0f;
+            float offset = 0f;
             RectangleF r3 = r;
             Pen pen = new Pen(Color.FromArgb(230, 230, 230));
             for (int i = 0; i < Report.Header.Columns.Count; i++)
             {
-                float num2 = Report.Header.Columns[i].width;
+                float colWidth = Report.Header.Columns[i].width;
                 r3 = r;
-                r3.X = r.X + num;
-                r3.Width = num2;
+                r3.X = r.X + offset;
+                r3.Width = colWidth;
                 // Ids 10, 20 and 30 must match the ids registered in FormOpenSampleReport.Model.
                 switch (Report.Header.Columns[i].id)
                 {
@@ -199,9 +199,9 @@ namespace FForm
                         break;
                 }
 
-                num += num2;
+                offset += colWidth;
             }
-            g.DrawLine(pen, r.X, r.Bottom, r.X + num, r.Bottom);
+            g.DrawLine(pen, r.X, r.Bottom, r.X + offset, r.Bottom);
         }
     }
 }

@@ -785,12 +785,12 @@ namespace FForm
         {
             Trace.Write(this.Visible);
 
-            int num1 = 0;
+            int conversion = 0;
             // true sets the IME to native input (IME_CMODE_NATIVE) and false sets it to
             // alphanumeric (IME_CMODE_ALPHANUMERIC).
-            num1 = (toggle) ? 1 : 0;
+            conversion = (toggle) ? 1 : 0;
 
-            NorlaDor.Win32.ImmSetConversionStatus(context, num1, 0);
+            NorlaDor.Win32.ImmSetConversionStatus(context, conversion, 0);
             Trace.Write(context.ToString() + " "+ Cursor.Wnd.Handle.ToString());
         }
 
