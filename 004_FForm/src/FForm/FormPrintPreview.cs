@@ -788,7 +788,7 @@ namespace FForm
             int conversion = 0;
             // true sets the IME to native input (IME_CMODE_NATIVE) and false sets it to
             // alphanumeric (IME_CMODE_ALPHANUMERIC).
-            conversion = (toggle) ? 1 : 0;
+            conversion = (toggle) ? IME_CMODE_NATIVE : IME_CMODE_ALPHANUMERIC;
 
             NorlaDor.Win32.ImmSetConversionStatus(context, conversion, 0);
             Trace.Write(context.ToString() + " "+ Cursor.Wnd.Handle.ToString());
