@@ -121,7 +121,7 @@ namespace FForm
 		/// </summary>
 		protected bool ReadDataNewRecord(UBDataReader r)
 		{
-			string title = (string)r.GetFieldValue("Title");
+			string title = r.GetFieldValue("Title");
 			if (!string.IsNullOrEmpty(title))
 			{
 				if (title.IndexOf(SearchText) == -1)
@@ -131,15 +131,15 @@ namespace FForm
 				
 			}
 			UBDocRecordData data = new UBDocRecordData();
-			data.IssuedDocumentsID = (string)r.GetFieldValue("IssuedDocumentsID");
-			data.documentID = (string)r.GetFieldValue("DocumentID");
-			data.IssuedDocumentNo = (string)r.GetFieldValue("IssuedDocumentNo"); // 발급번호
-            data.userID = (string)r.GetFieldValue("UserID");
-			data.title = (string)r.GetFieldValue("Title");
-			data.DocumentSavedPath = (string)r.GetFieldValue("DocumentSavedPath");
-			data.customerNumber = (string)r.GetFieldValue("customerNumber");
+			data.IssuedDocumentsID = r.GetFieldValue("IssuedDocumentsID");
+			data.documentID = r.GetFieldValue("DocumentID");
+			data.IssuedDocumentNo = r.GetFieldValue("IssuedDocumentNo"); // 발급번호
+            data.userID = r.GetFieldValue("UserID");
+			data.title = r.GetFieldValue("Title");
+			data.DocumentSavedPath = r.GetFieldValue("DocumentSavedPath");
+			data.customerNumber = r.GetFieldValue("customerNumber");
 			data.CreateDateTime = r.GetFieldDateTime("CreateDateTime");
-			data.patient = (string)r.GetFieldValue("patient");
+			data.patient = r.GetFieldValue("patient");
 
             FormPatientHistoryReportItem item = new FormPatientHistoryReportItem();
 			item.Model = Model;
@@ -150,7 +150,7 @@ namespace FForm
 		}
 		protected bool ReadDataOldRecord(UBDataReader r)
 		{
-			string title = (string)r.GetFieldValue("Title");
+			string title = r.GetFieldValue("Title");
 			if (!string.IsNullOrEmpty(title))
 			{
 				if (title.IndexOf(SearchText) == -1)
@@ -162,12 +162,12 @@ namespace FForm
 			// Older records have no separate issue number or creation time, so JDSID stands in as
 			// the number and BRKDATE as both the created and last-edited time.
 			UBDocOldRecordData data = new UBDocOldRecordData();
-			data.tableName = (string)r.GetFieldValue("TableName");
-			data.title=(string)r.GetFieldValue("title");
-			data.jdsID =(string)r.GetFieldValue("JDSID");
+			data.tableName = r.GetFieldValue("TableName");
+			data.title=r.GetFieldValue("title");
+			data.jdsID =r.GetFieldValue("JDSID");
 			data.IssuedDocumentNo = data.jdsID; // 발급번호
 			data.brkDate = r.GetFieldDateTime("BRKDATE");
-			data.patient =(string)r.GetFieldValue("patient");
+			data.patient =r.GetFieldValue("patient");
 			// The chart number comes from the current patient, not from the row.
 			data.cno = Model.Record.Patient.ChartNo;
 			data.CreateDateTime = data.brkDate;
@@ -185,7 +185,7 @@ namespace FForm
 		/// </summary>
 		protected bool ReadDataOldRecord2(UBDataReader r)
 		{
-			string title = (string)r.GetFieldValue("Title");
+			string title = r.GetFieldValue("Title");
 			if (!string.IsNullOrEmpty(title))
 			{
 				if (title.IndexOf(SearchText) == -1)
@@ -195,9 +195,9 @@ namespace FForm
 				
 			}
 			UBDocOldRecordData data = new UBDocOldRecordData();
-			data.tableName = (string)r.GetFieldValue("TableName");
-			data.title=(string)r.GetFieldValue("title");
-			data.jdsID =(string)r.GetFieldValue("JDSID");
+			data.tableName = r.GetFieldValue("TableName");
+			data.title=r.GetFieldValue("title");
+			data.jdsID =r.GetFieldValue("JDSID");
 			data.IssuedDocumentNo = data.jdsID; // 발급번호
 			data.brkDate = r.GetFieldDateTime("BRKDATE");
 			data.CreateDateTime = data.brkDate;

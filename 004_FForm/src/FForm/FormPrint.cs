@@ -67,12 +67,12 @@ namespace FForm
             cmbPrinter.Left = (int)(rcBounds.X + 80);
             cmbPrinter.Top = (int)(rcBounds.Y + 10);
             cmbPrinter.Width = (int)(width - 90);
-            cmbPrinter.Height = (int)30;
+            cmbPrinter.Height = 30;
 
             txtPaper.Left = (int)(rcBounds.X + 80);
             txtPaper.Top = (int)(rcBounds.Y + 45);
-            txtPaper.Width = (int)40;
-            txtPaper.Height = (int)30;
+            txtPaper.Width = 40;
+            txtPaper.Height = 30;
             
             btnPrint.SetBounds(width - 70, 5, 60, 30);
             btnExport.SetBounds(width - 155, 5, 80, 30);

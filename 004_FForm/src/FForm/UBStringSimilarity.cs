@@ -92,7 +92,7 @@ namespace FForm
             // A null or empty input on either side scores as a full match, not as no match.
             if (x == null || y == null || x == "" || y == "")
             {
-                return (double)1.0;
+                return 1.0;
             }
 
             x = GetPhoneme(x);

@@ -332,7 +332,7 @@ namespace NorlaDor.Control
                 // does not run.
                 for (int i = 0; i <= nYear; ++i)
                 {
-                    string strMonth = (string)lunarTable[i];
+                    string strMonth = lunarTable[i];
                     // 해당 년도 음력 일 수 조회를 위해
                     for (int j = 0; j < 13; ++j)
                     {
@@ -358,7 +358,7 @@ namespace NorlaDor.Control
 
             int nTarget = lMonth - 1;
             int nPos = -1;
-            string strMonth2 = (string)lunarTable[nYear];
+            string strMonth2 = lunarTable[nYear];
 
             // 해당 년도 음력 월 수 조회를 위해
             while (true)
@@ -421,7 +421,7 @@ namespace NorlaDor.Control
             for (int i = 0; i < nSize; ++i)
             {
                 DaySum[i] = 0;
-                string strMonth = (string)lunarTable[i];
+                string strMonth = lunarTable[i];
                 for (int j = 0; j < 12; ++j)
                 {
                     switch (strMonth[j])
@@ -476,7 +476,7 @@ namespace NorlaDor.Control
                 }
             }
 
-            string strMonth2 = (string)lunarTable[nPos];
+            string strMonth2 = lunarTable[nPos];
             int nLastPos;
             // Years without a leap month have only 12 month slots to walk through.
             if ((strMonth2[12] - 48) == 0)
