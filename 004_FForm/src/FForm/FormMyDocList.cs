@@ -621,8 +621,7 @@ namespace FForm
         {
             get
             {
-                string s = string.Format("{0,10}", this.Document.DocumentID);
-                return s;
+                return string.Format("{0,10}", this.Document.DocumentID);
             }
         }
 

@@ -187,8 +187,7 @@ namespace NorlaDor.Control
 
         public RectangleF ConvertToScreen(float left, float top, float zoomFactor = 1f)
         {
-            RectangleF rc = new RectangleF(x * zoomFactor + left, y * zoomFactor + top, width * zoomFactor, height * zoomFactor);
-            return rc;
+            return new RectangleF(x * zoomFactor + left, y * zoomFactor + top, width * zoomFactor, height * zoomFactor);
         }
 
         public int ID { get; set; }
