@@ -129,8 +129,8 @@ namespace NorlaDor.Control
             // count as a typed digit; Back is excluded by name, though its key code already falls
             // outside both ranges.
             numberKeyPressed = e.Modifiers == 0 &&
-                               (((int)e.KeyCode >= 48 && (int)e.KeyCode <= 57) ||
-                                   ((e.KeyCode != Keys.Back && (int)e.KeyCode >= 96) && (int)e.KeyCode <= 105));
+                               ((e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9) ||
+                                   ((e.KeyCode != Keys.Back && e.KeyCode >= Keys.NumPad0) && e.KeyCode <= Keys.NumPad9));
             // Cleared on each key press so that only a notification that arrives after this key
             // can trigger the field step in OnKeyUp.
             selectionComplete = false;
@@ -181,7 +181,7 @@ namespace NorlaDor.Control
             // The field only moves on when this key press typed a digit and the control has since
             // reported that the field is complete.
             if (numberKeyPressed && selectionComplete && e.Modifiers == 0)
-                if (((int)e.KeyCode >= 48 && (int)e.KeyCode <= 57) || ((e.KeyCode != Keys.Back && (int)e.KeyCode >= 96) && (int)e.KeyCode <= 105))
+                if ((e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9) || ((e.KeyCode != Keys.Back && e.KeyCode >= Keys.NumPad0) && e.KeyCode <= Keys.NumPad9))
                 {
                     // When the day has not changed, a Right arrow is sent so that the caret moves
                     // to the next date field. When the day has changed, the day field is taken as
