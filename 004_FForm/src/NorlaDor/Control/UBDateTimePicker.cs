@@ -163,8 +163,8 @@ namespace NorlaDor.Control
             // height of 20 gives y = 10, so pos = 10 + 10*65536.
             int pos = x + (h * 65536);
 
-            PostMessage(this.Handle, (int)WM_LBUTTONDOWN, 1, (int)pos);
-            PostMessage(this.Handle, (int)WM_LBUTTONUP, 1, (int)pos);
+            PostMessage(this.Handle, WM_LBUTTONDOWN, 1, pos);
+            PostMessage(this.Handle, WM_LBUTTONUP, 1, pos);
         }
 
         protected override void OnGotFocus(EventArgs e)
@@ -192,13 +192,13 @@ namespace NorlaDor.Control
                         msg.HWnd = this.Handle;
                         msg.LParam = IntPtr.Zero;
                         msg.WParam = new IntPtr((int)Keys.Right);
-                        msg.Msg = (int)WM_KEYDOWN;
+                        msg.Msg = WM_KEYDOWN;
                         // The messages go to base.WndProc directly rather than through
                         // this.WndProc, so the click and notify handling here is skipped for the
                         // synthetic key.
                         base.WndProc(ref msg);
 
-                        msg.Msg = (int)WM_KEYUP;
+                        msg.Msg = WM_KEYUP;
                         base.WndProc(ref msg);
                     }
                     else
