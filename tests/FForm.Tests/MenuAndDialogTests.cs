@@ -14,7 +14,7 @@ using NorlaDor.Ysr.WinControl;
 using NUnit.Framework;
 
 [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
-public class JoinTests : FFormTestBase
+public class MenuAndDialogTests : FFormTestBase
 {
     static System.Net.HttpListener fileServer;
 
