@@ -251,7 +251,7 @@ namespace FForm
                             }
 
                             // Command -100 on the main form closes the popup.
-                            cursor.MainForm.Command(-100, 0);
+                            cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                         }
                     }
                     break;
@@ -286,7 +286,7 @@ namespace FForm
                             Model.Mediator.WorkDate = calendar.Date;
                             Model.Mapper.AssignWorkDate(calendar.Select);
                         }
-                        cursor.MainForm.Command(-100, 0);
+                        cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     }
                     break;
                 case 110:
@@ -297,7 +297,7 @@ namespace FForm
                         dispatcher.Command(ID, -1, cursor);
                         return;
                     }
-                    cursor.MainForm.Command(-100, 0);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     break;
                 case 200:
                     {

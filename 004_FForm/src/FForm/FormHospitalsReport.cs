@@ -247,7 +247,7 @@ namespace FForm
                         }
                     }
                     // From the list, the panel closes even when no row is selected.
-                    cursor.MainForm.Command(9999, 0);
+                    cursor.MainForm.Command((int)UBConstant.CommandID.BP_HOSPITAL, 0);
                     break;
                 case 30:
                     {
@@ -262,12 +262,12 @@ namespace FForm
                             }
                             // The input button closes the panel only after a row was selected.
                             // With nothing selected, the click does nothing.
-                            cursor.MainForm.Command(9999, 0);
+                            cursor.MainForm.Command((int)UBConstant.CommandID.BP_HOSPITAL, 0);
                         }
                     }
                     break;
                 case 40:
-                    cursor.MainForm.Command(9999, 0);
+                    cursor.MainForm.Command((int)UBConstant.CommandID.BP_HOSPITAL, 0);
                     break;
             }
         }

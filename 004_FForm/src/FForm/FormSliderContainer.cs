@@ -199,7 +199,7 @@ namespace FForm
 			r.Width = 30;
 			r.Height = 30;
 			if( r.Contains( px - x, py - y ) ) {
-				cursor.MainForm.Command(3001, 0);
+				cursor.MainForm.Command(Main.CMD_CLOSE_SLIDER, 0);
 				return true;
 			}
 			if( this.currentCtrl != null )

@@ -691,12 +691,12 @@ namespace FForm
                     // The chosen display unit and diagnosis option are saved before the main form
                     // is notified. Closing does the same.
                     SaveIndateViewYmd();
-                    cursor.MainForm.Command(9999, 0);
+                    cursor.MainForm.Command(Main.PANEL_APPLY, 0);
                     break;
 
                 case 210: // Close
                     SaveIndateViewYmd();
-                    cursor.MainForm.Command(-100, 0);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     break;
 
                 // The list reports selection changes through ID 300, and the count shown in the

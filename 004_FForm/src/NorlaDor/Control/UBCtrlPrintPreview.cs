@@ -794,7 +794,7 @@ namespace NorlaDor.Control
 					break;
 				case 300:
 					OnSaveConfig();
-					cursor.MainForm.Command(-100, 0);
+					cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
 					break;
 			}
 		}

@@ -392,7 +392,7 @@ namespace NorlaDor.Control
             switch (id)
             {
                 case 100:
-                    cursor.MainForm.Command(-100, 0);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     break;
                 case 200:
                     ClearPrintQueue();

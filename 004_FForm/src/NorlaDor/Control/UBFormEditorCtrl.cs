@@ -43,18 +43,18 @@ namespace NorlaDor.Control
             {
                 switch (e.KeyCode)
                 {
-                    case Keys.S: UBControlCursor.MainForm.Command(1003, 0);return;
-                    case Keys.L: UBControlCursor.MainForm.Command(1000, 0);return;
-                    case Keys.N: UBControlCursor.MainForm.Command(1020, 0);return;
-                    case Keys.O: UBControlCursor.MainForm.Command(1009, 0);return;
-                    case Keys.R: UBControlCursor.MainForm.Command(1001, 0); return;
-                    case Keys.D1: UBControlCursor.MainForm.Command(1006, 0);return;
+                    case Keys.S: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.save, 0);return;
+                    case Keys.L: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.selectForm, 0);return;
+                    case Keys.N: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.myForms, 0);return;
+                    case Keys.O: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.patient, 0);return;
+                    case Keys.R: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.reset, 0); return;
+                    case Keys.D1: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.disease, 0);return;
                     case Keys.D0: SetZoomFactor(1.0F); break;
-                    case Keys.D2: UBControlCursor.MainForm.Command(1004, 0);return;
-                    case Keys.D3: UBControlCursor.MainForm.Command(1005, 0); return;
-                    case Keys.H: UBControlCursor.MainForm.Command(1013, 0); return;
-                    case Keys.P: UBControlCursor.MainForm.Command(1015, 0); return;
-                    case Keys.D: UBControlCursor.MainForm.Command(1017, 0); return;
+                    case Keys.D2: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.symptom, 0);return;
+                    case Keys.D3: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.chart, 0); return;
+                    case Keys.H: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.issuedDocuments, 0); return;
+                    case Keys.P: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.print, 0); return;
+                    case Keys.D: UBControlCursor.MainForm.Command((int)FForm.FClient.ToolBar.directPrint, 0); return;
                     case Keys.I: break;
 
                 }

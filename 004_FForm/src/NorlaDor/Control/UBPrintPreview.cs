@@ -106,7 +106,7 @@ namespace NorlaDor.Control
         /// </summary>
         public void Command(int id, int subCmd = 0)
         {
-            if (id == -100)
+            if (id == UBCtrlCaptionBar.ID_CLOSE)
             {
                 Close();
                 return;

@@ -63,7 +63,7 @@ namespace NorlaDor.Control
         {
             switch(id)
             {
-                case -100:
+                case UBCtrlCaptionBar.ID_CLOSE:
                     DialogResult = DialogResult.Cancel;
                     break;
                 case 1000:
