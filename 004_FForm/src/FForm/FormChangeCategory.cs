@@ -177,7 +177,7 @@ namespace FForm
             Model.Doc.Lib.RemoveDownloadStatus(Document.DocumentLibID);
             Model.Doc.Documents.DeleteDocument(Document.DocumentID);
             // -100 asks the main form to close this dialog.
-            cursor.MainForm.Command(-100);
+            cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE);
           }
 
           break;
@@ -208,12 +208,12 @@ namespace FForm
 
           Model.Doc.Documents.UpdateCategory(Document.DocumentID, Document.CategoryID, Document.DocumentTypeID, Document.Title);
 
-          cursor.MainForm.Command(-100);
+          cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE);
 
           break;
 
         case 30:
-          cursor.MainForm.Command(-100);
+          cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE);
           break;
       }
     }

@@ -73,11 +73,11 @@ namespace FForm
           }
 
           Model.Doc.Documents.ChangeOrderDocument(Document.DocumentID, edOrder.Text);
-          cursor.MainForm.Command(-100);
+          cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE);
           break;
 
         case 20:
-          cursor.MainForm.Command(-100);
+          cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE);
           break;
       }
     }

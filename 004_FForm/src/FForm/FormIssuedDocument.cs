@@ -303,7 +303,7 @@ public class FormIssuedDocument : UBControl
                 if (list.SelectedItem != null)
                 {
                     Model.WorkDocument = ((FormIssuedDocumentReportItem)list.SelectedItem).Data;
-                    cursor.MainForm.Command(2005, 0);
+                    cursor.MainForm.Command(Main.PANEL_ISSUED, 0);
                 }
                 break;
             case 50: // 삭제
@@ -365,7 +365,7 @@ public class FormIssuedDocument : UBControl
             case 60: // 닫기
                 // Saves the search type on close, as DoSearch and OnClose also do.
                 Model.Config.SearchHistoryType = cmbSearch.SelectedIndex;
-                cursor.MainForm.Command(-100, 0);
+                cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                 break;
             case 100:
                 if (cmd == 0 && list.SelectedItem != null)
@@ -375,7 +375,7 @@ public class FormIssuedDocument : UBControl
                     if (list.SelectedItem != null)
                     {
                         Model.WorkDocument = ((FormIssuedDocumentReportItem)list.SelectedItem).Data;
-                        Cursor.MainForm.Command(2005, 0);
+                        Cursor.MainForm.Command(Main.PANEL_ISSUED, 0);
                     }
                 }
                 break;

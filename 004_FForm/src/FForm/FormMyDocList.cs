@@ -227,7 +227,7 @@ namespace FForm
                         {
                             // Key input is released before the main form takes over.
                             Cursor.KeyControl = null;
-                            Cursor.MainForm.Command(1000, 1);
+                            Cursor.MainForm.Command((int)FClient.ToolBar.selectForm, 1);
                         }
                     }
                     else

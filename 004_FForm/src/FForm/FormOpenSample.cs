@@ -105,7 +105,7 @@ namespace FForm
                     if (Model.WorkDocument != null && Model.WorkDocument.IsReadOnly) return;
                     var item = (FormOpenSampleReportItem)lstSample.SelectedItem;
                     Model.Mapper.MappingFromSample(item.Data);
-                    cursor.MainForm.Command(-100, 0);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     break;
                 case 20:
                     {
@@ -115,11 +115,11 @@ namespace FForm
                         // open.
                         if (item2 == null) break;
                         Model.Mapper.MappingFromSample(item2.Data);
-                        cursor.MainForm.Command(-100, 0);
+                        cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     }
                     break;
                 case 30:
-                    cursor.MainForm.Command(-100, 0);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     break;
                 case 40:
                     {

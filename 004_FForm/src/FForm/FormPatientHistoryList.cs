@@ -259,14 +259,14 @@ namespace FForm
                         if (Cursor != null)
                         {
                             Cursor.KeyControl = null;
-                            Cursor.MainForm.Command(1002, 1);
+                            Cursor.MainForm.Command((int)FClient.ToolBar.openWorkDocument, 1);
                         }
                         else
                         {
                             if (cursor != null)
                             {
                                 cursor.KeyControl = null;
-                                cursor.MainForm.Command(1002, 1);
+                                cursor.MainForm.Command((int)FClient.ToolBar.openWorkDocument, 1);
                             }
                         }
 

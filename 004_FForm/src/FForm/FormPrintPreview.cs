@@ -125,7 +125,7 @@ namespace FForm
             // after the Print call has returned.
             if (Model.LoginUser.optAutoSaveOnPrint == "1")
             {
-                Main.Command(1003, 0);
+                Main.Command((int)FClient.ToolBar.save, 0);
             }
         }
 
@@ -178,7 +178,7 @@ namespace FForm
 
             if (Model.LoginUser.optAutoSaveOnPrint == "1")
             {
-                Main.Command(1003, 0);
+                Main.Command((int)FClient.ToolBar.save, 0);
             }
         }
 
@@ -461,7 +461,7 @@ namespace FForm
                     break;
                 case 50:
                     // -100 is the main form's command for closing this dialog.
-                    cursor.MainForm.Command(-100, 0);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     break;
                     
             }
@@ -894,7 +894,7 @@ namespace FForm
                 case 25://닫기
                     {
                         Model.Config.SearchDiseaseType = cmbSearch.SelectedIndex;
-                        cursor.MainForm.Command(2003, 0);
+                        cursor.MainForm.Command(Main.PANEL_DISEASE, 0);
                     }
                     break;
                 case 30:

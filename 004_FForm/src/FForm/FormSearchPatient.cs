@@ -425,10 +425,10 @@ namespace FForm
 
                     SelectedChartNo = ((FormSearchPatientReportItem)SelectedReport.SelectedItem).Patient.ChartNo;
 
-                    cursor.MainForm.Command(2002);
+                    cursor.MainForm.Command(Main.PANEL_PATIENT);
                     break;
                 case 25: // 닫기
-                    cursor.MainForm.Command(-100);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE);
                     break;
                 // Events from the list (id 30) and other ids 40–60 pick the patient only when cmd
                 // is 1 and a row is selected.
@@ -439,7 +439,7 @@ namespace FForm
                     if (SelectedReport.SelectedItem != null && cmd == 1)
                     {
                         SelectedChartNo = ((FormSearchPatientReportItem)SelectedReport.SelectedItem).Patient.ChartNo;
-                        Cursor.MainForm.Command(2002);
+                        Cursor.MainForm.Command(Main.PANEL_PATIENT);
                     }
                     break;
                 case 100:

@@ -186,7 +186,7 @@ namespace FForm
 
         case 25:        // close
           Model.Config.SearchSymptomType = cmbSearch.SelectedIndex;
-          cursor.MainForm.Command(2004);
+          cursor.MainForm.Command(Main.PANEL_SYMPTOM);
           break;
 
         case 30:

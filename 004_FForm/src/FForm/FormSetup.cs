@@ -148,11 +148,11 @@ namespace FForm
                     UBMsgBox.Show("설정이 저장되었습니다", "확인",
                         System.Windows.Forms.MessageBoxButtons.OK, null, StringAlignment.Center);
                     // -100 closes the page, after saving or straight from close.
-                    cursor.MainForm.Command(-100, 0);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     break;
 
                 case 30: //닫기
-                    cursor.MainForm.Command(-100, 0);
+                    cursor.MainForm.Command(UBCtrlCaptionBar.ID_CLOSE, 0);
                     break;
 
                 case 100:

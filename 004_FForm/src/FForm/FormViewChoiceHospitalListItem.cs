@@ -184,7 +184,7 @@ namespace FForm
             switch (id)
             {
                 case 40:
-                    cursor.MainForm.Command(1007, 0);
+                    cursor.MainForm.Command((int)UBConstant.CommandID.BP_CHOICE, 0);
                     break;
             }
         }
