@@ -480,7 +480,7 @@ namespace NorlaDor.Ysr.WinControl
             ConstructContextMenu();
             // The editor's own item on the fields it draws a stamp on (the forms' MENUID_CHANGE_STAMP).
             int id = GetFieldID(current);
-            if (UBEditorDocument.IsHospitalStampField(id) || UBEditorDocument.IsUserStampField(id)) AddContextMenu(5101, "직인 변경");
+            if (UBEditorDocument.IsHospitalStampField(id) || UBEditorDocument.IsUserStampField(id)) AddContextMenu(NorlaDor.Control.UBFormEditorCtrl.MENUID_CHANGE_STAMP, "직인 변경");
             e.Cancel = menu.Items.Count == 0;
         }
         #endregion
