@@ -208,7 +208,7 @@ INSERT INTO UBE_IssuedDocumentCustomer (IssuedDocumentsID, DocumentID, IssuedDoc
             UBControl panel = Field<UBControl>(dlg, "panel");
             Field<UBBorderTextBox>(panel, "edName").Text = "감기 안정";
             panel.Command(20, 0, dlg.PanelCursor);
-            dlg.Command(-100);
+            dlg.Command(UBCtrlCaptionBar.ID_CLOSE);
         });
         main.Command((int)FClient.ToolBar.saveSample);
         main.Editor.SetFieldData(opinion, "", 0);
@@ -254,7 +254,7 @@ INSERT INTO UBE_IssuedDocumentCustomer (IssuedDocumentsID, DocumentID, IssuedDoc
             list.SelectedItem = list.Records.First(r => ((FormIssuedDocumentReportItem)r).Data.IssuedDocumentsID == id);
             OnDialog<UBMsgBox>(box => box.DialogResult = DialogResult.Yes);
             panel.Command(50, 0, dlg.PanelCursor);           // delete
-            dlg.Command(-100);
+            dlg.Command(UBCtrlCaptionBar.ID_CLOSE);
         });
         main.Command((int)FClient.ToolBar.issuedDocuments);
         Assert.That(TestDatabase.Sql("SELECT count(*) FROM UBE_IssuedDocuments WHERE IssuedDocumentsID = " + id), Is.EqualTo("0"));
@@ -344,8 +344,8 @@ INSERT INTO UBE_IssuedDocumentCustomer (IssuedDocumentsID, DocumentID, IssuedDoc
         main.Command((int)FClient.ToolBar.setup);
 
         UBControl bar = Field<UBControl>(Field<FormWorkView>(main, "workView"), "toolBar");
-        Assert.That(main.Model.Config.ToolBars, Is.Not.Empty.And.No.EqualTo(1009));
-        Assert.That(bar.Childs.Select(c => c.ID), Has.Member(1003).And.No.Member(1009));
+        Assert.That(main.Model.Config.ToolBars, Is.Not.Empty.And.No.EqualTo((int)FClient.ToolBar.patient));
+        Assert.That(bar.Childs.Select(c => c.ID), Has.Member((int)FClient.ToolBar.save).And.No.Member((int)FClient.ToolBar.patient));
         main.Model.Config.ToolBars.Clear();   // back to the default toolbar
     }
 
@@ -513,7 +513,7 @@ DELETE FROM TEMPLATE WHERE FILENAME = 'ZZOLD'; INSERT INTO TEMPLATE (NAME, FILEN
                 panel.Command(30, 0, dlg.PanelCursor);           // whole period
                 UBCtrlReport list = Field<UBCtrlReport>(panel, "list");
                 titles = list.Records.Cast<FormIssuedDocumentReportItem>().Select(r => r.Data.title + "/" + r.Data.patient).ToArray();
-                dlg.Command(-100);
+                dlg.Command(UBCtrlCaptionBar.ID_CLOSE);
             });
 
             main.Command((int)FClient.ToolBar.issuedDocuments);

@@ -113,7 +113,7 @@ UPDATE UBE_Documents SET LastEditDateTime = '2099-01-01' WHERE DocumentLibID = '
     public void Save_IssuesTheDocumentFileToTheFileServer()
     {
         Main main = OpenForm("일반진단서");
-        main.Command(1003);                                               // 저장
+        main.Command((int)FClient.ToolBar.save);                          // 저장
 
         UBDocRecordData data = LastIssued(main);
         Assert.That(data.ChartNo, Is.EqualTo("100"));
@@ -127,7 +127,7 @@ UPDATE UBE_Documents SET LastEditDateTime = '2099-01-01' WHERE DocumentLibID = '
 
         // Saving again overwrites the same server file instead of issuing a second one.
         main.Editor.SetFieldData(main.Editor.GetFieldIndexWithID(100), "2주간 안정 가료 요함", 0);
-        main.Command(1003);
+        main.Command((int)FClient.ToolBar.save);
         Assert.That(LastIssued(main).DocumentSavedPath, Is.EqualTo(data.DocumentSavedPath));
         Assert.That(File.ReadAllText(Stored(data)), Does.Contain("2주간 안정 가료 요함"));
     }
@@ -136,7 +136,7 @@ UPDATE UBE_Documents SET LastEditDateTime = '2099-01-01' WHERE DocumentLibID = '
     public void IssuedDocument_PrintsAndExportsWithoutOpening()
     {
         Main main = OpenForm("진료확인서");
-        main.Command(1003);
+        main.Command((int)FClient.ToolBar.save);
         UBDocRecordData data = LastIssued(main);
         string dir = Path.Combine(Path.GetTempPath(), "fform-export");
         Directory.CreateDirectory(dir);
@@ -172,7 +172,7 @@ UPDATE UBE_Documents SET LastEditDateTime = '2099-01-01' WHERE DocumentLibID = '
             OnDialog<UBMsgBox>(m => { m.Close(); dlg.Close(); });      // "출력되었습니다."
             dlg.Form.Command(200, 0, Field<UBCursor>(dlg, "cursor"));      // 출력
         });
-        main.Command(1015);                                               // 출력 (preview)
+        main.Command((int)FClient.ToolBar.print);                         // 출력 (preview)
 
         Assert.That(PdfPages(UBEditorDocument.LastPrintFile), Is.EqualTo(2), "the printout has both pages");
         Assert.That(int.Parse(TestDatabase.Sql("SELECT count(*) FROM UBE_IssuedDocuments")), Is.EqualTo(int.Parse(before) + 1), "issued after printing");
@@ -272,7 +272,7 @@ DELETE FROM TEMPLATE WHERE FILENAME = 'EDOLD';
 INSERT INTO TEMPLATE (NAME, FILENAME, DID) VALUES ('구진단서', 'EDOLD', '" + did + "');");
         Main main = StartMain();
         main.Model.WorkDocument = new UBDocOldRecordData { tableName = "JDSEDOLD", jdsID = "7", title = "구진단서", cno = "100", patient = "홍길동" };
-        main.Command(1002);                                               // open the issued document
+        main.Command((int)FClient.ToolBar.openWorkDocument);              // open the issued document
 
         Assert.That(FieldValue(main, 201001), Is.EqualTo("홍길동"));
         Assert.That(FieldValue(main, 402003), Is.EqualTo("급성 위염"));
@@ -288,7 +288,7 @@ INSERT INTO TEMPLATE (NAME, FILENAME, DID) VALUES ('구진단서', 'EDOLD', '" +
         string before = TestDatabase.Sql("SELECT count(*) FROM UBE_IssuedDocuments");
         string message = null;
         OnDialog<UBMsgBox>(m => { message = m.Msg; m.Close(); });
-        main.Command(1003);
+        main.Command((int)FClient.ToolBar.save);
         Assert.That(message, Is.EqualTo("구서식 문서는 조회만 가능합니다."));
         Assert.That(TestDatabase.Sql("SELECT count(*) FROM UBE_IssuedDocuments"), Is.EqualTo(before));
     }
