@@ -240,10 +240,10 @@ namespace FForm
                     if (list.SelectedItem != null)
                     {
                         FormHospitalsReportItem item = (FormHospitalsReportItem)list.SelectedItem;
-                        UBHospitalData user = item.Record;
-                        if (user != null)
+                        UBHospitalData hospital = item.Record;
+                        if (hospital != null)
                         {
-                            model.Mapper.AssignHospital(user);
+                            model.Mapper.AssignHospital(hospital);
                         }
                     }
                     // From the list, the panel closes even when no row is selected.
@@ -255,10 +255,10 @@ namespace FForm
                         if (list.SelectedItem != null)
                         {
                             FormHospitalsReportItem item = (FormHospitalsReportItem)list.SelectedItem;
-                            UBHospitalData user = item.Record;
-                            if (user != null)
+                            UBHospitalData hospital = item.Record;
+                            if (hospital != null)
                             {
-                                model.Mapper.AssignHospital(user);
+                                model.Mapper.AssignHospital(hospital);
                             }
                             // The input button closes the panel only after a row was selected.
                             // With nothing selected, the click does nothing.
