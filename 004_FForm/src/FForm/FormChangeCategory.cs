@@ -53,7 +53,7 @@ namespace FForm
       edTitle.SetBounds(110, 100, (int)width - 160, 30);
 
       // Two combos share the title width, e.g. a 400 wide box gives cw = 195 with an 8 pixel gap.
-      int cw = (int)((edTitle.Width - 10) / 2);
+      int cw = (edTitle.Width - 10) / 2;
 
       cmbCategory1.SetBounds(110, 62, cw, 30);
       cmbCategory2.SetBounds(110 + cw + 8, 62, cw + 2, 30);
@@ -140,7 +140,7 @@ namespace FForm
 
     protected override void _Render(Graphics g, float left, float top, UBCursor cursor)
     {
-      Font font = new Font("맑은 고딕", (float)10);
+      Font font = new Font("맑은 고딕", 10);
       SolidBrush brush = new SolidBrush(Color.FromArgb(34, 34, 34));
       StringFormat format = new StringFormat();
       format.LineAlignment = StringAlignment.Center;

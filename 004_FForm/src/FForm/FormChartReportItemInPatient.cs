@@ -44,7 +44,7 @@ namespace FForm
 
             chartItems.Clear();
 
-            h += AddChartItem(new FormChartItemCaptionInPatient(), Master.masterData as UBPatientRecordData);
+            h += AddChartItem(new FormChartItemCaptionInPatient(), Master.masterData);
 
             for (int i = 0; i < Master.childs.Count; i++)
             {
@@ -59,31 +59,31 @@ namespace FForm
                     }
                 }
 
-                h += AddChartItem(new FormChartItemCaptionInPartient1(), Master.childs[i] as UBPatientRecordData);
+                h += AddChartItem(new FormChartItemCaptionInPartient1(), Master.childs[i]);
 
                 if (IsPhenomEmpty(Master.childs[i]) == false)
                 {
                     if (viewMode == ChartViewMode.Overall || viewMode == ChartViewMode.Symptom)
                     {
-                        h += AddChartItem(new FormChartItemSymptom(), Master.childs[i] as UBPatientRecordData);
+                        h += AddChartItem(new FormChartItemSymptom(), Master.childs[i]);
                     }
                 }
 
                 if ((viewMode == ChartViewMode.Overall) || (viewMode == ChartViewMode.Disease))
                 {
-                    h += ConstructChartItem(Master.childs[i] as UBPatientRecordData);
+                    h += ConstructChartItem(Master.childs[i]);
                 }
 
                 if ((viewMode == ChartViewMode.Overall) || (viewMode == ChartViewMode.Treatment) || (viewMode == ChartViewMode.Lab))
                 {
-                    h += ConstructTreatItem(Master.childs[i] as UBPatientRecordData);
+                    h += ConstructTreatItem(Master.childs[i]);
                 }
 
                 if (Master.childs[i].HasOpinion)
                 {
                     if (viewMode == ChartViewMode.Overall || viewMode == ChartViewMode.Opinion)
                     {
-                        h += AddChartItem(new FormChartItemOpinion(), Master.childs[i] as UBPatientRecordData);
+                        h += AddChartItem(new FormChartItemOpinion(), Master.childs[i]);
                     }
                 }
             }

@@ -84,7 +84,7 @@ namespace FForm
 
     protected override void _Render(Graphics g, float left, float top, UBCursor cursor)
     {
-      Font font = new Font("맑은 고딕", (float)10);
+      Font font = new Font("맑은 고딕", 10);
       SolidBrush brush = new SolidBrush(Color.FromArgb(34, 34, 34));
       StringFormat format = new StringFormat();
       format.LineAlignment = StringAlignment.Center;

@@ -328,7 +328,7 @@ public class FormIssuedDocument : UBControl
                     {
                         UBMsgBox.Show("구서식은 삭제할 수 없습니다.",
                             "확인",
-                            MessageBoxButtons.OK, (Bitmap)null,
+                            MessageBoxButtons.OK, null,
                             StringAlignment.Center);
                         break;
                     }

@@ -204,7 +204,7 @@ namespace FForm
                 case 10:
                     if (report.SelectedItem == null)
                     {
-                        UBMsgBox.Show("삭제할 대상이 선택되지 않았습니다", "확인", MessageBoxButtons.OK, (Bitmap)null, StringAlignment.Center);
+                        UBMsgBox.Show("삭제할 대상이 선택되지 않았습니다", "확인", MessageBoxButtons.OK, null, StringAlignment.Center);
                         return;
                     }
 
@@ -219,7 +219,7 @@ namespace FForm
 
                     if (data.RecordType == DocRecordType.OLD)
                     {
-                        UBMsgBox.Show("구서식은 삭제할 수 없습니다.", "확인", MessageBoxButtons.OK, (Bitmap)null, StringAlignment.Center);
+                        UBMsgBox.Show("구서식은 삭제할 수 없습니다.", "확인", MessageBoxButtons.OK, null, StringAlignment.Center);
                         return;
                     }
 

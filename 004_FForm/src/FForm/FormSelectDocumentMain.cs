@@ -335,7 +335,7 @@ namespace FForm
 									break;
 							}
 						}
-						else if (itemType == (int)FormConst.DOC_ITEM_LIB_CATEGORY_GROUP)
+						else if (itemType == FormConst.DOC_ITEM_LIB_CATEGORY_GROUP)
 						{
 							grdSelectForm.ConstructLibList(category.SelectedCategoryID, category.SelectedTypeID);
 						}

@@ -264,7 +264,7 @@ namespace FForm
 						}
 						
 						cursor.AddDragModule(menues[downIndex]);						
-						UBScreenCursor.CreateCustomScreenCursor((UBToolButton)menues[downIndex], cursor);
+						UBScreenCursor.CreateCustomScreenCursor(menues[downIndex], cursor);
 
 					}
 					cursor.Wnd.Refresh();

@@ -211,7 +211,7 @@ namespace FForm
                             }
 
                             inData.indate = data.InDate;
-                            inData.data = (UBPatientRecordData)data;
+                            inData.data = data;
 
                             FormViewInDateReportItem item = new FormViewInDateReportItem();
                             item.Data = inData;

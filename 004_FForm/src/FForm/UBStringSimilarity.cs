@@ -98,7 +98,7 @@ namespace FForm
             x = GetPhoneme(x);
             y = GetPhoneme(y);
 
-            double distance = (double)Math.Max(x.Length, y.Length);
+            double distance = Math.Max(x.Length, y.Length);
 
             return (distance > 0) ? (distance - LevenshteinDistance(x, y)) / distance : 1.0;
         }

@@ -336,7 +336,7 @@ namespace NorlaDor.Control
                     // 해당 년도 음력 일 수 조회를 위해
                     for (int j = 0; j < 13; ++j)
                     {
-                        Total += ((int)strMonth[j] - 48);  // char '0' => int 48
+                        Total += (strMonth[j] - 48);  // char '0' => int 48
                     }
 
                     if (strMonth[12] == '0')

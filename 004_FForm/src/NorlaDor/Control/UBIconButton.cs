@@ -74,8 +74,8 @@ namespace NorlaDor.Control
             r.Y += top;
             // The bitmap is centred at its natural size rather than stretched; a bitmap larger
             // than the bounds overflows on every side.
-            var x = r.X + (r.Width / 2.0f) - (float)Icon.Width / 2.0f;
-            var y = r.Y + (r.Height / 2.0f) - (float)Icon.Height / 2.0f;
+            var x = r.X + (r.Width / 2.0f) - Icon.Width / 2.0f;
+            var y = r.Y + (r.Height / 2.0f) - Icon.Height / 2.0f;
             g.DrawImage(Icon, (int)x, (int)y, Icon.Width, Icon.Height);
 
             if (cursor.DownControl == this)

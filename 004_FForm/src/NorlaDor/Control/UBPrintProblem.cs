@@ -45,7 +45,7 @@ namespace NorlaDor.Control
             captionBar.Create(5, 0, 0, this.Width, 34);
             captionBar.EnableMinimize = false;
             captionBar.EnableMaximize = false;
-            captionBar.CaptionFontSize = (float)10;
+            captionBar.CaptionFontSize = 10;
             captionBar.CaptionBold = false;
             captionBar.Caption = "프린터 장애 처리";
 

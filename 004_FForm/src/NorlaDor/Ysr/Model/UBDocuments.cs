@@ -475,7 +475,7 @@ namespace NorlaDor.Ysr.Model
 			param.ParameterName = name;
 			// A null value is sent as DBNull, because ADO.NET needs DBNull rather than null to
 			// write NULL.
-			param.Value = value ?? (object)DBNull.Value;
+			param.Value = value ?? DBNull.Value;
 			cmd.Parameters.Add(param);
 		}
 
