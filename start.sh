@@ -15,15 +15,15 @@ if ! pgrep -f StandInServer.exe >/dev/null; then
   sleep 1
 fi
 case $prog in
-  deskinfo) exe=001_DeskInfoApp/bin/Debug/net48/DeskInfo.App.exe
+  deskinfo) exe=DeskInfo.App/bin/Debug/net48/DeskInfo.App.exe
     # a try's clinic (test data) and the reception program's stand-in, which the popups wait for
     psql -h 127.0.0.1 -U postgres -d ysr2000 -qf "$root/tests/DeskInfo.Tests/DeskInfoClinic.sql"
     pgrep -f FCountO-runtime/FCountO >/dev/null || (sleep infinity | mono "$root/stubs/FCountO/bin/Debug/net48/FCountO.exe" >/tmp/fcounto.log 2>&1 &) ;;
-  quavalia) exe=002_QuavaLia/bin/Debug/net48/QuavaLia.exe ;;
-  telnonix) exe=003_TelnoNix/example/bin/Debug/net48/TelnoNixExample.exe ;;
-  fform)    exe=004_FForm/bin/Debug/net48/FForm.exe
+  quavalia) exe=QuavaLia/bin/Debug/net48/QuavaLia.exe ;;
+  telnonix) exe=TelnoNix/example/bin/Debug/net48/TelnoNixExample.exe ;;
+  fform)    exe=FForm/bin/Debug/net48/FForm.exe
     psql -h 127.0.0.1 -U postgres -d ysr2000 -q -c 'SET search_path=dba,public' -f "$root/tests/FForm.Tests/FFormClinic.sql" ;;
-  fstat)    exe=005_NorlaDor/bin/Debug/net48/FStat.exe; export LANG=ko_KR.UTF-8
+  fstat)    exe=NorlaDor/bin/Debug/net48/FStat.exe; export LANG=ko_KR.UTF-8
     psql -h 127.0.0.1 -U postgres -d ysr2000 -q -c 'SET search_path=dba,public' -f "$root/tests/FStat.Tests/FStatSample.sql" ;;
   *) echo "unknown program $prog" >&2; exit 2 ;;
 esac

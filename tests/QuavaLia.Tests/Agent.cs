@@ -30,7 +30,7 @@ namespace QuavaLia.Tests
             HostStandIns();
             LoadTestData();
             logStart = Log().Length;
-            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(TestDatabase.RepoRoot, "002_QuavaLia", "bin", "Debug", "net48", "QuavaLia.exe") + "\"")
+            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(TestDatabase.RepoRoot, "QuavaLia", "bin", "Debug", "net48", "QuavaLia.exe") + "\"")
             {
                 UseShellExecute = false,
                 WorkingDirectory = Environment.CurrentDirectory
