@@ -322,6 +322,15 @@ namespace DeskInfo.Tests
             }
         }
 
+        [Test]
+        public void DbServerIni_KeyIsNotReadFromALongerKeyStartingWithIt()
+        {
+            // DBServer.ini as YsrDatabase reads it, a second server's address listed first.
+            var file = Path.Combine(Path.GetTempPath(), "DBServer.ini");
+            File.WriteAllLines(file, new[] { "[DBServer]", "DBMSKind=PGSQL", "PGHostIpAddress2=10.0.0.2", "PGHostIpAddress=127.0.0.1", "PGPort=5432" });
+            Assert.That(new DeskInfo.App.DAO.IniFile(file).GetString("PGHostIpAddress"), Is.EqualTo("127.0.0.1"));
+        }
+
         // ---- helpers ----
 
         static JObject Contents()

@@ -17,11 +17,9 @@ namespace DeskInfo.App.DAO
 
         public string GetString(string key)
         {
-            // Matches by prefix, not by the whole key, so the first line that starts with the key
-            // wins, including a longer key that shares it. A missing key returns an empty string.
-            // A line with no "=" returns the whole trimmed line, because IndexOf gives -1 and the
-            // +1 makes it 0.
-            var lineData = _iniData.FirstOrDefault((l) => l.StartsWith(key));
+            // The first line that starts with the key followed by "=" wins, so a longer key that
+            // shares the key as its prefix is not taken. A missing key returns an empty string.
+            var lineData = _iniData.FirstOrDefault((l) => l.StartsWith(key + "="));
 
             if(lineData == null)
                 return string.Empty;
