@@ -178,6 +178,25 @@ UPDATE UBE_Documents SET LastEditDateTime = '2099-01-01' WHERE DocumentLibID = '
         Assert.That(int.Parse(TestDatabase.Sql("SELECT count(*) FROM UBE_IssuedDocuments")), Is.EqualTo(int.Parse(before) + 1), "issued after printing");
     }
 
+    [TestCase("1,", 1, TestName = "PrintPreview_RangeWithATrailingComma_PrintsNoExtraLastPage")]
+    [TestCase("2-1", 2, TestName = "PrintPreview_ReversedAdjacentRange_PrintsBothPages")]
+    public void PrintPreview_PrintRangePrintsThePagesTyped(string range, int pages)
+    {
+        Main main = OpenForm("진료확인서");
+        UBEditorDocument.LastPrintFile = null;
+        OnDialog<UBPrintPreview>(dlg =>
+        {
+            OnDialog<UBMsgBox>(m => { m.Close(); dlg.Close(); });      // "출력되었습니다."
+            Field<ComboBox>(dlg.Form, "cmbPrintRange").SelectedIndex = 1;  // 출력 범위 선택
+            Field<UBBorderTextBox>(dlg.Form, "txtPrintRange").Text = range;
+            dlg.Form.Command(200, 0, Field<UBCursor>(dlg, "cursor"));      // 출력
+        });
+        main.Command((int)FClient.ToolBar.print);                         // 출력 (preview)
+
+        Assert.That(UBEditorDocument.LastPrintFile, Is.Not.Null, "printed");
+        Assert.That(PdfPages(UBEditorDocument.LastPrintFile), Is.EqualTo(pages));
+    }
+
     /// <summary>The caret into a field as a mouse click puts it there.</summary>
     static Point ClickField(Main main, int fieldID, int clicks = 1)
     {

@@ -988,13 +988,18 @@ namespace NorlaDor.Control
 					}
 				}
 
+				// A piece with no page number, as from "1,,2" or a trailing comma, adds no page.
+				if (String.IsNullOrEmpty(str))
+				{
+					continue;
+				}
+
 				if (start >= totalPage)
 				{
 					return false;
 				}
 
-				// With no number after the dash, "5-" runs to the last page. An empty piece, as
-				// from "1,,2", also reaches this branch with end set to totalPage.
+				// With no number after the dash, "5-" runs to the last page.
 				if (end2 == 0)
 				{
 					end = totalPage;
@@ -1010,7 +1015,7 @@ namespace NorlaDor.Control
 				{
 					start = end - 1;
 				}
-				if (start > end)
+				if (start >= end)
 				{
 					int v3 = start + 1;
 					start = end - 1;
