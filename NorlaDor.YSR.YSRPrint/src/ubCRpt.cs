@@ -96,8 +96,8 @@ namespace NorlaDor.YSR.YSRPrint
         }
 
         /// <summary>
-        /// The ActiveReport is stored in userRpt, but GetReportManager builds a new manager from
-        /// userData. The report passed here is not used by Excute.
+        /// The ActiveReport is stored in userRpt, and GetReportManager runs it as it is instead of
+        /// building a report from userData.
         /// </summary>
         public ubCRpt(ActiveReport _inDs, string _position, string _printer, Boolean _preview)
         {
@@ -240,6 +240,14 @@ namespace NorlaDor.YSR.YSRPrint
         {
             // Stays null when no case matches; callers check for this.
             YSRGenReport ReportManager1 = null;
+
+            // A report given to the constructor is run as it is.
+            if (this.userRpt != null)
+            {
+                ReportManager1 = new YSRGenReport();
+                ReportManager1.use_ar = this.userRpt;
+                return ReportManager1;
+            }
 
             // Matching is exact and case-sensitive, including hyphens, brackets and digits. Names
             // that differ only in a suffix, such as "(2)" or "2", are separate reports.

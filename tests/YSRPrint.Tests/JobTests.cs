@@ -123,6 +123,16 @@ namespace YSRPrint.Tests
         }
 
         [Test]
+        public void PreviewOfAReportGivenReadyShowsThatReport()
+        {
+            DataTable rows = Harness.Rows(3);
+            DataDynamics.ActiveReports.ActiveReport ready = new R_PSTwDate(Harness.Holder(typeof(clsPSTwDate), rows, enSubject.PsTwDateManual), TwDate).use_ar;
+            string text = null;
+            Harness.Run(() => new ubCRpt(ready, TwDate, string.Empty, true).Excute(), f => { text = string.Join("|", Harness.Texts(Harness.Viewer((fPrinter)f).Document)); ((fPrinter)f).bt_Close.PerformClick(); });
+            StringAssert.Contains("R0C" + Column(rows, "CNO"), text);
+        }
+
+        [Test]
         public void ExcelExportAsksTheDownloadReasonAndHoldsTheRows()
         {
             DataTable rows = Harness.Rows(5);
