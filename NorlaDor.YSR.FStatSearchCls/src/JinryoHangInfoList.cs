@@ -75,7 +75,6 @@ namespace NorlaDor.YSR.FStatSearchCls
 			string sColName	 = string.Empty;
 
 			int iPosition    = -1;
-			bool bPosition   = false;
 
 			// Saved column order is a space-separated list of column names under
 			// "<StatId>_POSITION" in section "OneGrid"; empty means none saved.
@@ -107,21 +106,19 @@ namespace NorlaDor.YSR.FStatSearchCls
 				else if (HANGRATE.ColumnName == sColName)
 					m_DataTable.Columns.Add(JinryoHangInfoList.HANGRATE.ColumnName, Type.GetType(JinryoHangInfoList.HANGRATE.DataType));
 				
-				// Any saved entry, even one naming no known column, counts as a saved layout, so
-				// the defaults below are skipped and the table may end up with fewer columns.
-				bPosition = true;
+				// Unknown names are skipped; columns the saved list leaves out are added below.
 			} 
 
-			// 첫 생성이거나 Default값일 경우 Default 컬럼만 출력
-			if (!bPosition)
-			{
-				// Default order when nothing is saved: date, visit count, antibiotic visit count,
-				// rate.
+			// 첫 생성이거나 Default값일 경우 Default 컬럼 출력; 저장된 순서에 빠진 컬럼도 Default 순서로 뒤에 붙임
+			// (the manager fills all four). Default order: date, visit count, antibiotic visit count, rate.
+			if (!m_DataTable.Columns.Contains(JinryoHangInfoList.JSDATE.ColumnName))
 				m_DataTable.Columns.Add(JinryoHangInfoList.JSDATE.ColumnName, Type.GetType(JinryoHangInfoList.JSDATE.DataType));
+			if (!m_DataTable.Columns.Contains(JinryoHangInfoList.JSCNT.ColumnName))
 				m_DataTable.Columns.Add(JinryoHangInfoList.JSCNT.ColumnName, Type.GetType(JinryoHangInfoList.JSCNT.DataType));
+			if (!m_DataTable.Columns.Contains(JinryoHangInfoList.HANGCNT.ColumnName))
 				m_DataTable.Columns.Add(JinryoHangInfoList.HANGCNT.ColumnName, Type.GetType(JinryoHangInfoList.HANGCNT.DataType));
+			if (!m_DataTable.Columns.Contains(JinryoHangInfoList.HANGRATE.ColumnName))
 				m_DataTable.Columns.Add(JinryoHangInfoList.HANGRATE.ColumnName, Type.GetType(JinryoHangInfoList.HANGRATE.DataType));
-			} 
 		}
 
 		/// <summary>

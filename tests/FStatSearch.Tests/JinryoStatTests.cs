@@ -245,6 +245,26 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
         Assert.AreEqual(new[] { 4.0, total, totalRate }, new[] { N(sum, "JSCNT"), N(sum, cnt), N(sum, rate) });
     }
 
+    // Rule: a saved column order (FStat_C.ini [OneGrid] <StatId>_POSITION) naming only some columns keeps them
+    // first, and the rest follow in the default order.
+    [Test]
+    public void Rule_SavedColumnOrderNamingSomeColumns()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.JrHangManual);
+        CiniMgr.WritePrivateProfileString("OneGrid", c.StatId + "_POSITION", "HANGRATE JSDATE", "windows\\FStat_C.ini");
+        try
+        {
+            DataTable m = M(c);
+
+            CollectionAssert.AreEqual(new[] { "HANGRATE", "JSDATE", "JSCNT", "HANGCNT" }, m.Columns.Cast<DataColumn>().Select(x => x.ColumnName).ToArray());
+            Assert.AreEqual(new[] { 4.0, 1.0, 25.0 }, new[] { "JSCNT", "HANGCNT", "HANGRATE" }.Select(x => N(StatSearchTests.Row(m, "JSDATE", "합계"), x)).ToArray());
+        }
+        finally
+        {
+            CiniMgr.WritePrivateProfileString("OneGrid", c.StatId + "_POSITION", "", "windows\\FStat_C.ini");
+        }
+    }
+
     // 진료대기시간 (외래): per day the average/longest/shortest waits (접수 → 진료 → 수납) → the day's patients.
     [Test]
     public void WaitTime_DayThenPatients()
