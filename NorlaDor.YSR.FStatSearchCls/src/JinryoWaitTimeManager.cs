@@ -342,7 +342,9 @@ namespace NorlaDor.YSR.FStatSearchCls
                 for (int i = aStartYear; i <= aEndYear; i++)
                 {
                     #region Cacu
-                    if (m_Condi.OutIn == enOutIn.Out)
+                    // Waits are kept for outpatient visits only (JSO/TSTIMEO), so 전체 counts those;
+                    // 입원 builds no SELECT and nothing is queried below.
+                    if (m_Condi.OutIn != enOutIn.In)
                     {
                         if (m_SubQuery != string.Empty)  //하나의 행클릭 이벤트
                         {
@@ -420,7 +422,11 @@ namespace NorlaDor.YSR.FStatSearchCls
                 // Cleared before filling so repeated searches do not add rows on top of old ones.
                 m_DataSet.Clear();
                 m_JinryoWaitTimeInfoList.DataTable.Clear();
-                if (m_SubQuery != string.Empty)
+                if (m_Condi.OutIn == enOutIn.In)
+                {
+                    // 입원: no waits, so the list stays empty.
+                }
+                else if (m_SubQuery != string.Empty)
                 {
                     CombineQuery2(lStrQuery);
                 }

@@ -281,6 +281,20 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
         Assert.AreEqual(new object[] { "01:00:00", "00:30:00" }, new[] { StatSearchTests.Row(s, "CNO", "JA002")["TOTWAIT"], StatSearchTests.Row(s, "CNO", "JA002")["JINWAIT"] });
     }
 
+    // Rule: waits are kept for outpatient visits only, so 전체 shows the outpatient waits and 입원 an empty list.
+    [Test]
+    public void Rule_WaitTime_AllAndInpatient()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.JrWaitManual);
+        c.OutIn = enOutIn.All;
+        DataTable all = M(c);
+        c.OutIn = enOutIn.In;
+        DataTable inpatient = M(c);
+
+        Assert.AreEqual("00:50:00", StatSearchTests.Row(all, "JSDATE", "2022-03-02")["AVGTOTWAIT"]);
+        Assert.AreEqual(0, inpatient.Rows.Count);
+    }
+
     // 진단서통계: certificates per template (TEMPLATE + its JDS<FILENAME> table) in the period → the certificates.
     [Test]
     public void Jindanseo_TemplateThenCertificates()
