@@ -932,7 +932,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 				aText += UBString.GetStrWithComma("'" + xRsFoot["KNAME"].ToString().Trim() + "'");
 			}
 
-			aAddVal1 = "AND TR.TRCODE IN(" + aVal.Remove(aVal.Length - 1, 1) + ") ";
+			// An item with no codes yet matches no orders (IN(NULL)).
+			aAddVal1 = "AND TR.TRCODE IN(" + (aVal == "" ? "NULL" : aVal.Remove(aVal.Length - 1, 1)) + ") ";
 
 			aIsExistFACECodeInBaseCode = YSRTrTable.IsExistFACECodeInBASECODE();
 		}

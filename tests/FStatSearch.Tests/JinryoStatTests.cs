@@ -295,6 +295,19 @@ INSERT INTO TSUNABI2022 (ADMNO, WNO, PAYDATE, TOTJINRYOBI, BONGY, CHUNGGU, BONNG
         Assert.AreEqual(0, inpatient.Rows.Count);
     }
 
+    // Rule: a user-defined item with no codes yet (USTCODE) finds no orders.
+    [Test]
+    public void Rule_UserDefinedItemWithoutCodes()
+    {
+        TestDatabase.Sql("DELETE FROM USTCODE WHERE TITLEID = 22099");
+        YSRStatSearchCondi c = Condi(enSubject.UsOrderManual);
+        c.TagId = "44&22099";
+
+        DataTable m = M(c);
+
+        CollectionAssert.IsEmpty(Col(m, "YCODE"));
+    }
+
     // 진단서통계: certificates per template (TEMPLATE + its JDS<FILENAME> table) in the period → the certificates.
     [Test]
     public void Jindanseo_TemplateThenCertificates()
