@@ -345,7 +345,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 					else
 						YSRConnect.YSRExecuteFill(query, m_PersonDayJsInfoList.DataTable);
 				}
-				catch {}
+				// A failed search goes on to StatQueryCom, which shows its error, not an empty table.
+				catch { throw; }
 
 				if(m_PersonDayJsInfoList.Count >= 0)
 				{
@@ -427,6 +428,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			catch(Exception e)
 			{
 				Console.WriteLine(e.Message);
+				throw;
 			}			
 		}
 

@@ -193,6 +193,16 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
         CollectionAssert.AreEquivalent(new[] { "2021-04-01", "2021-04-15", "2021-04-29" }, s.Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["JSDATE"]).ToString("yyyy-MM-dd")).ToArray());
     }
 
+    // Rule: a database error (a period reaching into a year without visit tables) is shown, not a table of zeros.
+    [Test]
+    public void Rule_DayJs_DatabaseErrorIsShown()
+    {
+        StatQueryCom.MakeQuery(Condi(enSubject.PsDayJsManual, "2009-12-01", "2010-03-31"), new C1FlexGrid(), "");
+
+        Assert.IsTrue(m_Shown.Any(x => x.Contains("jso2009")), string.Join(" / ", m_Shown));
+        m_Shown.Clear();
+    }
+
     // M: 입원환자현황 — admissions of the period with 재원일수, main diagnosis and doctor.
     [Test]
     public void AdmIn_AdmissionsOfThePeriod()

@@ -283,7 +283,7 @@ INSERT INTO DDOCDOCRECEIPT (CNO, NAME, GENDER, JSDATE, STATUS, BIRTHDAY, JINRYOS
 public abstract class StatFamilyTests
 {
     private Timer m_Closer;
-    private readonly System.Collections.Generic.List<string> m_Shown = new System.Collections.Generic.List<string>();
+    protected readonly System.Collections.Generic.List<string> m_Shown = new System.Collections.Generic.List<string>();
 
     [SetUp]
     public void CloseMessageBoxes()
