@@ -244,7 +244,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
         /// <summary>
         /// Returns true after a successful fill, since Count &gt;= 0 always holds. Any exception is
-        /// reported as "no follow-up patients" and returns false.
+        /// shown with its message and returns false.
         /// </summary>
         private bool LoadData()
         {
@@ -313,9 +313,9 @@ namespace NorlaDor.YSR.FStatSearchCls
                 }
                 
             }
-            catch
+            catch (Exception ex)
             {
-                MessageBox.Show("현재 F/U대상환자가 없습니다.", YSRMsgStr.Stat, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, YSRMsgStr.Stat, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
             #endregion

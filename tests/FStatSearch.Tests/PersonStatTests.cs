@@ -361,6 +361,27 @@ INSERT INTO OBVITAL (CNO, EDC, LMP, INDATE, INTIME) VALUES
         CollectionAssert.AreEqual(new[] { "PA1", "PA2" }, Col(m, "CNO").Where(x => x.StartsWith("PA")).ToArray());
     }
 
+    // Rule: when the database can't be reached the follow-up list shows that error, not "no follow-up patients".
+    [Test]
+    public void Rule_FollowUp_DatabaseErrorIsShown()
+    {
+        System.Reflection.FieldInfo connection = typeof(YSRConnect).GetField("m_ConnectionString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        string saved = YSRConnect.ConnectionString;
+        connection.SetValue(null, saved.Replace("Port=5432", "Port=1"));
+        try
+        {
+            StatQueryCom.MakeQuery(Condi(enSubject.PsFollowUp, "2021-03-01", "2021-03-31"), new C1FlexGrid(), "");
+        }
+        finally
+        {
+            connection.SetValue(null, saved);
+        }
+
+        Assert.AreEqual(1, m_Shown.Count);
+        StringAssert.DoesNotContain("F/U대상환자가 없습니다", m_Shown[0]);
+        m_Shown.Clear();
+    }
+
     // M: 분만일정현황 — pregnant patients by the latest record's EDC: weeks on the standard date (StandDate), the last
     // visit's room and doctor; with rbStandEdc the EDC must lie in StartDate~EndDate.
     // Without rbStandEdc, cbxPgWeek picks one week (0 = every week, 41 = 41 weeks and over).
