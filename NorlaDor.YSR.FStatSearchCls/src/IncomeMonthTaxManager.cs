@@ -30,13 +30,14 @@ namespace NorlaDor.YSR.FStatSearchCls
         private YSRStatSearchCondi m_Condi;
 
         /// <summary>
-        /// This holds the number of days in the start month and is set by SetDataRow. CombineQuery
-        /// reads it as the row index of the total row, so SetDataRow must run before that read.
+        /// This holds the number of day rows, the days of the start month or 31 for a range over
+        /// several months, and is set by SetDataRow. CombineQuery reads it as the row index of the
+        /// total row, so SetDataRow must run before that read.
         /// </summary>
         private int aDayCnt = 0;
         /// <summary>
-        /// Only aStartYear picks the year-suffixed tables in LoadData. aEndYear is used only to
-        /// choose the form of the month filter.
+        /// LoadData reads the year-suffixed tables of each year from aStartYear to aEndYear. The
+        /// two also choose the form of the month filter.
         /// </summary>
         private int aStartYear;
         private int aEndYear;
@@ -85,8 +86,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             
             // When both dates fall in one year, the filter keeps months from the start month to
-            // the end month, for example 3 to 5. When the years differ, only the lower bound on
-            // the start month is applied, so every later month of the year-suffixed table passes.
+            // the end month, for example 3 to 5. When the years differ, it keeps the year and
+            // month from the start month to the end month, for example 201112 to 201201.
             if (aStartYear == aEndYear)
             {
                 aDuration = "AND MONTH(JS.JSDATE) >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).Month.ToString()) + " ";
@@ -94,7 +95,8 @@ namespace NorlaDor.YSR.FStatSearchCls
             }
             else
             {
-                aDuration = "AND MONTH(JS.JSDATE) >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).Month.ToString()) + " ";
+                aDuration = "AND YEAR(JS.JSDATE) * 100 + MONTH(JS.JSDATE) >= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.StartDate).ToString("yyyyMM")) + " ";
+                aDuration = aDuration + "AND YEAR(JS.JSDATE) * 100 + MONTH(JS.JSDATE) <= " + UBString.QuotedStr(Convert.ToDateTime(m_Condi.EndDate).ToString("yyyyMM")) + " ";
             }
         }
 
@@ -380,216 +382,225 @@ namespace NorlaDor.YSR.FStatSearchCls
 
             if (this.m_DataSet != null)
             {
-                // For All, the outpatient and inpatient results are joined with UNION ALL. Both
-                // SELECT lists must keep the same column count and order: DAY, JSCNT, UDEPT,
-                // CHUNGGU, BONGY, BONNGY, TOTJINRYOBI, DAYSUM.
-                if (m_Condi.OutIn == enOutIn.All)
+                // Each year of the range reads its own year-suffixed tables, and the years are
+                // joined with UNION ALL.
+                for (int i = aStartYear; i <= aEndYear; i++)
                 {
-                    strQuery += "SELECT ";
-                    strQuery += "DAY(JS.JSDATE) AS DAY, ";
-                    // This count is taken per date and department group. CombineQuery adds it to
-                    // that department's count column for the day.
-                    strQuery += "COUNT(JS.UDEPT) AS JSCNT, ";
-                    strQuery += "JS.UDEPT, ";
-                    strQuery += "SUM(T.CHUNGGU) AS CHUNGGU, ";
-                    strQuery += "SUM(T.BONGY) AS BONGY, ";
-                    strQuery += "SUM(T.BONNGY) AS BONNGY, ";
+                    // For All, the outpatient and inpatient results are joined with UNION ALL. Both
+                    // SELECT lists must keep the same column count and order: DAY, JSCNT, UDEPT,
+                    // CHUNGGU, BONGY, BONNGY, TOTJINRYOBI, DAYSUM.
+                    if (m_Condi.OutIn == enOutIn.All)
+                    {
+                        strQuery += "SELECT ";
+                        strQuery += "DAY(JS.JSDATE) AS DAY, ";
+                        // This count is taken per date and department group. CombineQuery adds it to
+                        // that department's count column for the day.
+                        strQuery += "COUNT(JS.UDEPT) AS JSCNT, ";
+                        strQuery += "JS.UDEPT, ";
+                        strQuery += "SUM(T.CHUNGGU) AS CHUNGGU, ";
+                        strQuery += "SUM(T.BONGY) AS BONGY, ";
+                        strQuery += "SUM(T.BONNGY) AS BONNGY, ";
 
-                    // When BigubCkb is set, DAYSUM also includes BONNGY. For example, with CHUNGGU
-                    // 1000, BONGY 300 and BONNGY 200, TOTJINRYOBI is 1300 and DAYSUM is 1500.
-                    // Without BigubCkb, both are 1300.
-                    if (m_Condi.BigubCkb == true)
-                    {
-                        strQuery += "SUM(T.CHUNGGU + T.BONGY) AS TOTJINRYOBI, ";
-                        strQuery += "(SUM(T.CHUNGGU + T.BONGY) + SUM(T.BONNGY)) AS DAYSUM ";                    
-                    }
-                    else
-                    {
-                        strQuery += "SUM(T.CHUNGGU + T.BONGY) AS TOTJINRYOBI, ";
-                        strQuery += "SUM(T.CHUNGGU + T.BONGY) AS DAYSUM ";
-                    }
+                        // When BigubCkb is set, DAYSUM also includes BONNGY. For example, with CHUNGGU
+                        // 1000, BONGY 300 and BONNGY 200, TOTJINRYOBI is 1300 and DAYSUM is 1500.
+                        // Without BigubCkb, both are 1300.
+                        if (m_Condi.BigubCkb == true)
+                        {
+                            strQuery += "SUM(T.CHUNGGU + T.BONGY) AS TOTJINRYOBI, ";
+                            strQuery += "(SUM(T.CHUNGGU + T.BONGY) + SUM(T.BONNGY)) AS DAYSUM ";                    
+                        }
+                        else
+                        {
+                            strQuery += "SUM(T.CHUNGGU + T.BONGY) AS TOTJINRYOBI, ";
+                            strQuery += "SUM(T.CHUNGGU + T.BONGY) AS DAYSUM ";
+                        }
                     
-                    strQuery += "FROM ";
-                    // The tables are chosen by the start year's suffix. All rows come from that
-                    // one year's tables.
-                    strQuery += "JSO" + aStartYear.ToString() + " JS ";
-                    strQuery += "INNER JOIN TSUNABO" + aStartYear.ToString() + " T ";
-                    strQuery += "ON JS.WNO = T.WNO ";                    
-                    strQuery += aDuration + " ";
-                    // This restricts the rows to doctors whose USERINFO.YOYANGNUM equals that of
-                    // the current user, so the report covers the user's whole institution and not
-                    // only the user.
-                    strQuery += "AND JS.DOCTORUID IN ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "USERID ";
-                    strQuery += "FROM ";
-                    strQuery += "USERINFO ";
-                    strQuery += "WHERE ";
-                    strQuery += "YOYANGNUM = ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "YOYANGNUM ";
-                    strQuery += "FROM ";
-                    strQuery += "USERINFO ";
-                    strQuery += "WHERE ";
-                    // UBString.QuotedStr wraps the user id for inclusion in the SQL text.
-                    strQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
-                    strQuery += ") ";
-                    strQuery += ") ";
-                    // The grouping is by full date and department, so one day can produce several
-                    // rows. CombineQuery adds them together and does not overwrite.
-                    strQuery += "GROUP BY JS.JSDATE, JS.UDEPT ";
-                    strQuery += "UNION ALL ";
-                    strQuery += "SELECT ";
-                    strQuery += "DAY(A.PAYDATE) AS DAY, ";
-                    strQuery += "COUNT(*) AS JSCNT, ";
-                    strQuery += "C.UDEPT, ";
-                    strQuery += "SUM(A.CHUNGGU) AS CHUNGGU, ";
-                    strQuery += "SUM(A.BONGY) AS BONGY, ";
-                    strQuery += "SUM(A.BONNGY) AS BONNGY, ";
+                        strQuery += "FROM ";
+                        // The tables are chosen by the year's suffix.
+                        strQuery += "JSO" + i.ToString() + " JS ";
+                        strQuery += "INNER JOIN TSUNABO" + i.ToString() + " T ";
+                        strQuery += "ON JS.WNO = T.WNO ";                    
+                        strQuery += aDuration + " ";
+                        // This restricts the rows to doctors whose USERINFO.YOYANGNUM equals that of
+                        // the current user, so the report covers the user's whole institution and not
+                        // only the user.
+                        strQuery += "AND JS.DOCTORUID IN ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "USERID ";
+                        strQuery += "FROM ";
+                        strQuery += "USERINFO ";
+                        strQuery += "WHERE ";
+                        strQuery += "YOYANGNUM = ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "YOYANGNUM ";
+                        strQuery += "FROM ";
+                        strQuery += "USERINFO ";
+                        strQuery += "WHERE ";
+                        // UBString.QuotedStr wraps the user id for inclusion in the SQL text.
+                        strQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
+                        strQuery += ") ";
+                        strQuery += ") ";
+                        // The grouping is by full date and department, so one day can produce several
+                        // rows. CombineQuery adds them together and does not overwrite.
+                        strQuery += "GROUP BY JS.JSDATE, JS.UDEPT ";
+                        strQuery += "UNION ALL ";
+                        strQuery += "SELECT ";
+                        strQuery += "DAY(A.PAYDATE) AS DAY, ";
+                        strQuery += "COUNT(*) AS JSCNT, ";
+                        strQuery += "C.UDEPT, ";
+                        strQuery += "SUM(A.CHUNGGU) AS CHUNGGU, ";
+                        strQuery += "SUM(A.BONGY) AS BONGY, ";
+                        strQuery += "SUM(A.BONNGY) AS BONNGY, ";
 
-                    if (m_Condi.BigubCkb == true)
+                        if (m_Condi.BigubCkb == true)
+                        {
+                            strQuery += "SUM(A.CHUNGGU + A.BONGY) AS TOTJINRYOBI, ";
+                            strQuery += "(SUM(A.CHUNGGU + A.BONGY) + SUM(A.BONNGY)) AS DAYSUM ";
+                        }
+                        else
+                        {
+                            strQuery += "SUM(A.CHUNGGU + A.BONGY) AS TOTJINRYOBI, ";
+                            strQuery += "SUM(A.CHUNGGU + A.BONGY) AS DAYSUM ";
+                        }
+
+                        strQuery += "FROM ";
+                        // Inpatient amounts come from TSUNABI joined to ADM, which supplies the
+                        // department and doctor.
+                        strQuery += "TSUNABI" + i.ToString() + " A ";
+                        // This derived table has one row per ADMNO, carrying its highest WNO. The join
+                        // uses ADMNO only.
+                        strQuery += "INNER JOIN ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "MAX(WNO) AS WNO, ";
+                        strQuery += "ADMNO AS ADMNO ";
+                        strQuery += "FROM ";
+                        strQuery += "JSI" + i.ToString() + " ";
+                        strQuery += "GROUP BY ADMNO ";
+                        strQuery += ") B ";
+                        strQuery += "ON A.ADMNO = B.ADMNO ";
+                        strQuery += "INNER JOIN ADM C ";
+                        strQuery += "ON A.ADMNO = C.ADMNO ";
+                        // The month filter is reused with the payment date in place of the outpatient
+                        // date.
+                        strQuery += aDuration.Replace("JS.JSDATE", "A.PAYDATE") + " ";
+                        strQuery += "AND C.DOCTORUID IN ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "USERID ";
+                        strQuery += "FROM ";
+                        strQuery += "USERINFO ";
+                        strQuery += "WHERE ";
+                        strQuery += "YOYANGNUM = ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "YOYANGNUM ";
+                        strQuery += "FROM ";
+                        strQuery += "USERINFO ";
+                        strQuery += "WHERE ";
+                        strQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
+                        strQuery += ") ";
+                        strQuery += ") ";
+                        strQuery += "GROUP BY A.PAYDATE, C.UDEPT ";
+                    }
+                    else if (m_Condi.OutIn == enOutIn.In)
                     {
-                        strQuery += "SUM(A.CHUNGGU + A.BONGY) AS TOTJINRYOBI, ";
-                        strQuery += "(SUM(A.CHUNGGU + A.BONGY) + SUM(A.BONNGY)) AS DAYSUM ";
+                        strQuery += "SELECT ";
+                        strQuery += "DAY(A.PAYDATE) AS DAY, ";
+                        strQuery += "COUNT(*) AS JSCNT, ";
+                        strQuery += "C.UDEPT, ";
+                        strQuery += "SUM(A.CHUNGGU) AS CHUNGGU, ";
+                        strQuery += "SUM(A.BONGY) AS BONGY, ";
+                        strQuery += "SUM(A.BONNGY) AS BONNGY, ";
+
+                        if (m_Condi.BigubCkb == true)
+                        {
+                            strQuery += "SUM(A.CHUNGGU + A.BONGY) AS TOTJINRYOBI, ";
+                            strQuery += "(SUM(A.CHUNGGU + A.BONGY) + SUM(A.BONNGY)) AS DAYSUM ";
+                        }
+                        else
+                        {
+                            strQuery += "SUM(A.CHUNGGU + A.BONGY) AS TOTJINRYOBI, ";
+                            strQuery += "SUM(A.CHUNGGU + A.BONGY) AS DAYSUM ";
+                        }
+
+                        strQuery += "FROM ";
+                        strQuery += "TSUNABI" + i.ToString() + " A ";
+                        strQuery += "INNER JOIN ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "MAX(WNO) AS WNO, ";
+                        strQuery += "ADMNO AS ADMNO ";
+                        strQuery += "FROM ";
+                        strQuery += "JSI" + i.ToString() + " ";
+                        strQuery += "GROUP BY ADMNO ";
+                        strQuery += ") B ";
+                        strQuery += "ON A.ADMNO = B.ADMNO ";
+                        strQuery += "INNER JOIN ADM C ";
+                        strQuery += "ON A.ADMNO = C.ADMNO ";
+                        strQuery += aDuration.Replace("JS.JSDATE", "A.PAYDATE") + " ";
+                        strQuery += "AND C.DOCTORUID IN ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "USERID ";
+                        strQuery += "FROM ";
+                        strQuery += "USERINFO ";
+                        strQuery += "WHERE ";
+                        strQuery += "YOYANGNUM = ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "YOYANGNUM ";
+                        strQuery += "FROM ";
+                        strQuery += "USERINFO ";
+                        strQuery += "WHERE ";
+                        strQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
+                        strQuery += ") ";
+                        strQuery += ") ";
+                        strQuery += "GROUP BY A.PAYDATE, C.UDEPT ";
                     }
                     else
                     {
-                        strQuery += "SUM(A.CHUNGGU + A.BONGY) AS TOTJINRYOBI, ";
-                        strQuery += "SUM(A.CHUNGGU + A.BONGY) AS DAYSUM ";
+                        strQuery += "SELECT ";
+                        strQuery += "DAY(JS.JSDATE) AS DAY, ";
+                        strQuery += "COUNT(JS.UDEPT) AS JSCNT, ";
+                        strQuery += "JS.UDEPT, ";
+                        strQuery += "SUM(T.CHUNGGU) AS CHUNGGU, ";
+                        strQuery += "SUM(T.BONGY) AS BONGY, ";
+                        strQuery += "SUM(T.BONNGY) AS BONNGY, ";
+
+                        if (m_Condi.BigubCkb == true)
+                        {
+                            strQuery += "SUM(T.CHUNGGU + T.BONGY) AS TOTJINRYOBI, ";
+                            strQuery += "(SUM(T.CHUNGGU + T.BONGY) + SUM(T.BONNGY)) AS DAYSUM ";
+                        }
+                        else
+                        {
+                            strQuery += "SUM(T.CHUNGGU + T.BONGY) AS TOTJINRYOBI, ";
+                            strQuery += "SUM(T.CHUNGGU + T.BONGY) AS DAYSUM ";
+                        }
+
+                        strQuery += "FROM ";
+                        strQuery += "JSO" + i.ToString() + " JS ";
+                        strQuery += "INNER JOIN TSUNABO" + i.ToString() + " T ";
+                        strQuery += "ON JS.WNO = T.WNO ";                    
+                        strQuery += aDuration;
+                        strQuery += "AND JS.DOCTORUID IN ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "USERID ";
+                        strQuery += "FROM ";
+                        strQuery += "USERINFO ";
+                        strQuery += "WHERE ";
+                        strQuery += "YOYANGNUM = ( ";
+                        strQuery += "SELECT ";
+                        strQuery += "YOYANGNUM ";
+                        strQuery += "FROM ";
+                        strQuery += "USERINFO ";
+                        strQuery += "WHERE ";
+                        strQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
+                        strQuery += ") ";
+                        strQuery += ") ";
+                        strQuery += "GROUP BY JS.JSDATE, JS.UDEPT ";
+
                     }
 
-                    strQuery += "FROM ";
-                    // Inpatient amounts come from TSUNABI joined to ADM, which supplies the
-                    // department and doctor.
-                    strQuery += "TSUNABI" + aStartYear.ToString() + " A ";
-                    // This derived table has one row per ADMNO, carrying its highest WNO. The join
-                    // uses ADMNO only.
-                    strQuery += "INNER JOIN ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "MAX(WNO) AS WNO, ";
-                    strQuery += "ADMNO AS ADMNO ";
-                    strQuery += "FROM ";
-                    strQuery += "JSI" + aStartYear.ToString() + " ";
-                    strQuery += "GROUP BY ADMNO ";
-                    strQuery += ") B ";
-                    strQuery += "ON A.ADMNO = B.ADMNO ";
-                    strQuery += "INNER JOIN ADM C ";
-                    strQuery += "ON A.ADMNO = C.ADMNO ";
-                    // The month filter is reused with the payment date in place of the outpatient
-                    // date.
-                    strQuery += aDuration.Replace("JS.JSDATE", "A.PAYDATE") + " ";
-                    strQuery += "AND C.DOCTORUID IN ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "USERID ";
-                    strQuery += "FROM ";
-                    strQuery += "USERINFO ";
-                    strQuery += "WHERE ";
-                    strQuery += "YOYANGNUM = ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "YOYANGNUM ";
-                    strQuery += "FROM ";
-                    strQuery += "USERINFO ";
-                    strQuery += "WHERE ";
-                    strQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
-                    strQuery += ") ";
-                    strQuery += ") ";
-                    strQuery += "GROUP BY A.PAYDATE, C.UDEPT ";
-                }
-                else if (m_Condi.OutIn == enOutIn.In)
-                {
-                    strQuery += "SELECT ";
-                    strQuery += "DAY(A.PAYDATE) AS DAY, ";
-                    strQuery += "COUNT(*) AS JSCNT, ";
-                    strQuery += "C.UDEPT, ";
-                    strQuery += "SUM(A.CHUNGGU) AS CHUNGGU, ";
-                    strQuery += "SUM(A.BONGY) AS BONGY, ";
-                    strQuery += "SUM(A.BONNGY) AS BONNGY, ";
-
-                    if (m_Condi.BigubCkb == true)
+                    if (i < aEndYear)
                     {
-                        strQuery += "SUM(A.CHUNGGU + A.BONGY) AS TOTJINRYOBI, ";
-                        strQuery += "(SUM(A.CHUNGGU + A.BONGY) + SUM(A.BONNGY)) AS DAYSUM ";
+                        strQuery += "UNION ALL ";
                     }
-                    else
-                    {
-                        strQuery += "SUM(A.CHUNGGU + A.BONGY) AS TOTJINRYOBI, ";
-                        strQuery += "SUM(A.CHUNGGU + A.BONGY) AS DAYSUM ";
-                    }
-
-                    strQuery += "FROM ";
-                    strQuery += "TSUNABI" + aStartYear.ToString() + " A ";
-                    strQuery += "INNER JOIN ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "MAX(WNO) AS WNO, ";
-                    strQuery += "ADMNO AS ADMNO ";
-                    strQuery += "FROM ";
-                    strQuery += "JSI" + aStartYear.ToString() + " ";
-                    strQuery += "GROUP BY ADMNO ";
-                    strQuery += ") B ";
-                    strQuery += "ON A.ADMNO = B.ADMNO ";
-                    strQuery += "INNER JOIN ADM C ";
-                    strQuery += "ON A.ADMNO = C.ADMNO ";
-                    strQuery += aDuration.Replace("JS.JSDATE", "A.PAYDATE") + " ";
-                    strQuery += "AND C.DOCTORUID IN ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "USERID ";
-                    strQuery += "FROM ";
-                    strQuery += "USERINFO ";
-                    strQuery += "WHERE ";
-                    strQuery += "YOYANGNUM = ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "YOYANGNUM ";
-                    strQuery += "FROM ";
-                    strQuery += "USERINFO ";
-                    strQuery += "WHERE ";
-                    strQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
-                    strQuery += ") ";
-                    strQuery += ") ";
-                    strQuery += "GROUP BY A.PAYDATE, C.UDEPT ";
-                }
-                else
-                {
-                    strQuery += "SELECT ";
-                    strQuery += "DAY(JS.JSDATE) AS DAY, ";
-                    strQuery += "COUNT(JS.UDEPT) AS JSCNT, ";
-                    strQuery += "JS.UDEPT, ";
-                    strQuery += "SUM(T.CHUNGGU) AS CHUNGGU, ";
-                    strQuery += "SUM(T.BONGY) AS BONGY, ";
-                    strQuery += "SUM(T.BONNGY) AS BONNGY, ";
-
-                    if (m_Condi.BigubCkb == true)
-                    {
-                        strQuery += "SUM(T.CHUNGGU + T.BONGY) AS TOTJINRYOBI, ";
-                        strQuery += "(SUM(T.CHUNGGU + T.BONGY) + SUM(T.BONNGY)) AS DAYSUM ";
-                    }
-                    else
-                    {
-                        strQuery += "SUM(T.CHUNGGU + T.BONGY) AS TOTJINRYOBI, ";
-                        strQuery += "SUM(T.CHUNGGU + T.BONGY) AS DAYSUM ";
-                    }
-
-                    strQuery += "FROM ";
-                    strQuery += "JSO" + aStartYear.ToString() + " JS ";
-                    strQuery += "INNER JOIN TSUNABO" + aStartYear.ToString() + " T ";
-                    strQuery += "ON JS.WNO = T.WNO ";                    
-                    strQuery += aDuration;
-                    strQuery += "AND JS.DOCTORUID IN ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "USERID ";
-                    strQuery += "FROM ";
-                    strQuery += "USERINFO ";
-                    strQuery += "WHERE ";
-                    strQuery += "YOYANGNUM = ( ";
-                    strQuery += "SELECT ";
-                    strQuery += "YOYANGNUM ";
-                    strQuery += "FROM ";
-                    strQuery += "USERINFO ";
-                    strQuery += "WHERE ";
-                    strQuery += "USERID = " + UBString.QuotedStr(m_Condi.UserId) + " ";
-                    strQuery += ") ";
-                    strQuery += ") ";
-                    strQuery += "GROUP BY JS.JSDATE, JS.UDEPT ";
-
                 }
                 
                 // Rows are sorted by the first column, DAY. Correctness does not depend on this
@@ -660,9 +671,9 @@ namespace NorlaDor.YSR.FStatSearchCls
             aDblIlbanCnt = 0;
             aDblIlbanRecv = 0;
 
-            // Each query row is added into the row for its day. A DAY of 1 maps to index 0. Any
-            // DAY value beyond the start month's day count would land on the total row or past the
-            // end of the table.
+            // Each query row is added into the row for its day. A DAY of 1 maps to index 0, and
+            // every DAY of the range has its row, because SetDataRow makes 31 day rows when the
+            // range covers several months.
             for (int i = 0; i < aDt.Rows.Count; i++)
             {
                 DataRow aDr = aDt.Rows[i];               
@@ -886,13 +897,14 @@ namespace NorlaDor.YSR.FStatSearchCls
         /// <summary>
         /// This adds one row for each day of the start month, labelled "1일" and so on, plus a last
         /// row labelled "합계". For February in a leap year that makes 29 day rows and 1 total row,
-        /// 30 rows in all.
+        /// 30 rows in all. A range over several months gets 31 day rows.
         /// </summary>
         private void SetDataRow()
         {
-            // The row count comes from the start month alone. A range that spans several months
-            // still produces one month's worth of day rows.
-            aDayCnt = DateTime.DaysInMonth(Convert.ToDateTime(m_Condi.StartDate).Year, Convert.ToDateTime(m_Condi.StartDate).Month);
+            // One month gets its own days. A range that spans several months adds each month's
+            // days into one set of day rows, so it gets the longest month's 31.
+            aDayCnt = Convert.ToDateTime(m_Condi.StartDate).ToString("yyyyMM") == Convert.ToDateTime(m_Condi.EndDate).ToString("yyyyMM")
+                ? DateTime.DaysInMonth(Convert.ToDateTime(m_Condi.StartDate).Year, Convert.ToDateTime(m_Condi.StartDate).Month) : 31;
 
             for (int i = 1; i <= aDayCnt + 1; i++)
             {
