@@ -117,12 +117,12 @@ namespace NorlaDor.YSR.FStatSearchCls
                 m_SubQuery = m_SubQuery.Replace("월", "");
 
                 int aMonth = int.Parse(m_SubQuery.Substring(4, 2));
-                int aMonthDays = DateTime.DaysInMonth(aStartYear, aMonth);
+                int aMonthDays = DateTime.DaysInMonth(int.Parse(aSubYear), aMonth);
 
                 if (aMonth == 2)
                 {
                     m_SubQuery = "AND JS.JSDATE >= '" + m_SubQuery.Insert(4, "-") + "-01' AND JS.JSDATE <= '" 
-                        + m_SubQuery.Insert(4, "-") + "-" + (aMonthDays - 1).ToString() + "' ";
+                        + m_SubQuery.Insert(4, "-") + "-" + aMonthDays.ToString() + "' ";
                 }
                 else
                 {
@@ -491,6 +491,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             {
                                 SQLStatement += m_SubQuery;
                             }
+                            SQLStatement += m_Filter;
                             if (YSRConnect.UsingPostgreSql)
                             {
                                 SQLStatement += " GROUP BY JS.CNO, JS.WNO, JS.UDEPT, JS.JSDATE, P.PATIENT, P.PREGI, P.PREGI_SEARCH ";
@@ -500,7 +501,6 @@ namespace NorlaDor.YSR.FStatSearchCls
                                 SQLStatement += " GROUP BY CNO, WNO, UDEPT, JSDATE, PATIENT, REGINUM ";
                             }
 
-                            SQLStatement += m_Filter;
                             if (Index < aEndYear)
                             {
                                 SQLStatement += "UNION ALL ";
@@ -1146,6 +1146,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                             {
                                 SQLStatement += m_SubQuery;
                             }
+                            SQLStatement += m_Filter;
                             if (YSRConnect.UsingPostgreSql)
                             {
                                 SQLStatement += " GROUP BY JS.CNO, JS.WNO, JS.UDEPT, JS.JSDATE, P.PATIENT, P.PREGI, P.PREGI_SEARCH ";
@@ -1154,7 +1155,6 @@ namespace NorlaDor.YSR.FStatSearchCls
                             {
                                 SQLStatement += " GROUP BY CNO, WNO, UDEPT, JSDATE, PATIENT, REGINUM ";
                             }
-                            SQLStatement += m_Filter;
                             if (Index < aEndYear)
                             {
                                 SQLStatement += "UNION ALL ";
@@ -1231,6 +1231,9 @@ namespace NorlaDor.YSR.FStatSearchCls
                             {
                                 SQLStatement += aDurationMain;
                             }
+                            SQLStatement += aSubCondi;
+                            SQLStatement += aUDept;
+                            SQLStatement += m_Filter;
                             SQLStatement += "UNION ALL ";
                             SQLStatement += "SELECT ";
                             SQLStatement += "T.WNO AS WNO, ";
