@@ -872,7 +872,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "UNION ALL ";
                     }
                 }
-                aQuery += "ORDER BY 1 ";
+                // 집계는 구분 안에서 환자(CNT)별로 붙여 세어야 한 환자를 한 번만 센다
+                aQuery += m_SubQuery != string.Empty ? "ORDER BY 1 " : "ORDER BY 1, 3 ";
 
                 m_DataSet.Clear();
                 m_IncomeCSWInfoList.DataTable.Clear();
