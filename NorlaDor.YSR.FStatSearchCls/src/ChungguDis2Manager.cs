@@ -117,9 +117,9 @@ namespace NorlaDor.YSR.FStatSearchCls
 			aStartYear = Convert.ToDateTime(m_Condi.StartDate).Year;
 			aEndYear = Convert.ToDateTime(m_Condi.EndDate).Year;
 
-			// Month mode matches all twelve JRMM values, so it covers the whole year of StartDate.
+			// Year mode matches all twelve JRMM values, so it covers the whole year of StartDate.
 			// Other durations match only StartDate's month, e.g. 2023-05-10 gives JRMM = '5'.
-			if (m_Condi.Duration == enDuration.달)
+			if (m_Condi.Duration == enDuration.년)
 			{
 				aDuration = "WHERE BMNOR.JRMM IN (1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12) ";
 			}

@@ -24,35 +24,44 @@ INSERT INTO GROUPUSER (USERID, GROUPID, ISUSE) VALUES ('cadoc1', 1, 1);
 DELETE FROM PATIENT WHERE CNO LIKE 'CA%'; DELETE FROM PATIENT1 WHERE CNO LIKE 'CA%';
 INSERT INTO PATIENT (CNO, PATIENT, GENDER, BIRTHDAY, PREGI) VALUES
   ('CA001', '정청구', 'M', '1960-01-01', '6001011234567'), ('CA002', '한청구', 'F', '1950-06-01', '5006012234567'),
-  ('CA003', '오보호', 'M', '1990-01-01', '9001011234567'), ('CA004', '윤당뇨', 'M', '1955-03-01', '5503011234567');
-INSERT INTO PATIENT1 (CNO, TEL2) VALUES ('CA001', '0101'), ('CA002', '0102'), ('CA003', '0103'), ('CA004', '0104');
+  ('CA003', '오보호', 'M', '1990-01-01', '9001011234567'), ('CA004', '윤당뇨', 'M', '1955-03-01', '5503011234567'),
+  ('CA005', '서혈압', 'F', '1958-01-01', '5801012234567'), ('CA006', '문당뇨', 'M', '1962-01-01', '6201011234567');
+INSERT INTO PATIENT1 (CNO, TEL2) VALUES ('CA001', '0101'), ('CA002', '0102'), ('CA003', '0103'), ('CA004', '0104'), ('CA005', '0105'), ('CA006', '0106');
 DELETE FROM DISEACODE WHERE UCODE LIKE 'CA%';
-INSERT INTO DISEACODE (UCODE, DISCODE, KNAME) VALUES ('CAD1', 'I109', '본태성고혈압'), ('CAD2', 'J00', '급성비인두염'), ('CAD3', 'E119', '2형당뇨병');
+INSERT INTO DISEACODE (UCODE, DISCODE, KNAME) VALUES ('CAD1', 'I109', '본태성고혈압'), ('CAD2', 'J00', '급성비인두염'), ('CAD3', 'E119', '2형당뇨병'),
+  ('CAD4', 'I119', '고혈압성심장병'), ('CAD5', 'E149', '당뇨병');
 -- claims of March 2024 (JRMM 3): 보험 외래 CA001 (직장) and CA002 (공단, with under-100 amounts), 보험 입원 CA001, 보호 외래 CA003;
--- April 2024: two 당뇨 (E119) outpatient statements of CA004 with 당뇨약C of 30 and 15 days
+-- April 2024: two 당뇨 (E119) outpatient statements of CA004 with 당뇨약C of 30 and 15 days;
+-- May 2024: one statement of CA005 with two 고혈압 diagnoses (I109, I119) and one prescription of 알파차단제E and 이뇨제B;
+-- June 2024: one statement of CA006 with two 당뇨 diagnoses (E119, E149) and one prescription of 당뇨약C and 당뇨약D
 DELETE FROM BMNOR2024; DELETE FROM BHNOR2024; DELETE FROM BMDIS2024; DELETE FROM BHDIS2024; DELETE FROM BMTR2024; DELETE FROM BHTR2024;
 INSERT INTO BMNOR2024 (JRMM, ONO, CNO, PATIENT, UDEPT, ADMOPD, JJGUBUN, JINRYOBI, TOTUNDER100, BONIN, BONINUNDER100, CHUNGGU, CHUNGGUUNDER100, JANGAE, OPDCNT, ADMCNT, TUYAKDAY, UCODE, UNAME, SERIAL, TOTSERIAL, CARDNUM, JRSDATE, ADMSDATE, ADMEDATE) VALUES
   (3, 1, 'CA001', '정청구', 1, 1, 2, 10000, 0, 3000, 0, 7000, 0, 0, 2, 0, 10, 'CAU1', '직장조합1', '1', '1', 'K1', '2024-03-04', NULL, NULL),
   (3, 2, 'CA002', '한청구', 2, 1, 3, 20000, 1000, 6000, 300, 14000, 700, 0, 3, 0, 20, 'CAU2', '공단2', '2', '2', 'K2', '2024-03-05', NULL, NULL),
   (3, 3, 'CA001', '정청구', 1, 0, 4, 100000, 0, 20000, 0, 80000, 0, 0, 0, 4, 4, 'CAU1', '직장조합1', '3', '3', 'K1', '2024-03-04', '2024-03-04', '2024-03-07'),
   (4, 11, 'CA004', '윤당뇨', 1, 1, 2, 30000, 0, 9000, 0, 21000, 0, 0, 1, 0, 30, 'CAU1', '직장조합1', '11', '11', 'K4', '2024-04-01', NULL, NULL),
-  (4, 12, 'CA004', '윤당뇨', 1, 1, 2, 30000, 0, 9000, 0, 21000, 0, 0, 1, 0, 15, 'CAU1', '직장조합1', '12', '12', 'K4', '2024-04-15', NULL, NULL);
+  (4, 12, 'CA004', '윤당뇨', 1, 1, 2, 30000, 0, 9000, 0, 21000, 0, 0, 1, 0, 15, 'CAU1', '직장조합1', '12', '12', 'K4', '2024-04-15', NULL, NULL),
+  (5, 21, 'CA005', '서혈압', 1, 1, 2, 20000, 0, 6000, 0, 14000, 0, 0, 1, 0, 30, 'CAU1', '직장조합1', '21', '21', 'K5', '2024-05-02', NULL, NULL),
+  (6, 31, 'CA006', '문당뇨', 1, 1, 2, 20000, 0, 6000, 0, 14000, 0, 0, 1, 0, 30, 'CAU1', '직장조합1', '31', '31', 'K6', '2024-06-03', NULL, NULL);
 INSERT INTO BHNOR2024 (JRMM, ONO, CNO, PATIENT, UDEPT, ADMOPD, JJGUBUN, JINRYOBI, TOTUNDER100, BONIN, BONINUNDER100, CHUNGGU, CHUNGGUUNDER100, JANGAE, OPDCNT, ADMCNT, TUYAKDAY, UCODE, UNAME, SERIAL, TOTSERIAL, CARDNUM, JRSDATE) VALUES
   (3, 1, 'CA003', '오보호', 3, 1, 1, 5000, 0, 0, 0, 5000, 0, 0, 1, 0, 3, 'CAB1', '보호1', '4', '4', 'K3', '2024-03-06');
 INSERT INTO BMDIS2024 (JRMM, ONO, DONO, CNO, DISCODE, SCODE, BNAME) VALUES
   (3, 1, 1, 'CA001', 'CAD1', 'I109', '본태성고혈압'), (3, 2, 1, 'CA002', 'CAD1', 'I109', '본태성고혈압'), (3, 2, 2, 'CA002', 'CAD2', 'J00', '급성비인두염'), (3, 3, 1, 'CA001', 'CAD2', 'J00', '급성비인두염'),
-  (4, 11, 1, 'CA004', 'CAD3', 'E119', '2형당뇨병'), (4, 12, 1, 'CA004', 'CAD3', 'E119', '2형당뇨병');
+  (4, 11, 1, 'CA004', 'CAD3', 'E119', '2형당뇨병'), (4, 12, 1, 'CA004', 'CAD3', 'E119', '2형당뇨병'),
+  (5, 21, 1, 'CA005', 'CAD1', 'I109', '본태성고혈압'), (5, 21, 2, 'CA005', 'CAD4', 'I119', '고혈압성심장병'), (6, 31, 1, 'CA006', 'CAD3', 'E119', '2형당뇨병'), (6, 31, 2, 'CA006', 'CAD5', 'E149', '당뇨병');
 -- CA003's statement has an operation diagnosis first (SURGERY 9): 월별청구서 leaves it out unless 전체 (SubCkb) is ticked
 INSERT INTO BHDIS2024 (JRMM, ONO, DONO, CNO, DISCODE, SCODE, SURGERY) VALUES (3, 1, 1, 'CA003', 'CAD1', 'I109', 9);
 -- prescriptions (GYOBUDATE, GYOBUNUM): CA001 two of 혈압약A (10 and 20 days), CA002 one with 혈압약A and 이뇨제B (10 days)
 INSERT INTO BMTR2024 (JRMM, ONO, CNO, CGC, CGNAME, UCODE, ITEM, PRICE, GYOBUDATE, GYOBUNUM, TRDAY, TRDOSE, TRCNT) VALUES
   (3, 1, 'CA001', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240304', '1', 10, 1, 1), (3, 1, 'CA001', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240304', '2', 20, 1, 1),
   (3, 2, 'CA002', 'CA1001', 'CA1001 혈압약A', 'CAT1', '0100', 3000, '20240305', '3', 10, 1, 1), (3, 2, 'CA002', 'CA2002', 'CA2002 이뇨제B', 'CAT2', '0200', 1500, '20240305', '3', 10, 1, 1),
-  (4, 11, 'CA004', 'CA3003', 'CA3003 당뇨약C', 'CAT3', '0100', 2000, '20240401', '11', 30, 1, 1), (4, 12, 'CA004', 'CA3003', 'CA3003 당뇨약C', 'CAT3', '0100', 2000, '20240415', '12', 15, 1, 1);
+  (4, 11, 'CA004', 'CA3003', 'CA3003 당뇨약C', 'CAT3', '0100', 2000, '20240401', '11', 30, 1, 1), (4, 12, 'CA004', 'CA3003', 'CA3003 당뇨약C', 'CAT3', '0100', 2000, '20240415', '12', 15, 1, 1),
+  (5, 21, 'CA005', 'CA5005', 'CA5005 알파차단제E', 'CAT5', '0100', 1000, '20240502', '21', 30, 1, 1), (5, 21, 'CA005', 'CA2002', 'CA2002 이뇨제B', 'CAT2', '0200', 1500, '20240502', '21', 30, 1, 1),
+  (6, 31, 'CA006', 'CA3003', 'CA3003 당뇨약C', 'CAT3', '0100', 2000, '20240603', '31', 30, 1, 1), (6, 31, 'CA006', 'CA4004', 'CA4004 당뇨약D', 'CAT4', '0100', 2000, '20240603', '31', 30, 1, 1);
 -- 적정성평가: drug → 성분 (YAKGALIB) → 혈압강하제 성분군 (EVALUATION PART 0)
 DELETE FROM YAKGALIB WHERE CGCODE LIKE 'CA%'; DELETE FROM EVALUATION WHERE CINGCODE LIKE 'CA%';
-INSERT INTO YAKGALIB (CGCODE, CINGCODE, ITEM) VALUES ('CA1001', 'CA01A', '0100'), ('CA2002', 'CA02B', '0200'), ('CA3003', 'CA03C', '0100');
-INSERT INTO EVALUATION (PART, CINGCODE, SUB) VALUES (0, 'CA01', '칼슘채널차단제(CCB)'), (0, 'CA02', '이뇨제(thiazide)'), (1, 'CA03', '비구아나이드');
+INSERT INTO YAKGALIB (CGCODE, CINGCODE, ITEM) VALUES ('CA1001', 'CA01A', '0100'), ('CA2002', 'CA02B', '0200'), ('CA3003', 'CA03C', '0100'), ('CA4004', 'CA04D', '0100'), ('CA5005', 'CA05E', '0100');
+INSERT INTO EVALUATION (PART, CINGCODE, SUB) VALUES (0, 'CA01', '칼슘채널차단제(CCB)'), (0, 'CA02', '이뇨제(thiazide)'), (1, 'CA03', '비구아나이드'), (1, 'CA04', '설포닐우레아'), (0, 'CA05', '알파차단제(α-blocker)');
 -- 월별 청구 집계 (CGJINRYOBI: UCODE NULL = 월 합계 줄), 산재(UDEPT 6) 미청구 NRCGJINRYOBI
 DELETE FROM CGJINRYOBI2024; DELETE FROM NRCGJINRYOBI2024;
 INSERT INTO CGJINRYOBI2024 (JRMM, UDEPT, ADMOPD, UCODE, GUNSU, TOTJINRYO, TOTUNDER100, TOTBONIN, TOTBONINUNDER100, TOTCHUNGGU, TOTCHUNGGUUNDER100, GRADECGAEK) VALUES
@@ -173,6 +182,18 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         Assert.AreEqual(1, Convert.ToInt32(StatSearchTests.Row(m, "SCODE", "J00")["PACNT"]), "all diseases: CA002's second disease counts");
         DataRow ca002 = s.Rows.Cast<DataRow>().Single();
         Assert.AreEqual(new object[] { "CA002", 21000.0, 14700.0, 3, 20, 7000.0 }, new object[] { ca002["CNO"], ca002["JINRYOBI"], ca002["CHUNGGU"], ca002["JSCNT"], ca002["JINRYODAY"], ca002["AVGJRBJSCNT"] });
+    }
+
+    // 기간별병명별청구통계(2) by 달 (the preset): only the statements of StartDate's month (March), not those of April to June.
+    [Test]
+    public void DiseaseClaims2_MonthReadsThatMonthOnly()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.CgDis2Manual, "2024-03-01", "2024-03-31");
+        c.AddVal1 = "상병"; c.AddVal2 = "보험외래";
+
+        DataTable m = M(c);
+
+        CollectionAssert.AreEquivalent(new[] { "I109", "J00" }, Col(m, "SCODE"));
     }
 
     // 진료비별청구통계 M: statements whose 진료비 lies in AddVal3 "low/high", with the 합계 row first.
