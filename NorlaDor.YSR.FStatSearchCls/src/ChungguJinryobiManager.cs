@@ -120,9 +120,9 @@ namespace NorlaDor.YSR.FStatSearchCls
             // of EndDate do not narrow the query.
             aStartYear = Convert.ToDateTime(m_Condi.StartDate).Year;
             aEndYear = Convert.ToDateTime(m_Condi.EndDate).Year;
-            // A monthly period lists all twelve months. Any other period filters on the start
+            // A yearly period lists all twelve months. Any other period filters on the start
             // date's month, quoted as text, for example '3' for March.
-            if (m_Condi.Duration == enDuration.달)
+            if (m_Condi.Duration == enDuration.년)
             {
                 aDuration = "AND JRMM IN (1,2,3,4,5,6,7,8,9,10,11,12) ";
             }

@@ -210,6 +210,18 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         Assert.AreEqual(new object[] { "정률", "CAU1", "2024-03-04" }, new object[] { m.Rows[1]["JJGUBUN"], m.Rows[1]["UCODE"], m.Rows[1]["JRSDATE"] });
     }
 
+    // 진료비별청구통계 by 달 (the preset): only March's statements, though April's to June's lie in the range too.
+    [Test]
+    public void FeeRangeClaims_MonthReadsThatMonthOnly()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.CgJinryoManual, "2024-03-01", "2024-03-31");
+        c.AddVal1 = "진료비"; c.AddVal2 = "보험외래"; c.AddVal3 = "5000/50000";
+
+        DataTable m = M(c);
+
+        CollectionAssert.AreEquivalent(new[] { "합계", "CA001", "CA002" }, Col(m, "CNO"));
+    }
+
     // 처방별청구통계 M+S: 보험외래 prescriptions by claim code, then the statements of "UCODE,CGC,CGNAME".
     [Test]
     public void OrderClaims_ByCodeThenStatements()
