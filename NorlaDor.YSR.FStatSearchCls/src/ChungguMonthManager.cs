@@ -732,6 +732,7 @@ namespace  NorlaDor.YSR.FStatSearchCls
             //  데이터 담는 테이블 초기화
 
             SetDataRow();
+            aJinryo = new int[8, 5];
 
             // The twelve rows must exist before this point, because CalcDataRow and GetItem
             // address them by index.
@@ -757,8 +758,8 @@ namespace  NorlaDor.YSR.FStatSearchCls
                     aVisit[aUDept] += Convert.ToInt32(aRow["OPDCNT"]);
                 }
 
-				// aJinryo is an instance field and is never reset, so totals add up across
-				// repeated loads on the same manager.
+				// aJinryo is an instance field, so it is cleared above with the rows, and totals do
+				// not add up across repeated loads on the same manager.
 				if (m_Condi.SubCkb == true)
                 {
                     // Index 0 holds the case count. Indexes 1 to 4 hold the fee, copayment,
