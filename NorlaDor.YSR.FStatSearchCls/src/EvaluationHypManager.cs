@@ -487,8 +487,8 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
                         this.DiffElement(i, false, ref aQuery);
                         aQuery += "GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-                        // COUNT(SUB) counts joined drug rows, not distinct classes.
-                        aQuery += "HAVING COUNT(SUB) >= 3 ";
+                        // COUNT(DISTINCT SUB) counts classes, not the drug rows the diagnosis join repeats.
+                        aQuery += "HAVING COUNT(DISTINCT SUB) >= 3 ";
                         // EXCEPT removes prescriptions that also match the comorbidity diagnosis
                         // list (DiffElement with except = true). Each year's block is subtracted
                         // inside that year, before the UNION ALL across years.
@@ -496,7 +496,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "         SELECT DISTINCT UDEPTG, GYOBUDATE, GYOBUNUM ";
                         this.DiffElement(i, true, ref aQuery);
                         aQuery += "         GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-                        aQuery += "         HAVING COUNT(SUB) >= 3 ";
+                        aQuery += "         HAVING COUNT(DISTINCT SUB) >= 3 ";
                         aQuery += "       ) ";
                         if (i != aEndYear)
                         {
@@ -513,13 +513,13 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
                         this.DiffElement(i, false, ref aQuery);
                         aQuery += "GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-                        aQuery += "HAVING COUNT(SUB) >= 3 ";
+                        aQuery += "HAVING COUNT(DISTINCT SUB) >= 3 ";
                         aQuery += "   AND SUM(CASE WHEN SUB LIKE " + UBString.QuotedStr("이뇨제%") + " THEN 1 ELSE 0 END) >= 1 ";
                         aQuery += "EXCEPT ( ";
                         aQuery += "        SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
                         this.DiffElement(i, true, ref aQuery);
                         aQuery += "        GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-                        aQuery += "        HAVING COUNT(SUB) >= 3 ";
+                        aQuery += "        HAVING COUNT(DISTINCT SUB) >= 3 ";
                         aQuery += "           AND SUM(CASE WHEN SUB LIKE " + UBString.QuotedStr("이뇨제%") + " THEN 1 ELSE 0 END) >= 1 ";                        
                         aQuery += "       ) ";
                         if (i != aEndYear)
@@ -537,12 +537,12 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
                         this.DiffElement(i, false, ref aQuery);
                         aQuery += "GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-                        aQuery += "HAVING COUNT(SUB) = 2 ";
+                        aQuery += "HAVING COUNT(DISTINCT SUB) = 2 ";
                         aQuery += "EXCEPT ( ";
                         aQuery += "        SELECT DISTINCT UDEPTG, GYOBUDATE, GYOBUNUM ";
                         this.DiffElement(i, true, ref aQuery);
                         aQuery += "        GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-                        aQuery += "        HAVING COUNT(SUB) = 2 ";
+                        aQuery += "        HAVING COUNT(DISTINCT SUB) = 2 ";
                         aQuery += "       ) ";
                         if (i != aEndYear)
                         {
@@ -559,25 +559,25 @@ namespace NorlaDor.YSR.FStatSearchCls
                         aQuery += "SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
                         this.DiffElement(i, false, ref aQuery);
                         aQuery += "GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-                        aQuery += "HAVING COUNT(SUB) = 2 ";
+                        aQuery += "HAVING COUNT(DISTINCT SUB) = 2 ";
                         aQuery += "   AND ( ";
                         // The two CASE counts must each reach 2 in a two-row group. That requires
                         // both rows to fall in the alpha-blocker/diuretic set, or both in the
                         // beta-blocker/angiotensin set. This includes a pair of two diuretics or
                         // two angiotensin-class drugs.
-                        aQuery += "         COUNT(CASE WHEN (SUB = " + UBString.QuotedStr("알파차단제(α-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("이뇨제%") + ") THEN 1 END) = 2 ";
+                        aQuery += "         COUNT(DISTINCT CASE WHEN (SUB = " + UBString.QuotedStr("알파차단제(α-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("이뇨제%") + ") THEN SUB END) = 2 ";
                         aQuery += "         OR ";
-                        aQuery += "         COUNT(CASE WHEN (SUB = " + UBString.QuotedStr("베타차단제(β-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("안지오텐신%") + ") THEN 2 END) = 2 ";
+                        aQuery += "         COUNT(DISTINCT CASE WHEN (SUB = " + UBString.QuotedStr("베타차단제(β-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("안지오텐신%") + ") THEN SUB END) = 2 ";
                         aQuery += "       ) ";
                         aQuery += "EXCEPT ( ";
                         aQuery += "         SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
                         this.DiffElement(i, true, ref aQuery);
                         aQuery += "         GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-                        aQuery += "         HAVING COUNT(SUB) = 2 ";
+                        aQuery += "         HAVING COUNT(DISTINCT SUB) = 2 ";
                         aQuery += "            AND ( ";
-                        aQuery += "                  COUNT(CASE WHEN (SUB = " + UBString.QuotedStr("알파차단제(α-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("이뇨제%") + ") THEN 1 END) = 2 ";
+                        aQuery += "                  COUNT(DISTINCT CASE WHEN (SUB = " + UBString.QuotedStr("알파차단제(α-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("이뇨제%") + ") THEN SUB END) = 2 ";
                         aQuery += "                  OR ";
-                        aQuery += "                  COUNT(CASE WHEN (SUB = " + UBString.QuotedStr("베타차단제(β-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("안지오텐신%") + ") THEN 2 END) = 2 ";
+                        aQuery += "                  COUNT(DISTINCT CASE WHEN (SUB = " + UBString.QuotedStr("베타차단제(β-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("안지오텐신%") + ") THEN SUB END) = 2 ";
                         aQuery += "                ) ";
                         aQuery += "       ) ";
                         if (i != aEndYear)
@@ -700,9 +700,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
         /// <summary>
         /// Month filter for one year of a multi-year range: the start year keeps months at or after
-        /// the start month, and every later year keeps months at or before the end month. Middle
-        /// years of a range spanning three or more years are therefore also limited by the end
-        /// month.
+        /// the start month, and the end year keeps months at or before the end month. Middle
+        /// years of a range spanning three or more years get no month filter from the callers.
         /// </summary>
         private string GetDuration(bool IsStartMonth)
         {
@@ -770,7 +769,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     aQuery += this.GetDuration(true);
                 }
-                else
+                else if (m_StartYear == aEndYear)
                 {
                     aQuery += this.GetDuration(false);
                 }
@@ -816,7 +815,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     aQuery += this.GetDuration(true);
                 }
-                else
+                else if (m_StartYear == aEndYear)
                 {
                     aQuery += this.GetDuration(false);
                 }
@@ -855,7 +854,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     aQuery += this.GetDuration(true);
                 }
-                else
+                else if (m_StartYear == aEndYear)
                 {
                     aQuery += this.GetDuration(false);
                 }
@@ -913,7 +912,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                     {
                         aQuery += this.GetDuration(true);
                     }
-                    else
+                    else if (m_StartYear == aEndYear)
                     {
                         aQuery += this.GetDuration(false);
                     }
@@ -990,7 +989,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     aQuery += this.GetDuration(true);
                 }
-                else
+                else if (m_StartYear == aEndYear)
                 {
                     aQuery += this.GetDuration(false);
                 }
@@ -1027,13 +1026,13 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "        SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
             this.DiffElement(m_StartYear, false, ref aQuery);
             aQuery += "        GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-            aQuery += "        HAVING COUNT(SUB) >= 3 ";
+            aQuery += "        HAVING COUNT(DISTINCT SUB) >= 3 ";
             aQuery += "           AND SUM(CASE WHEN SUB LIKE " + UBString.QuotedStr("이뇨제%") + " THEN 1 ELSE 0 END) >= 1 ";
             aQuery += "        EXCEPT ( ";
             aQuery += "                  SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
             this.DiffElement(m_StartYear, true, ref aQuery);
             aQuery += "                  GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-            aQuery += "                  HAVING COUNT(SUB) >= 3 ";
+            aQuery += "                  HAVING COUNT(DISTINCT SUB) >= 3 ";
             aQuery += "                     AND SUM(CASE WHEN SUB LIKE " + UBString.QuotedStr("이뇨제%") + " THEN 1 ELSE 0 END) >= 1 ";            
             aQuery += "               ) ";
             aQuery += "     ) AS G ";
@@ -1060,7 +1059,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     aQuery += this.GetDuration(true);
                 }
-                else
+                else if (m_StartYear == aEndYear)
                 {
                     aQuery += this.GetDuration(false);
                 }
@@ -1097,21 +1096,21 @@ namespace NorlaDor.YSR.FStatSearchCls
             aQuery += "        SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
             this.DiffElement(m_StartYear, false, ref aQuery);
             aQuery += "        GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-            aQuery += "        HAVING COUNT(SUB) = 2 ";
+            aQuery += "        HAVING COUNT(DISTINCT SUB) = 2 ";
             aQuery += "           AND ( ";
-            aQuery += "                 COUNT(CASE WHEN (SUB = " + UBString.QuotedStr("알파차단제(α-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("이뇨제%") + ") THEN 1 END) = 2 ";
+            aQuery += "                 COUNT(DISTINCT CASE WHEN (SUB = " + UBString.QuotedStr("알파차단제(α-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("이뇨제%") + ") THEN SUB END) = 2 ";
             aQuery += "                 OR ";
-            aQuery += "                 COUNT(CASE WHEN (SUB = " + UBString.QuotedStr("베타차단제(β-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("안지오텐신%") + ") THEN 2 END) = 2 ";
+            aQuery += "                 COUNT(DISTINCT CASE WHEN (SUB = " + UBString.QuotedStr("베타차단제(β-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("안지오텐신%") + ") THEN SUB END) = 2 ";
             aQuery += "               ) ";
             aQuery += "        EXCEPT ( ";
             aQuery += "                  SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
             this.DiffElement(m_StartYear, true, ref aQuery);
             aQuery += "                  GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-            aQuery += "                  HAVING COUNT(SUB) = 2 ";
+            aQuery += "                  HAVING COUNT(DISTINCT SUB) = 2 ";
             aQuery += "                     AND ( ";
-            aQuery += "                           COUNT(CASE WHEN (SUB = " + UBString.QuotedStr("알파차단제(α-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("이뇨제%") + ") THEN 1 END) = 2 ";
+            aQuery += "                           COUNT(DISTINCT CASE WHEN (SUB = " + UBString.QuotedStr("알파차단제(α-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("이뇨제%") + ") THEN SUB END) = 2 ";
             aQuery += "                           OR ";
-            aQuery += "                           COUNT(CASE WHEN (SUB = " + UBString.QuotedStr("베타차단제(β-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("안지오텐신%") + ") THEN 2 END) = 2 ";
+            aQuery += "                           COUNT(DISTINCT CASE WHEN (SUB = " + UBString.QuotedStr("베타차단제(β-blocker)") + ") OR (SUB LIKE " + UBString.QuotedStr("안지오텐신%") + ") THEN SUB END) = 2 ";
             aQuery += "                         ) ";
             aQuery += "               ) ";
             aQuery += "     ) AS G ";
@@ -1138,7 +1137,7 @@ namespace NorlaDor.YSR.FStatSearchCls
                 {
                     aQuery += this.GetDuration(true);
                 }
-                else
+                else if (m_StartYear == aEndYear)
                 {
                     aQuery += this.GetDuration(false);
                 }

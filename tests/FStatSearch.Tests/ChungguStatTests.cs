@@ -336,6 +336,30 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         CollectionAssert.AreEqual(new[] { "CA001" }, Col(S(c, "처방지속군비율"), "CNO"), "30 of 31 days is 80% or more");
     }
 
+    // 고혈압 적정성평가 over three calendar years: the middle year 2024 is read whole, not only up to the end month (January).
+    [Test]
+    public void HypertensionEvaluation_MiddleYearReadWhole()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evalhyp, "2023-12-01", "2025-01-31");
+
+        DataTable m = M(c);
+
+        StringAssert.StartsWith("총처방일수(30) / (평가기간 전체일수(428) * 대상환자수 : (1))", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "처방일수율")["DETAIL"]));
+    }
+
+    // 고혈압 적정성평가 of May: CA005's prescription of two classes (알파차단제 + 이뇨제) on a statement with two 고혈압 diagnoses
+    // is a 2성분군 prescription (and a not recommended pair), not a 3성분군 one, though the diagnosis join doubles its drug rows.
+    [Test]
+    public void HypertensionEvaluation_ClassesCountedOncePerPrescription()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evalhyp, "2024-05-01", "2024-05-31");
+
+        DataTable m = M(c);
+
+        StringAssert.StartsWith("이뇨제 포함 처방전 건수(0) / 3성분군이상 처방전(0)", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "심,뇌혈관질환등의 동반상병이 없는경우-이뇨제 병용투여율(권장지표)")["DETAIL"]));
+        StringAssert.StartsWith("권장되지 않은 처방전 건수(1) / 2성분군 처방전(1)", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "심,뇌혈관질환등의 동반상병이 없는경우-권장되지 않는 병용요법 처방률")["DETAIL"]));
+    }
+
     // 고혈압 지속성 M+S+D: the patients with two or more prescriptions per claim month ("총" first) → the month's diseases → its drugs.
     [Test]
     public void HypertensionMonthly_PatientsThenDiseasesThenDrugs()
