@@ -137,7 +137,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 		/// <summary>
 		/// The target population is patients with an outpatient E10 to E14 claim on at least two
-		/// claim rows in the period. They must also have been prescribed a listed drug class
+		/// claim statements in the period. They must also have been prescribed a listed drug class
 		/// (CheckCGC) in the window that begins one year earlier. The count goes to TotPACNT. The
 		/// quoted list goes to aPatientCNO and is pasted into every later IN (...) clause.
 		/// </summary>
@@ -162,7 +162,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 			this.CheckCGC(ref aStringBuilder);
 			aStringBuilder							+= "             ) ";
 			aStringBuilder							+= "GROUP BY CNO ";
-			// Two or more matching claim rows, over all yearly views together.
+			// Two or more matching claim statements (CheckSCODE gives one row each), over all
+			// yearly views together.
 			aStringBuilder							+= "HAVING COUNT(CNO) >= 2 ";
 			aTable									= YSRConnect.YSRExecuteFill(aStringBuilder, "PATIENTCNO");
 			// An empty result becomes '' so that the later IN ( ... ) clauses stay syntactically
@@ -534,8 +535,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 						aQuery				+= "SELECT UDEPTG, GYOBUDATE, GYOBUNUM ";
 						this.Query4(i, ref aQuery);
 						aQuery				+= "GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-						// More than 3 SUB entries on one prescription, which means 4 or more.
-						aQuery				+= "HAVING COUNT(SUB) > 3 ";
+						// More than 3 SUB classes on one prescription, which means 4 or more.
+						aQuery				+= "HAVING COUNT(DISTINCT SUB) > 3 ";
 						if (i != aEndYear)
 						{
 							aQuery += "UNION ALL ";
@@ -819,7 +820,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			
 			ViewName							= aPolyNum + "BMBHVIEW" + System.Convert.ToString(m_StartYear);
 
-			aQuery								+= "SELECT CNO ";
+			aQuery								+= "SELECT DISTINCT CNO, UDEPTG, JRMM, ONO ";
 			aQuery								+= "FROM " + ViewName + " " + ViewName + " ";
 			aQuery								+= "WHERE SCODE >= " + UBString.QuotedStr("E10") + " AND SCODE < " + UBString.QuotedStr("E15") + " ";
 			aQuery								+= "   AND ADMOPD = 1 ";
@@ -845,8 +846,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 
 		/// <summary>
 		/// The drug lookback begins one year before StartDate, so years from StartDate.Year-1 to
-		/// EndDate.Year are scanned. The StartDate-1yr month bounds every year but the last, and
-		/// the EndDate month bounds only the last.
+		/// EndDate.Year are scanned. The StartDate-1yr month bounds the first year, the EndDate
+		/// month bounds the last, and the years between are taken whole.
 		/// </summary>
 		private void CheckCGC(ref string aQuery)
 		{
@@ -881,7 +882,8 @@ namespace NorlaDor.YSR.FStatSearchCls
 			
 				if (i < defEndYear)
 				{
-					aQuery						+= GetDuration(true, Convert.ToString(Convert.ToDateTime(StartDate).Month));
+					if (i == defStartYear)
+						aQuery					+= GetDuration(true, Convert.ToString(Convert.ToDateTime(StartDate).Month));
 					aQuery                      += "     UNION ";
 				}
 				else
@@ -1204,7 +1206,7 @@ namespace NorlaDor.YSR.FStatSearchCls
 			Query4(m_StartYear, ref aQuery);
  
 			aQuery									+= "        GROUP BY UDEPTG, GYOBUDATE, GYOBUNUM ";
-			aQuery									+= "        HAVING COUNT(SUB) > 3 ";
+			aQuery									+= "        HAVING COUNT(DISTINCT SUB) > 3 ";
 			aQuery									+= "     ) AS G ";
 			aQuery									+= "   INNER JOIN " + ViewName + " AS " + ViewName + " ";
 			aQuery									+= "      ON " + ViewName + ".UDEPTG = G.UDEPTG ";

@@ -397,6 +397,42 @@ INSERT INTO TRO2024 (WNO, ONO, TRCODE, CGCODE, KNAME, TRDOSE, TRDAY, SMETHOD, IL
         Assert.AreEqual(45, Convert.ToInt32(S(c, "처방지속성").Rows.Cast<DataRow>().Single()["TRDAY"]));
     }
 
+    // 당뇨병 적정성평가 over three calendar years: the drug lookback (from a year before the start) reads the middle years whole,
+    // so CA004's 당뇨약C of April 2024 makes it a target patient.
+    [Test]
+    public void DiabetesEvaluation_LookbackMiddleYearsReadWhole()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evaldia, "2023-12-01", "2025-01-31");
+
+        DataTable m = M(c);
+
+        StringAssert.StartsWith("총처방일수(45) / (평가기간 전체일수(428) * 대상환자수(1))", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "처방지속성")["DETAIL"]));
+    }
+
+    // 당뇨병 적정성평가 of June: CA006 has one 당뇨 statement, so it is no target patient (two or more statements),
+    // though the join of its two diagnoses and two drugs gives four rows.
+    [Test]
+    public void DiabetesEvaluation_TargetPatientsByStatements()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evaldia, "2024-06-01", "2024-06-30");
+
+        DataTable m = M(c);
+
+        StringAssert.StartsWith("총처방일수(0) / (평가기간 전체일수(30) * 대상환자수(0))", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "처방지속성")["DETAIL"]));
+    }
+
+    // 당뇨병 적정성평가 of June: CA006's prescription of two classes (당뇨약C, 당뇨약D) on a statement with two 당뇨 diagnoses
+    // is no prescription of four classes, though the diagnosis join doubles its drug rows.
+    [Test]
+    public void DiabetesEvaluation_ClassesCountedOncePerPrescription()
+    {
+        YSRStatSearchCondi c = Condi(enSubject.evaldia, "2024-06-01", "2024-06-30");
+
+        DataTable m = M(c);
+
+        StringAssert.StartsWith("4성분군이상 처방전 건수(0)", Convert.ToString(StatSearchTests.Row(m, "INDEXNAME", "4성분군이상 처방율")["DETAIL"]));
+    }
+
     // 당뇨병 지속성 M+S+D: patients per claim month ("총" first) → the month's diseases → its drugs.
     [Test]
     public void DiabetesMonthly_PatientsThenDiseasesThenDrugs()
